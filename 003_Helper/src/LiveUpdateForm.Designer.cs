@@ -1,0 +1,6 @@
+namespace Helper
+{
+    public partial class LiveUpdateForm : quameVik.Components.tbBaseGuiForm
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+using quameVik.Components;
+
+namespace quameVik.AppUnion
+{
+    public partial class RingMakerFormAndroid : quameVik.Components.tbBaseGuiForm
+    {
+    }
+}

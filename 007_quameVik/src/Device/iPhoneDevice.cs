@@ -1,0 +1,462 @@
+using quameVik.CoreFoundation;
+using quameVik.Device.Restore;
+using Microsoft.VisualBasic.CompilerServices;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Management;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace quameVik.Device
+{
+    public partial class iPhoneDevice : DeviceFunction
+    {
+        internal bool mInitFlag;
+
+        private IntPtr mDeviceHandle;
+
+        private bool mFlagA;
+
+        private bool mStateFlag;
+
+        private bool mIsInfoLoaded;
+
+        private bool mServiceAvailable;
+
+        private int mServiceState;
+
+        private Dictionary<CapacityInfoKey, long> mCapacityInfo;
+
+        private iPhoneFile mFile;
+
+        private PHBDeviceColorVariation mColorVariation;
+
+        private int mSocketA;
+
+        private int mSocketB;
+
+        private int mNotificationSocket;
+
+        private int mAfcSocket;
+
+        private int mServiceSocket;
+
+        internal int mIndexA;
+
+        internal int mIndexB;
+
+        internal int mIndexC;
+
+        private IntPtr mAfcHandle;
+
+        private IntPtr mServiceAfcHandle;
+
+        private IntPtr mOtherHandle;
+
+        private ConnectMode mConnectMode;
+
+        private string mTextA;
+
+        private Thread mWorkerThread;
+
+        private bool mFlagC;
+
+        private ATHostMessage mATHostMessage;
+
+        private Dictionary<int, GVg4kWxakrCkhbswJp3.c26wvXx2qtxGIJiKpjg> mSocketInfos;
+
+        private Dictionary<int, IntPtr> mAfcConnections;
+
+        private Dictionary<string, FileSharingPackageInfo> mFileSharingPackages;
+
+        private Dictionary<HouseArrestType, B3DV33xsolpsM2LA4Mk.adxAxIxSGP55N2C2ym9> mHouseArrestClients;
+
+        private bool mFlagD;
+
+        private string mDeviceName;
+
+        private string mProductType;
+
+        private string mProductVersion;
+
+        private string mPartitionType;
+
+        private string mSerialNumber;
+
+        private int mVersionNumber;
+
+        private string mTextB;
+
+        private Thread mWifiThread;
+
+        private object mSyncObject;
+
+        private j.bb mNotificationCallback;
+
+        private iPhonePath mPath;
+
+        private bool mInitOption;
+
+        private bool mConnectSuccessed;
+
+        private EventHandler DeviceNameChangedEvent;
+
+        private EventHandler<InstallApplicationCompletedEventArgs> InstallApplicationSucceedEvent;
+
+        private EventHandler<UninstallApplicationCompletedEventArgs> UninstallApplicationSucceedEvent;
+
+        private EventHandler mOtherEvent;
+
+        private object mObjectA;
+
+        private object mObjectB;
+
+        private object mObjectC;
+
+        [SpecialName]
+        private StaticLocalInitFlag mStaticInitFlagA;
+
+        [SpecialName]
+        private StaticLocalInitFlag mStaticInitFlagB;
+
+        [SpecialName]
+        private string mStaticTextA;
+
+        [SpecialName]
+        private string mStaticTextB;
+
+        public event EventHandler DeviceNameChanged
+        {
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            add
+            {
+                DeviceNameChangedEvent = (EventHandler)Delegate.Combine(DeviceNameChangedEvent, value);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            remove
+            {
+                DeviceNameChangedEvent = (EventHandler)Delegate.Remove(DeviceNameChangedEvent, value);
+            }
+        }
+
+        public event EventHandler<InstallApplicationCompletedEventArgs> InstallApplicationSucceed
+        {
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            add
+            {
+                InstallApplicationSucceedEvent = (EventHandler<InstallApplicationCompletedEventArgs>)Delegate.Combine(InstallApplicationSucceedEvent, value);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            remove
+            {
+                InstallApplicationSucceedEvent = (EventHandler<InstallApplicationCompletedEventArgs>)Delegate.Remove(InstallApplicationSucceedEvent, value);
+            }
+        }
+
+        public event EventHandler<UninstallApplicationCompletedEventArgs> UninstallApplicationSucceed
+        {
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            add
+            {
+                UninstallApplicationSucceedEvent = (EventHandler<UninstallApplicationCompletedEventArgs>)Delegate.Combine(UninstallApplicationSucceedEvent, value);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
+            [DebuggerNonUserCode]
+            remove
+            {
+                UninstallApplicationSucceedEvent = (EventHandler<UninstallApplicationCompletedEventArgs>)Delegate.Remove(UninstallApplicationSucceedEvent, value);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void Initialize(IntPtr deviceHandle, bool initFlag, bool initOption, ConnectMode mode)
+        {
+            // State is stored before ConnectDevice runs because the connect sequence reads the
+            // handle and connection mode.
+            mDeviceHandle = deviceHandle;
+            mStateFlag = false;
+            mInitFlag = initFlag;
+            mInitOption = initOption;
+            mConnectMode = mode;
+            pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.OC6sR15nK(mDeviceHandle);
+            ConnectDevice();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void LoadDeviceInfo()
+        {
+            bool isMatched = false;
+            // Appending an empty string turns a null result into an empty string, so later length
+            // checks and ToLower calls never see null.
+            mDeviceName = Conversions.ToString(cbm(GetDeviceValue(DeviceInfoKey.DeviceName))) + "";
+            mProductVersion = Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductVersion)) + "";
+            mProductType = Conversions.ToString(cbm(GetDeviceValue(DeviceInfoKey.ProductType))) + "";
+            mSerialNumber = Conversions.ToString(GetDeviceValue(DeviceInfoKey.SerialNumber)) + "";
+            mPartitionType = Conversions.ToString(H6oMkWxWRGCX1nkRlSbi(cbm(Lv8i0VxW8A3acWgowOeb(this, DeviceInfoKey.PartitionType)), ""));
+            // The version number is computed only when a version string was read; otherwise it
+            // stays at its previous value, 0 on a fresh object.
+            if (Tfg3k9xWUbqkIXMUvLdD(mProductVersion) > 0)
+            {
+                // After one substring is removed, the text is padded on the right with '0' to at
+                // least 3 characters and its first 3 are taken before conversion.
+                mVersionNumber = A5cmZcxWiFaFdwMQ4scO(BFBjQfxW1qwpI4Y7kIkk(Mf1PfxxWZStYWHF4YnJ3(mProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233874), ""), 3, '0'), 0, 3));
+            }
+            if (Tfg3k9xWUbqkIXMUvLdD(mProductType) > 0)
+            {
+                if (JE9cr2xWXyH7v8lwCW4I(mProductType.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233880)))
+                {
+                    isMatched = true;
+                }
+            }
+            // The path object depends on version, service availability and the product-type match,
+            // so this runs after OpenServiceConnection would have set mServiceAvailable.
+            mPath = new iPhonePath(mVersionNumber, mServiceAvailable, isMatched);
+        }
+
+        public bool ConnectSuccessed
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return mConnectSuccessed;
+            }
+        }
+
+        /// <summary>
+        /// Closes the handle and, with blnInclude, drops its entry from the open-channel table. The
+        /// handle is always reset to zero, even when the close throws, so it is never closed twice
+        /// through this reference.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void CloseAFCConnection(ref IntPtr afcHandle, bool blnInclude = true)
+        {
+            if (afcHandle == IntPtr.Zero)
+            {
+                return;
+            }
+            try
+            {
+                pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.KZ1U370K0(afcHandle);
+                if (blnInclude)
+                {
+                    int num = 0;
+                    foreach (KeyValuePair<int, IntPtr> current in mAfcConnections)
+                    {
+                        if (current.Value == afcHandle)
+                        {
+                            num = current.Key;
+                            break;
+                        }
+                    }
+                    // Socket keys are expected to be positive; a key of 0 doubles as "not found",
+                    // so an entry stored under 0 would never be removed.
+                    if (num > 0)
+                    {
+                        mAfcConnections.Remove(num);
+                    }
+                }
+            }
+            catch (Exception ex2)
+            {
+                ProjectData.SetProjectError(ex2);
+                Exception ex = ex2;
+                ProjectData.ClearProjectError();
+            }
+            afcHandle = IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// Returns IntPtr.Zero when the channel cannot be opened or an exception occurs; only
+        /// successful handles are recorded, keyed by socket, and a second open on the same socket
+        /// overwrites the earlier entry.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public IntPtr OpenAFCConnection(int inSocket, bool blnInclude = true)
+        {
+            IntPtr intPtr = IntPtr.Zero;
+            try
+            {
+                kAMDError kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.d28WfGTny(inSocket, 0u, ref intPtr);
+                if (kAMDError == quameVik.Device.kAMDError.kAMDSuccess)
+                {
+                    if (mConnectMode == quameVik.Device.ConnectMode.WIFI)
+                    {
+                        // Over wireless the new channel gets extra setup from the socket's stored
+                        // info; this throws if the socket was never added to mSocketInfos, and the
+                        // catch then returns the handle already obtained without recording it.
+                        int num = pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.EnhdwooWe(intPtr, Vp3mIIxWbJuulZJmQqJ7(mSocketInfos[inSocket].Jk0xBQwci));
+                    }
+                    if (blnInclude)
+                    {
+                        mAfcConnections[inSocket] = intPtr;
+                    }
+                }
+            }
+            catch (Exception ex2)
+            {
+                ProjectData.SetProjectError(ex2);
+                Exception ex = ex2;
+                ProjectData.ClearProjectError();
+            }
+            return intPtr;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OpenServiceConnection()
+        {
+            // A positive socket means the service is already open, so repeated calls do nothing.
+            if (mServiceSocket > 0)
+            {
+                return;
+            }
+            if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233892), ref mServiceSocket, false))
+            {
+                mServiceAvailable = true;
+                mServiceState = 1;
+                mServiceAfcHandle = OpenAFCConnection(mServiceSocket, true);
+                return;
+            }
+            mServiceAvailable = false;
+            // Past this point work is done only when the state is -1; other states just leave the
+            // service marked unavailable.
+            if (mServiceState != -1)
+            {
+                return;
+            }
+            Image image = (Image)cbn(this, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233924));
+            if (image == null)
+            {
+                mServiceState = 0;
+            }
+            else
+            {
+                // The state stays -1 while the image step runs, then becomes 1 once it finishes.
+                mServiceState = -1;
+                tDk6w7xWoHBF51yrSTJF(image);
+                mServiceState = 1;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OpenAfcService()
+        {
+            if (mAfcSocket > 0)
+            {
+                return;
+            }
+            if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233960), ref mAfcSocket, false))
+            {
+                mAfcHandle = OpenAFCConnection(mAfcSocket, true);
+            }
+        }
+
+        /// <summary>
+        /// Returns true only when the whole sequence finishes; any exception is swallowed and the
+        /// result stays false.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal bool ConnectDevice()
+        {
+            bool result = false;
+            bool retried = false;
+            kAMDError kAMDError = kAMDError.kAMDUndefinedError;
+            try
+            {
+                // Each pass runs connect, pairing check, session and AFC service start; a pass
+                // that fails before the session starts leaves through the breaks below and still
+                // reaches Disconnect.
+                while (true)
+                {
+                    kAMDError = Connect();
+                    // A failed Connect returns at once, skipping the Disconnect and the
+                    // service-handle fallback below, so nothing opened by this method needs
+                    // closing on that path.
+                    if (kAMDError != kAMDError.kAMDSuccess)
+                    {
+                        return result;
+                    }
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.rCVcGivuB(mDeviceHandle);
+                    // The follow-up call runs only when this check succeeds; a non-success here is
+                    // not treated as a failure and the flow goes on to the next step.
+                    if (kAMDError == kAMDError.kAMDSuccess)
+                    {
+                        kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.Gg3kYFsut(mDeviceHandle);
+                        if (kAMDError != kAMDError.kAMDSuccess)
+                        {
+                            mConnectSuccessed = false;
+                            break;
+                        }
+                    }
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.cdf(mDeviceHandle);
+                    if (kAMDError != kAMDError.kAMDSuccess)
+                    {
+                        mConnectSuccessed = false;
+                        break;
+                    }
+                    kAMDError = StartSession(false);
+                    if (kAMDError != kAMDError.kAMDSuccess)
+                    {
+                        break;
+                    }
+                    if (mConnectMode == quameVik.Device.ConnectMode.WIFI)
+                    {
+                        mWifiThread = new Thread(WqYflQPsF);
+                        mWifiThread.IsBackground = true;
+                        mWifiThread.Start();
+                    }
+                    DM9YlqxW6vOOXxlOx9Yq(this);
+                    OpenAfcService();
+                    // Only one retry is made: if the AFC service socket still did not open on the
+                    // second pass, the code goes on to load device info without it.
+                    if (mAfcSocket <= 0 && !retried)
+                    {
+                        retried = true;
+                        // The session is stopped and the device disconnected before waiting one
+                        // second, so the next pass starts a fresh Connect and StartSession.
+                        StopSession();
+                        Disconnect();
+                        quameVik.CoreFoundation.Utility.WaitSeconds(1.0);
+                        continue;
+                    }
+                    LoadDeviceInfo();
+                    if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233990), ref mNotificationSocket, false))
+                    {
+                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.LS5jHRqCT(mNotificationSocket, CoreFoundation.StringToCFString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234064)));
+                        mNotificationCallback = new j.bb(gsVrriyTx);
+                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.rh2vuqjB6(mNotificationSocket, mNotificationCallback, IntPtr.Zero);
+                    }
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.sBASJpC1R();
+                    mIsInfoLoaded = true;
+                    result = true;
+                    // The session only needs to be open while info and services are being set up;
+                    // it is stopped before the shared Disconnect below.
+                    StopSession();
+                    break;
+                }
+                Disconnect();
+                // When the service channel could not be opened, the plain AFC handle is reused for
+                // it, so callers of mServiceAfcHandle get a non-zero handle whenever the AFC
+                // service succeeded.
+                if (mServiceAfcHandle == IntPtr.Zero)
+                {
+                    mServiceAfcHandle = mAfcHandle;
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                Exception ex = ex3;
+                ProjectData.ClearProjectError();
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,343 @@
+using System;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using quameVik.Components;
+using quameVik.CoreFoundation;
+using quameVik.Device;
+
+namespace quameVik
+{
+    public partial class frmFile : frmFileBase
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ReloadImageLists()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((Delegate)new frmFile.SDBd4ZIyCgMMLJJX0n(this.ReloadImageLists));
+                return;
+            }
+            // Clearing first keeps repeated reloads from adding the same key twice.
+            this.qs.Images.Clear();
+            this.qt.Images.Clear();
+            foreach (string key in this.imlSmall.Images.Keys)
+            {
+                this.qs.Images.Add(key, this.imlSmall.Images[key]);
+            }
+            foreach (string key in this.imlLarge.Images.Keys)
+            {
+                // Large images are turned into thumbnails at imlLarge.ImageSize, so every entry in
+                // qt has one size.
+                Image thumbnail = Utility.GetThumbnail(this.imlLarge.Images[key], this.imlLarge.ImageSize, false);
+                this.qt.Images.Add(key, thumbnail);
+            }
+            // File sharing views get the extra refresh from UDjxwYXKAa.
+            if (this.mTreeNodeType == TreeNodeType.FileSharing)
+            {
+                UDjxwYXKAa();
+            }
+            Y0ZibLKSuIiaiYM0uvh();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ReloadAlternateImageLists()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((Delegate)new frmFile.SDBd4ZIyCgMMLJJX0n(this.ReloadAlternateImageLists));
+                return;
+            }
+            this.SwJERyJMXy.Images.Clear();
+            this.vh8EfrIBRv.Images.Clear();
+            foreach (string key in this.imlSmall.Images.Keys)
+            {
+                this.SwJERyJMXy.Images.Add(key, this.imlSmall.Images[key]);
+            }
+            foreach (string key in this.imlLarge.Images.Keys)
+            {
+                Image image = Utility.GetThumbnail(this.imlLarge.Images[key], this.imlLarge.ImageSize, false);
+                this.vh8EfrIBRv.Images.Add(key, image);
+            }
+            // Lets pending paint messages run so the rebuilt lists show at once.
+            Application.DoEvents();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddPlaceholderNode(TreeNode node)
+        {
+            this.AddPlaceholderNode(node, false);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddPlaceholderNode(TreeNode node, bool force)
+        {
+            if (force || ww(this.mDevice, g3vC7jJTwtTnrOcRO5B(node), new string[0]))
+            {
+                node.Nodes.Add("");
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddDeviceIcon()
+        {
+            string str = this.mDevice.ProductType;
+            if (oakDPoKdklHem7jvmA8(Z5WnmwNF5wAqhtsMUUB(str), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68720)))
+            {
+                this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68732), (Image)My.Resources.Resources.file_icon_ipad);
+            }
+            else if (((string)Z5WnmwNF5wAqhtsMUUB(str)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68748)))
+            {
+                this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68770), (Image)My.Resources.Resources.file_icon_iphone);
+            }
+            else
+            {
+                this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68786), (Image)Y5ibUcVQ1HPqZRZd3IU());
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetDeviceHintText()
+        {
+            string str = (string)VelsU9VwVPlxbDL0hbN(this.mDevice);
+            string format = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68802));
+            if (((string)Z5WnmwNF5wAqhtsMUUB(str)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68860)))
+            {
+                format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68872));
+            }
+            else if (oakDPoKdklHem7jvmA8(str.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68884)))
+            {
+                format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68900));
+            }
+            else
+            {
+                format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68916));
+            }
+            return format;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool HasSelection()
+        {
+            bool flag = this.GetCurrentListView().SelectedItems.Count > 0;
+            // File sharing lists need the additional KRXxrVcMuG check before a selection counts.
+            if (flag && this.mTreeNodeType == TreeNodeType.FileSharing)
+            {
+                flag = KRXxrVcMuG();
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CanOperateOnSelection()
+        {
+            bool flag = this.HasSelection();
+            if (((ListView)gPStIiKmpisphOxbcks(this)).SelectedItems.Count == 0)
+            {
+                flag = false;
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CanModifySelection()
+        {
+            bool flag = this.GetCurrentListView().SelectedItems.Count > 0;
+            if (Operators.CompareString(this.mCurrentSelectPath, this.mDevice.iPath.UserApplictionFolder, false) == 0
+                || Operators.CompareString(this.mCurrentSelectPath, (string)FtHC94JJxrS5YGy9Lsq(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68932), piLlXiK4qdB4d19YCJL(this.mDevice.iPath)), false) == 0
+                || Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68952), false) == 0
+                || Operators.CompareString(this.mCurrentSelectPath, this.mDevice.iPath.SystemApplictionFolder, false) == 0
+                || Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68992) + (string)vk(this.mDevice.iPath), false) == 0)
+            {
+                flag = false;
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsFolderSelected()
+        {
+            bool flag = false;
+            ListView listView = null;
+            if (this.mTreeNodeType == TreeNodeType.FileSearch)
+            {
+                listView = this.EglEEgKedC;
+            }
+            else if (this.mTreeNodeType == TreeNodeType.Root || this.mTreeNodeType == TreeNodeType.Other
+                || this.mTreeNodeType == TreeNodeType.Media || this.mTreeNodeType == TreeNodeType.UDisk)
+            {
+                listView = this.mListView;
+            }
+            if (listView == null)
+            {
+                return flag;
+            }
+            foreach (ListViewItem item in listView.SelectedItems)
+            {
+                if (Operators.ConditionalCompareObjectEqual(item.Tag, (object)ListViewItemType.Folder, false))
+                {
+                    flag = true;
+                    break;
+                }
+            }
+            // An empty selection still counts as a folder unless the current path equals a fixed
+            // value, since the open folder itself is then the target.
+            if (listView.SelectedItems.Count == 0 && Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69012), false) != 0)
+            {
+                flag = true;
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool CanPaste()
+        {
+            bool flag = false;
+            string str = "";
+            if (this.tvwLeft.SelectedNode == null)
+            {
+                return flag;
+            }
+            str = (string)g3vC7jJTwtTnrOcRO5B(this.tvwLeft.SelectedNode);
+            if (this.mTreeNodeType == TreeNodeType.MyFavorite || this.mTreeNodeType == TreeNodeType.FileSearch)
+            {
+                return flag;
+            }
+            if (Operators.CompareString(str, this.UtuEjcl8Tm, false) == 0)
+            {
+                return flag;
+            }
+            if (((StringCollection)UCmuARKKfJYjJNjvgDk()).Count > 0)
+            {
+                flag = true;
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsSpecialItemSelected()
+        {
+            bool flag = false;
+            ListView listView = this.GetCurrentListView();
+            if (listView == null)
+            {
+                return flag;
+            }
+            if (listView.SelectedItems.Count > 0 && listView.SelectedItems[0].Tag != null)
+            {
+                if (((string)Z5WnmwNF5wAqhtsMUUB(listView.SelectedItems[0].Tag.ToString())).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69018)))
+                {
+                    flag = true;
+                }
+            }
+            return flag;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AbortLoadThreads()
+        {
+            try
+            {
+                foreach (Thread current in this.G2HExTNl83.Values)
+                {
+                    if (current.ThreadState != ThreadState.Stopped)
+                    {
+                        try
+                        {
+                            current.Abort();
+                            Application.DoEvents();
+                        }
+                        catch (Exception ex)
+                        {
+                            // SetProjectError followed by ClearProjectError records and then
+                            // discards the error in the Visual Basic Err state, so nothing is
+                            // reported.
+                            ProjectData.SetProjectError(ex);
+                            ProjectData.ClearProjectError();
+                        }
+                    }
+                }
+                // Clearing after the loop keeps the dictionary from being modified while it is
+                // enumerated.
+                this.G2HExTNl83.Clear();
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AbortCurrentPathThread()
+        {
+            try
+            {
+                if (this.qr.ContainsKey(this.mCurrentSelectPath))
+                {
+                    if (this.qr[this.mCurrentSelectPath].ThreadState != ThreadState.Stopped)
+                    {
+                        this.qr[this.mCurrentSelectPath].Abort();
+                        this.qr.Remove(this.mCurrentSelectPath);
+                        // Pumps messages so UI work queued by the aborted thread can drain before
+                        // continuing.
+                        Application.DoEvents();
+                    }
+                    this.qr.Remove(this.mCurrentSelectPath);
+                }
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override ListView GetCurrentListView()
+        {
+            ListView listView = null;
+            if (this.mTreeNodeType == TreeNodeType.FileSearch)
+            {
+                listView = this.EglEEgKedC;
+            }
+            else if (this.mTreeNodeType == TreeNodeType.MyFavorite)
+            {
+                listView = this.FxwE5ySHN3;
+            }
+            else if (this.mTreeNodeType == TreeNodeType.FileSharing || this.mTreeNodeType == TreeNodeType.Document)
+            {
+                listView = this.f2sEYBfjgD;
+            }
+            else
+            {
+                listView = this.mListView;
+            }
+            return listView;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetUniqueName(string folder, string name)
+        {
+            string str = "";
+            int num2 = 0;
+            // One handle is fetched up front and reused for every existence check in the loop.
+            IntPtr handle = this.GetAfcHandle();
+            while (true)
+            {
+                str = (string)mcEsGINNfGmjPgZlkxV(Operators.ConcatenateObject((object)name, Interaction.IIf(num2 == 0, (object)"", (object)num2.ToString())));
+                if (!this.mDevice.Exists(handle, (string)USg4vavF1B5BrmlZwHL(folder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69030), str)))
+                {
+                    return str;
+                }
+                // Checked arithmetic, so a counter past int.MaxValue throws OverflowException
+                // instead of wrapping to a negative suffix.
+                num2 = checked(num2 + 1);
+            }
+        }
+    }
+}

@@ -1,0 +1,881 @@
+using System.Windows.Forms;
+using quameVik.Components;
+using Microsoft.VisualBasic.CompilerServices;
+namespace quameVik
+{
+    [DesignerGenerated()]
+    public partial class frmFile : frmFileBase
+    {
+        public frmFile()
+        {
+            MouseMove += new MouseEventHandler(tbBaseGuiForm_MouseMove);
+            MouseDown += new MouseEventHandler(tbBaseGuiForm_MouseDown);
+            MouseUp += new MouseEventHandler(tbBaseGuiForm_MouseUp);
+            InitializeComponent();
+        }
+
+        private System.ComponentModel.IContainer components;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components is object)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            var resources = new System.ComponentModel.ComponentResourceManager(typeof(frmFile));
+
+            tlpFile = new TableLayoutPanel();
+            lvFiles = new quameVik.Components.tbListView();
+            imlDocumentSmall = new ImageList();
+            imlLarge = new ImageList();
+            lblLoading = new Label();
+            lblCurrentFile = new System.Windows.Forms.Label();
+            lblBottomMessage = new quameVik.Components.SimpleLabel();
+            tvFiles = new quameVik.Components.tbTreeView();
+            tlpFileOperate = new quameVik.Components.tltTableLayoutPanel();
+            pnlAppList = new System.Windows.Forms.Panel();
+            btnViewList = new quameVik.Components.tbRadioButton();
+            pnlNoApp = new Panel();
+            pnlFileView = new System.Windows.Forms.Panel();
+            lblNoAppInfo = new Label();
+            lblNoApp = new Label();
+            lblAppDescription = new System.Windows.Forms.Label();
+            lblAppName = new quameVik.Components.StrokeLabel();
+            picNoApp = new PictureBox();
+            btnUseOtherApp = new quameVik.Components.tbButton();
+            pic_Review = new System.Windows.Forms.PictureBox();
+            btnGoUp = new quameVik.Components.tbButton();
+            txtFilePath = new tbTextBoxPath();
+            txtSearchFile = new quameVik.Components.tbSearch();
+            pbarShowProgress = new quameVik.Components.tbControlBar();
+            btnDelete = new quameVik.Components.tbButton();
+            btnUpload = new quameVik.Components.tbButton();
+            btnRefresh = new quameVik.Components.tbButton();
+            btnExport = new quameVik.Components.tbButton();
+            btnAbrot = new quameVik.Components.tbButton();
+            tvFileTabble = new TableLayoutPanel();
+            pnlFileList = new Panel();
+            munOperate = new quameVik.Components.tbContextMenuStrip();
+            tsmiSearchApp = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiDownLoadToPC = new System.Windows.Forms.ToolStripMenuItem();
+            tssl1 = new System.Windows.Forms.ToolStripSeparator();
+            tsmiRename = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiNewFolder = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiCopyFromPC = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiUploadToPhone = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiDelete = new System.Windows.Forms.ToolStripMenuItem();
+            ToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            tsmiRefresh = new System.Windows.Forms.ToolStripMenuItem();
+            tssl2 = new System.Windows.Forms.ToolStripSeparator();
+            tsmiUploadDirectory = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiCopyPath = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiOpenFolder = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiSearchFolder = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiAddToMyFavorite = new System.Windows.Forms.ToolStripMenuItem();
+            tssl3 = new System.Windows.Forms.ToolStripSeparator();
+            tsmiShareToWeiBo = new System.Windows.Forms.ToolStripMenuItem();
+            tssl4 = new System.Windows.Forms.ToolStripSeparator();
+            tssl5 = new System.Windows.Forms.ToolStripSeparator();
+            tss6 = new System.Windows.Forms.ToolStripSeparator();
+            munUpload = new quameVik.Components.tbContextMenuStrip();
+            menuUploadFiles = new System.Windows.Forms.ToolStripMenuItem();
+            menuUploadFolder = new System.Windows.Forms.ToolStripMenuItem();
+            tlpFile.SuspendLayout();
+            tlpFileOperate.SuspendLayout();
+            pnlAppList.SuspendLayout();
+            pnlNoApp.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)picNoApp).BeginInit();
+            pnlFileView.SuspendLayout();
+            tvFileTabble.SuspendLayout();
+            pnlFileList.SuspendLayout();
+            munOperate.SuspendLayout();
+            munUpload.SuspendLayout();
+            SuspendLayout();
+            // 
+            // tlpFile
+            // 
+            tlpFile.BackColor = System.Drawing.Color.Transparent;
+            tlpFile.ColumnCount = 2;
+            tlpFile.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 140.0f));
+            tlpFile.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpFile.Controls.Add(lvFiles, 1, 1);
+            tlpFile.Controls.Add(lblLoading, 0, 3);
+            tlpFile.Controls.Add(lblCurrentFile, 0, 0);
+            tlpFile.Controls.Add(lblBottomMessage, 1, 2);
+            tlpFile.Controls.Add(tvFiles, 0, 1);
+            tlpFile.Controls.Add(tlpFileOperate, 0, 2);
+            tlpFile.Controls.Add(pnlAppList, 0, 4);
+            tlpFile.Controls.Add(pnlNoApp, 1, 3);
+            tlpFile.Controls.Add(pnlFileView, 1, 4);
+            tlpFile.Location = new System.Drawing.Point(1, 26);
+            tlpFile.Name = "tlpFile";
+            tlpFile.RowCount = 5;
+            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
+            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
+            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20.024f));
+            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60.0f));
+            tlpFile.Size = new System.Drawing.Size(665, 480);
+            tlpFile.TabIndex = 14;
+            tlpFile.Paint += new PaintEventHandler(tlpFile_Paint);
+            // 
+            // lvFiles
+            // 
+            lvFiles.BackColor = System.Drawing.Color.FromArgb(241, 242, 244);
+            lvFiles.Dock = System.Windows.Forms.DockStyle.Fill;
+            lvFiles.Font = new System.Drawing.Font("微软雅黑", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(134));
+            lvFiles.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
+            lvFiles.GridLines = true;
+            lvFiles.LargeImageList = imlLarge;
+            lvFiles.LineColor = System.Drawing.Color.FromArgb(231, 232, 234);
+            lvFiles.Location = new System.Drawing.Point(143, 28);
+            lvFiles.Name = "lvFiles";
+            lvFiles.Rectangle_FillColor = System.Drawing.Color.FromArgb(221, 224, 227);
+            lvFiles.Rectangle_LineColor = System.Drawing.Color.FromArgb(174, 177, 181);
+            lvFiles.RowList_ColorCombined = System.Drawing.Color.FromArgb(241, 242, 244);
+            lvFiles.RowList_LineColorCombined = System.Drawing.Color.FromArgb(236, 237, 238);
+            lvFiles.Size = new System.Drawing.Size(519, 360);
+            lvFiles.SmallImageList = imlDocumentSmall;
+            lvFiles.TabIndex = 0;
+            lvFiles.UseCompatibleStateImageBehavior = false;
+            lvFiles.View = System.Windows.Forms.View.List;
+            lvFiles.MouseDown += new MouseEventHandler(lvFiles_MouseDown);
+            lvFiles.KeyDown += new KeyEventHandler(lvFiles_KeyDown);
+            // 
+            // imlDocumentSmall
+            // 
+            imlDocumentSmall.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imlDocumentSmall.ImageStream");
+            imlDocumentSmall.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imlDocumentSmall.ImageSize = new System.Drawing.Size(20, 20);
+            imlDocumentSmall.TransparentColor = System.Drawing.Color.Transparent;
+            imlDocumentSmall.Images.SetKeyName(0, "doc.png");
+            imlDocumentSmall.Images.SetKeyName(1, "dotto.png");
+            imlDocumentSmall.Images.SetKeyName(2, "file.png");
+            imlDocumentSmall.Images.SetKeyName(3, "htm.png");
+            imlDocumentSmall.Images.SetKeyName(4, "js.png");
+            imlDocumentSmall.Images.SetKeyName(5, "pdf.png");
+            imlDocumentSmall.Images.SetKeyName(6, "png.png");
+            imlDocumentSmall.Images.SetKeyName(7, "rtf.png");
+            imlDocumentSmall.Images.SetKeyName(8, "swf.png");
+            imlDocumentSmall.Images.SetKeyName(9, "txt.png");
+            imlDocumentSmall.Images.SetKeyName(10, "xls.png");
+            imlDocumentSmall.Images.SetKeyName(11, "xml.png");
+            imlDocumentSmall.Images.SetKeyName(12, "zip.png");
+            imlDocumentSmall.Images.SetKeyName(13, "PICTURE.png");
+            imlDocumentSmall.Images.SetKeyName(14, "DOCUMENT.png");
+            imlDocumentSmall.Images.SetKeyName(15, "APP_INSTALLED.png");
+            imlDocumentSmall.Images.SetKeyName(16, "APP_UNINSTALL.png");
+            imlDocumentSmall.Images.SetKeyName(17, "APP_OTHER.png");
+            imlDocumentSmall.Images.SetKeyName(18, "MUSIC.png");
+            imlDocumentSmall.Images.SetKeyName(19, "MOVIE.png");
+            imlDocumentSmall.Images.SetKeyName(20, "UNKNOWN.png");
+            imlDocumentSmall.Images.SetKeyName(21, "IMG.png");
+            imlDocumentSmall.Images.SetKeyName(22, "IOS_UPGRADE.png");
+            imlDocumentSmall.Images.SetKeyName(23, "DOCUMENT_FOLDER.png");
+            imlDocumentSmall.Images.SetKeyName(24, "MEDIA_FOLDER.png");
+            imlDocumentSmall.Images.SetKeyName(25, "NO_APPLICATION.png");
+            // 
+            // imlLarge
+            // 
+            imlLarge.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imlLarge.ImageStream");
+            imlLarge.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imlLarge.ImageSize = new System.Drawing.Size(50, 50);
+            imlLarge.TransparentColor = System.Drawing.Color.Transparent;
+            imlLarge.Images.SetKeyName(0, "doc.png");
+            imlLarge.Images.SetKeyName(1, "dotto.png");
+            imlLarge.Images.SetKeyName(2, "file.png");
+            imlLarge.Images.SetKeyName(3, "htm.png");
+            imlLarge.Images.SetKeyName(4, "js.png");
+            imlLarge.Images.SetKeyName(5, "pdf.png");
+            imlLarge.Images.SetKeyName(6, "png.png");
+            imlLarge.Images.SetKeyName(7, "rtf.png");
+            imlLarge.Images.SetKeyName(8, "swf.png");
+            imlLarge.Images.SetKeyName(9, "txt.png");
+            imlLarge.Images.SetKeyName(10, "xls.png");
+            imlLarge.Images.SetKeyName(11, "xml.png");
+            imlLarge.Images.SetKeyName(12, "zip.png");
+            imlLarge.Images.SetKeyName(13, "PICTURE.png");
+            imlLarge.Images.SetKeyName(14, "DOCUMENT.png");
+            imlLarge.Images.SetKeyName(15, "APP_INSTALLED.png");
+            imlLarge.Images.SetKeyName(16, "APP_UNINSTALL.png");
+            imlLarge.Images.SetKeyName(17, "APP_OTHER.png");
+            imlLarge.Images.SetKeyName(18, "MUSIC.png");
+            imlLarge.Images.SetKeyName(19, "MOVIE.png");
+            imlLarge.Images.SetKeyName(20, "UNKNOWN.png");
+            imlLarge.Images.SetKeyName(21, "IMG.png");
+            imlLarge.Images.SetKeyName(22, "IOS_UPGRADE.png");
+            imlLarge.Images.SetKeyName(23, "DOCUMENT_FOLDER.png");
+            imlLarge.Images.SetKeyName(24, "MEDIA_FOLDER.png");
+            imlLarge.Images.SetKeyName(25, "NO_APPLICATION.png");
+            // 
+            // lblLoading
+            // 
+            tlpFile.SetColumnSpan(lblLoading, 2);
+            lblLoading.Dock = System.Windows.Forms.DockStyle.Left;
+            lblLoading.Image = quameVik.My.Resources.Resources.pnl_loading;
+            lblLoading.Location = new System.Drawing.Point(3, 391);
+            lblLoading.Name = "lblLoading";
+            lblLoading.Size = new System.Drawing.Size(290, 25);
+            lblLoading.TabIndex = 8;
+            lblLoading.Text = "      正在读取文件......";
+            lblLoading.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tlpFileOperate
+            // 
+            tlpFileOperate.AttachParent = this;
+            tlpFileOperate.BackColor = System.Drawing.Color.FromArgb(78, 135, 169);
+            tlpFileOperate.BorderRadius = null;
+            tlpFileOperate.BuilderMode = quameVik.Components.tltTableLayoutPanel.eBuilderMode.ChildFirst;
+            tlpFileOperate.ColumnCount = 11;
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFile.SetColumnSpan(tlpFileOperate, 2);
+            tlpFileOperate.Controls.Add(lblAppName, 0, 0);
+            tlpFileOperate.Controls.Add(btnViewList, 1, 0);
+            tlpFileOperate.Controls.Add(this.btnAbrot, 2, 0);
+            tlpFileOperate.Controls.Add(this.btnGoUp, 3, 0);
+            tlpFileOperate.Controls.Add(this.btnRefresh, 4, 0);
+            tlpFileOperate.Controls.Add(this.btnUpload, 5, 0);
+            tlpFileOperate.Controls.Add(txtFilePath, 6, 0);
+            tlpFileOperate.Controls.Add(txtSearchFile, 7, 0);
+            tlpFileOperate.Controls.Add(pbarShowProgress, 8, 0);
+            tlpFileOperate.Controls.Add(this.btnExport, 9, 0);
+            tlpFileOperate.Controls.Add(this.btnDelete, 10, 0);
+            tlpFileOperate.Dock = System.Windows.Forms.DockStyle.Fill;
+            tlpFileOperate.ImageCombined = null;
+            tlpFileOperate.Location = new System.Drawing.Point(0, 25);
+            tlpFileOperate.Margin = new System.Windows.Forms.Padding(0, 0, 3, 0);
+            tlpFileOperate.Name = "tlpFileOperate";
+            tlpFileOperate.RowCount = 1;
+            tlpFileOperate.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpFileOperate.Size = new System.Drawing.Size(665, 25);
+            tlpFileOperate.TabIndex = 9;
+            // 
+            // pnlAppList
+            // 
+            pnlAppList.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlAppList.Location = new System.Drawing.Point(3, 417);
+            pnlAppList.Name = "pnlAppList";
+            pnlAppList.Size = new System.Drawing.Size(89, 60);
+            pnlAppList.TabIndex = 7;
+            // 
+            // btnViewList
+            // 
+            btnViewList.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(78, 135, 169);
+            btnViewList.FlatAppearance.BorderSize = 0;
+            btnViewList.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
+            btnViewList.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
+            btnViewList.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
+            btnViewList.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            btnViewList.ForeColor = System.Drawing.Color.FromArgb(65, 65, 65);
+            btnViewList.ForeColor_Checked = System.Drawing.Color.FromArgb(13, 65, 100);
+            btnViewList.Image = quameVik.My.Resources.Resources.btn_viewlist_unchecked;
+            btnViewList.Location = new System.Drawing.Point(3, 0);
+            btnViewList.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+            btnViewList.Name = "btnViewList";
+            btnViewList.tbAction = new quameVik.Components.RadioButtonActions();
+            btnViewList.tbActionParams = null;
+            btnViewList.tbBadgeNumber = 0;
+            btnViewList.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
+            btnViewList.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
+            btnViewList.tbBadgeNumberForeColor = System.Drawing.Color.White;
+            btnViewList.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
+            btnViewList.tbBadgeNumberRecHeight = 16;
+            btnViewList.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
+            btnViewList.tbGroupFlag = "";
+            btnViewList.tbHideImage = false;
+            btnViewList.tbImageBackground = null;
+            btnViewList.tbImageChecked = null;
+            btnViewList.tbImageCheckedMouseDown = null;
+            btnViewList.tbImageCheckedMouseLeave = null;
+            btnViewList.tbImageCheckedMouseUp = null;
+            btnViewList.tbImageIndex = -1;
+            btnViewList.tbImageList = null;
+            btnViewList.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
+            btnViewList.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
+            btnViewList.tbImageUnCheckedMouseLeave = null;
+            btnViewList.tbPath = null;
+            btnViewList.tbShadow = true;
+            btnViewList.tbShadowColor = System.Drawing.Color.LightGray;
+            btnViewList.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
+            btnViewList.tbShadowIntensity = 5;
+            btnViewList.tbShadowOffset = new System.Drawing.Point(0, 0);
+            btnViewList.tbShowToolTip = false;
+            btnViewList.tbSplit = null;
+            btnViewList.tbTag = null;
+            btnViewList.tbToolTip = null;
+            btnViewList.Text = "视图模式";
+            btnViewList.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            btnViewList.UseVisualStyleBackColor = false;
+            // 
+            // pnlNoApp
+            // 
+            pnlNoApp.Controls.Add(lblNoAppInfo);
+            pnlNoApp.Controls.Add(lblNoApp);
+            pnlNoApp.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlNoApp.Location = new System.Drawing.Point(98, 391);
+            pnlNoApp.Margin = new System.Windows.Forms.Padding(0);
+            pnlNoApp.Name = "pnlNoApp";
+            pnlNoApp.Size = new System.Drawing.Size(567, 25);
+            pnlNoApp.TabIndex = 15;
+            // 
+            // pnlFileView
+            // 
+            pnlFileView.AutoScroll = true;
+            pnlFileView.Controls.Add(this.picNoApp);
+            pnlFileView.Controls.Add(this.lblAppDescription);
+            pnlFileView.Controls.Add(pic_Review);
+            pnlFileView.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlFileView.Location = new System.Drawing.Point(98, 417);
+            pnlFileView.Margin = new System.Windows.Forms.Padding(0);
+            pnlFileView.Name = "pnlFileView";
+            pnlFileView.Size = new System.Drawing.Size(567, 60);
+            pnlFileView.TabIndex = 15;
+            // 
+            // lblNoAppInfo
+            // 
+            lblNoAppInfo.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            lblNoAppInfo.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            lblNoAppInfo.ForeColor = System.Drawing.Color.Silver;
+            lblNoAppInfo.Location = new System.Drawing.Point(120, 7);
+            lblNoAppInfo.Name = "lblNoAppInfo";
+            lblNoAppInfo.Size = new System.Drawing.Size(444, 12);
+            lblNoAppInfo.TabIndex = 14;
+            lblNoAppInfo.Text = "此处无法直接放置APP包文件与应用图标文件，请在“公用应用”目录中进行上传";
+            // 
+            // lblNoApp
+            // 
+            lblNoApp.AutoSize = true;
+            lblNoApp.Font = new System.Drawing.Font("微软雅黑", 9.0f, System.Drawing.FontStyle.Bold);
+            lblNoApp.Location = new System.Drawing.Point(11, 7);
+            lblNoApp.Name = "lblNoApp";
+            lblNoApp.Size = new System.Drawing.Size(63, 12);
+            lblNoApp.TabIndex = 11;
+            lblNoApp.Text = "提示：    ";
+            // 
+            // lblAppDescription
+            // 
+            lblAppDescription.BackColor = System.Drawing.Color.Transparent;
+            lblAppDescription.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            lblAppDescription.ForeColor = System.Drawing.SystemColors.WindowText;
+            lblAppDescription.Location = new System.Drawing.Point(39, 11);
+            lblAppDescription.Name = "lblAppDescription";
+            lblAppDescription.Size = new System.Drawing.Size(467, 37);
+            lblAppDescription.TabIndex = 18;
+            // 
+            // lblAppName
+            // 
+            tlpFileOperate.SetBorderRadiusAll(lblAppName, 0);
+            tlpFileOperate.SetBorderStyle(lblAppName, quameVik.Components.tltTableLayoutPanel.eBorderStyle.NONE);
+            lblAppName.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            lblAppName.MaxLength = 20;
+            lblAppName.Size = new System.Drawing.Size(75, 20);
+            lblAppName.StrokeColor = System.Drawing.Color.White;
+            lblAppName.Text = "文件管理";
+            lblAppName.TextColor = System.Drawing.Color.FromArgb(220, 220, 220);
+            lblAppName.TextSize = new System.Drawing.Size(75, 15);
+            tlpFileOperate.SetUseCustomBackGround(lblAppName, true);
+            // 
+            // picNoApp
+            // 
+            picNoApp.BackColor = System.Drawing.Color.Transparent;
+            picNoApp.Image = quameVik.My.Resources.Resources.file_icon_no_app;
+            picNoApp.Location = new System.Drawing.Point(3, 0);
+            picNoApp.Name = "picNoApp";
+            picNoApp.Size = new System.Drawing.Size(50, 50);
+            picNoApp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            picNoApp.TabIndex = 19;
+            picNoApp.TabStop = false;
+            picNoApp.Visible = false;
+            // 
+            // btnUseOtherApp
+            // 
+            btnUseOtherApp.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(205, 205, 205);
+            btnUseOtherApp.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            btnUseOtherApp.ForeColor = System.Drawing.Color.FromArgb(65, 65, 65);
+            btnUseOtherApp.Image = quameVik.My.Resources.Resources.btn_file_menu;
+            btnUseOtherApp.Location = new System.Drawing.Point(165, 4);
+            btnUseOtherApp.Margin = new System.Windows.Forms.Padding(0);
+            btnUseOtherApp.Name = "btnUseOtherApp";
+            btnUseOtherApp.tbAction = new quameVik.Components.ButtonActions();
+            btnUseOtherApp.tbActionParams = null;
+            btnUseOtherApp.tbAlertPromptCount = 0;
+            btnUseOtherApp.tbAlertPromptCoutFontSize = 6;
+            btnUseOtherApp.tbBadgeNumber = 0;
+            btnUseOtherApp.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
+            btnUseOtherApp.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
+            btnUseOtherApp.tbBadgeNumberForeColor = System.Drawing.Color.White;
+            btnUseOtherApp.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
+            btnUseOtherApp.tbBadgeNumberRecHeight = 16;
+            btnUseOtherApp.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
+            btnUseOtherApp.tbGroupFlag = "";
+            btnUseOtherApp.tbImage = null;
+            btnUseOtherApp.tbImageBackground = null;
+            btnUseOtherApp.tbImageIndex = -1;
+            btnUseOtherApp.tbImageList = null;
+            btnUseOtherApp.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
+            btnUseOtherApp.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
+            btnUseOtherApp.tbPath = null;
+            btnUseOtherApp.tbShadow = false;
+            btnUseOtherApp.tbShadowColor = System.Drawing.Color.Empty;
+            btnUseOtherApp.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
+            btnUseOtherApp.tbShadowIntensity = 0;
+            btnUseOtherApp.tbShadowOffset = new System.Drawing.Point(0, 0);
+            btnUseOtherApp.tbShowToolTip = false;
+            btnUseOtherApp.tbSplit = null;
+            btnUseOtherApp.tbTag = null;
+            btnUseOtherApp.tbToolTip = null;
+            btnUseOtherApp.Text = "另存为/自定义应用";
+            btnUseOtherApp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            btnUseOtherApp.UseVisualStyleBackColor = true;
+            // 
+            // btnGoUp
+            // 
+            btnGoUp.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            btnGoUp.ForeColor = System.Drawing.Color.FromArgb(65, 65, 65);
+            btnGoUp.Image = quameVik.My.Resources.Resources.btn_goup_normal;
+            btnGoUp.Location = new System.Drawing.Point(53, 3);
+            btnGoUp.Name = "btnGoUp";
+            btnGoUp.tbAction = new quameVik.Components.ButtonActions();
+            btnGoUp.tbActionParams = null;
+            btnGoUp.tbAlertPromptCount = 0;
+            btnGoUp.tbAlertPromptCoutFontSize = 6;
+            btnGoUp.tbBadgeNumber = 0;
+            btnGoUp.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
+            btnGoUp.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
+            btnGoUp.tbBadgeNumberForeColor = System.Drawing.Color.White;
+            btnGoUp.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
+            btnGoUp.tbBadgeNumberRecHeight = 16;
+            btnGoUp.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
+            btnGoUp.tbGroupFlag = "";
+            btnGoUp.tbImage = null;
+            btnGoUp.tbImageBackground = null;
+            btnGoUp.tbImageIndex = -1;
+            btnGoUp.tbImageList = null;
+            btnGoUp.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
+            btnGoUp.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
+            btnGoUp.tbPath = null;
+            btnGoUp.tbShadow = false;
+            btnGoUp.tbShadowColor = System.Drawing.Color.Empty;
+            btnGoUp.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
+            btnGoUp.tbShadowIntensity = 0;
+            btnGoUp.tbShadowOffset = new System.Drawing.Point(0, 0);
+            btnGoUp.tbShowToolTip = false;
+            btnGoUp.tbSplit = null;
+            btnGoUp.tbTag = null;
+            btnGoUp.tbToolTip = null;
+            btnGoUp.Text = "上一级";
+            btnGoUp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            btnGoUp.UseVisualStyleBackColor = true;
+            // 
+            // txtFilePath
+            // 
+            txtFilePath.tbAddToMyFavoriteBackgroundImage = null;
+            txtFilePath.tbAddToMyFavoriteBgImageHilight = null;
+            txtFilePath.tbAddToMyFavoriteBgImageMouseDown = null;
+            txtFilePath.tbAddToMyFavoriteBgImageNormal = null;
+            txtFilePath.tbAddToMyFavoriteBgImageState = quameVik.Components.ImageState.Scale;
+            txtFilePath.tbAutoCompleteNotFound = false;
+            txtFilePath.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            txtFilePath.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
+            txtFilePath.Location = new System.Drawing.Point(240, 3);
+            txtFilePath.MaxLength = 0;
+            txtFilePath.Name = "txtFilePath";
+            txtFilePath.PlayBackgroundImage = null;
+            txtFilePath.PlayBgImagePause = null;
+            txtFilePath.PlayBgImagePlay = null;
+            txtFilePath.ReadOnly = false;
+            txtFilePath.Size = new System.Drawing.Size(165, 20);
+            txtFilePath.TabIndex = 17;
+            txtFilePath.TbControlBarDirection = quameVik.Components.tbControlBar.tbBarDirection.Top;
+            txtFilePath.tbControlBarFileSize = new System.Drawing.Size(0, 0);
+            txtFilePath.tbControlBarImageSize = new System.Drawing.Size(0, 0);
+            txtFilePath.tbControlBarIsVisible = false;
+            txtFilePath.TbDragImageList = null;
+            txtFilePath.tbEnableDragMove = false;
+            txtFilePath.tbEnableDragResize = false;
+            txtFilePath.tbPlayMax = 0;
+            txtFilePath.tbPlayMin = 0;
+            txtFilePath.tbPlayPosition = -1;
+            txtFilePath.Text = null;
+            txtFilePath.WaterText = "请输入文件路径";
+            txtFilePath.WaterTextColor = System.Drawing.Color.Silver;
+            txtFilePath.WaterTextFont = new System.Drawing.Font("微软雅黑", 9.0f);
+            // 
+            // txtSearchFile
+            // 
+            txtSearchFile.BackColor = System.Drawing.Color.Transparent;
+            txtSearchFile.FlatAppearance.BorderColor = System.Drawing.Color.Gray;
+            txtSearchFile.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            txtSearchFile.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            txtSearchFile.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
+            txtSearchFile.Location = new System.Drawing.Point(408, 3);
+            txtSearchFile.MaxLength = 0;
+            txtSearchFile.Name = "txtSearchFile";
+            txtSearchFile.ReadOnlyText = false;
+            txtSearchFile.SearchText = null;
+            txtSearchFile.SearchTipText = "搜索文件(夹)";
+            txtSearchFile.ShowClear = false;
+            txtSearchFile.ShowSearch = false;
+            txtSearchFile.Size = new System.Drawing.Size(160, 20);
+            txtSearchFile.TabIndex = 1;
+            // 
+            // pbarShowProgress
+            // 
+            tlpFileOperate.SetBorderRadiusAll(pbarShowProgress, 0);
+            tlpFileOperate.SetBorderStyle(pbarShowProgress, quameVik.Components.tltTableLayoutPanel.eBorderStyle.NONE);
+            pbarShowProgress.Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            pbarShowProgress.Location = new System.Drawing.Point(574, 3);
+            pbarShowProgress.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
+            pbarShowProgress.Name = "pbarShowProgress";
+            pbarShowProgress.OpenBySelf = false;
+            pbarShowProgress.Size = new System.Drawing.Size(13, 18);
+            pbarShowProgress.tbBtnExpandState = quameVik.Components.BtnExpandState.CenterRightExpand;
+            pbarShowProgress.tbControlAlignment = quameVik.Components.tbControlBar.tbLayoutAlignment.Center;
+            pbarShowProgress.tbControlBarFileSize = new System.Drawing.Size(0, 0);
+            pbarShowProgress.tbControlBarImageSize = new System.Drawing.Size(0, 0);
+            pbarShowProgress.TbControlState = quameVik.Components.tbControlBar.tbState.Normal;
+            pbarShowProgress.tbDirection = quameVik.Components.tbControlBar.tbBarDirection.Top;
+            pbarShowProgress.tbDotImageState = quameVik.Components.ImageState.Scale;
+            pbarShowProgress.tbDotMouseDown = null;
+            pbarShowProgress.tbDotMouseEnter = null;
+            pbarShowProgress.tbDotMouseLeave = null;
+            pbarShowProgress.tbDotMouseUp = null;
+            pbarShowProgress.tbHideBg = true;
+            pbarShowProgress.tbIsProgressDot = false;
+            pbarShowProgress.tbMouseDownBgImage = null;
+            pbarShowProgress.tbNormalBgImage = quameVik.My.Resources.Resources.app_progress_background;
+            pbarShowProgress.tbPlayMax = 1;
+            pbarShowProgress.tbPlayMin = 0;
+            pbarShowProgress.tbPlayPosition = -1;
+            pbarShowProgress.tbShowProgress = false;
+            pbarShowProgress.tbShowText = false;
+            pbarShowProgress.tbTextColor = System.Drawing.Color.Blue;
+            pbarShowProgress.tbTextFont = new System.Drawing.Font("微软雅黑", 9.0f);
+            // 
+            // tvFileTabble
+            // 
+            tvFileTabble.CellBorderStyle = TableLayoutPanelCellBorderStyle.None;
+            tvFileTabble.ColumnCount = 1;
+            tvFileTabble.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tvFileTabble.Controls.Add(pnlFileList, 0, 0);
+            tvFileTabble.Dock = System.Windows.Forms.DockStyle.Fill;
+            tvFileTabble.Location = new System.Drawing.Point(0, 0);
+            tvFileTabble.Name = "tvFileTabble";
+            tvFileTabble.RowCount = 1;
+            tvFileTabble.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tvFileTabble.Size = new System.Drawing.Size(0, 0);
+            tvFileTabble.TabIndex = 0;
+            tvFileTabble.TabStop = true;
+            // 
+            // pnlFileList
+            // 
+            pnlFileList.ContextMenuStrip = munOperate;
+            pnlFileList.Controls.Add(this.lblBottomMessage);
+            pnlFileList.Controls.Add(tlpFile);
+            pnlFileList.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlFileList.Location = new System.Drawing.Point(3, 3);
+            pnlFileList.Name = "pnlFileList";
+            pnlFileList.Size = new System.Drawing.Size(667, 482);
+            pnlFileList.TabIndex = 6;
+            // 
+            // lblCurrentFile
+            // 
+            lblCurrentFile.AutoSize = true;
+            lblCurrentFile.Dock = System.Windows.Forms.DockStyle.Fill;
+            lblCurrentFile.Font = new System.Drawing.Font("微软雅黑", 7.5f);
+            lblCurrentFile.ForeColor = System.Drawing.Color.DimGray;
+            lblCurrentFile.Location = new System.Drawing.Point(3, 0);
+            lblCurrentFile.Name = "lblCurrentFile";
+            lblCurrentFile.Size = new System.Drawing.Size(134, 25);
+            lblCurrentFile.TabIndex = 0;
+            lblCurrentFile.Text = "当前路径：\\我的文件夹";
+            lblCurrentFile.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // lblBottomMessage
+            // 
+            lblBottomMessage.Dock = System.Windows.Forms.DockStyle.Fill;
+            lblBottomMessage.Image = null;
+            lblBottomMessage.Location = new System.Drawing.Point(143, 391);
+            lblBottomMessage.Name = "lblBottomMessage";
+            lblBottomMessage.NotFill = false;
+            lblBottomMessage.ShadowColor = System.Drawing.Color.SteelBlue;
+            lblBottomMessage.ShadowDirection = quameVik.Components.SimpleLabel.ES_ShadowDirection.Center;
+            lblBottomMessage.ShowShadow = false;
+            lblBottomMessage.Size = new System.Drawing.Size(519, 25);
+            lblBottomMessage.TabIndex = 15;
+            lblBottomMessage.Text = "已选中4个对象，共计290KB";
+            lblBottomMessage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // tvFiles
+            // 
+            tvFiles.BackColor = System.Drawing.Color.FromArgb(235, 236, 238);
+            tvFiles.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            tvFiles.Dock = System.Windows.Forms.DockStyle.Fill;
+            tvFiles.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
+            tvFiles.HideSelection = false;
+            tvFiles.ImageIndex = 0;
+            tvFiles.ImageList = this.imlImagesIcon;
+            tvFiles.Indent = 12;
+            tvFiles.ItemHeight = 19;
+            tvFiles.Location = new System.Drawing.Point(3, 28);
+            tvFiles.Name = "tvFiles";
+            tvFiles.SelectedImageIndex = 0;
+            tvFiles.Size = new System.Drawing.Size(134, 360);
+            tvFiles.TabIndex = 1;
+            tvFiles.AfterSelect += new TreeViewEventHandler(tvFiles_AfterSelect);
+            tvFiles.AfterExpand += new TreeViewEventHandler(tvFiles_AfterExpand);
+            // 
+            // munOperate
+            // 
+            tbSplit = null;
+            munOperate.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmiSearchApp, tsmiDownLoadToPC, tssl1, tsmiRename, tsmiNewFolder, tsmiCopyFromPC, tsmiUploadToPhone, tsmiDelete, ToolStripSeparator1, tsmiRefresh, tssl2, tsmiUploadDirectory, tsmiCopyPath, tsmiOpenFolder, tsmiSearchFolder, tsmiAddToMyFavorite, tssl3, tsmiShareToWeiBo, tssl4, tssl5, tss6 });
+            munOperate.Name = "tbContextMenuStrip1";
+            munOperate.Size = new System.Drawing.Size(199, 464);
+            // 
+            // tsmiSearchApp
+            // 
+            tsmiSearchApp.Name = "tsmiSearchApp";
+            tsmiSearchApp.Size = new System.Drawing.Size(198, 28);
+            tsmiSearchApp.Text = "下载最新应用";
+            // 
+            // tsmiDownLoadToPC
+            // 
+            tsmiDownLoadToPC.Name = "tsmiDownLoadToPC";
+            tsmiDownLoadToPC.Size = new System.Drawing.Size(198, 28);
+            tsmiDownLoadToPC.Text = "下载到电脑";
+            // 
+            // tssl1
+            // 
+            tssl1.Name = "tssl1";
+            tssl1.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tsmiRename
+            // 
+            tsmiRename.Name = "tsmiRename";
+            tsmiRename.Size = new System.Drawing.Size(198, 28);
+            tsmiRename.Text = "重命名";
+            // 
+            // tsmiNewFolder
+            // 
+            tsmiNewFolder.Name = "tsmiNewFolder";
+            tsmiNewFolder.Size = new System.Drawing.Size(198, 28);
+            tsmiNewFolder.Text = "新建文件夹";
+            // 
+            // tsmiCopyFromPC
+            // 
+            tsmiCopyFromPC.Name = "tsmiCopyFromPC";
+            tsmiCopyFromPC.Size = new System.Drawing.Size(198, 28);
+            tsmiCopyFromPC.Text = "从电脑拷贝...";
+            // 
+            // tsmiUploadToPhone
+            // 
+            tsmiUploadToPhone.Name = "tsmiUploadToPhone";
+            tsmiUploadToPhone.Size = new System.Drawing.Size(198, 28);
+            tsmiUploadToPhone.Text = "导入到手机";
+            // 
+            // tsmiDelete
+            // 
+            tsmiDelete.Name = "tsmiDelete";
+            tsmiDelete.Size = new System.Drawing.Size(198, 28);
+            tsmiDelete.Text = "删除";
+            // 
+            // ToolStripSeparator1
+            // 
+            ToolStripSeparator1.Name = "ToolStripSeparator1";
+            ToolStripSeparator1.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tsmiRefresh
+            // 
+            tsmiRefresh.Name = "tsmiRefresh";
+            tsmiRefresh.ShortcutKeys = System.Windows.Forms.Keys.F5;
+            tsmiRefresh.Size = new System.Drawing.Size(198, 28);
+            tsmiRefresh.Text = "刷新";
+            // 
+            // tssl2
+            // 
+            tssl2.Name = "tssl2";
+            tssl2.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tsmiUploadDirectory
+            // 
+            tsmiUploadDirectory.Name = "tsmiUploadDirectory";
+            tsmiUploadDirectory.Size = new System.Drawing.Size(198, 28);
+            tsmiUploadDirectory.Text = "上传到该目录";
+            // 
+            // tsmiCopyPath
+            // 
+            tsmiCopyPath.Name = "tsmiCopyPath";
+            tsmiCopyPath.Size = new System.Drawing.Size(198, 28);
+            tsmiCopyPath.Text = "复制路径到剪切板";
+            // 
+            // tsmiOpenFolder
+            // 
+            tsmiOpenFolder.Name = "tsmiOpenFolder";
+            tsmiOpenFolder.Size = new System.Drawing.Size(198, 28);
+            tsmiOpenFolder.Text = "打开资料夹";
+            // 
+            // tsmiSearchFolder
+            // 
+            tsmiSearchFolder.Name = "tsmiSearchFolder";
+            tsmiSearchFolder.Size = new System.Drawing.Size(198, 28);
+            tsmiSearchFolder.Text = "搜索该文件夹...";
+            // 
+            // tsmiAddToMyFavorite
+            // 
+            tsmiAddToMyFavorite.Name = "tsmiAddToMyFavorite";
+            tsmiAddToMyFavorite.Size = new System.Drawing.Size(198, 28);
+            tsmiAddToMyFavorite.Text = "添加到收藏夹";
+            // 
+            // tssl3
+            // 
+            tssl3.Name = "tssl3";
+            tssl3.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tsmiShareToWeiBo
+            // 
+            tsmiShareToWeiBo.Name = "tsmiShareToWeiBo";
+            tsmiShareToWeiBo.Size = new System.Drawing.Size(198, 28);
+            tsmiShareToWeiBo.Text = "分享到新浪微博";
+            // 
+            // tssl4
+            // 
+            tssl4.Name = "tssl4";
+            tssl4.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tssl5
+            // 
+            tssl5.Name = "tssl5";
+            tssl5.Size = new System.Drawing.Size(195, 6);
+            // 
+            // tss6
+            // 
+            tss6.Name = "tss6";
+            tss6.Size = new System.Drawing.Size(195, 6);
+            // 
+            // munUpload
+            // 
+            tbSplit = null;
+            munUpload.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { menuUploadFiles, menuUploadFolder });
+            munUpload.Name = "munUpload";
+            munUpload.Size = new System.Drawing.Size(199, 52);
+            // 
+            // menuUploadFiles
+            // 
+            menuUploadFiles.CheckOnClick = true;
+            menuUploadFiles.Name = "menuUploadFiles";
+            menuUploadFiles.Size = new System.Drawing.Size(198, 28);
+            menuUploadFiles.Text = "上传文件";
+            // 
+            // menuUploadFolder
+            // 
+            menuUploadFolder.Name = "menuUploadFolder";
+            menuUploadFolder.Size = new System.Drawing.Size(198, 28);
+            menuUploadFolder.Text = "上传文件夹";
+            // 
+            // frmFile
+            // 
+            AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 12.0f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(667, 509);
+            Controls.Add(tlpFile);
+            Font = new System.Drawing.Font("微软雅黑", 9.0f);
+            Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
+            this.MinimumSize = new System.Drawing.Size(667, 509);
+            MinimizeOffsetX = 16;
+            Name = "frmFile";
+            RoundSize = new System.Drawing.Point(10, 10);
+            ShowInTaskbar = false;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            Text = "文    件";
+            TitlePanelBackgroundColor = System.Drawing.Color.FromArgb(67, 130, 171);
+            TitlePanelFontColor = System.Drawing.Color.White;
+            tlpFile.ResumeLayout(false);
+            tlpFile.PerformLayout();
+            tlpFileOperate.ResumeLayout(false);
+            tlpFileOperate.PerformLayout();
+            pnlAppList.ResumeLayout(false);
+            pnlNoApp.ResumeLayout(false);
+            pnlNoApp.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)picNoApp).EndInit();
+            pnlFileView.ResumeLayout(false);
+            tvFileTabble.ResumeLayout(false);
+            pnlFileList.ResumeLayout(false);
+            munOperate.ResumeLayout(false);
+            munUpload.ResumeLayout(false);
+            ResumeLayout(false);
+        }
+
+        public TableLayoutPanel tlpFile;
+        public Label lblLoading;
+        public Panel pnlAppList;
+        public ImageList imlLarge;
+        public ImageList imlDocumentSmall;
+        public quameVik.Components.tbListView lvFiles;
+        public quameVik.Components.tltTableLayoutPanel tlpFileOperate;
+        public quameVik.Components.tbRadioButton btnViewList;
+        public Label lblCurrentFile;
+        public quameVik.Components.tbButton btnUseOtherApp;
+        public SimpleLabel lblBottomMessage;
+        public PictureBox pic_Review;
+        public quameVik.Components.tbTreeView tvFiles;
+        public quameVik.Components.tbContextMenuStrip munOperate;
+        public ToolStripSeparator tssl1;
+        public ToolStripMenuItem tsmiSearchApp;
+        public ToolStripMenuItem tsmiDownLoadToPC;
+        public ToolStripMenuItem tsmiRename;
+        public ToolStripMenuItem tsmiNewFolder;
+        public ToolStripMenuItem tsmiCopyFromPC;
+        public ToolStripMenuItem tsmiUploadToPhone;
+        public ToolStripMenuItem tsmiDelete;
+        public ToolStripSeparator ToolStripSeparator1;
+        public ToolStripMenuItem tsmiRefresh;
+        public ToolStripSeparator tssl2;
+        public ToolStripMenuItem tsmiUploadDirectory;
+        public ToolStripMenuItem tsmiCopyPath;
+        public ToolStripMenuItem tsmiOpenFolder;
+        public ToolStripMenuItem tsmiSearchFolder;
+        public ToolStripMenuItem tsmiAddToMyFavorite;
+        public ToolStripSeparator tssl3;
+        public ToolStripMenuItem tsmiShareToWeiBo;
+        public ToolStripSeparator tssl4;
+        public ToolStripSeparator tssl5;
+        public ToolStripSeparator tss6;
+        public quameVik.Components.tbContextMenuStrip munUpload;
+        public ToolStripMenuItem menuUploadFiles;
+        public Panel pnlNoApp;
+        public ToolStripMenuItem menuUploadFolder;
+        public Label lblNoAppInfo;
+        public Label lblNoApp;
+        public PictureBox picNoApp;
+        public Label lblAppDescription;
+        public quameVik.Components.StrokeLabel lblAppName;
+        public quameVik.Components.tbButton btnAbrot;
+        public quameVik.Components.tbButton btnGoUp;
+        public tbTextBoxPath txtFilePath;
+        public quameVik.Components.tbSearch txtSearchFile;
+        public quameVik.Components.tbControlBar pbarShowProgress;
+        public quameVik.Components.tbButton btnDelete;
+        public quameVik.Components.tbButton btnUpload;
+        public quameVik.Components.tbButton btnRefresh;
+        public quameVik.Components.tbButton btnExport;
+        public TableLayoutPanel tvFileTabble;
+        public Panel pnlFile;
+        public Panel pnlFileView;
+        public Panel pnlFileList;
+    }
+}

@@ -1,0 +1,436 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using quameVik.Components;
+using quameVik.CoreFoundation;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace quameVik;
+
+public partial class frmSummary : frmDeviceBase
+{
+	private bool IsScreenshotDownloading()
+	{
+		bool result = false;
+		if (rVrxP6UQmX == null)
+		{
+			rVrxP6UQmX = MultiThreadDownload.Instance();
+		}
+		// Only a download whose item info maps to this device's product version counts; a
+		// screenshot package for another version leaves the result false and attaches no handlers.
+		string version = (string)SN8Utre0Rld7JRXOn2rg(f5ICYWe08Znm0ZteEXxQ(), mDevice.ProductVersion);
+		foreach (MultiThreadDownloadItem item in rVrxP6UQmX.DownloadingList)
+		{
+			if (Operators.CompareString((string)rFYonye0MmuJfVr1Ng4U(item.ItemInfo), version, false) == 0)
+			{
+				result = true;
+				// Removing before adding keeps exactly one subscription of each handler, so
+				// repeated calls never make progress or completion fire twice.
+				rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
+				rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
+				rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
+				rVrxP6UQmX.DownloadItemCompleted += OnDownloadItemCompleted;
+				break;
+			}
+		}
+		return result;
+	}
+
+	private void OnDownloadItemCallBack(object sender, MultiThreadDownloadEventArgs e)
+	{
+		// Download events arrive on worker threads; the call is re-sent through Invoke so the
+		// label is only touched on the UI thread.
+		if (InvokeRequired)
+		{
+			object[] args = new object[2] { sender, e };
+			Invoke(new MultiThreadDownloadHandler(OnDownloadItemCallBack), args);
+			return;
+		}
+		MultiThreadDownloadItem item = (MultiThreadDownloadItem)sender;
+		// The downloader is shared, so events for every other resource reach this handler and are
+		// ignored here.
+		if (item.ItemInfo.Class != ResourceClass.Plugins || item.ItemInfo.Type != ResourceType.pScreenShot)
+		{
+			return;
+		}
+		string format = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112618));
+		int progress = QyG5Ype01vK7XVWSfxkA(e);
+		// PadLeft(2) keeps single-digit progress the same width as two-digit, e.g. 7 becomes " 7".
+		lblDownloadProgress.Text = string.Format(format, progress.ToString().PadLeft(2, ' '));
+		lblDownloadProgress.Visible = true;
+	}
+
+	private void OnDownloadItemCompleted(object sender, MultiThreadDownloadCompletedEventArgs e)
+	{
+		if (InvokeRequired)
+		{
+			object[] args = new object[2] { sender, e };
+			Invoke(new MultiThreadDownloadCompletedHandler(OnDownloadItemCompleted), args);
+			return;
+		}
+		MultiThreadDownloadItem item = (MultiThreadDownloadItem)sender;
+		if (item.ItemInfo.Class != ResourceClass.Plugins || item.ItemInfo.Type != ResourceType.pScreenShot)
+		{
+			return;
+		}
+		lblDownloadProgress.Visible = false;
+		// The label is hidden even when no file landed, but the handlers stay attached in that
+		// case.
+		if (!File.Exists(item.ItemInfo.FilePath))
+		{
+			return;
+		}
+		// Unsubscribing only after the file exists means a completion without a file does not end
+		// tracking for this form.
+		rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
+		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
+		lblDownloadProgress.Text = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112688));
+		Utility.WaitSeconds(0.5);
+		// The screenshot thread is started from the UI thread here; the short wait runs before it
+		// and blocks the UI for half a second.
+		StartScreenshotThread();
+	}
+
+	private void SetDownloadProgress(string text)
+	{
+		if (this.InvokeRequired)
+		{
+			object[] args = new object[1] { text };
+			Invoke(new DoHNsJePicxiNdxHUJ1(SetDownloadProgress), args);
+			return;
+		}
+		// Visibility follows whether the text is empty, so SetDownloadProgress("") hides the
+		// label.
+		if (jFUJFxexqbJuBOHsy82T(Conversions.ToString(text.Length)))
+		{
+			lblDownloadProgress.Visible = false;
+		}
+		else
+		{
+			lblDownloadProgress.Visible = true;
+		}
+		lblDownloadProgress.Text = text;
+	}
+
+	private void StartScreenshotThread()
+	{
+		// Any earlier screenshot thread that has not stopped is passed to amk first; an exception
+		// from that call is swallowed so a new thread still starts.
+		if (MeaxlVPsr3 != null && MeaxlVPsr3.ThreadState != ThreadState.Stopped)
+		{
+			try
+			{
+				amk(MeaxlVPsr3);
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				ProjectData.ClearProjectError();
+			}
+		}
+		MeaxlVPsr3 = new Thread(ScreenshotThreadProc);
+		Thread thread = MeaxlVPsr3;
+		// A background thread does not keep the process alive when the form's application exits.
+		thread.IsBackground = true;
+		thread.Start();
+	}
+
+	private void ScreenshotThreadProc()
+	{
+		// When capture starts on the device, the package is not unpacked or mounted; the steps
+		// below run only after two failed attempts.
+		if (Conversions.ToBoolean(TryStartScreenshot()))
+		{
+			return;
+		}
+		string fileName = (string)amp(ScreenshotHelper.GetInstance(), mDevice.ProductVersion);
+		string packagePath = (string)yBseDje0mapoTQOr01oi() + fileName;
+		// Without the package on disk there is nothing to mount, so the thread ends silently and
+		// the pending action is left set.
+		if (!File.Exists(packagePath))
+		{
+			return;
+		}
+		V5Z3ZTe0tSnJKGiXcQdG(this, Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112790)));
+		string folder = (string)RxYROGe0bSbWiwrVrgaK() + (string)Oy4qoCe0A1hxp4qYBvs3(mDevice.Identifier) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112858);
+		string[] entries = new string[2] { f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112864), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112912) };
+		// The two listed entries are extracted into a folder named after the device identifier,
+		// and the mount call below reads files from that same folder.
+		f2lAMIe0oPUN12ybvFLT(packagePath, folder, entries, false, false);
+		mDevice.SendMobileImageMounter(folder + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112980), folder + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113028));
+		SetDownloadProgress(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113096)));
+		// The pending action runs right after mounting; the later 3-second wait only keeps the
+		// status text on screen before it is cleared.
+		RunPendingScreenshotAction();
+		Utility.WaitSeconds(3.0);
+		SetDownloadProgress("");
+	}
+
+	/// <summary>
+	/// Runs at most once per pending request: the stored button is cleared at the end, so a second
+	/// call does nothing.
+	/// </summary>
+	private void RunPendingScreenshotAction()
+	{
+		if (this.InvokeRequired)
+		{
+			Invoke(new jNw83QeH012QweTgD3N(RunPendingScreenshotAction));
+			return;
+		}
+		if (O6OxtUkwsK == null)
+		{
+			return;
+		}
+		// Buttons are disabled while the action runs so another screenshot request cannot start in
+		// the middle.
+		SetScreenshotButtonsEnabled(false);
+		if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshot.Name, false) == 0)
+		{
+			nYrw0we0HLyPwRu14FmP(this);
+		}
+		else if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshotWeiBo.Name, false) != 0 && Operators.CompareString(O6OxtUkwsK.Name, ((tbButton)wHqdsZzM7o553rLARGR(this)).Name, false) == 0)
+		{
+			qLoLW6Qkj();
+		}
+		SetScreenshotButtonsEnabled(true);
+		O6OxtUkwsK = null;
+	}
+
+	/// <summary>
+	/// Enables or disables the screenshot-related buttons as a group, then calls
+	/// sB8Y5Se09HDfqu6jBny9.
+	/// </summary>
+	private void SetScreenshotButtonsEnabled(bool enabled)
+	{
+		btnScreenshot.Enabled = enabled;
+		((tbButton)BL6H5ez2oNTSRlQqeGW(this)).Enabled = enabled;
+		((tbButton)wHqdsZzM7o553rLARGR(this)).Enabled = enabled;
+		btnScreenshotSetUp.Enabled = enabled;
+		sB8Y5Se09HDfqu6jBny9();
+	}
+
+	/// <summary>
+	/// Tries twice with a half-second pause; the result is boxed as object and the caller converts
+	/// it back with Conversions.ToBoolean.
+	/// </summary>
+	private object TryStartScreenshot()
+	{
+		bool result = mDevice.StartScreenshot();
+		if (!result)
+		{
+			Utility.WaitSeconds(0.5);
+			result = mDevice.StartScreenshot();
+		}
+		return result;
+	}
+
+	private void OnResetCancelEvent(object sender, CancelEventArgs e)
+	{
+		akl(false);
+	}
+
+	private void OnResetEvent(object sender, EventArgs e)
+	{
+		akl(false);
+	}
+
+	private void OnResetOtherEvent(object sender, EventArgs e)
+	{
+		akl(false);
+	}
+
+	private void OpenFirstFolder_Click(object sender, EventArgs e)
+	{
+		Common.OpenExplorer(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113172));
+	}
+
+	private void OpenSecondFolder_Click(object sender, EventArgs e)
+	{
+		Common.OpenExplorer(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113220));
+	}
+
+	private void CallBackToClient_Click(object sender, EventArgs e)
+	{
+		q51GxRe0CcArqxjBX7a2(mApplication, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113304));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static bool ReturnsTrue()
+	{
+		return true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static bool ReturnsFalse()
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetBtnChangeCancel(object form, object value)
+	{
+		((frmSummary)form).btnChangeCancel = (tbButton)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetBtnScreenshotPlay(object form, object value)
+	{
+		((frmSummary)form).btnScreenshotPlay = (tbButton)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetBtnScreenshotWeiBo(object form, object value)
+	{
+		((frmSummary)form).btnScreenshotWeiBo = (tbButton)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetBtnEntryRecovery(object form, object value)
+	{
+		((frmSummary)form).btn_EntryRecovery = (tbButton)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetBtnRename(object form, object value)
+	{
+		((frmSummary)form).btnRename = (tbButton)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblNameValue(object form, object value)
+	{
+		((frmSummary)form).lblNameValue = (tbLabel)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetCmsSetting(object form, object value)
+	{
+		((frmSummary)form).cmsSetting = (tbContextMenuStrip)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetTsmiScreenshotShell(object form, object value)
+	{
+		((frmSummary)form).tsmiScreenshotShell = (ToolStripMenuItem)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblData(object form, object value)
+	{
+		((frmSummary)form).lblData = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblActive(object form, object value)
+	{
+		((frmSummary)form).lblActive = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblJB(object form, object value)
+	{
+		((frmSummary)form).lblJB = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblProduct(object form, object value)
+	{
+		((frmSummary)form).lblProduct = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblPurchase(object form, object value)
+	{
+		((frmSummary)form).lblPurchase = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblActiveDate(object form, object value)
+	{
+		((frmSummary)form).lblActiveDate = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblMode(object form, object value)
+	{
+		((frmSummary)form).lblMode = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetLblPN(object form, object value)
+	{
+		((frmSummary)form).lblPN = (Label)value;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SuspendControlLayout(object control)
+	{
+		((Control)control).SuspendLayout();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetCmsSetting(object form)
+	{
+		return ((frmSummary)form).cmsSetting;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetPnlDetail(object form)
+	{
+		return ((frmSummary)form).pnlDetail;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetBtnClose(object form)
+	{
+		return ((frmDeviceBase)form).btn_close;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetBtnNormal(object form)
+	{
+		return ((frmDeviceBase)form).btn_normal;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetControlLocation(object control, Point location)
+	{
+		((Control)control).Location = location;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetBtnDisconnect(object form)
+	{
+		return ((frmSummary)form).btnDisconnect;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static Color GetTransparentColor()
+	{
+		return Color.Transparent;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static object GetHandCursor()
+	{
+		return Cursors.Hand;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetControlTabIndex(object control, int tabIndex)
+	{
+		((Control)control).TabIndex = tabIndex;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	internal static void SetButtonBackgroundImage(object button, object image)
+	{
+		((tbButton)button).tbBackgroundImage = (Image)image;
+	}
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using quameVik.CoreFoundation;
+using quameVik.Device;
+
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace quameVik
+{
+	public partial class frmSummary : frmDeviceBase
+	{
+
+#region 初始化
+		private void tmrRefreshCapacity_Tick(object sender, EventArgs e)
+		{
+            // The timer can fire before the device object is set; without this check the tick
+            // would throw.
+            if (this.akd != null)
+            {
+                this.akd.LoadCapacity(false);
+            }
+		}
+        private void txtInputDeviceName_VisibleChanged(object sender, EventArgs e)
+		{
+            this.btnRename.Location = new Point(this.lblNameValue.Right + 20, this.lblNameValue.Top + (this.lblNameValue.Height - this.btnRename.Height) / 2);
+			//重定位查看详细位置	
+			this.btnDetail.Location = new Point(this.btnRename.Right + 10, this.btnRename.Top + (this.btnRename.Height - this.btnDetail.Height) / 2);
+            // The panel only grows to cover the label through the details button; it never shrinks
+            // here.
+            if (this.btnDetail.Right - this.lblNameValue.Left > this.txtNameValue.Width)
+            {
+                this.pnlChangeDeviceName.Size = new Size(this.btnDetail.Right - this.lblNameValue.Left, this.txtNameValue.Height);
+            }
+            // The panel is aligned to the label's bottom, two pixels lower.
+            this.pnlChangeDeviceName.Location = new Point(this.lblNameValue.Left, this.lblNameValue.Bottom - this.pnlChangeDeviceName.Height + 2);
+		}
+        private void btn_EntryRecovery_Click(object sender, EventArgs e)
+        {
+            // This flag picks the branch: when set, the recovery device is told to exit recovery
+            // mode instead of entering it.
+            if (this.uMoxfwbTYv)
+            {
+                if (this.mDeviceRecovery != null)
+                {
+                    this.mDeviceRecovery.ExitRecoveryMode();
+                }
+            }
+            else if (this.mDevice != null && this.CanEntryRecoveryMode(this.mDevice) == true && MessageBox.Show(this.Language.GetString("设备将重启进入维护模式,是否继续？"), Language.GetString("提示"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                //正常模式下，进入恢复模式
+                this.EntryRecoveryMode(this.mDevice);
+                // After a confirmed entry the button is disabled so recovery mode cannot be
+                // requested twice while the device restarts.
+                this.btn_EntryRecovery.Text = Language.GetString("不可进入恢复模式");
+                this.btn_EntryRecovery.Enabled = false;
+            }
+        }
+        private void btnRefresh_Click(object sender, EventArgs e)
+        {
+            // The button stays disabled after the refresh starts; nothing here enables it again.
+            this.btnRefresh.Enabled = false;
+            this.akd.LoadCapacity(true);
+            this.LoadPictureAndText();
+        }
+        private void btnDetial_Click(object sender, EventArgs e)
+        {
+
+            // Any earlier details window is closed and disposed first, so only one stays alive and
+            // each new one gets the current table.
+            if (this.LwExSHVonc != null)
+            {
+                this.LwExSHVonc.Close();
+                this.LwExSHVonc.Dispose();
+            }
+            this.LwExSHVonc = new frmDetail(this.mApplication, this.HtTxHp02Qe);
+            this.LwExSHVonc.StartPosition = FormStartPosition.CenterParent;
+
+            this.LwExSHVonc.ShowDialog(this.mApplication);
+        }
+        private void btnRemove_Click(object sender, EventArgs e)
+        {
+
+            if (this.mDevice != null)
+            {
+                MobileDeviceManager.Instance().OnRemoveDevice(this.mDevice, 0);
+            }
+            else if (this.mDeviceRecovery != null)
+            {
+                MobileDeviceManager.Instance().OnRemoveDeviceRecovery(this.mDeviceRecovery);
+            }
+
+        }
+
+        private void InitData()
+        {
+            try
+            {
+                this.YZ8xvGxiZS.mac = Common.GetMacAddress();
+                this.YZ8xvGxiZS.localeIdentifier = Guid.NewGuid().ToString("N");
+                this.YZ8xvGxiZS.firstRun = DateAndTime.Now;
+            }
+            catch (Exception e)
+            {
+                ProjectData.SetProjectError(e);
+                ProjectData.ClearProjectError();
+            }
+            // InitDataTable runs before LoadDetailTable so the table exists and holds no rows from
+            // an earlier load when the details are filled in.
+            this.InitDataTable();
+            this.LoadDetailTable(this.YZ8xvGxiZS);
+            this.LoadPictureAndText();
+            this.SetDeviceInfo(this.YZ8xvGxiZS);
+        }
+        private void InitDataTable()
+        {
+            System.Data.DataTable table;
+            // The columns are added only when the table is first created; later calls just clear
+            // the rows and return, so the columns are never added twice.
+            if (this.HtTxHp02Qe == null)
+            {
+                this.HtTxHp02Qe = new System.Data.DataTable();
+            }
+            else
+            {
+                this.HtTxHp02Qe.Rows.Clear();
+                return;
+            }
+            table = this.HtTxHp02Qe;
+            table.Columns.Add("项", typeof(string));
+            table.Columns.Add("值", typeof(string));
+        }
+        private void LoadPictureAndText()
+        {
+            // With no connected device, the name and picture come from the stored info, and the
+            // edit box is kept in step with the label.
+            if (this.mDevice == null)
+            {
+                this.lblNameValue.Text = this.YZ8xvGxiZS.DeviceName;
+                this.txtNameValue.Text = this.lblNameValue.Text;
+                this.pbDevice.Image = quameVik.Device.MobileDeviceManager.Instance().GetDeviceImage(this.YZ8xvGxiZS.ProductType, Conversions.ToString(this.YZ8xvGxiZS.DeviceColor));
+            }else
+            {
+                this.lblNameValue.Text = this.mDevice.DeviceName;
+                this.pbDevice.Image = quameVik.Device.MobileDeviceManager.Instance().GetDeviceImage(this.mDevice.ProductType, Conversions.ToString(this.mDevice.DeviceColor));
+            }
+            
+            
+        }
+#endregion
+	}
+}
