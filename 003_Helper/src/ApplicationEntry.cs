@@ -154,9 +154,9 @@ namespace Helper
             string strParentProcessPath = null;
             Process MyKillProcess = null;
 
-            // MainProcessName has no ".exe" suffix, so this path is compared against full module
-            // file names exactly as built here.
-            strParentProcessPath = Path.Combine(Helper.My.MyProject.Application.Info.DirectoryPath, MainProcessName);
+            // MainProcessName has no ".exe" suffix, so it is added here to give the program's file
+            // name that module file names are compared against.
+            strParentProcessPath = Path.Combine(Helper.My.MyProject.Application.Info.DirectoryPath, MainProcessName + ".exe");
 
             var sngStartTime = DateAndTime.Now;
 
@@ -176,7 +176,7 @@ namespace Helper
                     // Compared with case-sensitive binary comparison (the false argument), so a
                     // path that differs only in letter case does not match and that process is
                     // left running.
-                    if (Operators.CompareString(MyKillProcess.MainModule.FileName, strParentProcessPath, false) == 0)
+                    if (Operators.CompareString(GetProcessFileName(MyKillProcess), strParentProcessPath, false) == 0)
                     {
                         MyKillProcess.Kill();
 
@@ -228,6 +228,27 @@ namespace Helper
         }
 
         /// <summary>
+        /// The file a process was started from. Under Mono a program runs inside the mono
+        /// executable, which MainModule names; its own .exe is then the first one on its command
+        /// line.
+        /// </summary>
+        private static string GetProcessFileName(Process process)
+        {
+            string strCommandLine = "/proc/" + process.Id + "/cmdline";
+            if (Type.GetType("Mono.Runtime") != null && File.Exists(strCommandLine))
+            {
+                foreach (string strArg in File.ReadAllText(strCommandLine).Split('\0'))
+                {
+                    if (strArg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return strArg;
+                    }
+                }
+            }
+            return process.MainModule.FileName;
+        }
+
+        /// <summary>
         /// Run the program as an administrator(以管理员身份运行程序)
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -235,14 +256,14 @@ namespace Helper
         {
             try
             {
-                // Takes only the first character of the OS version, so a major version of 10 or
-                // higher is read as 1 and the block is skipped.
-                if (Conversion.Val(Strings.Left(Helper.My.MyProject.Computer.Info.OSVersion, 1)) >= 6d)
+                // Val reads the major and minor version ("10.0.19045" gives 10), so Vista (6.0) and
+                // later run the block.
+                if (Conversion.Val(Helper.My.MyProject.Computer.Info.OSVersion) >= 6d)
                 {
                     string strPath = Helper.My.MyProject.Application.Info.DirectoryPath.TrimEnd(new char[] { '\\' });
-                    string strFilter = MainProcessName;
-                    // The main process name serves as the file filter; since it has no extension
-                    // or wildcard, only a file whose whole name equals it is matched.
+                    string strFilter = MainProcessName + ".exe";
+                    // The main program's file name serves as the file filter; since it has no
+                    // wildcard, only that file is matched.
                     ReadOnlyCollection<string> strFile = Helper.My.MyProject.Computer.FileSystem.GetFiles(strPath, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, strFilter);
                     foreach (var i in strFile)
                     {
@@ -630,7 +651,7 @@ namespace Helper
 
                     if (strTbliteDLLFile.Length > 0 && File.Exists(strTbliteDLLFile))
                     {
-                        string strNewerVersion = VersionCompare.CompareVersion(strInstallDLLVersion, strTbliteDLLVersion);
+                        string strNewerVersion = quameVik.CoreFoundation.VersionCompare.CompareVersion(strInstallDLLVersion, strTbliteDLLVersion);
                         // The existing registration is kept only when the compare result differs
                         // from the installed version, i.e. the registered one is not older.
                         if (Operators.CompareString(strNewerVersion, strInstallDLLVersion, false) != 0)

@@ -15,8 +15,8 @@ namespace Helper
             {
                 if (File.Exists(_strUpdateFile))
                 {
-                    this.prgDownload.Value = 100;
-                    this.SetUpdateMsg(Language["您已经是最新版本不需要升级!"]);
+                    this.prgDownload.tbPlayValue = 100;
+                    this.SetUpdateMsg(Language.GetString("您已经是最新版本不需要升级!"));
                     if (!this._blnDownloadSilently)
                     {
                         bool blnExist = this.CheckProcessExist(Path.GetFileNameWithoutExtension(this._strMainExeFile));
@@ -29,12 +29,12 @@ namespace Helper
                                 this.WindowState = FormWindowState.Normal;
                                 this.Activate();
                             }
-                            if (quameVik.Components.tbMessageBox.Show(this, string.Format(Language["正在运行 软件，要升级此软件，必须首先退出运行"], this._strAppName), Language["温馨提示"], MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) != DialogResult.OK)
+                            if (quameVik.Components.tbMessageBox.Show(this, string.Format(Language.GetString("正在运行 软件，要升级此软件，必须首先退出运行"), this._strAppName), Language.GetString("温馨提示"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1) != DialogResult.OK)
                                 blnUpdate = false;
                         }
                         if (blnUpdate)
                         {
-                            if (UnzipUpdateFile(_strUpdateFile, _strUpdateFolder) > 0)
+                            if (UnzipFile(_strUpdateFile, _strUpdateFolder) > 0)
                             {
                                 StartLiveUpdateExe(this._strMainExeFile, this._strUpdateVersion, this._strUpdateFile, this._strUpdateFolder);
                             }
@@ -86,11 +86,11 @@ namespace Helper
             else
             {
                 num = 0;
-                if (e.TotalBytesToReceive > 0L)
+                if (e.Length > 0L)
                 {
-                    num = checked((int)Math.Round(unchecked((double)(e.BytesReceived * 100L) / (double)e.TotalBytesToReceive)));
+                    num = checked((int)Math.Round(unchecked((double)(e.ReceiveLength * 100L) / (double)e.Length)));
                 }
-                this.prgDownload.Value = num;
+                this.prgDownload.tbPlayValue = num;
             }
         }
 
@@ -201,12 +201,20 @@ namespace Helper
 
         private string GetUpdateFileLength()
         {
-            return optionsManager.ReadIniFile(UpdateUriIniFile, UpdateUriIniSection, AppPath);
+            return IniClass.GetIniSectionKey(UpdateUriIniSection, AppPath, UpdateUriIniFile);
         }
 
         private void SetUpdateFileLength(string length)
         {
-            optionsManager.WriteIniFile(UpdateUriIniFile, UpdateUriIniSection, length, AppPath);
+            IniClass.SetIniSectionKey(UpdateUriIniSection, AppPath, length, UpdateUriIniFile);
         }
+
+        // The update file length is kept in the program's settings file, in the section the
+        // helper reads its settings from, under the path of the program being updated.
+        private string UpdateUriIniFile { get { return Folder.ConfigIniFile; } }
+
+        private string UpdateUriIniSection { get { return "version"; } }
+
+        private string AppPath { get { return this._strMainExeFile; } }
     }
 }

@@ -4,7 +4,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using quameVik.Components;
 using quameVik.CoreFoundation;
 using Microsoft.VisualBasic;
-using PkgInstaller;
+using quameVik.PkgInstaller;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -33,8 +33,8 @@ namespace Helper
 			_strUpdateFile = "";
 			_strUpdateVersion = "";
 			_strUrl = "";
-			this.AutoConnectButtonHandler = true;
-			this.MakeResizeable = true;
+			// The title-bar buttons are connected by tbBaseForm, which finds them by name (InitializeComponent).
+			this.CanResize = true;
 			this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
 			this.BackColor = System.Drawing.Color.FromArgb(233, 237, 243);
 			this._strUpdateVersion = strVersion;
@@ -284,11 +284,11 @@ namespace Helper
 		protected override void SetInterface()
 		{
 			base.SetInterface();
-			this.btnDownload.Text = Language.Lookup("&Download");
-            this.btnCancel.Text = Language.Lookup("&Cancel");
-			this.Text = string.Concat(this._strAppName, " ", Language.Lookup("_Helper_ Version"));
-            this.lblInfo.Text = string.Format(Language.Lookup("The new _Helper_(s) you use v{0} is available."),this._strUpdateVersion);
-            this.lblMessage.Text = Language.Lookup("Message:");
+			this.btnDownload.Text = Language.GetString("&Download");
+            this.btnCancel.Text = Language.GetString("&Cancel");
+			this.Text = string.Concat(this._strAppName, " ", Language.GetString("_Helper_ Version"));
+            this.lblInfo.Text = string.Format(Language.GetString("The new _Helper_(s) you use v{0} is available."),this._strUpdateVersion);
+            this.lblMessage.Text = Language.GetString("Message:");
 		}
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
@@ -351,23 +351,23 @@ namespace Helper
             {
                 _strUpdateFile = (string)Operators.AddObject(System.IO.Path.GetFileName(this._strMainExeFile), ".tmp");
                 _strUpdateFolder = (string)Operators.AddObject(Application.StartupPath, @"\\temp\\");
-                if (!Sys.CheckInternetConnection())
+                if (!Helper.My.MyProject.Computer.Network.IsAvailable)
                 {
-                    this.SetMessage(this.Language.Lookup("Can not connect to the network, please check!"));
+                    this.SetUpdateMsg(this.Language.GetString("Can not connect to the network, please check!"));
                     
                     return;
                 }
                 else
                 {
-                    this.SetMessage(this.Language.Lookup("Checking for updates..."));
+                    this.SetUpdateMsg(this.Language.GetString("Checking for updates..."));
                 }
 
 
                 try
                 {
-                    if (Sys.DirExist(this._strUpdateFolder))
+                    if (DirectoryExists(this._strUpdateFolder))
                     {
-                        Sys.DelDir(this._strUpdateFolder, true);
+                        DeleteDirectory(this._strUpdateFolder, true);
                     }
                 }
                 catch (Exception exp)
@@ -379,9 +379,9 @@ namespace Helper
                 Http downloader = new Http();
                 downloader.ProgressChanged += DownloadCallBack;
                 string updDownFile = System.IO.Path.Combine(this._strUpdateFolder, this._strUpdateFile);
-                long i64FileSize = downloader.GetFileSize(this._strUrl);
-                this.SetMessage(i64FileSize.ToString());
-                if (DownLoadFile1(_strUpdateFile, i64FileSize.ToString()))
+                long i64FileSize = downloader.GetDownloadFileSize(this._strUrl);
+                this.SetUpdateMsg(i64FileSize.ToString());
+                if (CheckUpdateFileIsFull(_strUpdateFile, i64FileSize.ToString()))
                 {
                     return;
                 }
@@ -393,10 +393,10 @@ namespace Helper
                 catch (Exception exp)
                 {
                     ProjectData.SetProjectError(exp);
-                    ExceptionHandle.WriteToLog(Operators.ConcatenateObject("[LiveUpdateForm]Service.Delete_before_download: ", ExceptionHandle.GetExceptionMessage(exp)));
+                    LogExceptionMessage(Operators.ConcatenateObject("[LiveUpdateForm]Service.Delete_before_download: ", GetExceptionText(exp)));
                     ProjectData.ClearProjectError();
                 }
-                if (downloader.Download(this._strUrl, updDownFile))
+                if (downloader.DownLoadFile(this._strUrl, updDownFile))
                 {
                     try
                     {
@@ -409,7 +409,7 @@ namespace Helper
                     catch (Exception exp)
                     {
                         ProjectData.SetProjectError(exp);
-                        ExceptionHandle.WriteToLog(Operators.ConcatenateObject("[LiveUpdateForm]Service.Update: ", ExceptionHandle.GetExceptionMessage(exp)));
+                        LogExceptionMessage(Operators.ConcatenateObject("[LiveUpdateForm]Service.Update: ", GetExceptionText(exp)));
                         ProjectData.ClearProjectError();
                     }
                 }
@@ -417,7 +417,7 @@ namespace Helper
             catch (Exception exp)
             {
                 ProjectData.SetProjectError(exp);
-                this.SetMessage(ExceptionHandle.GetExceptionMessage(exp), "Helper_UPDATE");
+                LogExceptionWithContext(GetExceptionText(exp), "Helper_UPDATE");
                 ProjectData.ClearProjectError();
             }
 

@@ -192,7 +192,7 @@ namespace Helper
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSetInterface(object form)
         {
-            ((tbBaseForm)form).SetInterface();
+            ((LiveUpdateForm)form).SetInterface();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,7 +226,7 @@ namespace Helper
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallOnFormClosing(object form, object args)
         {
-            ((tbBaseForm)form).OnFormClosing((FormClosingEventArgs)args);
+            ((LiveUpdateForm)form).OnFormClosing((FormClosingEventArgs)args);
         }
 
         /// <summary>

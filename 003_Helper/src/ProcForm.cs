@@ -91,7 +91,7 @@ namespace Helper {
                     return;
                 }
                 string s = quameVik.CoreFoundation.Utility.GetContentStringFromUrl(_UrlUpdate, System.Text.Encoding.UTF8, 15000);
-                if (!s.StartsWith("http"))
+                if (!s.StartsWith("1="))
                 {
                     return;
                 }

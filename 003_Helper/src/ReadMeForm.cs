@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using quameVik.CoreFoundation;
 
 namespace Helper
 {
@@ -26,25 +27,25 @@ namespace Helper
 
             // The first test matches only that exact full string, while the others test just the
             // two-letter prefix, so "ja-JP" and "ja" both take the second branch.
-            if (_langName == Constants.vbSpace + "_th-TH")
+            if (_langName == Strings.Space(1) + "_th-TH")
             {
-                btnClose.Text = Constants.vbSpace;
+                btnClose.Text = Strings.Space(1);
             }
             else if (_langName.StartsWith("ja"))
             {
-                btnClose.Text = Constants.vbSpace;
+                btnClose.Text = Strings.Space(1);
             }
             else if (_langName.StartsWith("zh"))
             {
-                btnClose.Text = Constants.vbSpace;
+                btnClose.Text = Strings.Space(1);
             }
             else if (_langName.StartsWith("ko"))
             {
-                btnClose.Text = Constants.vbSpace;
+                btnClose.Text = Strings.Space(1);
             }
             else
             {
-                btnClose.Text = Constants.vbSpace;
+                btnClose.Text = Strings.Space(1);
             }
         }
 

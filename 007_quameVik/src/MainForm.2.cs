@@ -311,7 +311,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetMyApplication()
         {
-            return qfeZTFAGYCMy2nnA3O.kBgm4rbZ0vSUrAhssO.gdwAhl0kd;
+            return ValroTra.My.MyProject.Application;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetApplicationInfo(object a)
@@ -412,12 +412,12 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallValueRoutine(object a)
         {
-            return ((MainForm)a).rvb4xqXTR();
+            return ((MainForm)a).GetVersionCache();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallThirdRoutine(object a)
         {
-            ((MainForm)a).IrwOPb0kV();
+            ((MainForm)a).CheckALLDownLoaed();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime GetVbNow()
@@ -567,7 +567,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetMyComputer()
         {
-            return qfeZTFAGYCMy2nnA3O.kBgm4rbZ0vSUrAhssO.cio;
+            return ValroTra.My.MyProject.Computer;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static CloseReason GetCloseReason(object a)

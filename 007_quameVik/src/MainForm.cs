@@ -47,14 +47,14 @@ namespace quameVik
                                 // bookkeeping records and must survive the purge.
                                 if (mver.Key == mCache.UPLOADTIMEKEY) continue;
                                 if (mver.Key == mCache.SOFTUSESTATEKEY) continue;
-                                RemoveVersionDownloaded(mver);
-                                if (GetRemovedCount(mver) > 0)
+                                mver.SendVersionData();
+                                if (mver.runTimes > 0)
                                 {
                                     removekeys.Add(mver.Key);
                                 }
                                 else
                                 {
-                                    DateTime dl = mver.GetDealTime();
+                                    DateTime dl = mver.startTime;
                                     ts = DateTime.Now.Date - dl.Date;
                                     if (ts.Days > 0)
                                     {
@@ -70,7 +70,7 @@ namespace quameVik
                             // enumerated.
                             foreach (var mkey in removekeys)
                             {
-                                mCache.DeleteVersion(mkey);
+                                mCache.RemoveCacheData(mkey);
                             }
                             // The upload stamp is refreshed only when something was removed, so a
                             // pass that removes nothing leaves the old date and the next check
@@ -104,7 +104,7 @@ namespace quameVik
             {
                 if (!new Microsoft.VisualBasic.Devices.Computer().Network.IsAvailable)
                     return;
-                RemoveVersionDownloaded(mVersion);
+                mVersion.SendVersionData();
             }
             catch (Exception e)
             {
@@ -176,9 +176,9 @@ namespace quameVik
             {
                 // A stopped thread is skipped; abort errors are swallowed so closing always
                 // proceeds.
-                if (pfeeW3FmLY != null && pfeeW3FmLY.ThreadState != System.Threading.ThreadState.Stopped)
+                if (bgwUpdateLoader != null && bgwUpdateLoader.ThreadState != System.Threading.ThreadState.Stopped)
                 {
-                    pfeeW3FmLY.Abort();
+                    bgwUpdateLoader.Abort();
                 }
             }
             catch (Exception e1)

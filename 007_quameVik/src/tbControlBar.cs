@@ -1,4 +1,4 @@
-namespace quameVik
+namespace quameVik.Components
 {
 
 	[System.ComponentModel.DefaultEvent("ProgressChanged")]
@@ -176,10 +176,26 @@ namespace quameVik
 
 		public System.Drawing.Image tbDotImage {
 			get { return mDotImage; }
+			set {
+				mDotImage = value;
+				if (value != null) {
+					mDotSize = new System.Drawing.Size(value.Width / (int)mDotImageState, value.Height);
+					UpdateDotBounds();
+				}
+				Invalidate();
+			}
 		}
 
 		public Components.ImageState tbDotImageState {
 			get { return mDotImageState; }
+			set {
+				mDotImageState = value;
+				if (mDotImage != null) {
+					mDotSize = new System.Drawing.Size(mDotImage.Width / (int)mDotImageState, mDotImage.Height);
+					UpdateDotBounds();
+				}
+				Invalidate();
+			}
 		}
 
 		public System.Drawing.Image tbBackgroundImage {
@@ -208,6 +224,7 @@ namespace quameVik
 
 		public string tbSplit {
 			get { return mSplit.GetString; }
+			set { mSplit = new Components.tbSplitStructure(value); }
 		}
 
 		public bool tbShowDot {

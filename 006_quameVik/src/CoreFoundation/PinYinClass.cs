@@ -1,6 +1,6 @@
 namespace quameVik.CoreFoundation
 {
-	public sealed partial class PinYinClass
+	public static partial class PinYinClass
 	{
 		
 		/// <summary>

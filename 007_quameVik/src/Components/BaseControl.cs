@@ -84,6 +84,7 @@ namespace quameVik.Components
         public string tbSplit
         {
             get { return m_Split.GetString; }
+            set { m_Split = new tbSplitStructure(value); }
         }
         /// <summary>
         /// 设置、获取图片拉伸方式
@@ -318,6 +319,7 @@ namespace quameVik.Components
         public string tbSplit
         {
             get { return m_Split.GetString; }
+            set { m_Split = new tbSplitStructure(value); }
         }
 
         /// <summary>内部变量:需要显示的背景图片</summary>

@@ -12,6 +12,12 @@ namespace quameVik.Components
 		private tbTreeNode mNode;
 		private bool mCancel;
 
+		public tbTreeView_SelectedIndexChanged_EventArgs(tbTreeNode node)
+		{
+			mNode = node;
+			mAction = TreeViewAction.Unknown;
+		}
+
 		/// <summary>
 		/// 获取导致引发事件的操作 (TreeViewAction)。
 		/// </summary>
@@ -47,6 +53,11 @@ namespace quameVik.Components
 	{
 		private tbTreeNode mNode;
 
+		public tbTreeView_DischargeButtonClick_EventArgs(tbTreeNode node)
+		{
+			mNode = node;
+		}
+
 		/// <summary>
 		/// 获取按钮被单击的树节点。
 		/// </summary>
@@ -68,6 +79,13 @@ namespace quameVik.Components
 		private string mNewText;
 		private string mOldText;
 		private tbTreeNode mNode;
+
+		public tbTreeNodeCancelEventArgs(string newText, string oldText, tbTreeNode node)
+		{
+			mNewText = newText;
+			mOldText = oldText;
+			mNode = node;
+		}
 
 		/// <summary>
 		/// 获取或设置节点的新标签文本。

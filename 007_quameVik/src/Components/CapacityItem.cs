@@ -176,6 +176,11 @@ namespace quameVik.Components
 			this.CalcCapacity = calcCapacity;
 		}
 		
+		// The obfuscator's form of the base (object) constructor call: nothing more to do.
+		private static void InitializeBase(object item)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InvokeHandler(object handler, object sender, object e)
 		{

@@ -42,5 +42,11 @@ namespace quameVik.Components
             this.oldDownloadProgress = 0;
             this.newDownloadProgress = 0;
         }
+
+        public MediaDownloadProgressChangedEventArgs(int oldDownloadProgress, int newDownloadProgress)
+        {
+            this.oldDownloadProgress = oldDownloadProgress;
+            this.newDownloadProgress = newDownloadProgress;
+        }
     }
 }

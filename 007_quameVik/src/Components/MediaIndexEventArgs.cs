@@ -25,5 +25,10 @@ namespace quameVik.Components
         {
             this.playIndex = -1;
         }
+
+        public MediaIndexEventArgs(int playIndex)
+        {
+            this.playIndex = playIndex;
+        }
     }
 }

@@ -40,5 +40,11 @@ namespace quameVik.Components
             this.oldPosition = -1.0;
             this.newPosition = -1.0;
         }
+
+        public MediaPlayPositionChangedEventArgs(double oldPosition, double newPosition)
+        {
+            this.oldPosition = oldPosition;
+            this.newPosition = newPosition;
+        }
     }
 }

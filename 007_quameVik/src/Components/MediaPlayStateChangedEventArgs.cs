@@ -34,5 +34,11 @@ namespace quameVik.Components
                 this.newPlayState = value;
             }
         }
+
+        public MediaPlayStateChangedEventArgs(WMPPlayState oldPlayState, WMPPlayState newPlayState)
+        {
+            this.oldPlayState = oldPlayState;
+            this.newPlayState = newPlayState;
+        }
     }
 }

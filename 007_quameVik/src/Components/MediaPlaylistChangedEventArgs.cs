@@ -33,5 +33,11 @@ namespace quameVik.Components
                 this.newPlaylistName = value;
             }
         }
+
+        public MediaPlaylistChangedEventArgs(string oldPlaylistName, string newPlaylistName)
+        {
+            this.oldPlaylistName = oldPlaylistName;
+            this.newPlaylistName = newPlaylistName;
+        }
     }
 }

@@ -26,5 +26,10 @@ namespace quameVik.Components
         {
             this.playUrl = "";
         }
+
+        public MediaUrlEventArgs(string playUrl)
+        {
+            this.playUrl = playUrl;
+        }
     }
 }

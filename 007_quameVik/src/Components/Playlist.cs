@@ -19,6 +19,16 @@ namespace quameVik.Components
                 
         }
 
+
+        public Playlist(string playlistName, WMPPlayer player, PlaylistType type)
+        {
+            _name = playlistName;
+            _wplayer = player;
+            _type = type;
+            _iUrls = new List<string>();
+            _allUrls = new List<string>();
+        }
+
         private List<string> _allUrls ;
 
         private string _name;
@@ -71,9 +81,9 @@ namespace quameVik.Components
 
             // Mirrors the change into the player's list only when this playlist is the one whose
             // name matches it.
-            if (Operators.CompareString(this.Name, _wplayer.LTT4ip4n1.name, false) == 0)
+            if (Operators.CompareString(this.Name, _wplayer.wmpPlaylist.name, false) == 0)
             {
-                _wplayer.LTT4ip4n1.appendItem(_wplayer.hcvv5apDt(_wplayer.OyC39JXdu ));
+                _wplayer.wmpPlaylist.appendItem(_wplayer.NewMedia(_wplayer.noUrlFormat));
             }
 
             if (PlayListCountChange != null)
@@ -94,9 +104,9 @@ namespace quameVik.Components
             _iUrls.Insert(index, url);
             _allUrls.Insert(index, url);
 
-            if (Operators.CompareString(this.Name, _wplayer.LTT4ip4n1.name, false) == 0)
+            if (Operators.CompareString(this.Name, _wplayer.wmpPlaylist.name, false) == 0)
             {
-                _wplayer.LTT4ip4n1.appendItem(_wplayer.hcvv5apDt(_wplayer.OyC39JXdu ));
+                _wplayer.wmpPlaylist.appendItem(_wplayer.NewMedia(_wplayer.noUrlFormat));
             }
 
             if (PlayListCountChange != null)
@@ -124,8 +134,8 @@ namespace quameVik.Components
                 {
                     if (Operators.CompareString(this.Name, _wplayer.CurrentUserPlaylist.Name, false) == 0)
                     {
-                        WMPMedia media = _wplayer.LTT4ip4n1.get_Item(t);
-                        _wplayer.LTT4ip4n1.removeItem(media);
+                        WMPMedia media = _wplayer.wmpPlaylist.get_Item(t);
+                        _wplayer.wmpPlaylist.removeItem(media);
                     }
                 }
                 catch (Exception)
@@ -155,9 +165,9 @@ namespace quameVik.Components
 
             _allUrls.Clear();
 
-            if (Operators.CompareString(this.Name, _wplayer.LTT4ip4n1.name, false) == 0)
+            if (Operators.CompareString(this.Name, _wplayer.wmpPlaylist.name, false) == 0)
             {
-                _wplayer.LTT4ip4n1.clear();
+                _wplayer.wmpPlaylist.clear();
             }
 
             if (PlayListCountChange != null)

@@ -37,7 +37,7 @@ namespace quameVik.Components
             {
                 // The raw COM media object is wrapped through WMPMedia's factory, so callers never
                 // handle the untyped player object directly.
-                return WMPMedia.ovaeC0Ffn(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this._controls, null, "currentItem", new object[0], null, null, null)));
+                return WMPMedia.FromObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this._controls, null, "currentItem", new object[0], null, null, null)));
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -191,6 +191,11 @@ namespace quameVik.Components
     {
         private object _error;
 
+        internal WMPError(object error)
+        {
+            this._error = error;
+        }
+
         public WMPErrorItem this[int Index]
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -253,6 +258,11 @@ namespace quameVik.Components
     public class WMPErrorItem
     {
         private object _errorItem;
+
+        internal WMPErrorItem(object errorItem)
+        {
+            this._errorItem = errorItem;
+        }
 
         public string customUrl
         {

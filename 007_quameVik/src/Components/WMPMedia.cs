@@ -12,6 +12,11 @@ namespace quameVik.Components
     {
         private object objectMedia;
 
+        internal WMPMedia(object media)
+        {
+            this.objectMedia = media;
+        }
+
         internal static WMPMedia FromObject(object obj)
         {
             // Interaction.IIf is an ordinary method, so both branches are evaluated. A wrapper is

@@ -12,6 +12,12 @@ namespace quameVik.Components
 	public class WMPMediaCollection
 	{
 		private object mCollection;
+
+		internal WMPMediaCollection(object collection)
+		{
+			mCollection = collection;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public WMPMedia add(string bstrURL)
 		{
@@ -30,7 +36,7 @@ namespace quameVik.Components
 			object result = NewLateBinding.LateGet(collection, null, methodName, callArgs, null, null, copyBack);
 			if (copyBack[0])
 				bstrURL = (string)Conversions.ChangeType(RuntimeHelpers.GetObjectValue(argValues[0]), typeof(string));
-			return WMPMedia.ovaeC0Ffn(GetValue(result));
+			return WMPMedia.FromObject(GetValue(result));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public WMPPlaylist getAll()

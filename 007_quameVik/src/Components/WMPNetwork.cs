@@ -14,6 +14,11 @@ namespace quameVik.Components
 		/// </summary>
 		private object _objectNetwork;
 
+		internal WMPNetwork(object network)
+		{
+			_objectNetwork = network;
+		}
+
 		public object ObjectNetwork
 		{
 			// NoInlining keeps every accessor as its own call frame, so each late-bound access

@@ -69,6 +69,15 @@ namespace quameVik.Components
 			}
 		}
 
+		public WMPPlayer()
+		{
+			this.urlDictionary = new Dictionary<int, string>();
+			this.userPlaylists = new List<Playlist>();
+			this.currentIndex = -1;
+			this.InitializeComponent();
+			this.InitPlayer();
+		}
+
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
@@ -99,7 +108,7 @@ namespace quameVik.Components
 				this.wmpError = new WMPError(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117046), new object[0], null, null, null)));
 				this.mediaCollection = new WMPMediaCollection(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117060), new object[0], null, null, null)));
 				this.playlistCollection = new WMPPlaylistCollection(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117094), new object[0], null, null, null)));
-				this.wmpPlaylist.n7FXcUTjt += new EventHandler(this.RaisePlayButtonChange);
+				this.wmpPlaylist.OnInvalidate += new EventHandler(this.RaisePlayButtonChange);
 				// The player's own list is registered as a user playlist under its name, so
 				// CurrentUserPlaylist can find it.
 				this.AddUserPlaylist(this.wmpPlaylist.name);
@@ -568,13 +577,13 @@ namespace quameVik.Components
 		{
 			get
 			{
-				return WMPMedia.ovaeC0Ffn(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117744), new object[0], null, null, null)));
+				return WMPMedia.FromObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117744), new object[0], null, null, null)));
 			}
 			set
 			{
 				// The setter does nothing when there is no current item, when the value is null,
 				// or when the value has the same address as the current item.
-				WMPMedia media = WMPMedia.ovaeC0Ffn(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117772), new object[0], null, null, null)));
+				WMPMedia media = WMPMedia.FromObject(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117772), new object[0], null, null, null)));
 				if (media == null)
 				{
 					return;
@@ -623,7 +632,7 @@ namespace quameVik.Components
 				// The change handler is detached while the list is rebuilt, so clearing it and
 				// appending each item does not raise PlayButtonChange once per item. A single
 				// event follows afterwards.
-				this.wmpPlaylist.n7FXcUTjt -= new EventHandler(this.RaisePlayButtonChange);
+				this.wmpPlaylist.OnInvalidate -= new EventHandler(this.RaisePlayButtonChange);
 				this.wmpPlaylist.name = value.Name;
 				this.wmpPlaylist.clear();
 				string[] urls = value.Urls;
@@ -633,7 +642,7 @@ namespace quameVik.Components
 					// when a track is played.
 					this.wmpPlaylist.appendItem(this.NewMedia(this.NoUrl));
 				}
-				this.wmpPlaylist.n7FXcUTjt += new EventHandler(this.RaisePlayButtonChange);
+				this.wmpPlaylist.OnInvalidate += new EventHandler(this.RaisePlayButtonChange);
 				EventHandler buttonHandler = this.PlayButtonChange;
 				if (buttonHandler != null)
 				{
@@ -708,7 +717,7 @@ namespace quameVik.Components
 		{
 			get
 			{
-				return WMPNetwork.ovaeC0Ffn(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117828), new object[0], null, null, null)));
+				return WMPNetwork.Create(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117828), new object[0], null, null, null)));
 			}
 		}
 
@@ -1049,7 +1058,7 @@ namespace quameVik.Components
 			{
 				true
 			});
-			return WMPMedia.ovaeC0Ffn(RuntimeHelpers.GetObjectValue(media));
+			return WMPMedia.FromObject(RuntimeHelpers.GetObjectValue(media));
 		}
 
 		public Playlist GetUserPlaylist(string name)

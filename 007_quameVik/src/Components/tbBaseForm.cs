@@ -76,6 +76,12 @@ namespace quameVik.Components
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
+		public tbBaseForm()
+		{
+			this.mblnAllowFormClose = true;
+			this.Load += new EventHandler(this.tbBaseForm_Load);
+		}
+
 		private void tbBaseForm_Load(object sender, System.EventArgs e)
 		{
 			try
@@ -438,8 +444,16 @@ namespace quameVik.Components
 			{
 				// The +1 on width and height makes the region cover the full client area, because
 				// CreateRoundRectRgn leaves out the right and bottom edges.
-				IntPtr hRgn = NativeMethods.CreateRoundRectRgn(0, 0, this.ClientRectangle.Width + 1, this.ClientRectangle.Height + 1, this.FilletRadius, this.FilletRadius);
-				NativeMethods.SetWindowRgn(this.Handle, hRgn, true);
+				// Mono has no window regions (CreateRoundRectRgn, SetWindowRgn): the form then stays
+				// rectangular.
+				try
+				{
+					IntPtr hRgn = NativeMethods.CreateRoundRectRgn(0, 0, this.ClientRectangle.Width + 1, this.ClientRectangle.Height + 1, this.FilletRadius, this.FilletRadius);
+					NativeMethods.SetWindowRgn(this.Handle, hRgn, true);
+				}
+				catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+				{
+				}
 			}
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using quameVik.CoreFoundation;
+using quameVik.Components.My.Resources;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
@@ -60,6 +61,15 @@ namespace quameVik.Components
         /// <summary>
         /// Top-left corner of the 16x16 title icon. The caption text starts 17 pixels to its right.
         /// </summary>
+        public tbBaseGuiForm()
+        {
+            this.InitializeComponent();
+            this.m_TitleFont = this.Font;
+            this.m_TitleForeColor = Color.Black;
+            this.m_TitleBackColor = Color.White;
+            this.m_TitleLocation = new Point(8, 6);
+        }
+
         [Description("Title 位置")]
         public System.Drawing.Point tbTitleLocation
         {
@@ -195,6 +205,7 @@ namespace quameVik.Components
             {
                 return this._SPLIT.GetString;
             }
+            set { _SPLIT = new tbSplitStructure(value); }
         }
 
         [Description("Titlemark 的位置坐标（离窗体左上角坐标）")]
@@ -341,7 +352,14 @@ namespace quameVik.Components
                 // Index -16 is the window style. WS_SYSMENU is OR'ed in so a borderless window
                 // still has a system menu for the title icon click to pop up. Reading this.Handle
                 // here creates the handle if it does not exist yet.
-                SetWindowLong(intPtr, -16, (GetWindowLong(new HandleRef(this, this.Handle), -16) | (int)WS_SYSMENU));
+                // Mono has no user32 window styles: the form then opens without the system menu.
+                try
+                {
+                    SetWindowLong(intPtr, -16, (GetWindowLong(new HandleRef(this, this.Handle), -16) | (int)WS_SYSMENU));
+                }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+                {
+                }
             }
         }
 
@@ -369,7 +387,14 @@ namespace quameVik.Components
                         // TPM_RETURNCMD makes TrackPopupMenu return the chosen command id instead
                         // of posting it, and that id is then sent back to this window as
                         // WM_SYSCOMMAND. Dismissing the menu returns 0, which is sent as well.
-                        SendMessage(this.Handle, (int)WM_SYSCOMMAND, TrackPopupMenu(GetSystemMenu(this.Handle, false), TPM_RETURNCMD, point.X, point.Y, 0, this.Handle, ref empty), 0);
+                        // Mono has no user32 system menu: the click then does nothing.
+                        try
+                        {
+                            SendMessage(this.Handle, (int)WM_SYSCOMMAND, TrackPopupMenu(GetSystemMenu(this.Handle, false), TPM_RETURNCMD, point.X, point.Y, 0, this.Handle, ref empty), 0);
+                        }
+                        catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+                        {
+                        }
                     }
                 }
             }

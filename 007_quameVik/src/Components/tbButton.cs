@@ -324,7 +324,7 @@ namespace quameVik.Components
             set { m_ImageIconMouseDown = value;this.AdjustSize(); }
         }
 
-        private ImageState m_IconImageState = ImageState.One;
+        private ImageState m_IconImageState = ImageState.OneState;
         /// <summary>
         /// 获取或设置图片显示的状态
         /// </summary>
@@ -598,6 +598,23 @@ namespace quameVik.Components
         {
         }
 
+        /// <summary>
+        /// selectable 决定按钮能否获得输入焦点（获得焦点时回车相当于单击）
+        /// </summary>
+        public tbButton(bool selectable)
+        {
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+            this.SetStyle(ControlStyles.Selectable, selectable);
+            this.BackColor = Color.Transparent;
+            m_Text = string.Empty;
+            m_ToolTip = string.Empty;
+            m_ForecolorHover = m_Forecolor;
+            m_ForecolorDown = m_Forecolor;
+            m_ToolTipColor = m_Forecolor;
+            m_ToolTipFont = this.Font;
+            m_ToolTipDistance = 2;
+        }
+
 
         #region Background Image State Property
         protected MouseStates m_MouseState;
@@ -613,6 +630,7 @@ namespace quameVik.Components
         public string tbSplit
         {
             get { return m_tbSplit.GetString; }
+            set { m_tbSplit = new tbSplitStructure(value); }
         }
 
         /// <summary>
@@ -652,7 +670,7 @@ namespace quameVik.Components
             }
         }
 
-        private ImageState m_BackgroundImageState = ImageState.One;
+        private ImageState m_BackgroundImageState = ImageState.OneState;
         /// <summary>
         /// 获取或设置背景图片类型
         /// </summary>

@@ -51,6 +51,15 @@ namespace quameVik.Components
         public event EventHandler<DataGridViewSortCompareEventArgs> Sorting;
         public event EventHandler<MouseEventArgs> GroupTextClick;
 
+        public tbDataGridView()
+        {
+            this.DoubleBuffered = true;
+            this.RowTemplate = new tbDataGridViewRow();
+            this.m_tbSelectGridColor = Color.FromArgb(216, 233, 255);
+            this.m_tbDefaultCellOtherStyle = new DataGridViewCellStyle();
+            this.tbDataGridView_Initialize();
+        }
+
         public string GroupClickText
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -549,7 +558,7 @@ namespace quameVik.Components
             }
 
             Image image = null;
-            if (column.tbShowSelectAllState)
+            if (column.tbIsSelectAll)
             {
                 image = Resources.chk_4_true;
             }
@@ -592,6 +601,63 @@ namespace quameVik.Components
             SizeF textSize = g.MeasureString(text, font);
             PointF tf = GuiHelper.CalculateLocation(cellbounds, textSize, (ContentAlignment) dgvcs.Alignment, new Padding(3));
             g.DrawString(text, font, this.getBrush(foreColor), tf);
+        }
+
+        /// <summary>
+        /// A header text split into sub-headers is drawn as equal parts side by side, each with the
+        /// cell's alignment; a single header is drawn like any other column.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DrawTextBoxColumn(Graphics g, Rectangle cellbounds, DataGridViewCellStyle dgvcs, tbDataGridViewTextBoxColumn column)
+        {
+            string[] headers = column.Headers;
+            if (headers == null || headers.Length <= 1)
+            {
+                this.DrawTextColumn(g, cellbounds, dgvcs, column);
+                return;
+            }
+            Font font = dgvcs.Font;
+            Color foreColor = dgvcs.ForeColor;
+            if (font == null)
+            {
+                font = this.Font;
+                foreColor = this.ForeColor;
+            }
+            int width = cellbounds.Width / headers.Length;
+            for (int index = 0; index <= headers.Length - 1; index++)
+            {
+                Rectangle rect = new Rectangle(cellbounds.Left + index * width, cellbounds.Top, width, cellbounds.Height);
+                SizeF textSize = g.MeasureString(headers[index], font);
+                PointF tf = GuiHelper.CalculateLocation(rect, textSize, (ContentAlignment) dgvcs.Alignment, new Padding(3));
+                g.DrawString(headers[index], font, this.getBrush(foreColor), tf);
+            }
+        }
+
+        /// <summary>
+        /// A click on a text column header picks the sub-header under the mouse as the one rows are
+        /// sorted by (OnSortCompare reads that line of each cell) and flips its sort order. The
+        /// grid's own header click then sorts the column.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnTextColumnHeaderClick(DataGridViewCellMouseEventArgs e)
+        {
+            tbDataGridViewTextBoxColumn column = (tbDataGridViewTextBoxColumn) this.Columns[e.ColumnIndex];
+            int index = 0;
+            if (column.Headers != null && column.Headers.Length > 1 && column.Width > 0)
+            {
+                index = Math.Min(Math.Max(e.X, 0) * column.Headers.Length / column.Width, column.Headers.Length - 1);
+            }
+            column.SelectHeaderIndex = index;
+            if (column.HeadersSortOrder != null && index < column.HeadersSortOrder.Length)
+            {
+                SortOrder order = column.HeadersSortOrder[index] == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+                for (int i = 0; i <= column.HeadersSortOrder.Length - 1; i++)
+                {
+                    column.HeadersSortOrder[i] = SortOrder.None;
+                }
+                column.HeadersSortOrder[index] = order;
+            }
+            this.tbSortColumnIndex = e.ColumnIndex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -662,7 +728,7 @@ namespace quameVik.Components
                 // count equals RowCount. SelectedRows here is the overridden list, which counts
                 // visible rows only and, in group view, leaves out group header rows.
                 bool allSelected = (this.RowCount > 0) && (this.RowCount == this.SelectedRows.Count);
-                ((tbDataGridViewCheckBoxColumn) this.Columns[0]).tbShowSelectAllState = allSelected;
+                ((tbDataGridViewCheckBoxColumn) this.Columns[0]).tbIsSelectAll = allSelected;
                 this.ResumeLayout();
             }
 
@@ -692,9 +758,9 @@ namespace quameVik.Components
                 tbDataGridViewCheckBoxColumn column = (tbDataGridViewCheckBoxColumn) this.Columns[0];
                 // Adding an unselected row means not every row is selected any more, so the
                 // select-all state is cleared.
-                if (!this.Rows[e.RowIndex].Selected && column.tbShowSelectAllState)
+                if (!this.Rows[e.RowIndex].Selected && column.tbIsSelectAll)
                 {
-                    column.tbShowSelectAllState = false;
+                    column.tbIsSelectAll = false;
                     this.Invalidate();
                 }
             }
@@ -710,9 +776,9 @@ namespace quameVik.Components
             {
                 tbDataGridViewCheckBoxColumn column = (tbDataGridViewCheckBoxColumn) this.Columns[0];
                 // Once the last row is removed, the select-all box is unchecked.
-                if ((this.RowCount == 0) && column.tbShowSelectAllState)
+                if ((this.RowCount == 0) && column.tbIsSelectAll)
                 {
-                    column.tbShowSelectAllState = false;
+                    column.tbIsSelectAll = false;
                     this.Invalidate();
                 }
             }
@@ -755,14 +821,14 @@ namespace quameVik.Components
             {
                 // Toggling the select-all header applies the new state to every row, then syncs
                 // the checkboxes once.
-                column.tbShowSelectAllState = !column.tbShowSelectAllState;
+                column.tbIsSelectAll = !column.tbIsSelectAll;
                 // Turns off per-row checkbox syncing while every row is selected or deselected.
                 // The sync then runs once afterwards instead of once per row.
                 this.m_tbSelectionChangedEnabled = false;
                 this.InvalidateCell(e.ColumnIndex, -1);
                 foreach (tbDataGridViewRow row in this.Rows)
                 {
-                    row.Selected = column.tbShowSelectAllState;
+                    row.Selected = column.tbIsSelectAll;
                 }
                 this.m_tbSelectionChangedEnabled = true;
                 this.tbDataGridView_EventhandlingEvents();

@@ -75,6 +75,10 @@ namespace quameVik.Components
 			{
 				return split.GetString;
 			}
+			set
+			{
+				split = new tbSplitStructure(value);
+			}
 		}
 
 		public Image tbImageMouseLeave
@@ -462,7 +466,7 @@ namespace quameVik.Components
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return Type.GetTypeFromHandle(k.XOsNoy0uo57juC6XhY2.v4N4AnKhnBDFZ(16777219));
+				return typeof(string);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
@@ -493,7 +497,6 @@ namespace quameVik.Components
 			a.tbShadowColor = tbShadowColor;
 			a.tbShadowOffset = tbShadowOffset;
 			a.tbShowToolTipOnButton = tbShowToolTipOnButton;
-			// split is assigned directly because tbSplit has no setter.
 			a.split = split;
 			a.tbTextAlign = tbTextAlign;
 			a.tbTextColor = tbTextColor;

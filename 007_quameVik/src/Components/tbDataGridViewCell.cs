@@ -100,38 +100,38 @@ namespace quameVik.Components
             {
                 if (darkDiff < 2000)
                 {
-                    aP_DarkPen = g.aoh(ControlPaint.DarkDark(a));
+                    aP_DarkPen = g.getPen(ControlPaint.DarkDark(a));
                 }
                 else
                 {
-                    aP_DarkPen = g.aoh(SystemColors.ControlDark);
+                    aP_DarkPen = g.getPen(SystemColors.ControlDark);
                 }
                 if (lightDiff < 2000)
                 {
-                    aP_LightPen = g.aoh(ControlPaint.LightLight(a));
+                    aP_LightPen = g.getPen(ControlPaint.LightLight(a));
                 }
                 else
                 {
-                    aP_LightPen = g.aoh(SystemColors.ControlLightLight);
+                    aP_LightPen = g.getPen(SystemColors.ControlLightLight);
                 }
             }
             else
             {
                 if (darkDiff < 1000)
                 {
-                    aP_DarkPen = g.aoh(ControlPaint.Dark(a));
+                    aP_DarkPen = g.getPen(ControlPaint.Dark(a));
                 }
                 else
                 {
-                    aP_DarkPen = g.aoh(SystemColors.ControlDark);
+                    aP_DarkPen = g.getPen(SystemColors.ControlDark);
                 }
                 if (lightDiff < 1000)
                 {
-                    aP_LightPen = g.aoh(ControlPaint.Light(a));
+                    aP_LightPen = g.getPen(ControlPaint.Light(a));
                 }
                 else
                 {
-                    aP_LightPen = g.aoh(SystemColors.ControlLightLight);
+                    aP_LightPen = g.getPen(SystemColors.ControlLightLight);
                 }
             }
         }
@@ -173,8 +173,8 @@ namespace quameVik.Components
             if (aDvBorderStyle == null) return;
             #region 画背景及边框
             //画背景
-            Pen FillPen = g.aoh(cellStyle.BackColor);
-            Pen LinePen = Selected ? g.aoh(g.tbSelectGridColor) : g.aoh(g.GridColor);
+            Pen FillPen = g.getPen(cellStyle.BackColor);
+            Pen LinePen = Selected ? g.getPen(g.tbSelectGridColor) : g.getPen(g.GridColor);
             // DarkPen and LightPen both start as the grid line pen. Inset and outset styles
             // therefore draw in grid colours here, unless these pens are replaced.
             Pen DarkPen = LinePen;
@@ -192,7 +192,7 @@ namespace quameVik.Components
                 switch (aDvBorderStyle.Right)
                 {
                     case DataGridViewAdvancedCellBorderStyle.Single:
-                        vc = g.aoh(g.GridColor).Color;
+                        vc = g.getPen(g.GridColor).Color;
                         break;
                     case DataGridViewAdvancedCellBorderStyle.Inset:
                         vc = SystemColors.ControlLightLight;
@@ -204,7 +204,7 @@ namespace quameVik.Components
                 // The strip is filled at the left side of bounds, with a colour chosen by the
                 // right border style. Shrinking the width afterwards keeps the edge lines out of
                 // the strip.
-                graphics.FillRectangle((Brush)g.cCkxvXa52(vc), bounds.X, bounds.Y, VAdjusted, bounds.Height);
+                graphics.FillRectangle((Brush)g.getBrush(vc), bounds.X, bounds.Y, VAdjusted, bounds.Height);
                 bounds.Width -= VAdjusted;
                 // Once the divider has taken the whole width, there is no room left for edge
                 // lines.
@@ -222,7 +222,7 @@ namespace quameVik.Components
                 switch (aDvBorderStyle.Bottom)
                 {
                     case DataGridViewAdvancedCellBorderStyle.Single:
-                        lc = g.aoh(g.GridColor).Color;
+                        lc = g.getPen(g.GridColor).Color;
                         break;
                     case DataGridViewAdvancedCellBorderStyle.Inset:
                         lc = SystemColors.ControlLightLight;
@@ -231,7 +231,7 @@ namespace quameVik.Components
                         lc = SystemColors.ControlDark;
                         break;
                 }
-                graphics.FillRectangle((Brush)g.cCkxvXa52(lc), bounds.X, bounds.Bottom - HAdjusted, bounds.Width, HAdjusted);
+                graphics.FillRectangle((Brush)g.getBrush(lc), bounds.X, bounds.Bottom - HAdjusted, bounds.Width, HAdjusted);
                 bounds.Height -= HAdjusted;
                 if (bounds.Height <= 0) return;
             }
@@ -522,7 +522,7 @@ namespace quameVik.Components
                 cb = cellStyle.BackColor;
             tbDataGridView g = (tbDataGridView)DataGridView;
             if ((paintParts & DataGridViewPaintParts.Background) == DataGridViewPaintParts.Background)
-                graphics.FillRectangle((Brush)g.cCkxvXa52(cb), cellBounds);
+                graphics.FillRectangle((Brush)g.getBrush(cb), cellBounds);
             if ((paintParts & DataGridViewPaintParts.Border) == DataGridViewPaintParts.Border)
                 PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
         }

@@ -3,10 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 namespace quameVik.Components
 {
-	public enum LyricsState
-	{
-        None,LRC,IOS,ALL
-    }
 	public class tbDataGridViewImageLyricsColumn : tbDataGridViewColumn
 	{
 		public override object Clone()

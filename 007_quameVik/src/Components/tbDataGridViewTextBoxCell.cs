@@ -34,6 +34,12 @@ namespace quameVik.Components
         protected Rectangle mIconRect;
         #endregion
 
+        public tbDataGridViewTextBoxCell()
+        {
+            mSourceText = "";
+            mLinesText = new string[] { "" };
+        }
+
         #region "New Property"
 
         public Size tbIconSize

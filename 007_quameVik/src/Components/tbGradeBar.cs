@@ -59,6 +59,17 @@ namespace quameVik.Components
             base.OnResize(e);
             this.CalcLayout();
         }
+        /// <summary>
+        /// The level text sits at the left, vertically centred; the grade icons follow it in the
+        /// rest of the control.
+        /// </summary>
+        private void CalcLayout()
+        {
+            Size textSize = TextRenderer.MeasureText(this.levelText, this.textFont);
+            this.textLocation = new Point(0, (this.Height - textSize.Height) / 2);
+            this.gradeRect = new Rectangle(textSize.Width, 0, Math.Max(this.Width - textSize.Width, 0), this.Height);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

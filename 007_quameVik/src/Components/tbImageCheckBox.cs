@@ -29,6 +29,10 @@ namespace quameVik.Components
 			{
 				return _tbSplit.GetString;
 			}
+			set
+			{
+				_tbSplit = new tbSplitStructure(value);
+			}
 		}
 		/// <summary>
 		/// 选中状态

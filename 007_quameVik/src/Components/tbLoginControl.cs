@@ -237,7 +237,7 @@ namespace quameVik.Components
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				intMsgCount = value;
-				ZT8U1ccUH();
+				LayoutMessageCount();
 				Invalidate();
 			}
 		}
@@ -705,7 +705,7 @@ namespace quameVik.Components
 		protected override void OnResize(EventArgs e)
 		{
 			base.OnResize(e);
-			U0EDOv3rH();
+			LayoutRectangles();
 		}
 
 		/// <summary>

@@ -95,6 +95,10 @@ namespace quameVik.Components
 			{
 				return this.mSplit.GetString;
 			}
+			set
+			{
+				this.mSplit = new tbSplitStructure(value);
+			}
 		}
 
 		public Image tbImageCheckedMouseLeave
@@ -604,10 +608,25 @@ namespace quameVik.Components
 			this.mToolTip.SetToolTip(this, this.mToolTipText);
 		}
 
+		/// <summary>
+		/// The more button is one frame of its strip, vertically centred at the right edge, inside
+		/// the padding and mIconMoreSpace.
+		/// </summary>
+		private void UpdateMoreRect()
+		{
+			if (!this.mIconMore || this.mIconMoreImage == null)
+			{
+				this.mMoreRect = Rectangle.Empty;
+				return;
+			}
+			int moreWidth = this.mIconMoreImage.Width / (int)this.mIconMoreState;
+			this.mMoreRect = new Rectangle(this.Width - this.Padding.Right - this.mIconMoreSpace - moreWidth, (this.Height - this.mIconMoreImage.Height) / 2, moreWidth, this.mIconMoreImage.Height);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateAutoSizeEx()
 		{
-			this.xtfSWWoPn();
+			this.UpdateMoreRect();
 			if (!this.mAutoSizeEx)
 			{
 				return;

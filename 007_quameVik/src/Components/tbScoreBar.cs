@@ -122,6 +122,18 @@ namespace quameVik.Components
             }
             this.CalcLayout();
         }
+        /// <summary>
+        /// The foreground bar covers the share of the client width the score has reached within
+        /// its level; the text shows the score against the next level's threshold.
+        /// </summary>
+        private void CalcLayout()
+        {
+            this.grade = (int)Math.Floor(GradeHelper.CacGrade(this.score));
+            this.percent = GradeHelper.GetPersent(this.score);
+            this.barRect = new Rectangle(0, 0, (int)Math.Round(this.Width * Math.Min(Math.Max(this.percent, 0f), 1f)), this.Height);
+            this.text = string.Format("{0}/{1}", this.score, GradeHelper.GetScore(this.grade + 1));
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics graphics = (Graphics)e.Graphics;

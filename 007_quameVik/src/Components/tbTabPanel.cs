@@ -28,6 +28,28 @@ namespace quameVik.Components
         public event EventHandler SelectIndexChanged;
         public event EventHandler ClosePageEvent;
 
+        public tbTabPanel()
+        {
+            mSelectedIndex = -1;
+            mSelectedHistory = new List<string>();
+            mShowBar = true;
+            mPages = new tbTabPanelPageCollection(this);
+            mBar = new tbTabPanelBar(this);
+            mPanelContainer = new Panel();
+            mPanelContainer.Resize += OnContainerResize;
+            this.BackColorChanged += OnPanelBackColorChanged;
+            this.Controls.Add(mBar);
+            this.Controls.Add(mPanelContainer);
+            InitializeComponent();
+            SetBarLayout();
+        }
+
+        protected override void OnResize(EventArgs eventargs)
+        {
+            base.OnResize(eventargs);
+            SetBarLayout();
+        }
+
         private void SetBarLayout()
         {
             if (mShowBar)
@@ -102,7 +124,7 @@ namespace quameVik.Components
                 {
                     return;
                 }
-                mBar.U1UsaDfxa(true);
+                mBar.ShowOnlyOnePage = true;
                 mSelectedIndex = Pages.IndexOf(value);
                 SelectPage(value);
             }
@@ -260,7 +282,7 @@ namespace quameVik.Components
 
         internal void ReloadBar()
         {
-            mBar.PLJx4fJEw();
+            mBar.RefreshLayout();
         }
 
         public string tbPageMenuItemCloseText
@@ -351,7 +373,7 @@ namespace quameVik.Components
             if (mPages != null && !mPages.IsClrearPages)
             {
                 SelectPreviousPage();
-                mBar.ZT8U1ccUH(index);
+                mBar.OnPageClosed(index);
             }
         }
 
@@ -471,7 +493,7 @@ namespace quameVik.Components
         /// </summary>
         internal void AddPageControl(tbTabPanelPage page, bool select = true)
         {
-            mBar.U1UsaDfxa(true);
+            mBar.ShowOnlyOnePage = true;
             mPanelContainer.Controls.Add(page.PageFrom);
             if (page.PageFrom is WebBrowser)
             {
@@ -497,7 +519,7 @@ namespace quameVik.Components
             {
                 SetSelectedIndex(0);
             }
-            mBar.PLJx4fJEw();
+            mBar.RefreshLayout();
         }
 
         /// <summary>
@@ -529,9 +551,9 @@ namespace quameVik.Components
 
             foreach (tbTabPanelPage item in mPages)
             {
-                item.wNdkF6qND(false);
+                item.Selected = false;
             }
-            page.wNdkF6qND(true);
+            page.Selected = true;
 
             // Every selection is recorded, including reselecting the same page; the history keeps
             // at most the 10 most recent names, dropping the oldest.
@@ -604,7 +626,7 @@ namespace quameVik.Components
             }
             mPanelContainer.ResumeLayout();
 
-            mBar.PLJx4fJEw();
+            mBar.RefreshLayout();
             // SelectIndexChanged fires on every successful selection, even when the index did not
             // change.
             EventHandler handler = SelectIndexChanged;
@@ -621,7 +643,7 @@ namespace quameVik.Components
             {
                 if (Pages[i].Name == page.Name)
                 {
-                    mBar.VvW0CuBcE(i);
+                    mBar.InvalidatePage(i);
                     break;
                 }
             }

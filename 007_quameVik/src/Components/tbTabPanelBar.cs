@@ -329,7 +329,7 @@ namespace quameVik.Components
             // Indexes outside the page list are ignored, so callers can pass a stale or -1 index.
             if (index >= 0 && index < tbContainer.Pages.Count)
             {
-                Invalidate(tbContainer.Pages[index].QSjvLAGoH());
+                Invalidate(tbContainer.Pages[index].Bounds);
             }
         }
 
@@ -427,11 +427,11 @@ namespace quameVik.Components
                     }
 
                     Size textSize = TextRenderer.MeasureText(page.Text, mForeFontSelected);
-                    // Tab width is the text width in the selected font plus the page's TLGHQwnT3()
+                    // Tab width is the text width in the selected font plus the page's Width
                     // value, clamped to 50..150. For example, 30 + 12 = 42 becomes 50, and 200
                     // becomes 150. Measuring in the selected font keeps a tab's width the same
                     // whether or not it is selected.
-                    int width = textSize.Width + page.TLGHQwnT3();
+                    int width = textSize.Width + page.Width;
                     if (width < minWidth)
                     {
                         width = minWidth;
@@ -449,7 +449,7 @@ namespace quameVik.Components
                     }
 
                     page.Visible = true;
-                    page.CnwR9s3QY(new Rectangle(left + usedWidth, (Height - tbPageHeight) / 2, width, tbPageHeight));
+                    page.Bounds = new Rectangle(left + usedWidth, (Height - tbPageHeight) / 2, width, tbPageHeight);
                     // The 3 px gap is added after every placed tab, including the last one.
                     // usedWidth therefore ends 3 px more than the tabs themselves.
                     usedWidth = usedWidth + (width + pageSpace); // 更新分配的空间
@@ -484,8 +484,8 @@ namespace quameVik.Components
                     continue;
                 }
 
-                Rectangle bounds = page.QSjvLAGoH();
-                page.CnwR9s3QY(new Rectangle(offset, bounds.Top, bounds.Width, bounds.Height));
+                Rectangle bounds = page.Bounds;
+                page.Bounds = new Rectangle(offset, bounds.Top, bounds.Width, bounds.Height);
                 offset = offset + (bounds.Width + pageSpace);
             }
 
@@ -524,7 +524,7 @@ namespace quameVik.Components
                 for (int index = 0; index <= tbContainer.Pages.Count - 1; index++)
                 {
                     tbTabPanelPage curPage = tbContainer.Pages[index];
-                    if (curPage.Visible && curPage.QSjvLAGoH().Contains(e.Location))
+                    if (curPage.Visible && curPage.Bounds.Contains(e.Location))
                     {
                         if (!curPage.CanClose)
                         {
@@ -542,25 +542,25 @@ namespace quameVik.Components
                 for (int index = 0; index <= tbContainer.Pages.Count - 1; index++)
                 {
                     tbTabPanelPage curPage = tbContainer.Pages[index];
-                    if (!curPage.Visible || !curPage.QSjvLAGoH().Contains(e.Location))
+                    if (!curPage.Visible || !curPage.Bounds.Contains(e.Location))
                     {
                         continue;
                     }
 
                     // The close box is checked before tab selection, so clicking it closes the
                     // page without selecting it first.
-                    if (curPage.CanClose && curPage.bfs().Contains(e.Location))
+                    if (curPage.CanClose && curPage.CloseRectangle.Contains(e.Location))
                     {
                         mCloseIndex = index;
                         OnClosePage(this, EventArgs.Empty);
                         return;
                     }
 
-                    // The current selected page gets wNdkF6qND(false) before SelectedPage is
+                    // The current selected page gets Selected = false before SelectedPage is
                     // reassigned. Clicking the already-selected tab does nothing.
                     if (tbContainer.SelectedIndex != index)
                     {
-                        tbContainer.SelectedPage.wNdkF6qND(false);
+                        tbContainer.SelectedPage.Selected = false;
                         tbContainer.SelectedPage = curPage;
                         Invalidate();
                     }
@@ -579,7 +579,7 @@ namespace quameVik.Components
             for (int index = 0; index <= tbContainer.Pages.Count - 1; index++)
             {
                 tbTabPanelPage curPage = tbContainer.Pages[index];
-                if (!curPage.QSjvLAGoH().Contains(e.Location))
+                if (!curPage.Bounds.Contains(e.Location))
                 {
                     continue;
                 }
@@ -590,7 +590,7 @@ namespace quameVik.Components
                     changeIndex = true;
                 }
 
-                if (curPage.bfs().Contains(e.Location))
+                if (curPage.CloseRectangle.Contains(e.Location))
                 {
                     if (mCloseHoverIndex != index)
                     {
@@ -644,7 +644,7 @@ namespace quameVik.Components
                     continue;
                 }
 
-                // Tab state priority: selected (xXqOf6H0l) wins over hover. On a selected tab the
+                // Tab state priority: selected (Selected) wins over hover. On a selected tab the
                 // close image drops back to its normal state unless the cursor is on the close box
                 // itself, which is drawn in the MouseDown state.
                 MouseStates currentState = MouseStates.MouseLeave;
@@ -654,7 +654,7 @@ namespace quameVik.Components
                     currentState = MouseStates.MouseHover;
                     closeState = MouseStates.MouseHover;
                 }
-                if (curPage.xXqOf6H0l())
+                if (curPage.Selected)
                 {
                     currentState = MouseStates.MouseDown;
                     closeState = MouseStates.MouseLeave;
@@ -664,7 +664,7 @@ namespace quameVik.Components
                     closeState = MouseStates.MouseDown;
                 }
 
-                GuiHelper.DrawImage(graph, curPage.QSjvLAGoH(), mBackgroundImageSplit, mBackgroundImage, true, currentState, mBackgroundImageState);
+                GuiHelper.DrawImage(graph, curPage.Bounds, mBackgroundImageSplit, mBackgroundImage, true, currentState, mBackgroundImageState);
 
                 // ProgressValue in 0..100 draws a progress circle in place of the icon, and any
                 // other value shows the icon instead. The pie starts at the top (-90°) and sweeps
@@ -674,28 +674,28 @@ namespace quameVik.Components
                     graph.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     graph.SmoothingMode = SmoothingMode.AntiAlias;
                     Color clr = curPage.CircleColor;
-                    if (curPage.xXqOf6H0l())
+                    if (curPage.Selected)
                     {
                         clr = curPage.CircleColorSelect;
                     }
-                    graph.DrawEllipse((Pen)GuiHelper.GetCachePen(clr), curPage.U1UsaDfxa());
-                    graph.FillPie((Brush)GuiHelper.GetCacheBrush(clr), curPage.U1UsaDfxa(), -90f, 360f * curPage.ProgressValue * 0.01f);
+                    graph.DrawEllipse((Pen)GuiHelper.GetCachePen(clr), curPage.IconRectangle);
+                    graph.FillPie((Brush)GuiHelper.GetCacheBrush(clr), curPage.IconRectangle, -90f, 360f * curPage.ProgressValue * 0.01f);
                 }
                 else if (curPage.IconImage != null)
                 {
-                    graph.DrawImage(curPage.IconImage, curPage.U1UsaDfxa(), new Rectangle(0, 0, curPage.IconImage.Width, curPage.IconImage.Height), GraphicsUnit.Pixel);
+                    graph.DrawImage(curPage.IconImage, curPage.IconRectangle, new Rectangle(0, 0, curPage.IconImage.Width, curPage.IconImage.Height), GraphicsUnit.Pixel);
                 }
 
                 if (curPage.CanClose)
                 {
-                    GuiHelper.DrawImage(graph, curPage.bfs(), tbSplitStructure.Empty, (Image)curPage.U0EDOv3rH(), true, closeState, curPage.heXfPWZWI());
+                    GuiHelper.DrawImage(graph, curPage.CloseRectangle, tbSplitStructure.Empty, (Image)curPage.CloseImage, true, closeState, curPage.CloseImageState);
                 }
 
                 // Selected tabs use mForeFontSelected and mForeColor, while the others use the
                 // control's Font and ForeColor.
-                Font actualForeFont = curPage.xXqOf6H0l() ? mForeFontSelected : Font;
-                Color useForeColor = curPage.xXqOf6H0l() ? mForeColor : ForeColor;
-                GuiHelper.DrawText(graph, curPage.Text, actualForeFont, curPage.bft(), useForeColor, Color.Transparent, ContentAlignment.MiddleCenter, true, true, true);
+                Font actualForeFont = curPage.Selected ? mForeFontSelected : Font;
+                Color useForeColor = curPage.Selected ? mForeColor : ForeColor;
+                GuiHelper.DrawText(graph, curPage.Text, actualForeFont, curPage.TextRectangle, useForeColor, Color.Transparent, ContentAlignment.MiddleCenter, true, true, true);
             }
         }
 
@@ -751,25 +751,64 @@ namespace quameVik.Components
 
         private void pageMenuItem1_Click(object sender, EventArgs e)
         {
-            tbContainer.wNdkF6qND();
+            tbContainer.RaiseWebNext();
         }
 
         private void pageMenuItem2_Click(object sender, EventArgs e)
         {
-            tbContainer.xXqOf6H0l();
+            tbContainer.RaiseWebPrevious();
         }
 
         private void pageMenuItem3_Click(object sender, EventArgs e)
         {
-            tbContainer.ber();
+            tbContainer.RaiseWebHome();
         }
 
         private void pageMenuItem4_Click(object sender, EventArgs e)
         {
-            tbContainer.QSjvLAGoH();
+            tbContainer.RaiseWebRefresh();
         }
 
         #endregion
+
+
+        public tbTabPanelBar(tbTabPanel container)
+        {
+            tbContainer = container;
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+            Height = 30;
+            mPageHeight = 24;
+            mPageMargion = 5;
+            mBarStyle = BarStyle.Customer;
+            mForeColor = Color.Black;
+            mForeFontSelected = new Font(Font, FontStyle.Bold);
+            mBackgroundImageState = ImageState.ThreeState;
+            mRefreshButtonState = BarRefreshButtonStatus.Refresh;
+            mMouseHoverIndex = -1;
+            mCloseHoverIndex = -1;
+
+            btnWebPrev = AddButton(AnchorStyles.Left, false, pageMenuItem2_Click);
+            btnWebNext = AddButton(AnchorStyles.Left, false, pageMenuItem1_Click);
+            btnWebHome = AddButton(AnchorStyles.Left, false, pageMenuItem3_Click);
+            btnWebRefresh = AddButton(AnchorStyles.Left, false, pageMenuItem4_Click);
+            btnPageNext = AddButton(AnchorStyles.Right, false, btnPageNext_Click);
+            btnPagePrev = AddButton(AnchorStyles.Right, false, btnPagePrev_Click);
+
+            mMenuItemClose = new ToolStripMenuItem();
+            mMenuItemClose.Click += closeMenuItem_Click;
+            mPageMenu = new ContextMenuStrip();
+            mPageMenu.Items.Add(mMenuItemClose);
+        }
+
+        private tbToolBarButton AddButton(AnchorStyles anchor, bool visible, EventHandler click)
+        {
+            tbToolBarButton button = new tbToolBarButton();
+            button.Anchor = anchor;
+            button.Visible = visible;
+            button.Click += click;
+            ToolButtons.Add(button);
+            return button;
+        }
 
         #region 构造函数及释放资源所需方法
 

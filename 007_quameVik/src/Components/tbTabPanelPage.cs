@@ -36,6 +36,35 @@ namespace quameVik.Components
         public delegate void TextChangedEventHandler(object sender, EventArgs e);
         public event TextChangedEventHandler TextChanged;
 
+        public tbTabPanelPage(string key)
+            : this(key, key)
+        {
+        }
+
+        public tbTabPanelPage(string key, string text)
+            : this(key, text, new Panel())
+        {
+        }
+
+        public tbTabPanelPage(string key, string text, Control targetControl, bool canClose, Image icon)
+        {
+            mPageFrom = targetControl;
+            mPageFrom.Name = key;
+            mCanClose = canClose;
+            mIconImage = icon;
+            mProgressValue = -1;
+            mPadding = 5;
+            mSpacing = 4;
+            mCircleRadius = 16;
+            mCircleColor = Color.Gray;
+            mCircleColorSelect = Color.SteelBlue;
+            mCloseImage = My.Resources.Resources.btn_3_clear;
+            mCloseImageSelected = My.Resources.Resources.btn_3_clear;
+            mCloseImageState = ImageState.ThreeState;
+            Text = text;
+            mPageFrom.TextChanged += PageFrom_TextChanged;
+        }
+
         public tbTabPanelPage(string key, string text, Control targetControl)
             : this(key, text, targetControl, false, null)
         {
@@ -237,7 +266,7 @@ namespace quameVik.Components
                 mBounds = value;
                 // Every Bounds assignment recomputes the derived rectangles, so set Bounds after
                 // anything they depend on.
-                sQeenu4Lt();
+                LayoutRectangles();
             }
         }
 
@@ -311,11 +340,31 @@ namespace quameVik.Components
             GC.SuppressFinalize(this);
         }
 
+        /// <summary>
+        /// Splits Bounds the way Width measures it: with the web buttons hidden only the padding
+        /// is kept around the text; otherwise the icon (CircleRadius wide) sits left and the close
+        /// box right of the text, each Spacing away from it.
+        /// </summary>
+        private void LayoutRectangles()
+        {
+            if (mTabPanel != null && !mTabPanel.tbBarShowWebButtons)
+            {
+                mIconRectangle = Rectangle.Empty;
+                mCloseRectangle = Rectangle.Empty;
+                mTextRectangle = Rectangle.FromLTRB(mBounds.Left + mPadding, mBounds.Top, mBounds.Right - mPadding, mBounds.Bottom);
+                return;
+            }
+            int closeWidth = mCloseImage.Width / (int)mCloseImageState;
+            mIconRectangle = new Rectangle(mBounds.Left + mPadding, mBounds.Top + (mBounds.Height - mCircleRadius) / 2, mCircleRadius, mCircleRadius);
+            mCloseRectangle = new Rectangle(mBounds.Right - mPadding - closeWidth, mBounds.Top + (mBounds.Height - mCloseImage.Height) / 2, closeWidth, mCloseImage.Height);
+            mTextRectangle = Rectangle.FromLTRB(mIconRectangle.Right + mSpacing, mBounds.Top, mCloseRectangle.Left - mSpacing, mBounds.Bottom);
+        }
+
         private void UpdateTabPanelLayout()
         {
             if (mTabPanel != null)
             {
-                mTabPanel.PLJx4fJEw();
+                mTabPanel.ReloadBar();
             }
         }
 
@@ -323,7 +372,7 @@ namespace quameVik.Components
         {
             if (mTabPanel != null)
             {
-                mTabPanel.VvW0CuBcE();
+                mTabPanel.InvalidateBar();
             }
         }
     }

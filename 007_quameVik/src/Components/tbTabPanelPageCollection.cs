@@ -10,7 +10,7 @@ namespace quameVik.Components
     {
         private tbTabPanel m_owner;
         bool m_clearPages = false;
-        public object IsClrearPages { get { return m_clearPages; } }
+        public bool IsClrearPages { get { return m_clearPages; } }
         public tbTabPanelPageCollection(tbTabPanel owner)
         {
             m_owner = owner;
@@ -56,13 +56,13 @@ namespace quameVik.Components
             if (page.Name == null)
             {
 
-                page.TabStripPanel = m_owner;
+                page.mTabPanel = m_owner;
 
             }
             else if (!(page.Name.Length > 0 && m_owner.Contains(page.PageFrom)))
             {
 
-                page.TabStripPanel = m_owner;
+                page.mTabPanel = m_owner;
 
             }
             else
@@ -83,7 +83,7 @@ namespace quameVik.Components
                 List.Insert(index, page);
             }
 
-            m_owner.RefreshPages(page, isDefaultSelectFirstPage);
+            m_owner.AddPageControl(page, isDefaultSelectFirstPage);
 
             // Returns the list position the page ended up in.
             return index;
@@ -226,7 +226,7 @@ namespace quameVik.Components
         {
 
             // Sender must be a tbTabPanelPage; only pages are subscribed in Add.
-            m_owner.RefreshPages((tbTabPanelPage)sender);
+            m_owner.LocatePage((tbTabPanelPage)sender);
         }
     }
 }

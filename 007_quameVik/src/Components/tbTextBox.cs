@@ -19,6 +19,15 @@ namespace quameVik.Components
 
 		private int mReserved;
 
+		public tbTextBox()
+		{
+			Enter += OnEnterSelect;
+			KeyDown += OnKeyDownAutoTab;
+			KeyPress += OnKeyPressLimit;
+			Leave += OnLeaveTrim;
+			TextChanged += OnTextChangedLimit;
+		}
+
 		public ReadOnlyType tbReadOnly
 		{
 			get

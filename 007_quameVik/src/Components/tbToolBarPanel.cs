@@ -154,7 +154,7 @@ namespace quameVik.Components
         #region 重写鼠标处理函数
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            if (!Debugger.DebugQuit(2368))
+            if (Debugger.DebugQuit(2368))
             {
                 return;
             }

@@ -337,6 +337,38 @@ namespace quameVik.Components
         }
 
         /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <remarks></remarks>
+        public tbTreeNode(string key, string text) : this(key, text, Color.Black, false, false)
+        {
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <remarks></remarks>
+        public tbTreeNode(string key, string text, Color foreColor, bool isLabel, bool showPlusMinus)
+        {
+            this.mChildNodes = new tbTreeNodeCollection(this);
+            this.mPlusMinusButton = new tbButton();
+            this.mDischargeButton = new tbButton();
+            this.mNodeCountNumber = string.Empty;
+            this.mNodeIconState = ImageState.OneState;
+            this.mProgressValue = -1;
+            this.mProgressWidth = 40;
+            this.mProgressHeight = 6;
+            this.mAutoToolTip = true;
+            this.mShadowOffset = new Point(1, 1);
+            this.InitializeNode();
+            this.Name = key;
+            this.NodeText = text;
+            this.IsLabel = isLabel;
+            this.ForeColor = foreColor;
+            this.ShowPlusMinus = showPlusMinus;
+        }
+
+        /// <summary>
         /// 需要载入的子项
         /// </summary>
         /// <remarks></remarks>
@@ -1273,7 +1305,7 @@ namespace quameVik.Components
                 child.RemoveInternal(ref wasSelected);
             }
             // Parent is dereferenced with no null check, so this node must have a parent node.
-            this.Parent.ChildNodes.VvW0CuBcE(this);
+            this.Parent.ChildNodes.RemoveNode(this);
             // Every descendant is a direct control of the tree view, not nested inside this node,
             // so each one is removed from there.
             this.TreeView.Controls.Remove(this);
@@ -1356,9 +1388,8 @@ namespace quameVik.Components
             if (this.NodeIcon != null)
             {
                 // NodeIconState is cast to int and used as the number of frames side by side in
-                // the icon strip. A value of 0 divides by zero, and the result shifts the text
-                // start to the left, not the right.
-                left = checked(left - this.NodeIcon.Width / (int)this.NodeIconState);
+                // the icon strip. A value of 0 divides by zero. The text starts after the icon.
+                left = checked(left + this.NodeIcon.Width / (int)this.NodeIconState);
             }
             if (this.mDischargeButton.Visible)
             {

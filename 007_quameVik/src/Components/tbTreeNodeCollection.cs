@@ -9,6 +9,10 @@ namespace quameVik.Components
     public class tbTreeNodeCollection : System.Collections.CollectionBase
     {
         private tbTreeNode mOwner;
+        public tbTreeNodeCollection(tbTreeNode owner)
+        {
+            mOwner = owner;
+        }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public virtual tbTreeNode Add(tbTreeNode node)
         {
@@ -187,8 +191,8 @@ namespace quameVik.Components
                 throw new System.ArgumentException(string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(139674), (object)node.Name));
             }
             // Parent and tree references are set before sizing, since sizing reads node.TreeView.
-            node.JioIb9G7Y = mOwner;
-            node.YrwmsTUAN = mOwner.TreeView;
+            node.mParent = mOwner;
+            node.mTreeView = mOwner.TreeView;
             node.Visible = true;
             // While the tree is shown, a new child is visible only if its owner is visible and
             // expanded. While the tree is hidden it stays marked visible.
@@ -200,7 +204,7 @@ namespace quameVik.Components
             // keep their own height.
             if (!node.UserDefineHeight)
             {
-                node.Size = new System.Drawing.Size(node.TreeView.ClientRectangle.Width, node.TreeView.wNdkF6qND());
+                node.Size = new System.Drawing.Size(node.TreeView.ClientRectangle.Width, node.TreeView.NodeSpacing);
             }
             else
             {
@@ -211,7 +215,7 @@ namespace quameVik.Components
             // wrapping.
             if (node.IsLabel)
             {
-                node.Height = checked((int)System.Math.Round(mOwner.TreeView.wNdkF6qND() * 0.9));
+                node.Height = checked((int)System.Math.Round(mOwner.TreeView.NodeSpacing * 0.9));
             }
             ownerIndex = mOwner.TreeView.Controls.GetChildIndex(mOwner, false);
             lastNode = mOwner;
@@ -356,7 +360,7 @@ namespace quameVik.Components
         {
             // Enumerates a copy taken from ToArray. Nodes can therefore be added or removed while
             // the loop runs without breaking it.
-            return new B8kvxkepyVhQl6lUkDh.RpHdLGe7opaofYfXGJP((object[])ToArray(), List.Count);
+            return new ValroTra.ArrayEnumerator((object[])ToArray(), List.Count);
         }
         public virtual tbTreeNode this[int index]
         {

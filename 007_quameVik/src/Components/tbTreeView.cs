@@ -34,8 +34,25 @@ namespace quameVik.Components
         private bool showDropMark;
         private Image dropMarkImage;
 
+        public tbTreeView()
+        {
+            base.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.WrapContents = false;
+            this.AutoScroll = true;
+            this.NodeSpacing = 22;
+            this.indent = 16;
+            this.pathSeparator = "\\";
+            this.rootNode = new tbTreeNode("", "");
+            this.rootNode.mTreeView = this;
+            this.rootNode.Expand();
+            this.dragLeaveTimer = new Timer();
+            this.dragLeaveTimer.Tick += new EventHandler(OnDragLeaveTimerTick);
+            this.ControlAdded += new ControlEventHandler(OnNodeControlAdded);
+            this.ControlRemoved += new ControlEventHandler(OnNodeControlRemoved);
+        }
+
         [Description("背景图片的切割位置（WidthLeft,HeightTop,WidthRight,HeightBottom）")]
-        public string tbSplit { get { return splitStructure.GetString; } }
+        public string tbSplit { get { return splitStructure.GetString; } set { splitStructure = new tbSplitStructure(value); } }
 
         public Image tbBackgroundImage
         {
@@ -106,7 +123,7 @@ namespace quameVik.Components
         }
 
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override ImageLayout BackgroundImageLayout
+        public override System.Windows.Forms.ImageLayout BackgroundImageLayout
         {
             get { return base.BackgroundImageLayout; }
             set { base.BackgroundImageLayout = value; }
@@ -140,32 +157,32 @@ namespace quameVik.Components
             tbTreeNode n = (tbTreeNode)e.Control;
             n.CheckedChanged += new EventHandler(OnNodeCheckedChanged);
             n.DischargeButtonClick += new tbTreeNode.DischargeButtonClickEventHandler(OnNodeDischargeButtonClick);
-            // Nodes whose parent returns null from fUmWSPDyO get only the selection and discharge
+            // Nodes whose parent has no DropTargetNode get only the selection and discharge
             // handlers. Drag-and-drop wiring is inherited only under a parent that already has it.
-            if (((tbTreeNode)n.Parent).fUmWSPDyO() == null)
+            if (((tbTreeNode)n.Parent).DropTargetNode == null)
             {
                 return;
             }
 
             n.AllowDrop = true;
-            n.frLPLGwV9(((tbTreeNode)n.Parent).fUmWSPDyO());
-            n.DragEnter += new DragEventHandler(hm4oRIj5g);
+            n.DropTargetNode = ((tbTreeNode)n.Parent).DropTargetNode;
+            n.DragEnter += new DragEventHandler(OnNodeDragEnter);
             n.DragLeave += new EventHandler(OnNodeDragLeave);
             n.DragDrop += new DragEventHandler(OnNodeDragDrop);
 
-            if (n.fUmWSPDyO().fyV18OMsk() != null)
+            if (n.DropTargetNode.DragEnterHandler != null)
             {
-                n.DragEnter += n.fUmWSPDyO().fyV18OMsk();
+                n.DragEnter += n.DropTargetNode.DragEnterHandler;
             }
 
-            if (n.fUmWSPDyO().MXXFw1rNj() != null)
+            if (n.DropTargetNode.DragDropHandler != null)
             {
-                n.DragDrop += n.fUmWSPDyO().MXXFw1rNj();
+                n.DragDrop += n.DropTargetNode.DragDropHandler;
             }
 
-            if (n.fUmWSPDyO().sbOMS1RYG() != null)
+            if (n.DropTargetNode.DragEndHandler != null)
             {
-                n.DragLeave += n.fUmWSPDyO().sbOMS1RYG();
+                n.DragLeave += n.DropTargetNode.DragEndHandler;
             }
         }
 
@@ -180,28 +197,28 @@ namespace quameVik.Components
             // handler added in OnNodeControlAdded.
             n.CheckedChanged -= new EventHandler(OnNodeCheckedChanged);
             n.DischargeButtonClick -= new tbTreeNode.DischargeButtonClickEventHandler(OnNodeDischargeButtonClick);
-            if (((tbTreeNode)n.Parent).fUmWSPDyO() == null)
+            if (((tbTreeNode)n.Parent).DropTargetNode == null)
             {
                 return;
             }
 
-            n.DragEnter -= new DragEventHandler(hm4oRIj5g);
+            n.DragEnter -= new DragEventHandler(OnNodeDragEnter);
             n.DragLeave -= new EventHandler(OnNodeDragLeave);
             n.DragDrop -= new DragEventHandler(OnNodeDragDrop);
 
-            if (n.fUmWSPDyO().fyV18OMsk() != null)
+            if (n.DropTargetNode.DragEnterHandler != null)
             {
-                n.DragEnter -= n.fUmWSPDyO().fyV18OMsk();
+                n.DragEnter -= n.DropTargetNode.DragEnterHandler;
             }
 
-            if (n.fUmWSPDyO().MXXFw1rNj() != null)
+            if (n.DropTargetNode.DragDropHandler != null)
             {
-                n.DragDrop -= n.fUmWSPDyO().MXXFw1rNj();
+                n.DragDrop -= n.DropTargetNode.DragDropHandler;
             }
 
-            if (n.fUmWSPDyO().sbOMS1RYG() != null)
+            if (n.DropTargetNode.DragEndHandler != null)
             {
-                n.DragLeave -= n.fUmWSPDyO().sbOMS1RYG();
+                n.DragLeave -= n.DropTargetNode.DragEndHandler;
             }
         }
 
@@ -267,19 +284,19 @@ namespace quameVik.Components
         public void ActiveNodeDrapDrop(tbTreeNode node, DragEventHandler nodeDragEnter, DragEventHandler nodeDragDrop, EventHandler nodeDragLeave)
         {
             node.AllowDrop = true;
-            node.frLPLGwV9(node);
-            node.vGub8y8oQ(nodeDragEnter);
-            node.FlnpJWpfL(nodeDragDrop);
-            node.T1tgNtsvT(nodeDragLeave);
+            node.DropTargetNode = node;
+            node.DragEnterHandler = nodeDragEnter;
+            node.DragDropHandler = nodeDragDrop;
+            node.DragEndHandler = nodeDragLeave;
 
             foreach (var n in GetDescendantNodes(node))
             {
                 n.AllowDrop = true;
-                n.frLPLGwV9(node);
+                n.DropTargetNode = node;
                 // Removing before adding keeps exactly one subscription per handler, so calling
                 // this method again on the same subtree does not make handlers fire twice.
-                n.DragEnter -= new DragEventHandler(hm4oRIj5g);
-                n.DragEnter += new DragEventHandler(hm4oRIj5g);
+                n.DragEnter -= new DragEventHandler(OnNodeDragEnter);
+                n.DragEnter += new DragEventHandler(OnNodeDragEnter);
                 n.DragLeave -= new EventHandler(OnNodeDragLeave);
                 n.DragLeave += new EventHandler(OnNodeDragLeave);
                 n.DragDrop -= new DragEventHandler(OnNodeDragDrop);
@@ -304,8 +321,8 @@ namespace quameVik.Components
                 }
             }
 
-            node.DragEnter -= new DragEventHandler(hm4oRIj5g);
-            node.DragEnter += new DragEventHandler(hm4oRIj5g);
+            node.DragEnter -= new DragEventHandler(OnNodeDragEnter);
+            node.DragEnter += new DragEventHandler(OnNodeDragEnter);
             node.DragLeave -= new EventHandler(OnNodeDragLeave);
             node.DragLeave += new EventHandler(OnNodeDragLeave);
             node.DragDrop -= new DragEventHandler(OnNodeDragDrop);
@@ -350,6 +367,19 @@ namespace quameVik.Components
         }
 
         /// <summary>
+        /// Entering a node while dragging shows the drop mark over that node and cancels a pending
+        /// hide from OnNodeDragLeave.
+        /// </summary>
+        private void OnNodeDragEnter(object sender, DragEventArgs e)
+        {
+            dragLeaveNode = null;
+            this.Invalidate(dropMarkRect);
+            dropMarkRect = ((tbTreeNode)sender).Bounds;
+            showDropMark = true;
+            this.Invalidate(dropMarkRect);
+        }
+
+        /// <summary>
         /// The drop mark is hidden after a drop, and only the area it covered is repainted.
         /// </summary>
         private void OnNodeDragDrop(object sender, DragEventArgs e)
@@ -366,7 +396,7 @@ namespace quameVik.Components
         /// </summary>
         private void OnNodeDragLeave(object sender, EventArgs e)
         {
-            dragLeaveNode = ((tbTreeNode)sender).fUmWSPDyO();
+            dragLeaveNode = ((tbTreeNode)sender).DropTargetNode;
             if (dragLeaveTimer.Enabled)
                 return;
 

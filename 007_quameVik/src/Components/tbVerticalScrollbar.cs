@@ -13,7 +13,7 @@ namespace quameVik.Components
 /// 表格的滚动条
 /// </summary>
 [DesignerGenerated()]
-[Designer(typeof(quameVik_VerticalScrollbarDesigner))]
+[Designer(typeof(Design.tbControlDesigner))]
 public class tbVerticalScrollbar : UserControl
 {
 

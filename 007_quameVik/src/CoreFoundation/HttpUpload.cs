@@ -23,8 +23,18 @@ namespace quameVik.CoreFoundation
 
     public partial class HttpUploadCompletedEventArgs : System.ComponentModel.CancelEventArgs
     {
+        public HttpUploadCompletedEventArgs() : this(string.Empty, false, null)
+        {
+        }
+
         public HttpUploadCompletedEventArgs(string text) : this(text, false, null)
         {
+        }
+
+        public HttpUploadCompletedEventArgs(string text, bool cancel, Exception error) : base(cancel)
+        {
+            Info = text;
+            Error = error;
         }
 
         public HttpUploadCompletedEventArgs(string text, bool cancel) : this(text, cancel, null)

@@ -38,6 +38,10 @@ namespace quameVik.CoreFoundation {
         /// Writes itself to a JSON writer.
         /// </summary>
         /// <param name="writer">The destination JSON writer.</param>
+        private JsonBoolean(bool value) : base(quameVik.CoreFoundation.JsonTypeCode.Boolean) {
+            this._value = value;
+        }
+        
         public override void Write(quameVik.CoreFoundation.IJsonWriter writer) {
             if ((writer == null)) {
                 throw new System.ArgumentNullException("writer");

@@ -35,6 +35,11 @@ namespace quameVik.CoreFoundation
 		/// so 9007199254740993 is stored as 9007199254740992.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public JsonNumber(double value) : base(JsonTypeCode.Number)
+		{
+			this._value = value;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public JsonNumber(byte value) : this((double)value)
 		{
 		}

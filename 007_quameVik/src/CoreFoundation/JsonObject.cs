@@ -11,6 +11,9 @@ namespace quameVik.CoreFoundation
     public class JsonObject : System.Collections.Generic.Dictionary<String, IJsonType>, IJsonType, IJsonObject
     {
         System.Text.StringBuilder _log;
+        public JsonObject()
+        {
+        }
         /// <summary>
         /// Deserialization constructor passed to the Dictionary base; there is no public
         /// constructor.

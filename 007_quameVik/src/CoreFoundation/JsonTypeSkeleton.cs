@@ -13,6 +13,10 @@ namespace quameVik.CoreFoundation {
         /// </summary>
         private readonly JsonTypeCode jsonTypeCode;
         
+        protected JsonTypeSkeleton(JsonTypeCode jsonTypeCode) {
+            this.jsonTypeCode = jsonTypeCode;
+        }
+        
         /// <summary>
         /// Writes the value onto the writer.
         /// </summary>

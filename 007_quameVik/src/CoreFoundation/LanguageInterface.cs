@@ -82,6 +82,10 @@ namespace quameVik.CoreFoundation
 			return _instance;
 		}
 
+		public LanguageInterface(string LangFolder) : this(LangFolder, CultureInfo.CurrentUICulture)
+		{
+		}
+
 		public LanguageInterface(string LangFolder, CultureInfo Language)
 		{
 			// Folder path gets "\Languages" appended after trailing slashes are trimmed, so
@@ -198,7 +202,7 @@ namespace quameVik.CoreFoundation
 		{
 			List<LangInfo> list = new List<LangInfo>();
 			// Only top-level *.lang files are listed; subfolders are not searched.
-			foreach (string item in FileIO.FileSystem.GetFiles(folder, FileIO.SearchOption.SearchTopLevelOnly, "*.lang"))
+			foreach (string item in Microsoft.VisualBasic.FileIO.FileSystem.GetFiles(folder, Microsoft.VisualBasic.FileIO.SearchOption.SearchTopLevelOnly, "*.lang"))
 			{
 				LangInfo langInfo = new LangInfo(item);
 				list.Add(langInfo);

@@ -90,6 +90,27 @@ namespace quameVik.CoreFoundation
             }
         }
 
+        public LangInfo(string LangFolder, System.Globalization.CultureInfo Language) : this(LangFolder, Language.Name)
+        {
+        }
+
+        /// <summary>
+        /// 通过语言文件构造对象实例。
+        /// </summary>
+        public LangInfo(string LangFile)
+        {
+            m_LangFile = LangFile;
+            m_LangName = System.IO.Path.GetFileNameWithoutExtension(LangFile);
+            m_LangDisplayName = m_LangName;
+            try
+            {
+                m_LangDisplayName = System.Globalization.CultureInfo.GetCultureInfo(m_LangName).Parent.NativeName;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         /// <summary>
         /// 获取语言名称。
         /// </summary>
@@ -343,7 +364,7 @@ namespace quameVik.CoreFoundation.My.Resources
                 {
                     // Created on first access without locking; concurrent first calls may each
                     // build a manager, and the last assignment wins.
-                    System.Resources.ResourceManager temp = new System.Resources.ResourceManager("quameVik.Resources", typeof(Resources).Assembly);
+                    System.Resources.ResourceManager temp = new global::quameVik.CoreFoundation.ResourceManager("quameVik.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

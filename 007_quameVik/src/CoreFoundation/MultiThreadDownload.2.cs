@@ -42,7 +42,7 @@ namespace quameVik.CoreFoundation
         {
             get
             {
-                return TempPath + @"\quameVik.download";
+                return TempPath + @".quameVik.download";
             }
         }
 

@@ -1,4 +1,3 @@
-using quameVik.CoreFoundation.DAL;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -180,8 +179,8 @@ namespace quameVik.CoreFoundation
 					this.m_ListDownloading.Remove(multiThreadDownloadItem);
 					// Marked as cancelled before stopping, so the completion handler does not
 					// record a zero-size result as Failed.
-					multiThreadDownloadItem.ResultArgs.Cancel = true;
-					multiThreadDownloadItem.Stop();
+					multiThreadDownloadItem.MainInfo.Cancel = true;
+					multiThreadDownloadItem.Pause();
 					this.m_ListWaiting.Add(multiThreadDownloadItem);
 				}
 			}
@@ -201,6 +200,25 @@ namespace quameVik.CoreFoundation
 			{
 				return new ReadOnlyCollection<MultiThreadDownloadItem>(this.m_ListDownloading);
 			}
+		}
+		/// <summary>
+		/// Three downloads at a time; the timer moves waiting items into free slots every second.
+		/// </summary>
+		private MultiThreadDownload()
+		{
+			this.syncobj = new object();
+			this.timerSyncObj = new object();
+			this.elapsedSyncObj = new object();
+			this.icount = 3;
+			this.m_ListWaiting = new List<MultiThreadDownloadItem>();
+			this.m_ListDownloading = new List<MultiThreadDownloadItem>();
+			this.m_NeedStopping = new List<MultiThreadDownloadItem>();
+			this.NeedDeleting = new List<MultiThreadDownloadItem>();
+			this.listSpeedCheckHost = new List<string>();
+			this.m_db = MultiThreadDownloadDB.GetInstance();
+			this.timer = new Timer(1000);
+			this.timer.Elapsed += new ElapsedEventHandler(this.timer_Elapsed);
+			this.timer.Start();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static MultiThreadDownload Instance()
@@ -258,7 +276,7 @@ namespace quameVik.CoreFoundation
 						// starts it once the pending stop or delete settles.
 						if (!this.m_NeedStopping.Contains(multiThreadDownloadItem) && !this.NeedDeleting.Contains(multiThreadDownloadItem))
 						{
-							multiThreadDownloadItem.Start();
+							multiThreadDownloadItem.BeginDownload();
 							if (this.TaskStart_Event != null)
 							{
 								this.TaskStart_Event(multiThreadDownloadItem);
@@ -295,7 +313,7 @@ namespace quameVik.CoreFoundation
 				this.DeleteTempFiles(item);
 				if (this.m_ListDownloading.Contains(item))
 				{
-					item.Start();
+					item.BeginDownload();
 				}
 				return;
 			}
@@ -306,7 +324,7 @@ namespace quameVik.CoreFoundation
 				this.m_NeedStopping.Remove(item);
 				if (this.m_ListDownloading.Contains(item))
 				{
-					item.Start();
+					item.BeginDownload();
 				}
 			}
 		}
@@ -395,10 +413,10 @@ namespace quameVik.CoreFoundation
 		private MultiThreadDownloadItem CreateNewDownloadItem(MultiThreadDownloadItemInfo info)
 		{
 			MultiThreadDownloadItem multiThreadDownloadItem = new MultiThreadDownloadItem(info);
-			if (multiThreadDownloadItem.ResultArgs == null)
+			if (multiThreadDownloadItem.MainInfo == null)
 			{
-				multiThreadDownloadItem.ResultArgs = new MultiThreadDownloadCompletedEventArgs();
-				multiThreadDownloadItem.ResultArgs.FilePath = info.FilePath;
+				multiThreadDownloadItem.MainInfo = new MultiThreadDownloadEventArgs();
+				multiThreadDownloadItem.MainInfo.FilePath = info.FilePath;
 			}
 			// Every item built here is forced to single-thread mode with trial download on,
 			// whatever its stored settings say.
@@ -406,16 +424,16 @@ namespace quameVik.CoreFoundation
 			multiThreadDownloadItem.ItemInfo.IsNeedTryDown = true;
 			// Each handler is removed and then added again, so calling this twice on the same item
 			// never attaches a handler twice.
-			multiThreadDownloadItem.NeedSaveProperty -= new MultiThreadDownloadItemInfoHandler(this.SaveProperty);
-			multiThreadDownloadItem.NeedSaveProperty += new MultiThreadDownloadItemInfoHandler(this.SaveProperty);
-			multiThreadDownloadItem.StatusChanged -= new MultiThreadDownloadItemHandler(this.item_StatusChanged);
-			multiThreadDownloadItem.StatusChanged += new MultiThreadDownloadItemHandler(this.item_StatusChanged);
-			multiThreadDownloadItem.DownloadItemCallBack -= new MultiThreadDownloadHandler(this.DownloadItem_DownloadItemCallBack);
-			multiThreadDownloadItem.DownloadItemCallBack += new MultiThreadDownloadHandler(this.DownloadItem_DownloadItemCallBack);
-			multiThreadDownloadItem.DownloadItemCompleted -= new MultiThreadDownloadCompletedHandler(this.DownloadItem_DownloadItemCompleted);
-			multiThreadDownloadItem.DownloadItemCompleted += new MultiThreadDownloadCompletedHandler(this.DownloadItem_DownloadItemCompleted);
-			multiThreadDownloadItem.IconDownloaded -= new MultiThreadDownloadItemHandler(this.item_IconDownloaded);
-			multiThreadDownloadItem.IconDownloaded += new MultiThreadDownloadItemHandler(this.item_IconDownloaded);
+			multiThreadDownloadItem.ItemInfoCreated -= new MultiThreadDownloadItemInfoHandler(this.SaveProperty);
+			multiThreadDownloadItem.ItemInfoCreated += new MultiThreadDownloadItemInfoHandler(this.SaveProperty);
+			multiThreadDownloadItem.DownloadStopped -= new MultiThreadDownloadItemHandler(this.item_StatusChanged);
+			multiThreadDownloadItem.DownloadStopped += new MultiThreadDownloadItemHandler(this.item_StatusChanged);
+			multiThreadDownloadItem.DownloadProgress -= new MultiThreadDownloadHandler(this.DownloadItem_DownloadItemCallBack);
+			multiThreadDownloadItem.DownloadProgress += new MultiThreadDownloadHandler(this.DownloadItem_DownloadItemCallBack);
+			multiThreadDownloadItem.DownloadCompleted -= new MultiThreadDownloadCompletedHandler(this.DownloadItem_DownloadItemCompleted);
+			multiThreadDownloadItem.DownloadCompleted += new MultiThreadDownloadCompletedHandler(this.DownloadItem_DownloadItemCompleted);
+			multiThreadDownloadItem.DownloadStarted -= new MultiThreadDownloadItemHandler(this.item_IconDownloaded);
+			multiThreadDownloadItem.DownloadStarted += new MultiThreadDownloadItemHandler(this.item_IconDownloaded);
 			return multiThreadDownloadItem;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -707,10 +725,10 @@ namespace quameVik.CoreFoundation
 					this.m_ListWaiting.Remove(multiThreadDownloadItem);
 					// A waiting item never started, so completion is reported directly here with
 					// Cancel set.
-					item.ResultArgs.Cancel = true;
+					item.MainInfo.Cancel = true;
 					if (this.DownloadItemCompleted_Event != null)
 					{
-						this.DownloadItemCompleted_Event(item, item.ResultArgs);
+						this.DownloadItemCompleted_Event(item, item.MainInfo);
 					}
 				}
 				multiThreadDownloadItem = this.IsDownloading(item);
@@ -720,7 +738,7 @@ namespace quameVik.CoreFoundation
 					// StatusChanged handler can tell a stop it asked for from other state changes.
 					this.m_NeedStopping.Add(multiThreadDownloadItem);
 					this.m_ListDownloading.Remove(multiThreadDownloadItem);
-					multiThreadDownloadItem.Stop();
+					multiThreadDownloadItem.Pause();
 				}
 			}
 			finally
@@ -764,7 +782,7 @@ namespace quameVik.CoreFoundation
 					}
 				}
 				this.NeedDeleting.Add(item);
-				item.Delete();
+				item.CancelDownload();
 				item.ItemInfo.IsDeleted = true;
 				this.m_db.Delete_Task(item.ItemInfo);
 				// A running item's temporary files are deleted later, in the StatusChanged
@@ -828,7 +846,7 @@ namespace quameVik.CoreFoundation
 				// this loop does not end until an exception breaks out of it.
 				while (this.m_ListDownloading.Count > 0)
 				{
-					this.m_ListDownloading[0].Exit();
+					this.m_ListDownloading[0].CompletedDownLoad();
 				}
 			}
 			catch

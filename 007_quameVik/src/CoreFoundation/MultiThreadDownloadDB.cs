@@ -1,4 +1,3 @@
-using quameVik.Android;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -137,7 +136,7 @@ namespace quameVik.CoreFoundation
             try
             {
                 string error = string.Empty;
-                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, ref error);
                 result = string.IsNullOrEmpty(error);
             }
             catch
@@ -156,7 +155,7 @@ namespace quameVik.CoreFoundation
             try
             {
                 string error = string.Empty;
-                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, ref error);
                 result = string.IsNullOrEmpty(error);
             }
             catch
@@ -175,7 +174,7 @@ namespace quameVik.CoreFoundation
             try
             {
                 string error = string.Empty;
-                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(sql, conn, null, null, ref error);
                 result = string.IsNullOrEmpty(error);
             }
             catch
@@ -221,7 +220,7 @@ namespace quameVik.CoreFoundation
         {
             string error = string.Empty;
             string sql = "SELECT * FROM sqlite_master WHERE type = 'table' AND name = '" + DBInfoClass.DBInfo.TableName + "'";
-            return SQLiteClass.CheckExistData(sql, this._sqlitePathConnnect, out error);
+            return SQLiteClass.CheckExistData(sql, this._sqlitePathConnnect, ref error);
         }
 
         /// <summary>
@@ -332,10 +331,10 @@ namespace quameVik.CoreFoundation
             if (newInfo.Source == TaskSource.AppleDownload)
             {
                 sql = "select * from TASK where ITEM_ID = '{0}'  and VERSION = '{1}'";
-                sql = string.Format(sql, SqlClass.ReplaceSqlStr(newInfo.ItemId), SqlClass.ReplaceSqlStr(newInfo.Version));
+                sql = string.Format(sql, SQLiteClass.ReplaceSqlStr(newInfo.ItemId), SQLiteClass.ReplaceSqlStr(newInfo.Version));
                 if (isCheckAccount)
                 {
-                    sql = string.Concat(sql, string.Format(" AND APPLE_ID = '{0}'", SqlClass.ReplaceSqlStr(newInfo.AppleId)));
+                    sql = string.Concat(sql, string.Format(" AND APPLE_ID = '{0}'", SQLiteClass.ReplaceSqlStr(newInfo.AppleId)));
                 }
             }
             else
@@ -354,7 +353,7 @@ namespace quameVik.CoreFoundation
                 // match regardless of the stored value.
                 if (newInfo.Category.Contains("app"))
                 {
-                    sql = string.Concat(sql, string.Format(" AND CATEGORY='{0}'", SqlClass.ReplaceSqlStr(newInfo.Category)));
+                    sql = string.Concat(sql, string.Format(" AND CATEGORY='{0}'", SQLiteClass.ReplaceSqlStr(newInfo.Category)));
                 }
                 if (!string.IsNullOrEmpty(saveFile))
                 {
@@ -362,9 +361,9 @@ namespace quameVik.CoreFoundation
                     // SAVE_PATH matches either the exact directory or any path starting with it.
                     // With the directory C:\dl, both C:\dl and C:\dl\sub match.
                     sql = string.Concat(sql, string.Format(" AND (SAVE_PATH = '{0}' OR SAVE_PATH LIKE '{1}') AND TASK_NAME = '{2}'",
-                        SqlClass.ReplaceSqlStr(savePath),
-                        SqlClass.ReplaceSqlStr(savePath.TrimEnd('\\')) + "%",
-                        SqlClass.ReplaceSqlStr(System.IO.Path.GetFileName(saveFile))));
+                        SQLiteClass.ReplaceSqlStr(savePath),
+                        SQLiteClass.ReplaceSqlStr(savePath.TrimEnd('\\')) + "%",
+                        SQLiteClass.ReplaceSqlStr(System.IO.Path.GetFileName(saveFile))));
                 }
             }
 
@@ -513,7 +512,7 @@ namespace quameVik.CoreFoundation
             string cmdText = "DELETE FROM TASK WHERE FILE_CREATE=0 AND CREATE_TIME<='" + arg_1D_0 + "'";
 
             string error = string.Empty;
-            SQLiteClass.ExecuteNoneQuery(cmdText, this._sqlitePathConnnect, null, null, out error);
+            SQLiteClass.ExecuteNoneQuery(cmdText, this._sqlitePathConnnect, null, null, ref error);
             return error.Length == 0;
         }
         /// <summary>
@@ -549,14 +548,14 @@ namespace quameVik.CoreFoundation
                     // The block after the loop sends whatever remains.
                     if (num == 30)
                     {
-                        SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, out text);
+                        SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, ref text);
                         num = 0;
                         stringBuilder.Length = 0;
                     }
                 }
                 if (num > 0)
                 {
-                    SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, out text);
+                    SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, ref text);
                 }
                 // The result reflects the error text from the most recent executed batch only.
                 result = (text.Length == 0);
@@ -640,14 +639,14 @@ namespace quameVik.CoreFoundation
                 stringBuilder.Append(string.Format(sqlFmt, stringBuilder2.ToString(), stringBuilder3.ToString()));
                 if (count == 30)
                 {
-                    SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, out sql_text);
+                    SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, ref sql_text);
                     count = 0;
                     stringBuilder.Length = 0;
                 }
             }
             if (count > 0)
             {
-                SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, out sql_text);
+                SQLiteClass.ExecuteNoneQuery(stringBuilder.ToString(), this._sqlitePathConnnect, null, null, ref sql_text);
             }
             // As in Delete_Task, only the error from the last executed batch decides the result.
             if (sql_text.Length != 0)
@@ -666,7 +665,7 @@ namespace quameVik.CoreFoundation
             string sql = @"UPDATE TASK SET MODIFY_TIME = '{1}' , RESOURCE_SIZE = {0} WHERE URL = '{2}'";
             sql = string.Format(sql, task.ResourceSize, this.DateTimeToSecond(task.ModifyTime), SQLiteClass.ReplaceSqlStr(task.Url));
             string error = string.Empty;
-            SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, out error);
+            SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, ref error);
 
             if (error.Length > 0)
             {
@@ -692,6 +691,8 @@ namespace quameVik.CoreFoundation
                 // Sort leaves gaps of 1000 between tasks. TaskID 5 gives Sort 5000, so a task can
                 // be placed between two others without renumbering.
                 task.Sort = task.TaskID * 1000L;
+                stringBuilder.Append(", TASK_ID");
+                stringBuilder2.Append("," + task.TaskID);
                 stringBuilder.Append(", RESOURCE_SIZE");
                 stringBuilder2.Append("," + task.ResourceSize);
                 stringBuilder.Append(", RECEIVE_SIZE");
@@ -780,7 +781,7 @@ namespace quameVik.CoreFoundation
                 // Every column and value was added with a leading comma. TrimStart(',') removes
                 // only the first one. For example, ", A, B" becomes " A, B".
                 sql = sql + "(" + stringBuilder.ToString().TrimStart(',') + ") VALUES (" + stringBuilder2.ToString().TrimStart(',') + ")";
-                SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, out text);
+                SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, ref text);
             }
             catch
             {
@@ -832,7 +833,7 @@ namespace quameVik.CoreFoundation
                 strColumns = strColumns + ",UUID";
                 strValues = strValues + ",'" + SQLiteClass.ReplaceSqlStr(uuid) + "'";
                 strSql = strSql + string.Format(strFormat, SQLiteClass.ReplaceSqlStr(strFilePath), SQLiteClass.ReplaceSqlStr(uuid), strColumns.TrimStart(','), strValues.TrimStart(','));
-                SQLiteClass.ExecuteNoneQuery(strSql, this._sqlitePathConnnect, null, null, out strErr);
+                SQLiteClass.ExecuteNoneQuery(strSql, this._sqlitePathConnnect, null, null, ref strErr);
             }
             catch
             {
@@ -861,7 +862,7 @@ namespace quameVik.CoreFoundation
                 string delSql = "DELETE FROM " + DBFileInfo.InstallTask.TableName + @" WHERE FILE_PATH = '{0}' AND UUID = '{1}'";
 
                 delSql = string.Format(delSql, SQLiteClass.ReplaceSqlStr(strFilePath), SQLiteClass.ReplaceSqlStr(strPhoneSerial));
-                SQLiteClass.ExecuteNoneQuery(delSql, this._sqlitePathConnnect, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(delSql, this._sqlitePathConnnect, null, null, ref error);
                 return error.Length == 0;
             }
             catch
@@ -893,7 +894,7 @@ namespace quameVik.CoreFoundation
         {
             List<string> phoneIds = new List<string>();
 
-            string sqlStr = string.Format("select UUID from " + DBFileInfo.InstallTask.TableName + " where FILE_PATH = '{0}'", SqlClass.ReplaceSqlStr(filePath));
+            string sqlStr = string.Format("select UUID from " + DBFileInfo.InstallTask.TableName + " where FILE_PATH = '{0}'", SQLiteClass.ReplaceSqlStr(filePath));
             DataTable dt = SQLiteClass.ExecuteSQL(sqlStr, this._sqlitePathConnnect);
             string uuid = "";
             if (dt != null && dt.Rows.Count > 0)
@@ -916,7 +917,7 @@ namespace quameVik.CoreFoundation
         {
             List<string> filePaths = new List<string>();
 
-            string sqlStr = string.Format("select FILE_PATH from " + DBFileInfo.InstallTask.TableName + " where UUID = '{0}'", SqlClass.ReplaceSqlStr(strSerial));
+            string sqlStr = string.Format("select FILE_PATH from " + DBFileInfo.InstallTask.TableName + " where UUID = '{0}'", SQLiteClass.ReplaceSqlStr(strSerial));
             DataTable dt = SQLiteClass.ExecuteSQL(sqlStr, this._sqlitePathConnnect);
             string uuid = "";
             if (dt != null && dt.Rows.Count > 0)
@@ -967,7 +968,7 @@ namespace quameVik.CoreFoundation
                 // ToString("D") gives the enum's numeric value as text. That is parsed back to an
                 // int, so INFO_KEY is stored as a number.
                 string sqlFmt = string.Format(format, DBInfoClass.DBInfo.TableName, Convert.ToInt32(key.ToString("D")), SQLiteClass.ReplaceSqlStr(value));
-                SQLiteClass.ExecuteNoneQuery(sqlFmt, conn, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(sqlFmt, conn, null, null, ref error);
                 if (error.Length == 0)
                 {
                     return true;
@@ -1048,7 +1049,7 @@ namespace quameVik.CoreFoundation
                 string sql_dbupdate = "UPDATE " + DBInfoClass.DBInfo.TableName + " SET INFO_VALUE = '{0}' WHERE INFO_KEY = '{1}'";
                 sql = string.Format(sql_dbupdate, SQLiteClass.ReplaceSqlStr(value), Convert.ToInt32(key.ToString("D")));
                 string error = string.Empty;
-                SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, out error);
+                SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, ref error);
                 if (error.Length == 0)
                 {
                     return true;

@@ -874,7 +874,7 @@ namespace quameVik.CoreFoundation
                             return;
                         }
                         Common.Log(StringResource.GetMessage(185522));
-                        this.mainInfo.CreateSubThreadInfos(this.itemInfo.ResourceSize, this.itemInfo.ListUrl);
+                        this.mainInfo.NewInstance(this.itemInfo.ResourceSize, this.itemInfo.ListUrl);
                         this.mainInfo.SaveConfig();
                         this.itemInfo.FileCreate = true;
                         if (this.ItemInfoCreated != null)

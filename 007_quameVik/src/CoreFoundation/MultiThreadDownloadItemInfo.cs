@@ -37,6 +37,37 @@ namespace quameVik.CoreFoundation
 
         #endregion
 
+        public MultiThreadDownloadItemInfo()
+        {
+            name = string.Empty;
+            url = string.Empty;
+            iconUrl = string.Empty;
+            iconCachePath = string.Empty;
+            urlId = string.Empty;
+            loadId = string.Empty;
+            listSubThread = new List<MultiThreadDownloadSubThreadInfo>();
+            listUrl = new List<KeyValuePair<string, string>>();
+            cookies = new Dictionary<string, string>();
+            cookiesString = string.Empty;
+            uploadUrl = string.Empty;
+            appleMetadata = string.Empty;
+            appleId = string.Empty;
+            itemId = string.Empty;
+            company = string.Empty;
+            price = string.Empty;
+            priceDisplay = string.Empty;
+            deviceId = string.Empty;
+            Category = string.Empty;
+            SavePath = string.Empty;
+            AppleUrl = string.Empty;
+            SourceUrl = string.Empty;
+            Version = string.Empty;
+            Identifier = string.Empty;
+            Requirements = string.Empty;
+            Developer = string.Empty;
+            Description = string.Empty;
+        }
+
         #region 对外属性
 
         /// <summary>

@@ -304,7 +304,7 @@ namespace quameVik.CoreFoundation
                 {
 
                     //插入
-                    sql = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(187952), System.Convert.ToInt32(key.ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188148))), SqlClass.ReplaceSqlStr(value));
+                    sql = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(187952), System.Convert.ToInt32(key.ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188148))), SQLiteClass.ReplaceSqlStr(value));
 
                     SQLiteClass.ExecuteNoneQuery(sql, writeConn, null, null, ref errMsg);
                 }
@@ -354,7 +354,7 @@ namespace quameVik.CoreFoundation
                 string sql = string.Empty;
 
                 {
-                    sql = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188154), SqlClass.ReplaceSqlStr(value), System.Convert.ToInt32(key.ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188264))));
+                    sql = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188154), SQLiteClass.ReplaceSqlStr(value), System.Convert.ToInt32(key.ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(188264))));
 
                     SQLiteClass.ExecuteNoneQuery(sql, writeConn, null, null, ref errMsg);
                 }

@@ -32,13 +32,13 @@ namespace quameVik.CoreFoundation
 		private long _fileSize = 0L;
 		private string _fileSizeDisplay = string.Empty;
 		private bool _reservedFlag = false;
-		private PackageType _packageType = PackageType.Undefined;
+		private PackageType _packageType = PackageType.UnKnown;
 		private DateTime _purchaseDate = Constants.DEFAULT_DATETIME;
 		private DateTime _lastModifyDate = Constants.DEFAULT_DATETIME;
-		private UIDeviceFamily _deviceFamily = UIDeviceFamily.IPhone;
+		private UIDeviceFamily _deviceFamily = UIDeviceFamily.iPhone;
 		private bool _fileSharingEnabled = false;
 		private CrakedInfo _crackedInfo = CrakedInfo.UnCraked;
-		private ApplicationType _applicationType = ApplicationType.Application;
+		private ApplicationType _applicationType = ApplicationType.User;
 		private Image _appIcon = null;
 		private Image _appIconOriginal = null;
 		private string _pinyinSort = string.Empty;

@@ -127,6 +127,12 @@ namespace quameVik.CoreFoundation
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int bov(object table, int row, int column)
+        {
+            return (int)((Array)table).GetValue(row, column);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsNullOrEmptyString(object value)
         {
             // A non-string argument makes this cast throw an exception.

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.SQLite3;
+using System.Data.SQLite;
 
 namespace quameVik.CoreFoundation
 {

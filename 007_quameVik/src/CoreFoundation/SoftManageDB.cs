@@ -6,12 +6,10 @@ using System.IO;
 using System.Data;
 using System.Data.SQLite;
 using System.Web;
-using quameVik.WebService;
 using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 using System.Diagnostics.Eventing;
 using System.Diagnostics.Eventing.Reader;
-using quameVik.CoreFoundation.Device;
 
 namespace quameVik.CoreFoundation
 {
@@ -1068,9 +1066,9 @@ namespace quameVik.CoreFoundation
                 foreach (String filepath in lstPaths)
                 {
                     m_count++;
-                    // Paths are escaped with SqlClass.ReplaceSqlStr here, while the other methods
+                    // Paths are escaped with SQLiteClass.ReplaceSqlStr here, while the other methods
                     // use SQLiteClass.ReplaceSqlStr.
-                    builder.Append(string.Format(sql_format, Convert.ToInt32(state), SqlClass.ReplaceSqlStr(filepath)));
+                    builder.Append(string.Format(sql_format, Convert.ToInt32(state), SQLiteClass.ReplaceSqlStr(filepath)));
                     if (m_count == 100)
                     {
                         trans = sQLiteConnection.BeginTransaction();

@@ -5,6 +5,7 @@ namespace quameVik.CoreFoundation
 	/// </summary>
 	public enum SoftWatchState
 	{
+		Spawn = 0,
 		/// <summary>
 		/// 文件不存在
 		/// </summary>

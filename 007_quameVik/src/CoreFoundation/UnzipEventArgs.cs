@@ -15,6 +15,14 @@ namespace quameVik.CoreFoundation
 
 		private bool m_UnZiped;
 
+		public UnzipEventArgs(string sourcefile, string targetfile, bool mustUnzip, bool unziped)
+		{
+			m_sourceFile = sourcefile;
+			m_targetFile = targetfile;
+			m_MustUnzip = mustUnzip;
+			m_UnZiped = unziped;
+		}
+
 		public string sourceFile
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
@@ -17,7 +18,7 @@ namespace quameVik.CoreFoundation
             ZipFile zipFile = null;
             try
             {
-                zipFile = new ZipFile(zipfile, true);
+                zipFile = new ZipFile(zipfile);
             }
             catch (Exception ex)
             {
@@ -27,7 +28,7 @@ namespace quameVik.CoreFoundation
             // If the archive cannot be opened or its entry list is missing or empty, unzipEX
             // handles it with the same arguments. The ZipFile is closed first so the file is not
             // held open during that call.
-            if (zipFile == null || zipFile.Entrys == null || zipFile.Entrys.Length == 0)
+            if (zipFile == null || zipFile.Count == 0)
             {
                 if (zipFile != null)
                 {
@@ -56,7 +57,7 @@ namespace quameVik.CoreFoundation
 
             // The loop walks a copy of the entry array, so it does not depend on the ZipFile's own
             // array after Close.
-            ZipEntry[] array = (ZipEntry[])zipFile.Entrys.Clone();
+            ZipEntry[] array = zipFile.Cast<ZipEntry>().ToArray();
             foreach (ZipEntry zipEntry in array)
             {
                 string entryName = zipEntry.Name.ToLower();
@@ -64,9 +65,9 @@ namespace quameVik.CoreFoundation
                 {
                     if (Operators.CompareString(entryName, filter, false) == 0
                         || entryName.EndsWith(filter)
-                        || vUKEK3xfTIJeNiJRx01Y(entryName, string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223712), filter))
-                        || BSe7EIx4x9PFfyWo0tWq(entryName, string.Concat(filter, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223718)))
-                        || xtm6WQxfBhrVNXpej7Yf(entryName, string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223724), (object)filter)))
+                        || CheckTextMatch(entryName, string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223712), filter), false)
+                        || StartsWithText(entryName, string.Concat(filter, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223718)))
+                        || CheckTextMatch(entryName, string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223724), (object)filter), false))
                     {
                         // Only the first matching filter counts for an entry. A filter is listed
                         // once in listMatchFiles however many entries it matches.
@@ -102,8 +103,9 @@ namespace quameVik.CoreFoundation
                 {
                     // Seeks to the recorded local header so only the selected entries are
                     // decompressed, not every entry.
-                    zipInputStream.SetStartPosition(zipEntryStartPosition.Key);
-                    ZipEntry zipEntry = zipInputStream.GetNextEntry(true);
+                    zipStream.Position = zipEntryStartPosition.Key;
+                    zipInputStream = new ZipInputStream(zipStream);
+                    ZipEntry zipEntry = zipInputStream.GetNextEntry();
                     if (zipEntry == null)
                     {
                         break;
@@ -231,7 +233,7 @@ namespace quameVik.CoreFoundation
                 ZipEntry zipEntry;
                 do
                 {
-                    zipEntry = zipInputStream.GetNextEntry(isUtf8Encoding);
+                    zipEntry = zipInputStream.GetNextEntry();
                     if (zipEntry != null)
                     {
                         string targetPath;
@@ -279,7 +281,7 @@ namespace quameVik.CoreFoundation
                             continue;
                         }
 
-                        if (zipEntry.IsDirectory && !bxh(targetPath))
+                        if (zipEntry.IsDirectory && !CheckFolderExists(targetPath))
                         {
                             replaceIllegalPath = true;
                             targetPath = ReplaceWinIllegalPath(targetPath);
@@ -337,23 +339,23 @@ namespace quameVik.CoreFoundation
             try
             {
                 value = value.ToLower();
-                ZipFile zipFile = new ZipFile(zipfile, true);
+                ZipFile zipFile = new ZipFile(zipfile);
                 // When the entry list cannot be read, the check falls back to a sequential stream
                 // scan.
-                if (zipFile.Entrys == null || zipFile.Entrys.Length <= 0)
+                if (zipFile.Count <= 0)
                 {
                     zipFile.Close();
                     result = zipContainsByStream(zipfile, value, isEncodingUTF8);
                 }
                 else
                 {
-                    ZipEntry[] array = (ZipEntry[])zipFile.Entrys.Clone();
+                    ZipEntry[] array = zipFile.Cast<ZipEntry>().ToArray();
                     foreach (ZipEntry zipEntry in array)
                     {
                         string entryName = zipEntry.Name.ToLower();
                         if (entryName.StartsWith(string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223792)))
                             || entryName.EndsWith(value)
-                            || vUKEK3xfTIJeNiJRx01Y(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223798)))
+                            || CheckTextMatch(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223798)), false)
                             || entryName.Contains(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223804), value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223810))))
                         {
                             // The first matching entry is enough, and the loop stops there.
@@ -384,13 +386,13 @@ namespace quameVik.CoreFoundation
                 ZipEntry zipEntry;
                 do
                 {
-                    zipEntry = zipInputStream.GetNextEntry(isEncodingUTF8);
+                    zipEntry = zipInputStream.GetNextEntry();
                     if (zipEntry != null)
                     {
                         string entryName = zipEntry.Name.ToLower();
-                        if (BSe7EIx4x9PFfyWo0tWq(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223816)))
+                        if (StartsWithText(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223816)))
                             || entryName.EndsWith(value)
-                            || vUKEK3xfTIJeNiJRx01Y(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223822)))
+                            || CheckTextMatch(entryName, string.Concat(value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223822)), false)
                             || entryName.Contains(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223828), value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223834))))
                         {
                             result = true;
@@ -463,13 +465,13 @@ namespace quameVik.CoreFoundation
                     // mhHFMBx4qnjcQyfRkf0i before entries are read.
                     fileStream.Seek(-4L, SeekOrigin.End);
                     fileStream.Read(tailBytes, 0, tailBytes.Length);
-                    if (Operators.CompareString(((Encoding)bxj()).GetString(tailBytes), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223928), false) == 0)
+                    if (Operators.CompareString(((Encoding)GetAsciiEncoding()).GetString(tailBytes), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223928), false) == 0)
                     {
                         byte[] lengthBytes = new byte[5];
                         fileStream.Seek(-8L, SeekOrigin.End);
                         fileStream.Read(lengthBytes, 0, lengthBytes.Length);
-                        int length = LXXGcRx47sM42dtLFdF8(lengthBytes, 0);
-                        mhHFMBx4qnjcQyfRkf0i(zipInputStream, length, Encoding.UTF8.GetBytes(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223940)));
+                        int length = ToInt32At(lengthBytes, 0);
+                        UpdateInflaterParameters(zipInputStream, length, Encoding.UTF8.GetBytes(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223940)));
                     }
                     // Rewinds so entries are read from the start of the file after the tail probe.
                     fileStream.Seek(0L, SeekOrigin.Begin);
@@ -483,7 +485,7 @@ namespace quameVik.CoreFoundation
                             {
                                 // Trailing slashes are removed so directory entries give their
                                 // last name segment through GetFileName.
-                                string fileName = ((string)OgjcpZx4GlNor3XtirCn(zipEntry.Name)).TrimEnd(new char[] { '/', '\\' });
+                                string fileName = ((string)StringToString(zipEntry.Name)).TrimEnd(new char[] { '/', '\\' });
                                 fileName = Path.GetFileName(fileName);
                                 if (Operators.CompareString(fileName, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223960), true) == 0
                                     || string.Compare(fileName, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(223992), true) == 0)

@@ -26,10 +26,10 @@ namespace quameVik.CoreFoundation
             string str = "";
             try
             {
-                ZipFile file = new ZipFile(ipaFile, true);
-                if ((file.Entrys != null) && (file.Entrys.Length > 0))
+                ZipFile file = new ZipFile(ipaFile);
+                if (file.Count > 0)
                 {
-                    foreach (ZipEntry entry in file.Entrys)
+                    foreach (ZipEntry entry in file)
                     {
                         string name = entry.Name;
                         if (!name.ToLower().StartsWith(str3.ToLower()))

@@ -1,6 +1,7 @@
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.Devices;
 using Microsoft.Win32;
 using System;
@@ -28,7 +29,7 @@ namespace quameVik.CoreFoundation
 
 		internal static object GetZipEntries(object zip)
 		{
-			return ((ZipFile)zip).Entrys;
+			return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<ZipEntry>((ZipFile)zip));
 		}
 
 		internal static object ToLowerText(object text)
@@ -111,6 +112,11 @@ namespace quameVik.CoreFoundation
 			return IsTextMatch((string)first, (string)second, flag);
 		}
 
+		private static bool IsTextMatch(string first, string second, bool textCompare)
+		{
+			return Operators.CompareString(first, second, textCompare) == 0;
+		}
+
 		internal static object OpenReadFile(object path)
 		{
 			return File.OpenRead((string)path);
@@ -118,7 +124,7 @@ namespace quameVik.CoreFoundation
 
 		internal static object GetNextZipEntry(object stream, bool flag)
 		{
-			return ((ZipInputStream)stream).GetNextEntry(flag);
+			return ((ZipInputStream)stream).GetNextEntry();
 		}
 
 		internal static object GetPackagePath(object package)
@@ -148,7 +154,7 @@ namespace quameVik.CoreFoundation
 
 		internal static void UpdateInflaterParameters(object stream, long value, object data)
 		{
-			((InflaterInputStream)stream).UpdateParamters(value, (byte[])data);
+			((ZipInputStream)stream).Password = Encoding.UTF8.GetString((byte[])data);
 		}
 
 		internal static object StringToString(object text)

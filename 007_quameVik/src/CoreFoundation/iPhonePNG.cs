@@ -519,6 +519,15 @@ namespace quameVik.CoreFoundation
                 crc = ReadUInt32BE(a);
             }
 
+            /// <summary>
+            /// A new chunk of the given type with no data yet.
+            /// </summary>
+            public PngChunk(string a)
+            {
+                typeBytes = Encoding.ASCII.GetBytes(a);
+                data = new byte[0];
+            }
+
             [MethodImpl(MethodImplOptions.NoInlining)]
             public void Write(BinaryWriter a)
             {
@@ -585,6 +594,25 @@ namespace quameVik.CoreFoundation
             private int compressionMethod;
             private int filterMethod;
             private int interlaceMethod;
+
+            /// <summary>
+            /// Reads the IHDR fields from a chunk already read: width, height, then five bytes.
+            /// </summary>
+            public PngHeader(PngChunk a) : base(a.ChunkType())
+            {
+                SetData(a.Data());
+                SetCrc(a.Crc());
+                using (BinaryReader b = new BinaryReader(new MemoryStream(a.Data())))
+                {
+                    width = ReadUInt32(b);
+                    height = ReadUInt32(b);
+                    bitDepth = ReadByteValue(b);
+                    colorType = ReadByteValue(b);
+                    compressionMethod = ReadByteValue(b);
+                    filterMethod = ReadByteValue(b);
+                    interlaceMethod = ReadByteValue(b);
+                }
+            }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             [SpecialName]

@@ -4,6 +4,8 @@ using System.Text;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic.CompilerServices;
+using iPhoneAFC = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using StringLookup;
 
 namespace quameVik.Device
 {
@@ -19,12 +21,12 @@ namespace quameVik.Device
             String key = "";
             String output = "";
             Int32 status;
-            // LMBwoXUYq picks between the key/value reader API and the flat buffer returned by
+            // mInitFlag picks between the key/value reader API and the flat buffer returned by
             // AFCGetFileInfo; both paths return -1 when the open call fails and 0 when no st_size
             // entry is present.
-            if (LMBwoXUYq)
+            if (mInitFlag)
             {
-                IntPtr fileptr = CoreFoundation.StringToHeap(path, iPhoneAFC.Encoding);
+                IntPtr fileptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
                 status = iPhoneAFC.AFCFileInfoOpen(afcHandle, fileptr, ref pList);
                 CoreFoundation.FreeCoTaskMem(fileptr);
                 // Any non-zero status, not only a missing file, is reported as -1.
@@ -62,8 +64,6 @@ namespace quameVik.Device
                 uint num;
                 uint dataSize = 0;
                 IntPtr intPtr;
-                // This path encodes with UTF8 rather than iPhoneAFC.Encoding, so both must agree
-                // for non-ASCII names to resolve.
                 IntPtr fileptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
                 status = iPhoneAFC.AFCGetFileInfo(afcHandle, fileptr, ref pList, ref dataSize);
                 CoreFoundation.FreeCoTaskMem(fileptr);
@@ -78,12 +78,12 @@ namespace quameVik.Device
                     // each step advances past the text plus its terminator. For key "st_size" (7
                     // chars) and value "1024" (4 chars) the offset moves 8 then 5, 13 bytes in
                     // all; the loop stops once the offset reaches dataSize.
-                    intPtr = new IntPtr(pList.ToInt32() + (long)num);
+                    intPtr = new IntPtr(pList.ToInt64() + (long)num);
                     key = Marshal.PtrToStringAnsi(intPtr);
                     // checked makes an offset that would wrap past uint throw OverflowException
                     // instead of silently restarting at the buffer start.
                     num = checked(num + (uint)(key.Length + 1));
-                    intPtr = new IntPtr(pList.ToInt32() + (long)num);
+                    intPtr = new IntPtr(pList.ToInt64() + (long)num);
                     output = Marshal.PtrToStringAnsi(intPtr);
                     num = checked(num + (uint)(output.Length + 1));
                     if (key != null && Operators.CompareString(key, "st_size", false) == 0)
@@ -99,7 +99,7 @@ namespace quameVik.Device
         /// </summary>
         public Boolean CreateDirectoryByAFC(string path)
         {
-            return this.CreateDirectory(this.B9veRxyKHQ, path);
+            return this.CreateDirectory(this.mAfcHandle, path);
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace quameVik.Device
         /// </summary>
         public Boolean CreateDirectory(String path)
         {
-            return this.CreateDirectory(this.NcbeCQvyGQ, path);
+            return this.CreateDirectory(this.mServiceAfcHandle, path);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace quameVik.Device
         {
             IntPtr bPath;
             Int32 status = 1;
-            bPath = CoreFoundation.StringToHeap(path, iPhoneAFC.Encoding);
+            bPath = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
             status = 0;
             status = iPhoneAFC.AFCDirectoryCreate(afcHandle, bPath);
             CoreFoundation.FreeCoTaskMem(bPath);
@@ -133,7 +133,7 @@ namespace quameVik.Device
         /// </summary>
         public String[] GetDirectories(String path)
         {
-            return this.GetDirectories(this.NcbeCQvyGQ, path);
+            return this.GetDirectories(this.mServiceAfcHandle, path);
         }
         /// <summary>
         /// 获取指定AFC2连接中指定目录下的所有文件夹
@@ -153,7 +153,7 @@ namespace quameVik.Device
             }
 
             kAMDError status;
-            ptr = CoreFoundation.StringToHeap(path, iPhoneAFC.Encoding);
+            ptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
             status = (kAMDError)iPhoneAFC.AFCDirectoryOpen(afcHandle, ptr, ref pList);
             CoreFoundation.FreeCoTaskMem(ptr);
             if (status != kAMDError.kAMDSuccess)
@@ -166,7 +166,7 @@ namespace quameVik.Device
             // DoEvents so the UI is pumped once more before leaving.
             while (true)
             {
-                iPhoneAFC.AFCDirectoryRead(afcHandle, pList, ref rtnValue);
+                iPhoneAFC.ReadDirectoryEntry(afcHandle, pList, ref rtnValue);
                 // Entries matching Strings._43292 or Strings._43298 are skipped, and null is
                 // skipped before the end test below.
                 if (rtnValue != null && Operators.CompareString(rtnValue, Strings._43292, false) != 0 && Operators.CompareString(rtnValue, Strings._43298, false) != 0)
@@ -205,20 +205,20 @@ namespace quameVik.Device
         /// </summary>
         public Boolean HasDirectories(String path, params String[] args)
         {
-            return this.HasDirectories(this.NcbeCQvyGQ, path, args);
+            return this.HasDirectories(this.mServiceAfcHandle, path, args);
         }
         /// <summary>
         /// 判断一个文件夹是否含有子文件夹;如果参数大于1个以上,则扣除指定的文件夹
         /// </summary>
         public Boolean HasDirectoriesByAFC(String path, params String[] args)
         {
-            // When TtKNXGhtA is set, the path is prefixed with Strings._43309 and sent over the
-            // NcbeCQvyGQ handle instead of B9veRxyKHQ.
-            if (this.TtKNXGhtA)
+            // When mServiceAvailable is set, the path is prefixed with Strings._43309 and sent over the
+            // mServiceAfcHandle handle instead of mAfcHandle.
+            if (this.mServiceAvailable)
             {
-                return this.HasDirectories(this.NcbeCQvyGQ, Strings._43309 + path, args);
+                return this.HasDirectories(this.mServiceAfcHandle, Strings._43309 + path, args);
             }
-            return this.HasDirectories(this.B9veRxyKHQ, path, args);
+            return this.HasDirectories(this.mAfcHandle, path, args);
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace quameVik.Device
             {
                 return false;
             }
-            ptr2 = CoreFoundation.StringToHeap(path, iPhoneAFC.Encoding);
+            ptr2 = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
             kAMDError status = (kAMDError)iPhoneAFC.AFCDirectoryOpen(afcHandle, ptr2, ref pList);
             CoreFoundation.FreeCoTaskMem(ptr2);
             if (status != kAMDError.kAMDSuccess)
@@ -244,7 +244,7 @@ namespace quameVik.Device
 
             while (true)
             {
-                iPhoneAFC.AFCDirectoryRead(afcHandle, pList, ref output);
+                iPhoneAFC.ReadDirectoryEntry(afcHandle, pList, ref output);
                 if (output != null && Operators.CompareString(output, Strings._43360, false) != 0 && Operators.CompareString(output, Strings._43354, false) != 0)
                 {
                     string sourcePath = string.Empty;
@@ -297,15 +297,15 @@ namespace quameVik.Device
         {
             bool rtn = false;
 
-            if (this.TtKNXGhtA)
+            if (this.mServiceAvailable)
             {
-                // Both names get the same kind of prefix so they resolve on the NcbeCQvyGQ
+                // Both names get the same kind of prefix so they resolve on the mServiceAfcHandle
                 // connection.
-                rtn = this.Rename(this.NcbeCQvyGQ, Strings._43391 + sourceName, Strings._43422 + destName);
+                rtn = this.Rename(this.mServiceAfcHandle, Strings._43391 + sourceName, Strings._43422 + destName);
             }
             else
             {
-                rtn = this.Rename(this.B9veRxyKHQ, sourceName, destName);
+                rtn = this.Rename(this.mAfcHandle, sourceName, destName);
             }
 
             return rtn;
@@ -313,7 +313,7 @@ namespace quameVik.Device
 
         public bool Rename(String sourceName, String destName)
         {
-            return this.Rename(this.NcbeCQvyGQ, sourceName, destName);
+            return this.Rename(this.mServiceAfcHandle, sourceName, destName);
         }
 
         /// <summary>
@@ -325,10 +325,10 @@ namespace quameVik.Device
             IntPtr pList;
             Int32 rtn;
 
-            // The source is encoded with iPhoneAFC.Encoding and the destination with UTF8; both
-            // buffers are freed after the call whatever its result.
-            pList = String2Ptr(sourceName, iPhoneAFC.Encoding);
-            ptr2 = String2Ptr(destName, System.Text.Encoding.UTF8);
+            // Both names are encoded as UTF-8; both buffers are freed after the call whatever its
+            // result.
+            pList = CoreFoundation.StringToHeap(sourceName, System.Text.Encoding.UTF8);
+            ptr2 = CoreFoundation.StringToHeap(destName, System.Text.Encoding.UTF8);
             rtn = 0;
             rtn = iPhoneAFC.AFCRenamePath(afcHandle, pList, ptr2);
             CoreFoundation.FreeCoTaskMem(pList);
@@ -341,7 +341,7 @@ namespace quameVik.Device
         /// </summary>
         public Boolean ExistsByAFC(String path)
         {
-            return this.Exists(this.B9veRxyKHQ, path);
+            return this.Exists(this.mAfcHandle, path);
         }
 
 
@@ -351,7 +351,7 @@ namespace quameVik.Device
         /// </summary>
         public Boolean Exists(String path)
         {
-            return this.Exists(this.NcbeCQvyGQ, path);
+            return this.Exists(this.mServiceAfcHandle, path);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace quameVik.Device
                 // Existence is judged only by whether the info call succeeds, so any failure reads
                 // as "does not exist".
                 ptr2 = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-                if (this.LMBwoXUYq)
+                if (this.mInitFlag)
                 {
                     if (iPhoneAFC.AFCFileInfoOpen(afcHandle, ptr2, ref pList) == 0)
                     {
@@ -400,7 +400,7 @@ namespace quameVik.Device
         /// </summary>
         public iPhoneFileInfo GetFileInfo(String path)
         {
-            return this.GetFileInfo(this.NcbeCQvyGQ, path);
+            return this.GetFileInfo(this.mServiceAfcHandle, path);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace quameVik.Device
         public Boolean IsDirectoryByAFC(String path)
         {
             iPhoneFileInfo info = null;
-            return this.IsDirectory(this.B9veRxyKHQ, path, ref info);
+            return this.IsDirectory(this.mAfcHandle, path, ref info);
         }
 
         /// <summary>
@@ -444,14 +444,14 @@ namespace quameVik.Device
         /// </summary>
         public Boolean IsDirectory(String path, ref iPhoneFileInfo e)
         {
-            return this.IsDirectory(this.NcbeCQvyGQ, path, ref e);
+            return this.IsDirectory(this.mServiceAfcHandle, path, ref e);
         }
         /// <summary>
         /// 判断指定的目录是否存在．
         /// </summary>
         public Boolean IsDirectoryByAFC(String path, ref iPhoneFileInfo e)
         {
-            return this.IsDirectory(this.B9veRxyKHQ, path, ref e);
+            return this.IsDirectory(this.mAfcHandle, path, ref e);
         }
     }
 }

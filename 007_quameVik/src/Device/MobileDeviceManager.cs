@@ -8,6 +8,7 @@ using System.ComponentModel;
 using quameVik.CoreFoundation;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using MobileDevice = pqwb0P001Fwl729qeRA.MobileDeviceNative;
 
 namespace quameVik.Device
 {
@@ -15,11 +16,11 @@ namespace quameVik.Device
 	{
 		private Dictionary<IntPtr, BackgroundWorker> deviceWorkers;
 
-		private AMDeviceNotificationCallback deviceNotificationCallback;
-		private AMRecoveryDeviceNotificationCallback recoveryConnectedCallback;
-		private AMRecoveryDeviceNotificationCallback recoveryDisconnectedCallback;
-		private RestoreDeviceAvailableNotificationCallback dfuConnectedCallback;
-		private RestoreDeviceAvailableNotificationCallback dfuDisconnectedCallback;
+		private DeviceNotificationCallback deviceNotificationCallback;
+		private DeviceRestoreNotificationCallback recoveryConnectedCallback;
+		private DeviceRestoreNotificationCallback recoveryDisconnectedCallback;
+		private DeviceDFUNotificationCallback dfuConnectedCallback;
+		private DeviceDFUNotificationCallback dfuDisconnectedCallback;
 
 		private List<iPhoneDevice> connectedDevices;
 		public List<iPhoneDevice> ConnectedDevices{
@@ -233,7 +234,7 @@ namespace quameVik.Device
 			iPhoneDevice result = null;
 			foreach (var a in this.ConnectedDevices)
 			{
-				if (a.GetDeviceRef() == deviceRef)
+				if (a.GetDeviceHandle() == deviceRef)
 				{
 					result = a;
 					break;
@@ -249,7 +250,7 @@ namespace quameVik.Device
 			bool result = false;
 			if (a != null)
 			{
-				result = a.Disconnect();
+				result = a.CloseConnections();
 				this.ConnectedDevices.Remove(a);
 			}
 
@@ -262,7 +263,7 @@ namespace quameVik.Device
 			bool result = false;
 			if (a != null)
 			{
-				result = a.Disconnect();
+				result = a.CloseConnections();
 				this.ConnectedDevices.Remove(a);
 			}
 
@@ -275,7 +276,7 @@ namespace quameVik.Device
 			if (deviceInstance != null)
 			{
 				// Disconnect is called even when the instance is not in the connected list.
-				result = deviceInstance.Disconnect();
+				result = deviceInstance.CloseConnections();
 				if (this.ConnectedDevices.Contains(deviceInstance))
 				{
 					this.ConnectedDevices.Remove(deviceInstance);
@@ -287,9 +288,9 @@ namespace quameVik.Device
 
 		private void OnDeviceNotification(ref AMDeviceNotificationCallbackInfo info)
 		{
-			switch (info.Message)
+			switch (info.msg)
 			{
-				case ADNCIMessage.Connected:
+				case ConnectNotificationMessage.Connected:
 					ConnectMode mode = ConnectMode.USB;
 					// The interface type is only queried on driver 9 or later. On older drivers,
 					// or if the query throws, the mode stays USB.
@@ -297,7 +298,7 @@ namespace quameVik.Device
 					{
 						try
 						{
-							mode = (ConnectMode) MobileDevice.AMDeviceGetInterfaceType(info.DevicePtr);
+							mode = (ConnectMode) MobileDevice.AMDeviceGetInterfaceType(info.deviceRef);
 							// Wi-Fi connections are dropped here, before DetectDevice is raised or
 							// any worker is started.
 							if (mode == ConnectMode.WIFI)
@@ -323,17 +324,17 @@ namespace quameVik.Device
 					worker.RunWorkerCompleted += ConnectWorker_RunWorkerCompleted;
 					// The worker is keyed by the native device pointer, so a second connect for
 					// the same pointer replaces the earlier entry.
-					deviceWorkers[info.DevicePtr] = worker;
+					deviceWorkers[info.deviceRef] = worker;
 					worker.RunWorkerAsync(new object[] { info, mode });
 					break;
-				case ADNCIMessage.Disconnected:
-					iPhoneDevice device = DeviceWithDeviceRef(info.DevicePtr);
+				case ConnectNotificationMessage.Disconnected:
+					iPhoneDevice device = DeviceWithDeviceRef(info.deviceRef);
 					// The device is removed and reported before its worker entry is dropped. If no
 					// matching device is in the list, nothing is raised.
-					OnRemoveDevice(device, (int) info.NotificationId);
-					if (deviceWorkers.ContainsKey(info.DevicePtr))
+					OnRemoveDevice(device, (int) info.notificationId);
+					if (deviceWorkers.ContainsKey(info.deviceRef))
 					{
-						deviceWorkers.Remove(info.DevicePtr);
+						deviceWorkers.Remove(info.deviceRef);
 					}
 					break;
 				default:
@@ -358,14 +359,14 @@ namespace quameVik.Device
 
 				// An already-known device object is re-initialized rather than replaced, so
 				// references held by subscribers stay valid.
-				iPhoneDevice device = DeviceWithDeviceRef(info.DevicePtr);
+				iPhoneDevice device = DeviceWithDeviceRef(info.deviceRef);
 				if (device != null)
 				{
-					device.Initialize(info.DevicePtr, isDriverV8, isDriverV89, mode);
+					device.Initialize(info.deviceRef, isDriverV8, isDriverV89, mode);
 				}
 				else
 				{
-					device = new iPhoneDevice(info.DevicePtr, isDriverV8, isDriverV89, mode);
+					device = new iPhoneDevice(info.deviceRef, isDriverV8, isDriverV89, mode);
 				}
 
 				// The device is added to the list only when it reports both connected and a
@@ -401,7 +402,7 @@ namespace quameVik.Device
 				// The result is set even when the connect failed, so that the completion handler
 				// can raise ConnectFailed. If anything above throws, the result stays null, and
 				// neither ConnectionChanged nor ConnectFailed is raised.
-				e.Result = new object[] { device, info.NotificationId };
+				e.Result = new object[] { device, info.notificationId };
 			}
 			catch (Exception x)
 			{
@@ -454,7 +455,7 @@ namespace quameVik.Device
 				{
 					ev(this, new ConnectionChangedEventArgs(device, notificationID, DeviceAction.kDisConnected));
 				}
-				device.Disconnect();
+				device.CloseConnections();
 			}
 		}
 
@@ -470,7 +471,7 @@ namespace quameVik.Device
 			}
 		}
 
-		private void OnRecoveryDeviceConnected(ref AMSRecoveryModeDevice device)
+		private void OnRecoveryDeviceConnected(ref AMRecoveryModeDevice device)
 		{
 			var ev = this.RecoveryConnectionChanged;
 			if (ev != null)
@@ -481,7 +482,7 @@ namespace quameVik.Device
 			}
 		}
 
-		private void OnRecoveryDeviceDisconnected(ref AMSRecoveryModeDevice device)
+		private void OnRecoveryDeviceDisconnected(ref AMRecoveryModeDevice device)
 		{
 			var ev = this.RecoveryConnectionChanged;
 			if (ev != null)
@@ -490,11 +491,11 @@ namespace quameVik.Device
 			}
 		}
 
-		private void OnDfuDeviceConnected(ref AMRestoreModeDevice device)
+		private void OnDfuDeviceConnected(ref AMDFUModeDevice device)
 		{
 		}
 
-		private void OnDfuDeviceDisconnected(ref AMRestoreModeDevice device)
+		private void OnDfuDeviceDisconnected(ref AMDFUModeDevice device)
 		{
 		}
 	}

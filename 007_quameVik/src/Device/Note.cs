@@ -1,20 +1,6 @@
 using System;
 
 namespace quameVik.Device {
-  /// <summary>
-  /// 数据库内容格式
-  /// </summary>
-  public enum ContentType {
-    /// <summary>
-    /// 富文本带HTML
-    /// </summary>
-    RichText = 0,
-    /// <summary>
-    /// 纯文本格式
-    /// </summary>
-    Plain = 1
-  }
-
   #region 备忘录
   /// <summary>
   /// 备忘录定义

@@ -221,7 +221,7 @@ namespace quameVik.Device
             }
 
             // An unreadable or non-dictionary plist leaves the info unchanged.
-            Dictionary<object, object> dictionary2 = (Dictionary<object, object>)quameVik.CoreFoundation.CoreFoundation.ManagedPropertyListFromXMLData(file);
+            Dictionary<object, object> dictionary2 = (Dictionary<object, object>)CoreFoundation.ManagedPropertyListFromXMLData(file);
             if (dictionary2 == null)
             {
                 return;

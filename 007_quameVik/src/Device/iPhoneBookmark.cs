@@ -112,7 +112,7 @@ namespace quameVik.Device
 					mBookFolders.Clear();
 					mBookmarkDict.Clear();
 					mRootFolders.Clear();
-					object[] results = M7LeiuoPI(DomainName, EntityNames);
+					object[] results = GetSyncData(DomainName, EntityNames);
 					// Nothing is read unless a result and at least one more element came back; a
 					// string in the first slot is treated as a failure rather than data.
 					if (results == null || results.Length < 2 || results[0] == null || results[0] is string) {
@@ -398,23 +398,23 @@ namespace quameVik.Device
 
 			// Opens a session only when none is open and records that, so one the caller already
 			// holds is left open at the end.
-			if (mDevice.OOJeb7GNM9 <= 0) {
+			if (mDevice.MobileSyncSocket <= 0) {
 				flag3 = true;
 				mDevice.StartMobileSync(100);
 			}
 
-			if (mDevice.OOJeb7GNM9 <= 0) {
+			if (mDevice.MobileSyncSocket <= 0) {
 				return false;
 			}
 
 			// The calls around SendChanges run in a fixed order on one connection; the changes are
 			// sent between the three before and the one after.
-			int conn = mDevice.OOJeb7GNM9;
-			mDevice.Z7XArDsKo(conn, DomainName);
-			mDevice.kCJTcwcNC(conn, DomainName);
-			mDevice.NLMJSQITx(conn, DomainName);
+			int conn = mDevice.MobileSyncSocket;
+			mDevice.SyncDataClass(conn, DomainName);
+			mDevice.SendDataClassRequest(conn, DomainName);
+			mDevice.SendDataClassMessage(conn, DomainName);
 			SendChanges(conn, listBookmark);
-			mDevice.nGA9WKab7(conn, DomainName);
+			mDevice.SendOperationComplete(conn, DomainName);
 			List<Bookmark> list6 = new List<Bookmark>();
 			List<Bookmark> list7 = new List<Bookmark>();
 			List<Bookmark> list8 = new List<Bookmark>();

@@ -36,7 +36,7 @@ namespace quameVik.Device
 		
 		private Dictionary<LabelType, string> dictSystemLabels;
 		
-		private SortMode m_sortMode = SortMode.ByNameFromFirst;
+		private SortMode m_sortMode = SortMode.FirstName;
 		
 		public event EventHandler LabelsChanged;
 		
@@ -475,7 +475,7 @@ namespace quameVik.Device
 		{
 			try {
 				mDevice.StartMobileSync(100);
-				object[] records = GetEntityRecords(DomainName, EntityNames);
+				object[] records = GetSyncData(DomainName, EntityNames);
 				// The sync session is closed before parsing in both branches, so
 				// processChangedInfo never runs with the session open.
 				if (records != null && records.Length >= 1 && records[0] != null && records[0] is Dictionary<object, object>) {
@@ -1360,9 +1360,9 @@ namespace quameVik.Device
 			// complete, then the records, then operation complete. sendInfosToiPhone sits between
 			// SendAllChangesComplete and SendOperationComplete and sends several messages of its
 			// own.
-			mDevice.SendChanged(iPhoneSocket, DomainName);
-			mDevice.SendRefreshChanged(iPhoneSocket, DomainName);
-			mDevice.SendAllChanges(iPhoneSocket, DomainName);
+			mDevice.SyncDataClass(iPhoneSocket, DomainName);
+			mDevice.SendDataClassRequest(iPhoneSocket, DomainName);
+			mDevice.SendDataClassMessage(iPhoneSocket, DomainName);
 			mDevice.SendAllChangesComplete(iPhoneSocket, DomainName);
 			sendInfosToiPhone(iPhoneSocket, listContact, listGroup);
 			mDevice.SendOperationComplete(iPhoneSocket, DomainName);
@@ -1448,7 +1448,7 @@ namespace quameVik.Device
 		
 		public void Clear()
 		{
-			DeleteStockEntityTypes(DomainName, EntityNames);
+			ClearSyncData(DomainName, EntityNames);
 		}
 		
 		public bool LoadFromDB(string strFile, SyncConflictEventHandler exitCallBack)

@@ -26,26 +26,26 @@ namespace quameVik.Device
 			Dictionary<string, FileSharingPackageInfo> dictionary = new Dictionary<string, FileSharingPackageInfo>();
 			try
 			{
-				object syncRoot = UlVeJuCYtu;
+				object syncRoot = mObjectA;
 				Monitor.Enter(syncRoot);
 				try
 				{
-					if (!chre6wmEx9)
+					if (!mFlagC)
 					{
-						chre6wmEx9 = true;
-						Dictionary<object, object> details = Cs6qdT695(true);
-						nIUV80s21(details, cau);
+						mFlagC = true;
+						Dictionary<object, object> details = GetSystemApps(true);
+						UpdateDiskUsage(details, mFileSharingPackages);
 					}
 					switch (appType)
 					{
 					case ApplicationType.User:
 					{
-						if (cau != null)
+						if (mFileSharingPackages != null)
 						{
 							Dictionary<string, FileSharingPackageInfo>.Enumerator enumerator = default(Dictionary<string, FileSharingPackageInfo>.Enumerator);
 							try
 							{
-								enumerator = cau.GetEnumerator();
+								enumerator = mFileSharingPackages.GetEnumerator();
 								while (enumerator.MoveNext())
 								{
 									KeyValuePair<string, FileSharingPackageInfo> current = enumerator.Current;
@@ -65,9 +65,9 @@ namespace quameVik.Device
 					case ApplicationType.System:
 						break;
 					case ApplicationType.Any:
-						if (cau != null)
+						if (mFileSharingPackages != null)
 						{
-							dictionary = cau;
+							dictionary = mFileSharingPackages;
 						}
 						break;
 					}
@@ -93,31 +93,31 @@ namespace quameVik.Device
 			Dictionary<string, FileSharingPackageInfo> dictionary = new Dictionary<string, FileSharingPackageInfo>();
 			try
 			{
-				object syncRoot = Cc4e2vrKc1;
+				object syncRoot = mObjectB;
 				Monitor.Enter(syncRoot);
 				try
 				{
-					if (cau == null || isRefresh)
+					if (mFileSharingPackages == null || isRefresh)
 					{
-						if (cau != null)
+						if (mFileSharingPackages != null)
 						{
-							cau.Clear();
+							mFileSharingPackages.Clear();
 						}
-						Dictionary<object, object> applications = Cs6qdT695(false);
-						cau = QDwvJNoCv(applications);
-						chre6wmEx9 = false;
+						Dictionary<object, object> applications = GetSystemApps(false);
+						mFileSharingPackages = ParseFileSharingPackageInfo(applications);
+						mFlagC = false;
 					}
 				}
 				finally
 				{
 					Monitor.Exit(syncRoot);
 				}
-				if (cau != null)
+				if (mFileSharingPackages != null)
 				{
 					switch (appType)
 					{
 					case ApplicationType.User:
-						using (var enumerator = cau.GetEnumerator())
+						using (var enumerator = mFileSharingPackages.GetEnumerator())
 							while (enumerator.MoveNext())
 							{
 								var current = enumerator.Current;
@@ -130,7 +130,7 @@ namespace quameVik.Device
 					case ApplicationType.System:
 						break;
 					case ApplicationType.Any:
-						dictionary = cau;
+						dictionary = mFileSharingPackages;
 						break;
 					}
 				}
@@ -154,7 +154,7 @@ namespace quameVik.Device
 			}
 			if (!createdFolders.Contains(folder))
 			{
-				if (!wX3CxWxYtpDsCPSiXjH9(this, afcHandle, folder))
+				if (!CallExists(this, afcHandle, folder))
 				{
 					string[] parts = folder.Split('/');
 					string path = "";
@@ -166,9 +166,9 @@ namespace quameVik.Device
 							if (!createdFolders.Contains(path))
 							{
 								createdFolders.Add(path);
-								if (!wX3CxWxYtpDsCPSiXjH9(this, afcHandle, path))
+								if (!CallExists(this, afcHandle, path))
 								{
-									mDtSWwxkmcQr16LW0Ic4(this, afcHandle, path);
+									CallCreateDirectory(this, afcHandle, path);
 								}
 							}
 						}
@@ -194,20 +194,20 @@ namespace quameVik.Device
 			{
 				try
 				{
-					FileStream fileStream = (FileStream)cbw(fileOnPC);
+					FileStream fileStream = (FileStream)CallFileOpenRead(fileOnPC);
 					zipInputStream = new ZipInputStream((Stream)fileStream);
 					DateTime now = DateTime.Now;
-					byte[] buffer = new byte[checked(cap + 1)];
+					byte[] buffer = new byte[checked(mBufferSize + 1)];
 					byte[] marker = new byte[4];
 					fileStream.Seek(-4L, SeekOrigin.End);
-					cbx(fileStream, marker, 0, marker.Length);
-					if (Operators.CompareString((string)thtVy3xkc3ruvmpIKlRx(Encoding.ASCII, marker), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239998), false) == 0)
+					CallFileStreamRead(fileStream, marker, 0, marker.Length);
+					if (Operators.CompareString((string)CallGetString(Encoding.ASCII, marker), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239998), false) == 0)
 					{
 						byte[] lengthBytes = new byte[5];
 						fileStream.Seek(-8L, SeekOrigin.End);
 						fileStream.Read(lengthBytes, 0, lengthBytes.Length);
 						long length = BitConverter.ToInt32(lengthBytes, 0);
-						zipInputStream.UpdateParamters(length, Common.RgbKey);
+						zipInputStream.Password = Common.RgbKeyString;
 					}
 					fileStream.Seek(0L, SeekOrigin.Begin);
 					dataTransferEventArgs.FileSize = fileStream.Length;
@@ -216,7 +216,7 @@ namespace quameVik.Device
 					ZipEntry zipEntry;
 					do
 					{
-						zipEntry = (ZipEntry)GcYECUxknyuyQoFmuujA(zipInputStream, true);
+						zipEntry = (ZipEntry)CallGetNextEntry(zipInputStream, true);
 						if (zipEntry != null)
 						{
 							iPhoneFile phoneFile = null;
@@ -230,18 +230,18 @@ namespace quameVik.Device
 							{
 								CreateFoldersOnPhone(pathOnPhone, afcHandle, ref createdFolders);
 							}
-							else if (ccc(zipEntry))
+							else if (GetZipEntryIsFile(zipEntry))
 							{
 								try
 								{
-									int readCount = vjnSBuxkMatF2QIIRvAV(zipInputStream, buffer, 0, buffer.Length);
+									int readCount = CallZipRead(zipInputStream, buffer, 0, buffer.Length);
 									tickStart = DateAndTime.Timer;
 									bytesSinceTick = 0L;
 									transSpeed = 0;
-									string parentFolder = (string)j045iHxkgVQy25YQrbcT(this, pathOnPhone);
+									string parentFolder = (string)CallGetDirectoryName(this, pathOnPhone);
 									CreateFoldersOnPhone(parentFolder, afcHandle, ref createdFolders);
 									totalRead = readCount;
-									phoneFile = (iPhoneFile)ccd(this, afcHandle, pathOnPhone);
+									phoneFile = (iPhoneFile)CallOpenWriteOnHandle(this, afcHandle, pathOnPhone);
 									while (readCount > 0)
 									{
 										if (progressCallback != null)
@@ -254,7 +254,7 @@ namespace quameVik.Device
 												tickStart = DateAndTime.Timer;
 												bytesSinceTick = 0L;
 											}
-											vHAmbkxksVvhyJXhXpuh(dataTransferEventArgs, transSpeed);
+											SetTransferSpeed(dataTransferEventArgs, transSpeed);
 											dataTransferEventArgs.LastTransSize = readCount;
 											dataTransferEventArgs.TransSize = zipInputStream.Position;
 											DateTime now2 = DateTime.Now;
@@ -272,17 +272,17 @@ namespace quameVik.Device
 											}
 										}
 										phoneFile.Write(buffer, 0, readCount);
-										if (totalRead % 104857600L == 0L && (WQCMXVxkuqtAu9g07cLG(phoneFile) == 0L || phoneFile.Position < totalRead))
+										if (totalRead % 104857600L == 0L && (GetFilePosition(phoneFile) == 0L || phoneFile.Position < totalRead))
 										{
 											result = -1;
 											throw new Exception(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240016));
 										}
-										readCount = vjnSBuxkMatF2QIIRvAV(zipInputStream, buffer, 0, buffer.Length);
+										readCount = CallZipRead(zipInputStream, buffer, 0, buffer.Length);
 										totalRead = checked(totalRead + readCount);
 									}
 									if (!isCancelled)
 									{
-										if (!(dataTransferEventArgs.Cancel || totalRead == WQCMXVxkuqtAu9g07cLG(phoneFile)))
+										if (!(dataTransferEventArgs.Cancel || totalRead == GetFilePosition(phoneFile)))
 										{
 											result = -1;
 											throw new Exception(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240034));
@@ -294,11 +294,11 @@ namespace quameVik.Device
 								{
 									ProjectData.SetProjectError(ex);
 									Exception ex2 = ex;
-									Common.Log((string)sxDIorxY9GuMFrnlI3Jx(ex2.Message, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240052), fileOnPC));
+									Common.Log((string)CallConcat3(ex2.Message, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240052), fileOnPC));
 									if (phoneFile != null)
 									{
 										phoneFile.Close();
-										CM4PFnxk8qRlOIHon2iE(this, afcHandle, folderOnPhone);
+										CallDeleteFileOnHandle(this, afcHandle, folderOnPhone);
 									}
 									if (checked(result - 1) >= 0)
 									{
@@ -331,9 +331,9 @@ namespace quameVik.Device
 				catch (Exception ex3)
 				{
 					ProjectData.SetProjectError(ex3);
-					wy6QxBxkZ9k9tBIbGJhy(sxDIorxY9GuMFrnlI3Jx(ct41KExkIJ4ACJUZEa1b(ex3), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240058), fileOnPC));
+					CallLog(CallConcat3(CallExceptionToString(ex3), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240058), fileOnPC));
 					result = 0;
-					o3Lr0KxWBOYRAfiq6yNO();
+					ProjectData.ClearProjectError();
 				}
 			}
 			finally
@@ -346,7 +346,7 @@ namespace quameVik.Device
 			if (progressCallback != null)
 			{
 				dataTransferEventArgs.Success = result != 0;
-				AelahuxkDrFphr2lmA2i(dataTransferEventArgs, iC7wJcxk46WlPGMQIGeU(dataTransferEventArgs));
+				SetTransferTransSize(dataTransferEventArgs, GetTransferFileSize(dataTransferEventArgs));
 				progressCallback(dataTransferEventArgs);
 			}
 			createdFolders.Clear();
@@ -373,9 +373,9 @@ namespace quameVik.Device
 			{
 				try
 				{
-					byte[] buffer = new byte[checked(cap + 1)];
+					byte[] buffer = new byte[checked(mBufferSize + 1)];
 					List<byte> content = new List<byte>();
-					int readCount = vjnSBuxkMatF2QIIRvAV(zipStream, buffer, 0, buffer.Length);
+					int readCount = CallZipRead(zipStream, buffer, 0, buffer.Length);
 					while (readCount > 0)
 					{
 						int last = checked(readCount - 1);
@@ -383,10 +383,10 @@ namespace quameVik.Device
 						{
 							content.Add(buffer[index]);
 						}
-						readCount = vjnSBuxkMatF2QIIRvAV(zipStream, buffer, 0, buffer.Length);
+						readCount = CallZipRead(zipStream, buffer, 0, buffer.Length);
 					}
 					byte[] data = null;
-					object plist = RuntimeHelpers.GetObjectValue(CoreFoundation.ManagedPropertyListFromXMLData((byte[])cce(content)));
+					object plist = RuntimeHelpers.GetObjectValue(CoreFoundation.ManagedPropertyListFromXMLData((byte[])CallByteListToArray(content)));
 					if (plist is Dictionary<object, object>)
 					{
 						Dictionary<object, object> dictionary = (Dictionary<object, object>)plist;
@@ -395,7 +395,7 @@ namespace quameVik.Device
 							dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240080), RuntimeHelpers.GetObjectValue(dictionary[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240098)]));
 							dictionary.Remove(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240114));
 							IntPtr cfType = CoreFoundation.CFTypeFromManagedType(dictionary);
-							IntPtr cfData = CoreFoundation.KWma5u8sP(CoreFoundation.kCFAllocatorDefault, cfType);
+							IntPtr cfData = CoreFoundation.CFPropertyListCreateXMLData(CoreFoundation.kCFAllocatorDefault, cfType);
 							data = CoreFoundation.ReadCFDataFromIntPtr(cfData);
 							CoreFoundation.CFRelease(cfData);
 							CoreFoundation.CFRelease(cfType);
@@ -408,16 +408,16 @@ namespace quameVik.Device
 					iPhoneFile phoneFile = iPhoneFile.OpenWrite(this, afcHandle, pathOnPhone);
 					if (data.Length > 0)
 					{
-						YQ38yBxkie4hEj56E1b0(phoneFile, data, 0, data.Length);
+						CallFileWrite(phoneFile, data, 0, data.Length);
 					}
-					tbVnl0xkPGxG8Pbgm5cf(phoneFile);
+					CallFileClose(phoneFile);
 					content.Clear();
 					content = null;
 				}
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					o3Lr0KxWBOYRAfiq6yNO();
+					ProjectData.ClearProjectError();
 				}
 			}
 		}
@@ -429,12 +429,12 @@ namespace quameVik.Device
 			{
 				return;
 			}
-			string plistPath = (string)H6oMkWxWRGCX1nkRlSbi(sourceFolder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240130));
+			string plistPath = (string)CallConcatenateObject(sourceFolder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240130));
 			if (!File.Exists(plistPath))
 			{
 				return;
 			}
-			object plist = rdT9ZSxWgVVALxNZ0BoE(CoreFoundation.ReadPlist_managed(plistPath));
+			object plist = RuntimeHelpers.GetObjectValue(CoreFoundation.ReadPlist_managed(plistPath));
 			if (plist == null)
 			{
 				string text = "";
@@ -442,9 +442,9 @@ namespace quameVik.Device
 				{
 					text = reader.ReadToEnd().Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240160), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240390));
 				}
-				if (Tfg3k9xWUbqkIXMUvLdD(text) > 0)
+				if (Microsoft.VisualBasic.Strings.Len(text) > 0)
 				{
-					using (StreamWriter writer = new StreamWriter(plistPath, false, (Encoding)QZnOklxY2KBLsDte9Bu3()))
+					using (StreamWriter writer = new StreamWriter(plistPath, false, (Encoding)GetUtf8Encoding()))
 					{
 						writer.Write(text);
 					}
@@ -455,18 +455,18 @@ namespace quameVik.Device
 			{
 				return;
 			}
-			string folderName = (string)xP9le2xYk4sXXgDmRYnd(ccf(targetFolder));
+			string folderName = ((string)CallGetFileName(targetFolder)).ToLower();
 			object[] items = (object[])((Dictionary<object, object>)plist)[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240654)];
 			for (int index = 0; index < items.Length; index = checked(index + 1))
 			{
 				Dictionary<object, object> item = (Dictionary<object, object>)items[index];
 				try
 				{
-					string targetPath = (string)cbm(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240692)]);
-					if (targetPath.ToLower().Contains(folderName) && Operators.CompareString(((string)cbm(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240718)])).ToLower(), folderName, false) != 0)
+					string targetPath = (string)RuntimeHelpers.GetObjectValue(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240692)]);
+					if (targetPath.ToLower().Contains(folderName) && Operators.CompareString(((string)RuntimeHelpers.GetObjectValue(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240718)])).ToLower(), folderName, false) != 0)
 					{
 						targetPath = string.Concat(targetFolder, Strings.Mid(targetPath, checked(Strings.InStr(targetPath, folderName, CompareMethod.Text) + folderName.Length)).Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240734), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240740)));
-						string sourcePath = (string)sxDIorxY9GuMFrnlI3Jx(sourceFolder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240746), cbm(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240752)]));
+						string sourcePath = (string)CallConcat3(sourceFolder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240746), RuntimeHelpers.GetObjectValue(item[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240752)]));
 						if (Directory.Exists(sourcePath))
 						{
 							Directory.Move(sourcePath, targetPath);
@@ -479,8 +479,8 @@ namespace quameVik.Device
 				}
 				catch (Exception ex)
 				{
-					kbZDUKxWtZnKYJ7dTBKe(ex);
-					o3Lr0KxWBOYRAfiq6yNO();
+					ProjectData.SetProjectError(ex);
+					ProjectData.ClearProjectError();
 				}
 			}
 		}

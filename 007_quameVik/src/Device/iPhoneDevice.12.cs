@@ -24,10 +24,10 @@ namespace quameVik.Device
             bool flag = false;
             int fd = 0;
             int result = -1;
-            fd = EKfei4IKVx;
+            fd = mSocketB;
             if (fd <= 0)
             {
-                if (ConnectService("com.apple.springboardservices", ref fd, false))
+                if (StartService("com.apple.springboardservices", ref fd, false))
                 {
                     flag = true;
                 }
@@ -53,7 +53,7 @@ namespace quameVik.Device
             }
             if (flag)
             {
-                CloseService(ref fd);
+                StopService(ref fd);
             }
             return result;
         }
@@ -66,14 +66,14 @@ namespace quameVik.Device
         public Image GetHomeScreenWallpaper()
         {
             bool flag = false;
-            int fd = EKfei4IKVx;
+            int fd = mSocketB;
             Dictionary<object, object> dict = null;
             Image result = default(Image);
             IDictionary<object, object> response;
             byte[] buf;
             if (fd <= 0)
             {
-                if (ConnectService("com.apple.springboardservices", ref fd, false))
+                if (StartService("com.apple.springboardservices", ref fd, false))
                 {
                     flag = true;
                 }
@@ -97,7 +97,7 @@ namespace quameVik.Device
             }
             if (flag)
             {
-                CloseService(ref fd);
+                StopService(ref fd);
             }
             return result;
         }
@@ -112,9 +112,9 @@ namespace quameVik.Device
         private Dictionary<string, List<DeviceIconPositionStructure>> GetIconPositions(bool save2plistFlag = false)
         {
             Dictionary<string, List<DeviceIconPositionStructure>> dictIconPostition;
-            // GetIconList is expected to return an array of pages, each an array of icon
+            // GetSpringboardData is expected to return an array of pages, each an array of icon
             // dictionaries; any other shape fails the casts here and below.
-            object[] iconPages = (object[])GetIconList();
+            object[] iconPages = (object[])GetSpringboardData();
 
             dictIconPostition = new Dictionary<string, List<DeviceIconPositionStructure>>();
 
@@ -247,7 +247,7 @@ namespace quameVik.Device
         {
             object[] tmpLists = null;
             dictObj.Add(iconItem.customerGroup.displayName.key, displayName);
-            object[] subItems = (object[])ArrList2Obj(subiconListElementItems);
+            object[] subItems = (object[])CallObjectListToArray(subiconListElementItems);
             tmpLists = new object[1];
             tmpLists[0] = subItems;
             dictObj.Add(iconItem.customerGroup.iconLists.key, tmpLists);
@@ -272,42 +272,42 @@ namespace quameVik.Device
             // One-time initialisation of the group name and page trackers. A state of 2 seen on
             // entry means initialisation was interrupted, and an exception is thrown instead of
             // running with half-set fields.
-            Monitor.Enter(cba);
+            Monitor.Enter(mStaticInitFlagA);
             try
             {
-                if (cba.State == 0)
+                if (mStaticInitFlagA.State == 0)
                 {
-                    cba.State = 2;
-                    cbc = "";
+                    mStaticInitFlagA.State = 2;
+                    mStaticTextA = "";
                 }
-                else if (cba.State == 2)
+                else if (mStaticInitFlagA.State == 2)
                 {
                     throw new IncompleteInitialization();
                 }
             }
             finally
             {
-                cba.State = 1;
-                Monitor.Exit(cba);
+                mStaticInitFlagA.State = 1;
+                Monitor.Exit(mStaticInitFlagA);
             }
 
-            Monitor.Enter(cbb);
+            Monitor.Enter(mStaticInitFlagB);
             try
             {
-                if (cbb.State == 0)
+                if (mStaticInitFlagB.State == 0)
                 {
-                    cbb.State = 2;
-                    cbd = "";
+                    mStaticInitFlagB.State = 2;
+                    mStaticTextB = "";
                 }
-                else if (cbb.State == 2)
+                else if (mStaticInitFlagB.State == 2)
                 {
                     throw new IncompleteInitialization();
                 }
             }
             finally
             {
-                cbb.State = 1;
-                Monitor.Exit(cbb);
+                mStaticInitFlagB.State = 1;
+                Monitor.Exit(mStaticInitFlagB);
             }
 
             absArrListitems = new List<object>();
@@ -321,41 +321,41 @@ namespace quameVik.Device
                 eachIconObj = new Dictionary<object, object>();
                 tmpIconItem = eachIcon;
                 // The first icon starts the first page.
-                if (Operators.CompareString(cbd, "", false) == 0)
+                if (Operators.CompareString(mStaticTextB, "", false) == 0)
                 {
-                    cbd = tmpIconItem.Page;
+                    mStaticTextB = tmpIconItem.Page;
                 }
 
                 // The page has changed: any open folder is closed first, then the finished page is
                 // added before collecting the new one.
-                if (Operators.CompareString(cbd, "", false) != 0 && Operators.CompareString(cbd, tmpIconItem.Page, false) != 0)
+                if (Operators.CompareString(mStaticTextB, "", false) != 0 && Operators.CompareString(mStaticTextB, tmpIconItem.Page, false) != 0)
                 {
-                    if (Operators.CompareString(cbc, "", false) != 0 && subiconListElementItems.Count > 0)
+                    if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
                     {
-                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, cbc);
+                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
                         eachIconListElementObj = new Dictionary<object, object>();
                         subiconListElementItems = new List<object>();
                     }
-                    absArrListitems.Add(ArrList2Obj(objIconListElementItems));
-                    objListItems.Add(ArrList2Obj(absArrListitems));
+                    absArrListitems.Add(CallObjectListToArray(objIconListElementItems));
+                    objListItems.Add(CallObjectListToArray(absArrListitems));
                     objIconListElementItems = new List<object>();
                     absArrListitems = new List<object>();
-                    cbd = tmpIconItem.Page;
+                    mStaticTextB = tmpIconItem.Page;
                 }
 
                 if (tmpIconItem.customerGroup.iconLists.value)
                 {
                     // A different folder name means a new folder starts, so the previous one is
                     // flushed only if it has members.
-                    if (Operators.CompareString(cbc, tmpIconItem.customerGroup.displayName.value, false) != 0)
+                    if (Operators.CompareString(mStaticTextA, tmpIconItem.customerGroup.displayName.value, false) != 0)
                     {
-                        if (Operators.CompareString(cbc, "", false) != 0 && subiconListElementItems.Count > 0)
+                        if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
                         {
-                            GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, cbc);
+                            GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
                             eachIconListElementObj = new Dictionary<object, object>();
                             subiconListElementItems = new List<object>();
                         }
-                        cbc = tmpIconItem.customerGroup.displayName.value;
+                        mStaticTextA = tmpIconItem.customerGroup.displayName.value;
                     }
                     subiconListElementItems.Add(tmpIconItem.displayIdentifier.value);
                 }
@@ -363,9 +363,9 @@ namespace quameVik.Device
                 {
                     // A plain icon ends any open folder, so the folder keeps its place ahead of
                     // this icon on the page.
-                    if (subiconListElementItems.Count > 0 && Operators.CompareString(cbc, "", false) != 0)
+                    if (subiconListElementItems.Count > 0 && Operators.CompareString(mStaticTextA, "", false) != 0)
                     {
-                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, cbc);
+                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
                         eachIconListElementObj = new Dictionary<object, object>();
                         subiconListElementItems = new List<object>();
                     }
@@ -374,19 +374,19 @@ namespace quameVik.Device
                 }
             }
 
-            // Flushes the last page and any open folder after the loop. cbd is cleared so the next
+            // Flushes the last page and any open folder after the loop. mStaticTextB is cleared so the next
             // call starts from the first icon's page.
-            if (Operators.CompareString(cbd, tmpIconItem.Page, false) == 0)
+            if (Operators.CompareString(mStaticTextB, tmpIconItem.Page, false) == 0)
             {
-                if (Operators.CompareString(cbc, "", false) != 0 && subiconListElementItems.Count > 0)
+                if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
                 {
-                    GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, tmpIconItem, cbc);
+                    GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, tmpIconItem, mStaticTextA);
                 }
                 absArrListitems.Add(objIconListElementItems.ToArray());
                 objListItems.Add(absArrListitems.ToArray());
-                cbd = "";
+                mStaticTextB = "";
             }
-            SetIconState(objListItems.ToArray());
+            SendSpringboardData(objListItems.ToArray());
         }
 
         /// <summary>
@@ -398,8 +398,8 @@ namespace quameVik.Device
         {
             bool flag = false;
             CloseAFCConnection(ref pAFCConnection, false);
-            CloseService(ref fd);
-            if (!ConnectService("com.apple.afc", ref fd, false))
+            StopService(ref fd);
+            if (!StartService("com.apple.afc", ref fd, false))
                 return;
             try
             {

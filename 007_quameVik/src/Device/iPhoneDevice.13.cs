@@ -11,7 +11,6 @@ namespace quameVik.Device {
 	using quameVik.CoreFoundation;
 	using Microsoft.VisualBasic;
 	using Microsoft.VisualBasic.CompilerServices;
-using B3DV33xsolpsM2LA4Mk;
 
 	public partial class iPhoneDevice : DeviceFunction {
 		
@@ -19,24 +18,24 @@ using B3DV33xsolpsM2LA4Mk;
 		public IntPtr GetAfcByFileSharing(string bundleId, HouseArrestType type = HouseArrestType.None) {
 			// One cached entry per HouseArrestType: asking for another bundleId under the same
 			// type replaces that entry's bundleId and reopens.
-			adxAxIxSGP55N2C2ym9 item = null;
-			if (this.gl1eV4w6lJ.ContainsKey(type)) {
-				item = this.gl1eV4w6lJ[type];
+			AfcInfo item = null;
+			if (this.mHouseArrestClients.ContainsKey(type)) {
+				item = this.mHouseArrestClients[type];
 				// The cached handle is reused only when the bundleId matches exactly
 				// (case-sensitive) and the handle is non-zero.
-				if (Operators.CompareString(item.koA0hLhN1, bundleId, false) == 0 && !cca(item.AkIe0sFZf, IntPtr.Zero)) {
-					return item.AkIe0sFZf;
+				if (Operators.CompareString(item.bundleID, bundleId, false) == 0 && !PointersEqual(item.hAfc, IntPtr.Zero)) {
+					return item.hAfc;
 				}
-				item.koA0hLhN1 = bundleId;
+				item.bundleID = bundleId;
 			} else {
-				item = new adxAxIxSGP55N2C2ym9();
-				item.koA0hLhN1 = bundleId;
-				this.gl1eV4w6lJ[type] = item;
+				item = new AfcInfo();
+				item.bundleID = bundleId;
+				this.mHouseArrestClients[type] = item;
 			}
 			// Fills the entry's two fields by reference, so the cached item holds the new handle
 			// from here on.
-			b2DUiB9qY(bundleId, ref item.Jk0xBQwci, ref item.AkIe0sFZf);
-			return item.AkIe0sFZf;
+			CreateAfcByFileSharing(bundleId, ref item.inSocket, ref item.hAfc);
+			return item.hAfc;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -44,28 +43,28 @@ using B3DV33xsolpsM2LA4Mk;
 			bool flag;
 			// Any positive handle counts as an open service, so repeated calls do not open a
 			// second connection.
-			if (this.SXGea4ihBf > 0) {
+			if (this.mIndexB > 0) {
 				return true;
 			}
-			flag = cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245546), ref this.SXGea4ihBf, false);
+			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245546), ref this.mIndexB, false);
 			if (flag) {
 				// The first message the service sends is read and dropped before the version
 				// exchange, which would otherwise read it as its reply.
-				rdT9ZSxWgVVALxNZ0BoE(receive_message(this.SXGea4ihBf));
-				this.ExchangeVersion(this.SXGea4ihBf, 100);
+				RuntimeHelpers.GetObjectValue(receive_message(this.mIndexB));
+				this.ExchangeVersion(this.mIndexB, 100);
 			}
 			return flag;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CloseScreenshot() {
-			if (this.SXGea4ihBf > 0) {
-				cbj(this.SXGea4ihBf, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245606));
-				KWma5u8sP(ref this.SXGea4ihBf);
+			if (this.mIndexB > 0) {
+				SendDisconnect(this.mIndexB, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245606));
+				StopService(ref this.mIndexB);
 			}
 			// Reset even when the handle was not positive, so a negative value never survives and
 			// the next Start reconnects.
-			this.SXGea4ihBf = 0;
+			this.mIndexB = 0;
 			return true;
 		}
 		
@@ -74,8 +73,8 @@ using B3DV33xsolpsM2LA4Mk;
 			Image image = null;
 			// The lock makes one screenshot request and its reply a single exchange, so two
 			// callers cannot read each other's replies.
-			object syncRoot = this.vLSe1OHRxZ;
-			vsV568xWzlZmCgpSnaLZ(syncRoot);
+			object syncRoot = this.mObjectC;
+			ObjectFlowControl.CheckForSyncLockOnValueType(syncRoot);
 			Monitor.Enter(syncRoot);
 			try {
 				if (this.StartScreenshot()) {
@@ -86,8 +85,8 @@ using B3DV33xsolpsM2LA4Mk;
 					command = new List<object>();
 					command.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245726));
 					command.Add(dictionary);
-					if (cck(this, this.SXGea4ihBf, command)) {
-						object data = RuntimeHelpers.GetObjectValue(receive_message(this.SXGea4ihBf));
+					if (CallSendMessage(this, this.mIndexB, command)) {
+						object data = RuntimeHelpers.GetObjectValue(receive_message(this.mIndexB));
 						try {
 							if (data != null) {
 								byte[] bytes;
@@ -96,20 +95,20 @@ using B3DV33xsolpsM2LA4Mk;
 								// The image bytes are taken from element 1 of the reply; any
 								// failure here leaves the result null instead of throwing.
 								info4 = NewLateBinding.LateIndexGet(data, new object[] { 1 }, null);
-								bytes = (byte[]) UPvicoxOWI60aAVLYer8(info4, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245776), new object[] { f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245788) }, null, null, null);
+								bytes = (byte[]) NewLateBinding.LateGet(info4, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245776), new object[] { f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245788) }, null, null, null);
 								stream = new MemoryStream(bytes);
-								image = (Image) w0DyRAxOPL1glThGF3nk(stream);
+								image = (Image) CallImageFromStream(stream);
 							}
 						}
 						catch (Exception exception1) {
 							ProjectData.SetProjectError(exception1);
-							o3Lr0KxWBOYRAfiq6yNO();
+							ProjectData.ClearProjectError();
 						}
 					}
 				}
 			}
 			finally {
-				eas9dTxYxbeSMDhMhDcp(syncRoot);
+				Monitor.Exit(syncRoot);
 			}
 			// Null when the service cannot start, the send fails, or the reply is null or not in
 			// the expected shape.
@@ -119,22 +118,22 @@ using B3DV33xsolpsM2LA4Mk;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool StartImageMounter() {
 			// A positive value means the mounter connection is already open.
-			if (this.cas > 0) {
+			if (this.mIndexC > 0) {
 				return true;
 			}
-			return cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245820), ref this.cas, false);
+			return StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245820), ref this.mIndexC, false);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool CloseImageMounter() {
 			Dictionary<object, object> dictionary;
-			if (this.cas > 0) {
+			if (this.mIndexC > 0) {
 				dictionary = new Dictionary<object, object>();
 				dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245898), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245916));
-				cck(this, this.cas, dictionary);
-				KWma5u8sP(ref this.cas);
+				CallSendMessage(this, this.mIndexC, dictionary);
+				StopService(ref this.mIndexC);
 			}
-			this.cas = 0;
+			this.mIndexC = 0;
 			return true;
 		}
 		
@@ -156,8 +155,8 @@ using B3DV33xsolpsM2LA4Mk;
 			if (!this.StartImageMounter()) {
 				return false;
 			}
-			strDestPath = (string) H6oMkWxWRGCX1nkRlSbi(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245932), ccf(strImagePath));
-			signaturePath = (string) H6oMkWxWRGCX1nkRlSbi(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245966), strDestPath);
+			strDestPath = (string) CallConcatenateObject(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245932), CallGetFileName(strImagePath));
+			signaturePath = (string) CallConcatenateObject(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245966), strDestPath);
 			CheckFolderByAFC(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246004));
 			// The image must be on the device before the mount request that points at strDestPath
 			// is sent.
@@ -170,8 +169,8 @@ using B3DV33xsolpsM2LA4Mk;
 				// The checked cast throws OverflowException for a signature file longer than
 				// int.MaxValue bytes; (length - 1) + 1 is just the length, so a 128-byte file
 				// gives a 128-byte array.
-				destinationArray = new byte[checked((int) (qRv8EqxOYeo391gGcfWX(stream) - 1L) + 1)];
-				cbx(stream, destinationArray, 0, destinationArray.Length);
+				destinationArray = new byte[checked((int) (stream.Length - 1L) + 1)];
+				CallFileStreamRead(stream, destinationArray, 0, destinationArray.Length);
 			}
 			finally {
 				if (stream != null) {
@@ -183,14 +182,14 @@ using B3DV33xsolpsM2LA4Mk;
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246078), signaturePath);
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246100), destinationArray);
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246132), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246154));
-			if (send_message_managed(this.cas, dictionary)) {
-				object objectValue = RuntimeHelpers.GetObjectValue(ccm(this, this.cas));
+			if (send_message_managed(this.mIndexC, dictionary)) {
+				object objectValue = RuntimeHelpers.GetObjectValue(CallReceiveMessage(this, this.mIndexC));
 				try {
 					Dictionary<object, object> info6;
 					info6 = (Dictionary<object, object>) objectValue;
 					// True only when the reply has the expected key with the expected value; a
 					// reply that is not a dictionary is swallowed and gives false.
-					if (info6.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246176)) && QGBbowxOkpnnOaxoP6Bh(info6[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246192)], f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246208), false)) {
+					if (info6.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246176)) && Operators.ConditionalCompareObjectEqual(info6[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246192)], f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246208), false)) {
 						returnBool = true;
 					}
 				}
@@ -200,7 +199,7 @@ using B3DV33xsolpsM2LA4Mk;
 				}
 			}
 			// Reached only after the image copy succeeded; the early returns above skip it.
-			KOYxusxOOjLEgSLLFkO8(this);
+			CloseImageMounter();
 			return returnBool;
 		}
 		
@@ -240,7 +239,7 @@ using B3DV33xsolpsM2LA4Mk;
 			catch (Exception exception1) {
 				// Every failure is swallowed, so the caller cannot tell whether the option was
 				// changed.
-				kbZDUKxWtZnKYJ7dTBKe(exception1);
+				ProjectData.SetProjectError(exception1);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -248,24 +247,24 @@ using B3DV33xsolpsM2LA4Mk;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool StartMobileSync(int verminor = 100) {
 			bool flag;
-			if (this.OOJeb7GNM9 > 0) {
+			if (this.mIndexA > 0) {
 				return true;
 			}
-			flag = cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246560), ref this.OOJeb7GNM9, false);
+			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246560), ref this.mIndexA, false);
 			if (flag) {
-				rdT9ZSxWgVVALxNZ0BoE(receive_message(this.OOJeb7GNM9));
-				this.ExchangeVersion(this.OOJeb7GNM9, verminor);
+				RuntimeHelpers.GetObjectValue(receive_message(this.mIndexA));
+				this.ExchangeVersion(this.mIndexA, verminor);
 			}
 			return flag;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CloseMobileSync() {
-			if (this.OOJeb7GNM9 > 0) {
-				cbj(this.OOJeb7GNM9, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246604));
-				KWma5u8sP(ref this.OOJeb7GNM9);
+			if (this.mIndexA > 0) {
+				SendDisconnect(this.mIndexA, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246604));
+				StopService(ref this.mIndexA);
 			}
-			this.OOJeb7GNM9 = 0;
+			this.mIndexA = 0;
 			return true;
 		}
 		
@@ -309,7 +308,7 @@ using B3DV33xsolpsM2LA4Mk;
 			}
 			// Null when the send fails; otherwise the reply passed through the same handler used
 			// after connecting.
-			obj2 = rdT9ZSxWgVVALxNZ0BoE(receive_message(handle));
+			obj2 = RuntimeHelpers.GetObjectValue(receive_message(handle));
 			return obj2;
 		}
 		
@@ -322,7 +321,7 @@ using B3DV33xsolpsM2LA4Mk;
 			command.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246938));
 			command.Add(dataClass);
 			if (send_message_managed(handle, command)) {
-				obj2 = RuntimeHelpers.GetObjectValue(ccm(this, handle));
+				obj2 = RuntimeHelpers.GetObjectValue(CallReceiveMessage(this, handle));
 			}
 			return obj2;
 		}
@@ -336,7 +335,7 @@ using B3DV33xsolpsM2LA4Mk;
 			command.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(247000));
 			command.Add(dataClass);
 			if (send_message_managed(handle, command)) {
-				obj2 = RuntimeHelpers.GetObjectValue(ccm(this, handle));
+				obj2 = RuntimeHelpers.GetObjectValue(CallReceiveMessage(this, handle));
 			}
 			return obj2;
 		}

@@ -40,7 +40,7 @@ namespace quameVik.Device
         internal static bool CallAMDeviceSetValue(IntPtr a, object b, object e, object g)
         {
             // b and e must be strings, while g is passed on uncast as the value.
-            return MobileDeviceApi.Instance.SetValue(a, (string)b, (string)e, g);
+            return pqwb0P001Fwl729qeRA.MobileDeviceNative.SetDeviceValue(a, (string)b, (string)e, g);
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,7 +67,7 @@ namespace quameVik.Device
     	[MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallAMDeviceCopyValue(IntPtr a, object b, object e)
         {
-            return MobileDeviceApi.Instance.CopyValue(a, (string)b, (string)e);
+            return pqwb0P001Fwl729qeRA.MobileDeviceNative.CopyDeviceValue(a, (string)b, (string)e);
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -146,7 +146,7 @@ namespace quameVik.Device
         {
             // Turns a metadata token into a runtime handle, which the next helper turns into a
             // Type.
-            return TypeTokenResolver.Instance.GetTypeHandle(token);
+            return typeof(iPhoneDevice).Module.ResolveType(token).TypeHandle;
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -506,7 +506,7 @@ namespace quameVik.Device
     	[MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallGetNextEntry(object a, bool b)
         {
-            return ((ZipInputStream)a).GetNextEntry(b);
+            return ((ZipInputStream)a).GetNextEntry();
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -660,7 +660,7 @@ namespace quameVik.Device
     	[MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallInstallApplicationCore(object a, object b, object e, object g, object i, object m)
         {
-            ((iPhoneDevice)a).InstallApplicationCore((string)b, (string)e, (string)g, (InstallApplicationEventHandler)i, (DataTransferEventHandler)m);
+            ((iPhoneDevice)a).RestoreAppContainer((string)b, (string)e, (string)g, (InstallApplicationEventHandler)i, (DataTransferEventHandler)m);
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -739,7 +739,7 @@ namespace quameVik.Device
     	[MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool CallSendObject(object a, object b)
         {
-            return ((iPhoneDevice)a).SendObject(b);
+            return ((iPhoneDevice)a).SendSpringboardData(b);
         }
     }
 }

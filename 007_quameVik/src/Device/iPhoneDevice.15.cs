@@ -5,7 +5,6 @@ using System.Drawing;
 using Microsoft.VisualBasic;
 using System.Security.Cryptography;
 using quameVik.CoreFoundation;
-using quameVik.Import;
 
 namespace quameVik.Device
 {

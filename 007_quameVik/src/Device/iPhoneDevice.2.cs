@@ -24,7 +24,7 @@ namespace quameVik.Device
                     // true.
                     BeginDisconnect();
 
-                    foreach (KeyValuePair<int, nint> item in ZkweqPp3b7)
+                    foreach (KeyValuePair<int, nint> item in mAfcConnections)
                     {
                         nint connection = item.Value;
                         CloseAFCConnection(ref connection, false);
@@ -32,32 +32,32 @@ namespace quameVik.Device
                         StopService(ref handle);
                     }
 
-                    foreach (var value in gl1eV4w6lJ.Values)
+                    foreach (var value in mHouseArrestClients.Values)
                     {
                         var client = value;
-                        CloseAFCConnection(ref client.AkIe0sFZf, false);
-                        StopService(ref client.Jk0xBQwci);
+                        CloseAFCConnection(ref client.hAfc, false);
+                        StopService(ref client.inSocket);
                     }
 
-                    if (cau != null)
+                    if (mFileSharingPackages != null)
                     {
-                        cau.Clear();
-                        cau = null;
+                        mFileSharingPackages.Clear();
+                        mFileSharingPackages = null;
                     }
 
-                    StopService(ref OOJeb7GNM9);
-                    StopService(ref caq);
-                    StopService(ref EKfei4IKVx);
-                    StopService(ref SXGea4ihBf);
+                    StopService(ref mIndexA);
+                    StopService(ref mNotificationSocket);
+                    StopService(ref mSocketB);
+                    StopService(ref mIndexB);
                     StopSession();
-                    cbo();
+                    Disconnect();
                     // Both worker threads are aborted only if they are not already stopped, and
                     // abort failures are ignored so teardown continues.
-                    if (cat != null && cat.ThreadState != ThreadState.Stopped)
+                    if (mWorkerThread != null && mWorkerThread.ThreadState != ThreadState.Stopped)
                     {
                         try
                         {
-                            cat.Abort();
+                            mWorkerThread.Abort();
                         }
                         catch (Exception ex)
                         {
@@ -66,11 +66,11 @@ namespace quameVik.Device
                         }
                     }
 
-                    if (HOkeUXySA4 != null && HOkeUXySA4.ThreadState != ThreadState.Stopped)
+                    if (mWifiThread != null && mWifiThread.ThreadState != ThreadState.Stopped)
                     {
                         try
                         {
-                            HOkeUXySA4.Abort();
+                            mWifiThread.Abort();
                         }
                         catch (Exception ex2)
                         {
@@ -80,9 +80,9 @@ namespace quameVik.Device
                     }
 
                     // The keys are copied first because StopService removes entries from
-                    // a92eQbYykk, and removing while enumerating its Keys would throw.
+                    // mSocketInfos, and removing while enumerating its Keys would throw.
                     var list = new List<int>();
-                    foreach (int key in a92eQbYykk.Keys)
+                    foreach (int key in mSocketInfos.Keys)
                     {
                         list.Add(key);
                     }
@@ -93,9 +93,9 @@ namespace quameVik.Device
                         StopService(ref handle);
                     }
 
-                    if (SSGYx9bhD != IntPtr.Zero)
-                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.WQEBaC4m8(SSGYx9bhD);
-                    D6gM2HcUt = false;
+                    if (mDeviceHandle != IntPtr.Zero)
+                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceRelease(mDeviceHandle);
+                    mIsInfoLoaded = false;
                 }
 
                 result = true;
@@ -139,7 +139,7 @@ namespace quameVik.Device
             bool result = false;
             bool retried = false;
             // All service starts are serialised on this lock, including the keep-alive probe.
-            lock (Z8JemXLwNm)
+            lock (mSyncObject)
             {
                 // A positive handle means the service is already running; it is returned unchanged
                 // and no new start is made.
@@ -149,7 +149,7 @@ namespace quameVik.Device
                 bool connected = false;
                 bool sessionStarted = false;
                 kAMDError error = kAMDError.kAMDSuccess;
-                bool needConnect = !NlsgGNlmB;
+                bool needConnect = !mFlagA;
                 bool ready = false;
 
                 // Runs at most twice. If the session fails to start, it disconnects, reconnects
@@ -164,8 +164,8 @@ namespace quameVik.Device
                         connected = true;
                     }
 
-                    // When cao is set, no new session is started, and so none is ended below.
-                    if (cao)
+                    // When mStateFlag is set, no new session is started, and so none is ended below.
+                    if (mStateFlag)
                     {
                         ready = true;
                         break;
@@ -190,22 +190,22 @@ namespace quameVik.Device
                 if (ready)
                 {
                     nint connection = IntPtr.Zero;
-                    // On the first path, the new handle is recorded in a92eQbYykk only for
+                    // On the first path, the new handle is recorded in mSocketInfos only for
                     // non-temporary starts, so temporary probes are not closed again on
                     // disconnect.
-                    if (onbel9HpAE &&
-                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.cdh(SSGYx9bhD, CoreFoundation.StringToCFString(serviceName),
+                    if (mInitOption &&
+                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceSecureStartService(mDeviceHandle, CoreFoundation.StringToCFString(serviceName),
                             IntPtr.Zero, ref connection) == 0)
                     {
-                        handle = pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.Uf22fRUaR(connection);
+                        handle = pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDServiceConnectionGetSocket(connection);
                         if (handle > 0)
                         {
                             if (!isTemporary)
                             {
-                                var info = new GVg4kWxakrCkhbswJp3.c26wvXx2qtxGIJiKpjg();
-                                info.AkIe0sFZf = connection;
-                                info.Jk0xBQwci = pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.jaKXdkSbW(connection);
-                                a92eQbYykk[handle] = info;
+                                var info = new ServiceInfo();
+                                info.hService = connection;
+                                info.SecureIOContext = pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDServiceConnectionGetSecureIOContext(connection);
+                                mSocketInfos[handle] = info;
                             }
 
                             result = true;
@@ -213,7 +213,7 @@ namespace quameVik.Device
                     }
                     else
                     {
-                        error = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.aI3oI4kEq(SSGYx9bhD,
+                        error = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceStartService(mDeviceHandle,
                             CoreFoundation.StringToCFString(serviceName), ref handle, IntPtr.Zero);
                         if (error == kAMDError.kAMDSuccess)
                             result = true;
@@ -223,7 +223,7 @@ namespace quameVik.Device
                     // this call opened, so the state seen on entry is restored.
                     if (sessionStarted)
                     {
-                        cbp();
+                        StopSession();
                     }
                 }
 
@@ -255,9 +255,9 @@ namespace quameVik.Device
                     // last result is returned.
                     try
                     {
-                        result = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.SBVey2ObBk(handle);
-                        if (a92eQbYykk.ContainsKey(handle))
-                            a92eQbYykk.Remove(handle);
+                        result = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.closesocket(handle);
+                        if (mSocketInfos.ContainsKey(handle))
+                            mSocketInfos.Remove(handle);
                     }
                     catch (Exception ex)
                     {
@@ -273,19 +273,7 @@ namespace quameVik.Device
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool DeleteDirectory(string path)
-        {
-            return DeleteDirectory(NcbeCQvyGQ, path);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool DeleteDirectory(nint afcHandle, string path)
-        {
-            return DeleteDirectory(afcHandle, path, null);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool DeleteDirectory(nint afcHandle, string path, FileDeleteHandler handler)
+        private bool DeleteDirectoryContent(nint afcHandle, string path, FileDeleteHandler handler)
         {
             if (!IsConnected)
             {
@@ -295,7 +283,7 @@ namespace quameVik.Device
             nint afcDirectory = default(nint);
             kAMDError errorCode = kAMDError.kAMDSuccess;
             nint pathPointer = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-            errorCode = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.legq9FAXI(afcHandle, pathPointer, ref afcDirectory);
+            errorCode = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCDirectoryOpen(afcHandle, pathPointer, ref afcDirectory);
             // The native copy of the path is freed right after the open call, on success or
             // failure, before any early return.
             Marshal.FreeHGlobal(pathPointer);
@@ -321,7 +309,7 @@ namespace quameVik.Device
                 CheckQuitState();
                 // The loop ends when the read returns null; null and the skipped names go through
                 // continue, which still re-tests the while condition.
-                pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.M7LeiuoPI(afcHandle, afcDirectory, ref text);
+                pqwb0P001Fwl729qeRA.MobileDeviceNative.ReadDirectoryEntry(afcHandle, afcDirectory, ref text);
                 if (text == null ||
                     Operators.CompareString(text, "NSFileTypeRegular", false) == 0 ||
                     Operators.CompareString(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234230), false) == 0)
@@ -351,7 +339,7 @@ namespace quameVik.Device
                 }
             } while (text != null);
 
-            pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.Bio4RO7Ci(afcHandle, afcDirectory);
+            pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCDirectoryClose(afcHandle, afcDirectory);
 
             // Files go first, then subfolders recursively, then the folder itself, so each folder
             // is empty when it is deleted. A cancel leaves whatever has not yet been reached in
@@ -378,7 +366,7 @@ namespace quameVik.Device
 
             foreach (string item in folders)
             {
-                if (!DeleteDirectory(afcHandle, item, handler))
+                if (!DeleteDirectoryContent(afcHandle, item, handler))
                 {
                     return false;
                 }
@@ -470,14 +458,14 @@ namespace quameVik.Device
         [SpecialName]
         internal nint GetDeviceHandle()
         {
-            return SSGYx9bhD;
+            return mDeviceHandle;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         internal nint GetAfcHandle()
         {
-            return NcbeCQvyGQ;
+            return mServiceAfcHandle;
         }
 
         public Dictionary<CapacityInfoKey, long> DictCapacity
@@ -485,7 +473,7 @@ namespace quameVik.Device
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return LuWehNO1l0;
+                return mCapacityInfo;
             }
         }
     }

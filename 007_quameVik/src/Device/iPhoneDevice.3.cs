@@ -16,9 +16,9 @@ namespace quameVik.Device
             {
                 // Computed once per instance: after the first call the field holds a string,
                 // possibly empty, so the model checks never run again.
-                if (ehYeGnw6V2 == null)
+                if (mTextA == null)
                 {
-                    ehYeGnw6V2 = string.Empty;
+                    mTextA = string.Empty;
                     var str = ProductType;
                     if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234342)))
                     {
@@ -30,7 +30,7 @@ namespace quameVik.Device
                         // get an empty string rather than null.
                         if (_ver >= 31)
                         {
-                            ehYeGnw6V2 = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234380);
+                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234380);
                         }
                     }
                     else if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234390)))
@@ -38,7 +38,7 @@ namespace quameVik.Device
                         int _ver = (int)Math.Round(Conversion.Val(str.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234402), "").Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234414), "")));
                         if (_ver >= 31)
                         {
-                            ehYeGnw6V2 = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234420);
+                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234420);
                         }
                     }
                     else if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234430)))
@@ -47,12 +47,12 @@ namespace quameVik.Device
                         // This family uses a higher cut-off (41) than the other two (31).
                         if (_ver >= 41)
                         {
-                            ehYeGnw6V2 = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234460);
+                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234460);
                         }
                     }
                 }
 
-                return ehYeGnw6V2;
+                return mTextA;
             }
         }
 
@@ -62,7 +62,7 @@ namespace quameVik.Device
         {
             get
             {
-                return vCIedij0wX;
+                return mConnectMode;
             }
         }
 
@@ -70,7 +70,7 @@ namespace quameVik.Device
         {
             get
             {
-                return LMBwoXUYq;
+                return mInitFlag;
             }
         }
 
@@ -78,7 +78,7 @@ namespace quameVik.Device
         {
             get
             {
-                return FTGzEmOu6 != 0;
+                return mServiceState != 0;
             }
         }
 
@@ -86,7 +86,7 @@ namespace quameVik.Device
         {
             get
             {
-                return jT6e4EkBOy;
+                return mATHostMessage;
             }
         }
 
@@ -94,7 +94,7 @@ namespace quameVik.Device
         {
             get
             {
-                return NcbeCQvyGQ;
+                return mServiceAfcHandle;
             }
         }
 
@@ -102,7 +102,7 @@ namespace quameVik.Device
         {
             get
             {
-                return B9veRxyKHQ;
+                return mAfcHandle;
             }
         }
 
@@ -110,7 +110,7 @@ namespace quameVik.Device
         {
             get
             {
-                return cax;
+                return mPath;
             }
         }
 
@@ -118,14 +118,14 @@ namespace quameVik.Device
         {
             get
             {
-                if (string.IsNullOrEmpty(cav))
+                if (string.IsNullOrEmpty(mDeviceName))
                 {
                     // Cached once the device returns a non-empty name. An empty or missing name is
                     // looked up again on every read.
-                    cav = Conversions.ToString(GetDeviceValue(DeviceInfoKey.DeviceName)) ?? "";
+                    mDeviceName = Conversions.ToString(GetDeviceValue(DeviceInfoKey.DeviceName)) ?? "";
                 }
 
-                return cav;
+                return mDeviceName;
             }
 
             set
@@ -137,7 +137,7 @@ namespace quameVik.Device
                     return;
                 }
 
-                if (string.Compare(value, cav, false) == 0)
+                if (string.Compare(value, mDeviceName, false) == 0)
                 {
                     return;
                 }
@@ -149,10 +149,10 @@ namespace quameVik.Device
                     return;
                 }
 
-                cav = value;
+                mDeviceName = value;
                 // The handler is copied to a local first, so an unsubscribe between the null check
                 // and the call can't cause a null invocation.
-                var ev = cay;
+                var ev = DeviceNameChangedEvent;
                 if (ev != null)
                 {
                     ev(this, EventArgs.Empty);
@@ -163,41 +163,41 @@ namespace quameVik.Device
         {
             get
             {
-                if (string.IsNullOrEmpty(KjRe82OYGT))
+                if (string.IsNullOrEmpty(mProductType))
                 {
-                    KjRe82OYGT = (Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductType)) + "");
+                    mProductType = (Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductType)) + "");
                 }
 
-                return KjRe82OYGT;
+                return mProductType;
             }
         }
         public string ProductVersion
         {
             get
             {
-                if (string.IsNullOrEmpty(caw))
+                if (string.IsNullOrEmpty(mProductVersion))
                 {
-                    caw = Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductVersion)) ?? "";
+                    mProductVersion = Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductVersion)) ?? "";
                 }
 
-                return caw;
+                return mProductVersion;
             }
         }
         public int VersionNumber
         {
             get
             {
-                if (lq7euR5eyw == 0)
+                if (mVersionNumber == 0)
                 {
                     // Separators are stripped and the result right-padded to three digits, so
                     // "7.1" becomes 710 and "7" becomes 700. A version with a third part such as
                     // "7.1.2" gives 712, which is not padded the same way. Zero marks "not yet
                     // computed", so a value that parses to 0 is fetched again on every call.
                     // int.Parse throws on an empty or non-numeric version.
-                    lq7euR5eyw = int.Parse(ProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234470), "").PadRight(3, '0'));
+                    mVersionNumber = int.Parse(ProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234470), "").PadRight(3, '0'));
                 }
 
-                return lq7euR5eyw;
+                return mVersionNumber;
             }
         }
         public string PartitionType
@@ -207,12 +207,12 @@ namespace quameVik.Device
             {
                 // Unlike the other cached properties this checks Length directly, so it throws if
                 // the field is null.
-                if (QPjesoQJti.Length == 0)
+                if (mPartitionType.Length == 0)
                 {
-                    QPjesoQJti = Conversions.ToString(GetDeviceValue(DeviceInfoKey.PartitionType)) ?? "";
+                    mPartitionType = Conversions.ToString(GetDeviceValue(DeviceInfoKey.PartitionType)) ?? "";
                 }
 
-                return QPjesoQJti;
+                return mPartitionType;
             }
         }
         /// <summary>
@@ -228,7 +228,7 @@ namespace quameVik.Device
                 nint ptrID = 0;
                 try
                 {
-                    ptrID = xwHSLE0xT7xNYRN1iB4.cdk(SSGYx9bhD);
+                    ptrID = MobileDeviceNative.AMDeviceCopyDeviceIdentifier(mDeviceHandle);
                 }
                 catch (Exception)
                 {
@@ -252,12 +252,12 @@ namespace quameVik.Device
 
             get
             {
-                if (string.IsNullOrEmpty(gX8entrhku))
+                if (string.IsNullOrEmpty(mSerialNumber))
                 {
-                    gX8entrhku = Conversions.ToString(GetDeviceValue(DeviceInfoKey.SerialNumber));
+                    mSerialNumber = Conversions.ToString(GetDeviceValue(DeviceInfoKey.SerialNumber));
                 }
 
-                return gX8entrhku;
+                return mSerialNumber;
             }
 
         }
@@ -265,7 +265,7 @@ namespace quameVik.Device
         {
             get
             {
-                return D6gM2HcUt;
+                return mIsInfoLoaded;
             }
         }
         public bool Jailbreaked
@@ -274,7 +274,7 @@ namespace quameVik.Device
 
             get
             {
-                return TtKNXGhtA;
+                return mServiceAvailable;
             }
         }
         /// <summary>
@@ -370,24 +370,24 @@ namespace quameVik.Device
             {
                 // Default marks "not yet read". An unrecognised device value leaves it at Default,
                 // so the device is queried again on every read.
-                if (UqKexrQfqU == PHBDeviceColorVariation.Default)
+                if (mColorVariation == PHBDeviceColorVariation.Default)
                 {
                     string srcvalue = Conversions.ToString(GetDeviceValue(DeviceInfoKey.DeviceColor));
                     if (string.Compare(srcvalue, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234606), false) == 0)
                     {
-                        UqKexrQfqU = PHBDeviceColorVariation.White;
+                        mColorVariation = PHBDeviceColorVariation.White;
                     }
                     else if (string.Compare(srcvalue, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234620), false) == 0 || string.Compare(srcvalue, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234634), false) == 0)
                     {
-                        UqKexrQfqU = PHBDeviceColorVariation.Black;
+                        mColorVariation = PHBDeviceColorVariation.Black;
                     }
                     else if (string.Compare(srcvalue, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234666), false) == 0)
                     {
-                        UqKexrQfqU = PHBDeviceColorVariation.Unknown;
+                        mColorVariation = PHBDeviceColorVariation.Unknown;
                     }
                 }
 
-                return UqKexrQfqU;
+                return mColorVariation;
             }
         }
         public bool HasApplicationCache
@@ -395,7 +395,7 @@ namespace quameVik.Device
             get
             {
                 string strDir = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234684);
-                if (DirectoryA1E(strDir))
+                if (IsDirectoryByAFC(strDir))
                 {
                     // The true argument is passed through to GetFilesByAFC unchanged. Any entry
                     // found counts as a cache.
@@ -427,18 +427,17 @@ namespace quameVik.Device
             nint ptr_DevKeyValue;
             string strKey;
             string strValue;
-            kAMDErr = (kAMDError)xwHSLE0xT7xNYRN1iB4.XMUYdvoCB(NcbeCQvyGQ, ref ptrDeviceInfo);
+            kAMDErr = (kAMDError)MobileDeviceNative.AFCDeviceInfoOpen(mServiceAfcHandle, ref ptrDeviceInfo);
             if (kAMDErr == kAMDError.kAMDSuccess && ptrDeviceInfo != 0L)
             {
                 while (true)
                 {
                     ptrKey = 0;
                     ptr_DevKeyValue = 0;
-                    xwHSLE0xT7xNYRN1iB4.U5Ye0qtgiS(ptrDeviceInfo, ref ptrKey, ref ptr_DevKeyValue);
-                    // A direct cast: a value that is not a string would throw here, and the info
-                    // handle would then never be closed.
-                    strKey = (string)ManagedTypeFromCFType(ptrKey);
-                    strValue = (string)ManagedTypeFromCFType(ptr_DevKeyValue);
+                    MobileDeviceNative.AFCKeyValueRead(ptrDeviceInfo, ref ptrKey, ref ptr_DevKeyValue);
+                    // AFC answers plain C strings, read as ANSI text like the file-info readers do.
+                    strKey = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptrKey);
+                    strValue = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(ptr_DevKeyValue);
                     if (string.IsNullOrEmpty(strKey))
                     {
                         break;
@@ -453,7 +452,7 @@ namespace quameVik.Device
                 }
 
                 // The info handle is closed on both the match and the end-of-list exits.
-                xwHSLE0xT7xNYRN1iB4.YYSebLEUEI(ptrDeviceInfo);
+                MobileDeviceNative.AFCKeyValueClose(ptrDeviceInfo);
             }
 
             return Result;
@@ -485,7 +484,7 @@ namespace quameVik.Device
                 bool bIsStartSession = false;
                 kAMDError kAMDErr = kAMDError.kAMDSuccess;
                 // If Connect fails, nothing is opened and the method returns null straight away.
-                if (!NlsgGNlmB)
+                if (!mFlagA)
                 {
                     kAMDErr = Connect();
                     if (kAMDErr != kAMDError.kAMDSuccess)
@@ -496,7 +495,7 @@ namespace quameVik.Device
                     bIsConnected = true;
                 }
 
-                if (!cao)
+                if (!mStateFlag)
                 {
                     // If StartSession fails without an existing session, the query is skipped. A
                     // connection opened above is still closed.
@@ -507,9 +506,9 @@ namespace quameVik.Device
                     }
                 }
 
-                if (cao || bIsStartSession)
+                if (mStateFlag || bIsStartSession)
                 {
-                    objValue = xwHSLE0xT7xNYRN1iB4.k09xT1BAN(SSGYx9bhD, domain, key);
+                    objValue = MobileDeviceNative.CopyDeviceValue(mDeviceHandle, domain, key);
                     if (bIsStartSession)
                     {
                         // If the query throws, the catch skips StopSession and Disconnect, so a
@@ -551,7 +550,7 @@ namespace quameVik.Device
                 bool bIsConnected = false;
                 bool bIsStartSession = false;
                 kAMDErr = kAMDError.kAMDSuccess;
-                if (!NlsgGNlmB)
+                if (!mFlagA)
                 {
                     kAMDErr = Connect();
                     if (kAMDErr != kAMDError.kAMDSuccess)
@@ -562,7 +561,7 @@ namespace quameVik.Device
                     bIsConnected = true;
                 }
 
-                if (!cao)
+                if (!mStateFlag)
                 {
                     kAMDErr = StartSession(false);
                     if (kAMDErr == kAMDError.kAMDSuccess)
@@ -571,9 +570,9 @@ namespace quameVik.Device
                     }
                 }
 
-                if (cao || bIsStartSession)
+                if (mStateFlag || bIsStartSession)
                 {
-                    Result = kywBKyxYj0qnPuNNU7Fv(SSGYx9bhD, strDomain, strKey, objValue);
+                    Result = CallAMDeviceSetValue(mDeviceHandle, strDomain, strKey, objValue);
                     if (bIsStartSession)
                     {
                         StopSession();

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using AMDevicePTR = pqwb0P001Fwl729qeRA.MobileDeviceNative;
 
 namespace quameVik.Device
 {
@@ -15,11 +16,11 @@ namespace quameVik.Device
         {
             add
             {
-                bkbeZFevDa = (EventHandler)Delegate.Combine(bkbeZFevDa, value);
+                mOtherEvent = (EventHandler)Delegate.Combine(mOtherEvent, value);
             }
             remove
             {
-                bkbeZFevDa = (EventHandler)Delegate.Remove(bkbeZFevDa, value);
+                mOtherEvent = (EventHandler)Delegate.Remove(mOtherEvent, value);
             }
         }
 
@@ -35,7 +36,7 @@ namespace quameVik.Device
 
                 // The delegate is copied to a local so that a handler removed after the null check
                 // cannot make the call fail.
-                EventHandler handler = bkbeZFevDa;
+                EventHandler handler = mOtherEvent;
 
                 if (handler != null)
                 {
@@ -59,7 +60,7 @@ namespace quameVik.Device
             string derp;
 
             // Clear values.
-            LuWehNO1l0.Clear();
+            mCapacityInfo.Clear();
 
             if (plistValue == null)
             {
@@ -78,28 +79,28 @@ namespace quameVik.Device
                 switch (derp)
                 {
                     case "TotalDiskCapacity":
-                        LuWehNO1l0[CapacityInfoKey.TotalDiskCapacity] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.TotalDiskCapacity] = Convert.ToInt64(item.Value);
                         break;
                     case "TotalSystemCapacity":
-                        LuWehNO1l0[CapacityInfoKey.TotalSystemCapacity] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.TotalSystemCapacity] = Convert.ToInt64(item.Value);
                         break;
                     case "TotalDataCapacity":
-                        LuWehNO1l0[CapacityInfoKey.TotalDataCapacity] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.TotalDataCapacity] = Convert.ToInt64(item.Value);
                         break;
                     case "TotalSystemAvailable":
-                        LuWehNO1l0[CapacityInfoKey.TotalSystemAvailable] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.TotalSystemAvailable] = Convert.ToInt64(item.Value);
                         break;
                     case "TotalDataAvailable":
-                        LuWehNO1l0[CapacityInfoKey.TotalDataAvailable] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.TotalDataAvailable] = Convert.ToInt64(item.Value);
                         break;
                     case "MobileApplicationUsage":
-                        LuWehNO1l0[CapacityInfoKey.MobileApplicationUsage] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.MobileApplicationUsage] = Convert.ToInt64(item.Value);
                         break;
                     case "AmountDataReserved":
-                        LuWehNO1l0[CapacityInfoKey.AmountDataReserved] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.AmountDataReserved] = Convert.ToInt64(item.Value);
                         break;
                     case "AmountDataAvailable":
-                        LuWehNO1l0[CapacityInfoKey.AmountDataAvailable] = Convert.ToInt64(item.Value);
+                        mCapacityInfo[CapacityInfoKey.AmountDataAvailable] = Convert.ToInt64(item.Value);
                         break;
                 }
             }
@@ -123,16 +124,16 @@ namespace quameVik.Device
 
                 // If no session is open, one is opened just for this call and closed again below.
                 // An already open session is left as it is.
-                if (!cao)
+                if (!mStateFlag)
                 {
                     Connect();
                     StartSession(false);
                     blnRefresh = true;
                 }
 
-                if (cao)
+                if (mStateFlag)
                 {
-                    capacityObj = AMDevicePTR.AMDeviceCopyValue(SSGYx9bhD, Constants.DiskUsage, devKey.ToString());
+                    capacityObj = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, devKey.ToString());
                     // A missing or empty value gives 0. Any exception also gives 0, so 0 alone
                     // does not show whether the read worked.
                     if (!string.IsNullOrEmpty(Convert.ToString(capacityObj)))
@@ -167,26 +168,26 @@ namespace quameVik.Device
             try
             {
                 bool blnStartSession = false;
-                if (!cao)
+                if (!mStateFlag)
                 {
                     Connect();
                     StartSession(false);
                     blnStartSession = true;
                 }
 
-                if (cao)
+                if (mStateFlag)
                 {
                     // The refresh key is requested first and the result is discarded. The
                     // half-second wait comes before the whole domain is read.
                     if (blnRefresh)
                     {
-                        disk = AMDevicePTR.AMDeviceCopyValue(SSGYx9bhD, Constants.DiskUsage, Constants.DiskUsageRefreshKey);
+                        disk = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, Constants.DiskUsageRefreshKey);
                         quameVik.CoreFoundation.Utility.WaitSeconds(0.5);
                     }
 
                     // A null key returns the whole DiskUsage dictionary. This raw object is both
                     // parsed and returned.
-                    disk = AMDevicePTR.AMDeviceCopyValue(SSGYx9bhD, Constants.DiskUsage, null);
+                    disk = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, null);
 
                     RefreshCapacity(disk);
                 }
@@ -269,19 +270,19 @@ namespace quameVik.Device
                 // The file object is set up only when none exists, so repeated calls do nothing
                 // until EndSync clears it. The steps run in order: post the notification, wait,
                 // open the file service, post again, wait, then write the put data.
-                if (dj1eeFCwVd == null)
+                if (mFile == null)
                 {
                     cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                    kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(caq, cfstr, 0);
+                    kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
                     CoreFoundation.CFRelease(cfstr);
                     Thread.Sleep(200);
-                    dj1eeFCwVd = (iPhoneFile)AFCFileInit(Constants.AFCCOMM);
+                    mFile = (iPhoneFile)CallOpenWrite(this, Constants.AFCCOMM);
                     System.Threading.Thread.Sleep(50);
                     cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                    err = (kAMDError)AMDevicePTR.AMDPostNotification(caq, cfstr, 0);
+                    err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
                     CoreFoundation.CFRelease(cfstr);
                     Thread.Sleep(200);
-                    dj1eeFCwVd.WritePutData(40);
+                    mFile.Lock(40);
                 }
             }
             catch (Exception)
@@ -297,15 +298,15 @@ namespace quameVik.Device
 
                 // The notification is posted and the reference cleared even when no file object
                 // was open, so calling this twice is allowed.
-                if (dj1eeFCwVd != null)
+                if (mFile != null)
                 {
-                    dj1eeFCwVd.WriteFinishData();
-                    dj1eeFCwVd.Close();
+                    mFile.Unlock();
+                    mFile.Close();
                 }
 
-                dj1eeFCwVd = null;
+                mFile = null;
                 cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(caq, cfstr, 0);
+                kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
                 CoreFoundation.CFRelease(cfstr);
                 System.Threading.Thread.Sleep(200);
             }
@@ -320,11 +321,11 @@ namespace quameVik.Device
         #region File
         public string[] GetFiles(string path)
         {
-            return GetFiles(NcbeCQvyGQ, path);
+            return GetFiles(mServiceAfcHandle, path);
         }
         public string[] GetFilesByAFC(string path)
         {
-            return GetFiles(B9veRxyKHQ, path);
+            return GetFiles(mAfcHandle, path);
         }
         public string[] GetFiles(IntPtr afcHandle, string path)
         {
@@ -332,11 +333,11 @@ namespace quameVik.Device
         }
         public string[] GetFiles(string path, bool includeDirectory)
         {
-            return GetFiles(NcbeCQvyGQ, path, includeDirectory);
+            return GetFiles(mServiceAfcHandle, path, includeDirectory);
         }
         public string[] GetFilesByAFC(string path, bool includeDirectory)
         {
-            return GetFiles(B9veRxyKHQ, path, includeDirectory);
+            return GetFiles(mAfcHandle, path, includeDirectory);
         }
         public string[] GetFiles(IntPtr afcHandle, string path, bool includeDirectory)
         {
@@ -366,13 +367,13 @@ namespace quameVik.Device
             ArrayList files = new ArrayList();
 
             // Entries are read until the read yields null. That null read is skipped by the filter
-            // below and then ends the loop, so an empty directory gives an empty array. The "/."
-            // and "/.." entries are always dropped.
+            // below and then ends the loop, so an empty directory gives an empty array. The "."
+            // and ".." entries are always dropped.
             while (true)
             {
-                AMDevicePTR.AFCReadDirectory(afcHandle, dirHandle, ref curStr);
+                AMDevicePTR.ReadDirectoryEntry(afcHandle, dirHandle, ref curStr);
 
-                if ((curStr == null) || (curStr == "/..") || (curStr == "/."))
+                if ((curStr == null) || (curStr == "..") || (curStr == "."))
                 {
                 }
                 else
@@ -418,19 +419,19 @@ namespace quameVik.Device
 
         public long FileSize(string path)
         {
-            return FileSize(NcbeCQvyGQ, path);
+            return FileSize(mServiceAfcHandle, path);
         }
         public long FileSizeByAFC(string path)
         {
-            // When TtKNXGhtA is set, the path is prefixed with ApplicationMediaPath and read
-            // through NcbeCQvyGQ instead of B9veRxyKHQ.
-            if (TtKNXGhtA)
+            // When mServiceAvailable is set, the path is prefixed with ApplicationMediaPath and read
+            // through mServiceAfcHandle instead of mAfcHandle.
+            if (mServiceAvailable)
             {
-                return FileSize(NcbeCQvyGQ, Constants.ApplicationMediaPath + path);
+                return FileSize(mServiceAfcHandle, Constants.ApplicationMediaPath + path);
             }
             else
             {
-                return FileSize(B9veRxyKHQ, path);
+                return FileSize(mAfcHandle, path);
             }
         }
         #endregion

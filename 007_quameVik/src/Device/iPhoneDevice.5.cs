@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using ModuleDeclares = pqwb0P001Fwl729qeRA.MobileDeviceNative;
 
 namespace quameVik.Device
 {
@@ -36,7 +37,7 @@ namespace quameVik.Device
 			string value = "";
 			IntPtr data = IntPtr.Zero;
 
-			if (this.LMBwoXUYq)
+			if (this.mInitFlag)
 			{
 				kAMDError result = (kAMDError)ModuleDeclares.AFCFileInfoOpen(afcHandle, pathPtr, ref data);
 				if (result == kAMDError.kAMDSuccess)
@@ -54,18 +55,18 @@ namespace quameVik.Device
 						{
 							break;
 						}
-						// Each pair is stored as key, the letter t, value and a slash;
-						// GetMobilePath strips "/t" pairs when turning such text back into a path.
-						info = info + key + "t" + value + "/";
-						// Only the "." key decides the result; other keys are just collected into
-						// the info text.
-						if (Operators.CompareString(key, ".", false) == 0)
+						// Each pair is stored as key=value; — the form iPhoneFileInfo parses.
+						info = info + key + "=" + value + ";";
+						// Only the st_ifmt key decides the result; other keys are just collected
+						// into the info text. A symbolic link counts as a folder when it opens as
+						// one.
+						if (string.Compare(key, "st_ifmt", true) == 0)
 						{
-							if (Operators.CompareString(value, "DGRIDGR13", false) == 0)
+							if (string.Compare(value, "S_IFDIR", true) == 0)
 							{
 								isDirectory = true;
 							}
-							else if (Operators.CompareString(value, "MIL12", false) != 0)
+							else if (Operators.CompareString(value, "S_IFLNK", false) != 0)
 							{
 								isDirectory = false;
 							}
@@ -104,18 +105,18 @@ namespace quameVik.Device
 						// the string plus its terminator, so a key "a" and value "bc" advance
 						// offset by 2 and then 3. The checked cast throws on overflow instead of
 						// wrapping the address.
-						key = Marshal.PtrToStringAnsi(new IntPtr(checked(data.ToInt32() + offset)));
+						key = Marshal.PtrToStringAnsi(new IntPtr(checked(data.ToInt64() + offset)));
 						offset = checked(offset + (uint)(key.Length + 1));
-						value = Marshal.PtrToStringAnsi(new IntPtr(checked(data.ToInt32() + offset)));
+						value = Marshal.PtrToStringAnsi(new IntPtr(checked(data.ToInt64() + offset)));
 						offset = checked(offset + (uint)(value.Length + 1));
-						info = info + key + "t" + value + "/";
-						if (Operators.CompareString(key, ".", false) == 0)
+						info = info + key + "=" + value + ";";
+						if (string.Compare(key, "st_ifmt", true) == 0)
 						{
-							if (Operators.CompareString(value, "............", false) == 0)
+							if (string.Compare(value, "S_IFDIR", true) == 0)
 							{
 								isDirectory = true;
 							}
-							else if (Operators.CompareString(value, "", false) != 0)
+							else if (Operators.CompareString(value, "S_IFLNK", false) != 0)
 							{
 								isDirectory = false;
 							}
@@ -153,22 +154,22 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteDirectoryByAFC(string path, FileDeleteHandler callback)
 		{
-			if (this.TtKNXGhtA)
+			if (this.mServiceAvailable)
 			{
 				// With this flag set the path gets a leading slash and the other handle is used,
 				// so callers pass paths without it.
-				this.DeleteDirectory(this.NcbeCQvyGQ, "/" + path, true, callback);
+				this.DeleteDirectory(this.mServiceAfcHandle, "/" + path, true, callback);
 			}
 			else
 			{
-				this.DeleteDirectory(this.B9veRxyKHQ, path, true, callback);
+				this.DeleteDirectory(this.mAfcHandle, path, true, callback);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteDirectory(string path)
 		{
-			this.DeleteDirectory(this.NcbeCQvyGQ, path);
+			this.DeleteDirectory(this.mServiceAfcHandle, path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +196,7 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteDirectory(string path, bool recursive)
 		{
-			this.DeleteDirectory(this.NcbeCQvyGQ, path, recursive, null);
+			this.DeleteDirectory(this.mServiceAfcHandle, path, recursive, null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -224,20 +225,20 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteFileByAFC(string path)
 		{
-			if (this.TtKNXGhtA)
+			if (this.mServiceAvailable)
 			{
-				this.DeleteFile(this.NcbeCQvyGQ, "/" + path);
+				this.DeleteFile(this.mServiceAfcHandle, "/" + path);
 			}
 			else
 			{
-				this.DeleteFile(this.B9veRxyKHQ, path);
+				this.DeleteFile(this.mAfcHandle, path);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void DeleteFile(string path)
 		{
-			this.DeleteFile(this.NcbeCQvyGQ, path);
+			this.DeleteFile(this.mServiceAfcHandle, path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -245,7 +246,7 @@ namespace quameVik.Device
 		{
 			// Nothing is sent to the device unless the path exists, and errors from the remove
 			// call are swallowed.
-			if (this.FileExistByAFC(afcHandle, path))
+			if (this.Exists(afcHandle, path))
 			{
 				try
 				{
@@ -274,7 +275,7 @@ namespace quameVik.Device
 			long num = 0L;
 			// Names come back relative to pathOnPhone and are joined with a slash before each
 			// check.
-			string[] files = this.GetDirectoryFiles(pathOnPhone, true);
+			string[] files = this.GetFiles(pathOnPhone, true);
 			for (int k = 0; k < files.Length; k++)
 			{
 				string path = pathOnPhone + "/" + files[k];
@@ -288,7 +289,7 @@ namespace quameVik.Device
 				else
 				{
 					fileCount = checked(fileCount + 1);
-					num = checked(num + GetFileSize(iPhoneFileInfo));
+					num = checked(num + GetFileInfoSize(iPhoneFileInfo));
 				}
 			}
 			return num;
@@ -303,13 +304,13 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CheckFolderByAFC(string strFolder)
 		{
-			this.CheckFolder(strFolder, this.B9veRxyKHQ);
+			this.CheckFolder(strFolder, this.mAfcHandle);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CheckFolder(string strFolder)
 		{
-			this.CheckFolder(strFolder, this.NcbeCQvyGQ);
+			this.CheckFolder(strFolder, this.mServiceAfcHandle);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -318,7 +319,7 @@ namespace quameVik.Device
 			// A folder that already exists returns at once; otherwise each level is checked from
 			// the root down so parents are created before children. For "a/b/c" the checks run on
 			// "/a", "/a/b", "/a/b/c".
-			if (this.FileExistByAFC(hAFC, strFolder))
+			if (this.Exists(hAFC, strFolder))
 			{
 				return;
 			}
@@ -330,7 +331,7 @@ namespace quameVik.Device
 			for (int num = 0; num < ss.Length; num++)
 			{
 				text = text + "/" + ss[num];
-				if (!this.FileExistByAFC(hAFC, text))
+				if (!this.Exists(hAFC, text))
 				{
 					this.CreateDirectory(hAFC, text);
 				}

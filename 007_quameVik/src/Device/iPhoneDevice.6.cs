@@ -40,38 +40,38 @@ namespace quameVik.Device
 			return this.CopyToPhoneByAFC(strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile, ref blnCancel, ref errorType);
 		}
 
-		public bool CopyToPhoneByAFC(string strPathOnPC, string strPathOnPhone, DataTransferEventHandler progressCallback, ref bool blnCancel, ref iPhoneDevice.ErrorType errType)
+		public bool CopyToPhoneByAFC(string strPathOnPC, string strPathOnPhone, DataTransferEventHandler progressCallback, ref bool blnCancel, ref ErrorType errType)
 		{
 			List<string> succeedListFile = null;
 			return this.CopyToPhoneByAFC(strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile, ref blnCancel, ref errType);
 		}
 
-		public bool CopyToPhoneByAFC(string strPathOnPC, string strPathOnPhone, DataTransferEventHandler progressCallback, ref List<string> succeedListFile, ref bool blnCancel, ref iPhoneDevice.ErrorType errType)
+		public bool CopyToPhoneByAFC(string strPathOnPC, string strPathOnPhone, DataTransferEventHandler progressCallback, ref List<string> succeedListFile, ref bool blnCancel, ref ErrorType errType)
 		{
 			bool result = false;
-			if (this.CopyToPhone(this.B9veRxyKHQ, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile))
+			if (this.CopyToPhone(this.mAfcHandle, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile))
 			{
 				return true;
 			}
-			// The temp-folder retry is skipped after a cancel, when TtKNXGhtA is false, or on a
+			// The temp-folder retry is skipped after a cancel, when mServiceAvailable is false, or on a
 			// full disk. errType is never assigned in this method, so only a value passed in by
 			// the caller can trigger the full-disk case.
-			if (blnCancel || !this.TtKNXGhtA || errType == ErrorType.DiskIsFull)
+			if (blnCancel || !this.mServiceAvailable || errType == ErrorType.DiskIsFull)
 			{
 				return result;
 			}
 			string text = "/Private/var/tmp/" + strPathOnPhone;
 			// A leftover copy under /Private/var/tmp is deleted first, and then the direct copy is
 			// tried once more before falling back to writing into tmp itself.
-			if (this.Exists(this.NcbeCQvyGQ, text))
+			if (this.Exists(this.mServiceAfcHandle, text))
 			{
 				this.DeleteFile(text);
-				if (this.CopyToPhone(this.B9veRxyKHQ, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile))
+				if (this.CopyToPhone(this.mAfcHandle, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile))
 				{
 					return true;
 				}
 			}
-			if (this.CopyToPhone(this.NcbeCQvyGQ, strPathOnPC, text, progressCallback, ref succeedListFile))
+			if (this.CopyToPhone(this.mServiceAfcHandle, strPathOnPC, text, progressCallback, ref succeedListFile))
 			{
 				result = true;
 			}
@@ -81,18 +81,18 @@ namespace quameVik.Device
 		public bool CopyToPhone(string fileOnPC, string fileOnPhone)
 		{
 			List<string> FileList = null;
-			return this.CopyToPhone(this.NcbeCQvyGQ, fileOnPC, fileOnPhone, null, ref FileList);
+			return this.CopyToPhone(this.mServiceAfcHandle, fileOnPC, fileOnPhone, null, ref FileList);
 		}
 
 		public bool CopyToPhone(string fileOnPC, string fileOnPhone, DataTransferEventHandler progressCallback)
 		{
 			List<string> FileList = null;
-			return this.CopyToPhone(this.NcbeCQvyGQ, fileOnPC, fileOnPhone, progressCallback, ref FileList);
+			return this.CopyToPhone(this.mServiceAfcHandle, fileOnPC, fileOnPhone, progressCallback, ref FileList);
 		}
 
 		public bool CopyToPhone(string fileOnPC, string fileOnPhone, DataTransferEventHandler progressCallback, ref List<string> FileList)
 		{
-			return this.CopyToPhone(this.NcbeCQvyGQ, fileOnPC, fileOnPhone, progressCallback, ref FileList);
+			return this.CopyToPhone(this.mServiceAfcHandle, fileOnPC, fileOnPhone, progressCallback, ref FileList);
 		}
 
 		public bool CopyToPhone(IntPtr afcHandle, string fileOnPC, string fileOnPhone)
@@ -116,9 +116,9 @@ namespace quameVik.Device
 		private bool CopyToPhone_Helper(IntPtr afcHandle, string fileOnPC, string fileOnPhone, DataTransferEventHandler progressCallback, ref List<string> FileList, ref bool blnCancel)
 		{
 			bool flag = true;
-			// The buffer holds cap + 1 bytes, so each read takes up to that many bytes from the PC
+			// The buffer holds mBufferSize + 1 bytes, so each read takes up to that many bytes from the PC
 			// file.
-			byte[] array = new byte[checked(this.cap + 1)];
+			byte[] array = new byte[checked(this.mBufferSize + 1)];
 			// This takes the file name after the last backslash in the PC path. It is appended
 			// only when fileOnPhone ends with "/", which marks it as a target folder.
 			string fileName = Strings.Mid(fileOnPC, checked(Strings.InStrRev(fileOnPC, "\\", -1, CompareMethod.Binary) + 1));
@@ -307,17 +307,17 @@ namespace quameVik.Device
 		public bool DownFromPhoneByAFC(string fileOnPhone, string fileOnPC, DataTransferEventHandler progressCallback, ref List<string> succeedListFile, ref bool blnCancel)
 		{
 			bool flag = false;
-			if (this.DownFromPhone(this.B9veRxyKHQ, fileOnPhone, fileOnPC, progressCallback, ref succeedListFile))
+			if (this.DownFromPhone(this.mAfcHandle, fileOnPhone, fileOnPC, progressCallback, ref succeedListFile))
 			{
 				return true;
 			}
 			// Download fallback reads the same path under /Private/var/tmp using the other handle.
-			if (blnCancel || !this.TtKNXGhtA)
+			if (blnCancel || !this.mServiceAvailable)
 			{
 				return flag;
 			}
 			string str = "/Private/var/tmp/" + fileOnPhone;
-			if (this.DownFromPhone(this.NcbeCQvyGQ, str, fileOnPC, progressCallback, ref succeedListFile))
+			if (this.DownFromPhone(this.mServiceAfcHandle, str, fileOnPC, progressCallback, ref succeedListFile))
 			{
 				flag = true;
 			}
@@ -327,18 +327,18 @@ namespace quameVik.Device
 		public bool DownFromPhone(string fileOnPhone, string fileOnPC)
 		{
 			List<string> FileList = null;
-			return this.DownFromPhone(this.NcbeCQvyGQ, fileOnPhone, fileOnPC, null, ref FileList);
+			return this.DownFromPhone(this.mServiceAfcHandle, fileOnPhone, fileOnPC, null, ref FileList);
 		}
 
 		public bool DownFromPhone(string fileOnPhone, string fileOnPC, DataTransferEventHandler progressCallback)
 		{
 			List<string> FileList = null;
-			return this.DownFromPhone(this.NcbeCQvyGQ, fileOnPhone, fileOnPC, progressCallback, ref FileList);
+			return this.DownFromPhone(this.mServiceAfcHandle, fileOnPhone, fileOnPC, progressCallback, ref FileList);
 		}
 
 		public bool DownFromPhone(string fileOnPhone, string fileOnPC, DataTransferEventHandler progressCallback, ref List<string> FileList)
 		{
-			return this.DownFromPhone(this.NcbeCQvyGQ, fileOnPhone, fileOnPC, progressCallback, ref FileList);
+			return this.DownFromPhone(this.mServiceAfcHandle, fileOnPhone, fileOnPC, progressCallback, ref FileList);
 		}
 
 		public bool DownFromPhone(IntPtr afcHandle, string fileOnPhone, string fileOnPC)
@@ -356,7 +356,7 @@ namespace quameVik.Device
 		public bool DownFromPhone(IntPtr afcHandle, string fileOnPhone, string fileOnPC, DataTransferEventHandler progressCallback, ref List<string> FileList)
 		{
 			bool flag = false;
-			return this.DownFromPhone_Helper(afcHandle, fileOnPhone, fileOnPC, progressCallback, ref FileList, ref flag);
+			return this.CopyFromPhone(afcHandle, fileOnPhone, fileOnPC, progressCallback, ref FileList, ref flag);
 		}
 	}
 }

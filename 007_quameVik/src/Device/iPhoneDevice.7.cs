@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using MobileDeviceApi = pqwb0P001Fwl729qeRA.MobileDeviceNative;
 
 namespace quameVik.Device
 {
@@ -18,7 +19,7 @@ namespace quameVik.Device
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CopyFromPhone(IntPtr afcHandle, string FilePath, string DestinationFilePath, DataTransferEventHandler transferCallback, ref List<string> OutputFiles, ref bool isCanceled)
         {
-            byte[] data = new byte[this.cap + 1];
+            byte[] data = new byte[this.mBufferSize + 1];
             bool result = true;
             //Remove an old file at the destination before copying.
             if (File.Exists(DestinationFilePath))
@@ -218,13 +219,13 @@ namespace quameVik.Device
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MemoryStream ReadFileFromPhone(string fileOnPhone)
         {
-            return this.ReadFileFromPhone(this.NcbeCQvyGQ, fileOnPhone, null);
+            return this.ReadFileFromPhone(this.mServiceAfcHandle, fileOnPhone, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MemoryStream ReadFileFromPhone(string fileOnPhone, DataTransferEventHandler progressCallback)
         {
-            return this.ReadFileFromPhone(this.NcbeCQvyGQ, fileOnPhone, progressCallback);
+            return this.ReadFileFromPhone(this.mServiceAfcHandle, fileOnPhone, progressCallback);
         }
 
         /// <summary>
@@ -237,7 +238,7 @@ namespace quameVik.Device
         {
             //Init
             iPhoneFileInfo sFileInfo = null;
-            byte[] data = new byte[this.cap + 1];
+            byte[] data = new byte[this.mBufferSize + 1];
             MemoryStream memoryStream = null;
             if (!this.Exists(afcHandle, fileOnPhone))
             {
@@ -329,17 +330,17 @@ namespace quameVik.Device
         public kAMDError CloseMobileConnection(ref int inSocket)
         {
             kAMDError kAMDError;
-            if (this.ZkweqPp3b7.ContainsKey(inSocket))
+            if (this.mAfcConnections.ContainsKey(inSocket))
             {
                 // The handle is passed by ref so the close can update it, and it is written back
                 // before the entry is removed.
-                IntPtr handle = this.ZkweqPp3b7[inSocket];
+                IntPtr handle = this.mAfcConnections[inSocket];
                 this.CloseAFCConnection(ref handle, true);
-                this.ZkweqPp3b7[inSocket] = handle;
-                this.ZkweqPp3b7.Remove(inSocket);
+                this.mAfcConnections[inSocket] = handle;
+                this.mAfcConnections.Remove(inSocket);
             }
             // The service socket is closed even when no file connection was stored for it.
-            kAMDError = this.CloseServiceSocket(ref inSocket);
+            kAMDError = this.StopService(ref inSocket);
             return kAMDError;
         }
 
@@ -354,12 +355,12 @@ namespace quameVik.Device
             kAMDError connectResult = kAMDError.kAMDSuccess;
             try
             {
-                if (!this.NlsgGNlmB)
+                if (!this.mFlagA)
                 {
-                    connectResult = (kAMDError)MobileDeviceApi.AMDeviceConnect(this.SSGYx9bhD);
+                    connectResult = (kAMDError)MobileDeviceApi.AMDeviceConnect(this.mDeviceHandle);
                     if (connectResult == kAMDError.kAMDSuccess)
                     {
-                        this.NlsgGNlmB = true;
+                        this.mFlagA = true;
                     }
                 }
             }
@@ -375,10 +376,10 @@ namespace quameVik.Device
             kAMDError result = kAMDError.kAMDSuccess;
             // The flag is cleared before the native call, so the object counts as disconnected
             // even if that call fails or throws.
-            this.NlsgGNlmB = false;
+            this.mFlagA = false;
             try
             {
-                result = (kAMDError)MobileDeviceApi.AMDeviceDisconnect(this.SSGYx9bhD);
+                result = (kAMDError)MobileDeviceApi.AMDeviceDisconnect(this.mDeviceHandle);
             }
             catch (Exception)
             {
@@ -393,27 +394,27 @@ namespace quameVik.Device
             kAMDError kAMDError = kAMDError.kAMDSuccess;
             try
             {
-                if (!this.cao)
+                if (!this.mStateFlag)
                 {
-                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.SSGYx9bhD);
+                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
                     result = kAMDError;
                     // After a successful pair and validation the session is retried once. If
                     // pairing fails, the original invalid-host error is returned.
                     if (result == kAMDError.kAMDInvalidHostIDError)
                     {
                         //Pair again and retry when the device does not know this host.
-                        if (MobileDeviceApi.AMDevicePair(this.SSGYx9bhD) == 0 && MobileDeviceApi.AMDeviceValidatePairing(this.SSGYx9bhD) == 0)
+                        if (MobileDeviceApi.AMDevicePair(this.mDeviceHandle) == 0 && MobileDeviceApi.AMDeviceValidatePairing(this.mDeviceHandle) == 0)
                         {
-                            kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.SSGYx9bhD);
+                            kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
                             if (kAMDError == kAMDError.kAMDSuccess)
                             {
-                                this.cao = true;
+                                this.mStateFlag = true;
                             }
                         }
                     }
                     else if (result == kAMDError.kAMDSuccess)
                     {
-                        this.cao = true;
+                        this.mStateFlag = true;
                     }
                 }
             }
@@ -429,10 +430,10 @@ namespace quameVik.Device
             kAMDError empty = kAMDError.kAMDSuccess;
             // As with Disconnect, the session flag is cleared whether or not the native stop
             // succeeds.
-            this.cao = false;
+            this.mStateFlag = false;
             try
             {
-                empty = (kAMDError)MobileDeviceApi.AMDeviceStopSession(this.SSGYx9bhD);
+                empty = (kAMDError)MobileDeviceApi.AMDeviceStopSession(this.mDeviceHandle);
             }
             catch (Exception)
             {
@@ -455,7 +456,7 @@ namespace quameVik.Device
                 bool flag2 = false;
                 bool flag3 = false;
                 kAMDError = kAMDError.kAMDSuccess;
-                if (!this.NlsgGNlmB)
+                if (!this.mFlagA)
                 {
                     kAMDError = this.Connect();
                     if (kAMDError != kAMDError.kAMDSuccess)
@@ -465,7 +466,7 @@ namespace quameVik.Device
                     flag2 = true;
                 }
                 bool canEnter = true;
-                if (!this.cao)
+                if (!this.mStateFlag)
                 {
                     kAMDError = this.StartSession(false);
                     if (kAMDError == kAMDError.kAMDSuccess)
@@ -481,7 +482,7 @@ namespace quameVik.Device
                 }
                 if (canEnter)
                 {
-                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceEnterRecovery(this.SSGYx9bhD);
+                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceEnterRecovery(this.mDeviceHandle);
                     if (kAMDError == kAMDError.kAMDSuccess)
                     {
                         flag = true;

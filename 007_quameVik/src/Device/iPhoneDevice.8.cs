@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.FileIO;
+using socket = pqwb0P001Fwl729qeRA.MobileDeviceNative;
 
 namespace quameVik.Device
 {
@@ -27,7 +28,7 @@ namespace quameVik.Device
 			}
 			// The file is parsed only after a successful copy. Otherwise the empty string is
 			// returned.
-			if (DownloadIPhoneFile(fileOnPhone, fileOnPC)) {
+			if (DownFromPhone(fileOnPhone, fileOnPC)) {
 				plist = CoreFoundation.ReadPlist(fileOnPC);
 			}
 			return plist;
@@ -56,7 +57,7 @@ namespace quameVik.Device
 			buffer = IntPtr.Zero;
 			totalReceived = 0;
 
-			if (vCIedij0wX == ConnectMode.USB) {
+			if (mConnectMode == ConnectMode.USB) {
 				bytesReceived = socket.recv(sock, ref lengthOfPacket, 4, 0);
 				if (bytesReceived != 4) {
 					return null;
@@ -89,12 +90,12 @@ namespace quameVik.Device
 					totalReceived += (uint)bytesReceived;
 					// recv may return fewer bytes than asked, so the write position moves forward
 					// by what actually arrived.
-					readByteAddress = new IntPtr(readByteAddress.ToInt32() + bytesReceived);
+					readByteAddress = new IntPtr(readByteAddress.ToInt64() + bytesReceived);
 				}
 			} else {
 				// This is the same 4-byte framing as the USB branch, read through the SSL handle
 				// kept for this socket.
-				bytesReceived = socket.SSL_read((int)a92eQbYykk[sock].SslHandle, ref lengthOfPacket, 4);
+				bytesReceived = OpenSsl.SSL_read((int)mSocketInfos[sock].SecureIOContext, ref lengthOfPacket, 4);
 				if (bytesReceived == 4) {
 					packetLength = socket.ntohl(lengthOfPacket);
 					if (packetLength == 0 || packetLength > int.MaxValue) {
@@ -106,7 +107,7 @@ namespace quameVik.Device
 					}
 					readByteAddress = buffer;
 					while (totalReceived < packetLength) {
-						bytesReceived = socket.SSL_read((int)a92eQbYykk[sock].SslHandle, readByteAddress, (int)(packetLength - totalReceived));
+						bytesReceived = OpenSsl.SSL_read((int)mSocketInfos[sock].SecureIOContext, readByteAddress, (int)(packetLength - totalReceived));
 						if (bytesReceived < 0) {
 							totalReceived = packetLength + 1;
 							break;
@@ -115,7 +116,7 @@ namespace quameVik.Device
 							break;
 						}
 						totalReceived += (uint)bytesReceived;
-						readByteAddress = new IntPtr(readByteAddress.ToInt32() + bytesReceived);
+						readByteAddress = new IntPtr(readByteAddress.ToInt64() + bytesReceived);
 					}
 				}
 			}
@@ -199,15 +200,15 @@ namespace quameVik.Device
 				// expects. Marshal.SizeOf of a uint is 4.
 				bytesLen = socket.htonl((uint)message_length);
 				int32 = Marshal.SizeOf(bytesLen);
-				if (vCIedij0wX == ConnectMode.USB) {
+				if (mConnectMode == ConnectMode.USB) {
 					// The header is sent before the body, and both must go out in full. Because of
 					// short-circuit evaluation, the body is skipped if the header is short.
 					if (socket.send(sock, ref bytesLen, int32, 0) == int32 && socket.send(sock, message_data, message_length, 0) == message_length) {
 						returnCode = true;
 					}
 				} else {
-					if (socket.SSL_write((int)a92eQbYykk[sock].SslHandle, ref bytesLen, int32) == int32) {
-						if (socket.SSL_write((int)a92eQbYykk[sock].SslHandle, message_data, message_length) == message_length) {
+					if (OpenSsl.SSL_write((int)mSocketInfos[sock].SecureIOContext, ref bytesLen, int32) == int32) {
+						if (OpenSsl.SSL_write((int)mSocketInfos[sock].SecureIOContext, message_data, message_length) == message_length) {
 							returnCode = true;
 						}
 					}
@@ -227,14 +228,14 @@ namespace quameVik.Device
 			quameVik.CoreFoundation.FileSharingPackageInfo package;
 			EventHandler<InstallApplicationCompletedEventArgs> handler;
 
-			if (cau == null) {
+			if (mFileSharingPackages == null) {
 				return false;
 			}
 			package = PackageInfoReader.GetPackageInfo(cfbLocation);
 			// The indexer replaces any existing entry with the same identifier, so reinstalling an
 			// app updates its record instead of failing.
-			cau[package.Identifier] = package;
-			handler = caz;
+			mFileSharingPackages[package.Identifier] = package;
+			handler = InstallApplicationSucceedEvent;
 			if (handler != null) {
 				handler.Invoke(this, new InstallApplicationCompletedEventArgs(true, Identifier, package));
 			}
@@ -249,14 +250,14 @@ namespace quameVik.Device
 		{
 			EventHandler<UninstallApplicationCompletedEventArgs> handler;
 
-			if (cau == null) {
+			if (mFileSharingPackages == null) {
 				return false;
 			}
 			// The uninstall event is raised even when the identifier was not in the list.
-			if (cau.ContainsKey(identifier)) {
-				cau.Remove(identifier);
+			if (mFileSharingPackages.ContainsKey(identifier)) {
+				mFileSharingPackages.Remove(identifier);
 			}
-			handler = B8ye5XMDpC;
+			handler = UninstallApplicationSucceedEvent;
 			if (handler != null) {
 				handler.Invoke(this, new UninstallApplicationCompletedEventArgs(identifier));
 			}
@@ -279,7 +280,7 @@ namespace quameVik.Device
 			string zId;
 			IEnumerator tempEnum;
 
-			if (!ConnetedToHub(HUB_SERVER_SBSERVICES, ref sock, false)) {
+			if (!StartService(HUB_SERVER_SBSERVICES, ref sock, false)) {
 				return null;
 			}
 			result = new Dictionary<object, object>();
@@ -356,7 +357,7 @@ namespace quameVik.Device
 				}
 			}
 			// The hub connection is closed even when the Browse request could not be sent.
-			CloseHub(ref sock);
+			StopService(ref sock);
 			return result;
 		}
 	}

@@ -50,7 +50,7 @@ namespace quameVik.Device
                             // The same string is parsed as an ApplicationType name. A value that
                             // is not a member name throws here and is swallowed, so
                             // ApplicationType keeps its default while PackageType is still set.
-                            info.ApplicationType = (ApplicationType)Conversions.ToInteger(Enum.Parse(Type.GetTypeFromHandle(k.XOsNoy0uo57juC6XhY2.v4N4AnKhnBDFZ(33554981)), str));
+                            info.ApplicationType = (ApplicationType)Conversions.ToInteger(Enum.Parse(typeof(ApplicationType), str));
                         }
                         catch (Exception exception)
                         {
@@ -64,7 +64,7 @@ namespace quameVik.Device
                         object objectValue = RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(value, new object[] { f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(238140) }, null));
                         // The value is used only when its runtime type matches exactly. Any other
                         // type leaves Version empty, so the fallback below gets its turn.
-                        if (objectValue != null && objectValue.GetType() == Type.GetTypeFromHandle(k.XOsNoy0uo57juC6XhY2.v4N4AnKhnBDFZ(16777219)))
+                        if (objectValue != null && objectValue.GetType() == typeof(string))
                         {
                             info.Version = Conversions.ToString(objectValue);
                         }
@@ -138,7 +138,7 @@ namespace quameVik.Device
                         // For this type the value is read through its count and its first element.
                         // A count of 2 maps to iPhoneAndiPad. A count of 1 whose only element is 2
                         // maps to iPad. Every other case, including an empty list, maps to iPhone.
-                        if (objectValue2.GetType() == Type.GetTypeFromHandle(k.XOsNoy0uo57juC6XhY2.v4N4AnKhnBDFZ(16777525)))
+                        if (objectValue2.GetType() == typeof(object[]))
                         {
                             if (Operators.ConditionalCompareObjectEqual(NewLateBinding.LateGet(objectValue2, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239214), new object[0], null, null, null), 2, false))
                             {
@@ -154,7 +154,7 @@ namespace quameVik.Device
                                 info.UIDeviceFamily = UIDeviceFamily.iPhone;
                             }
                         }
-                        else if (objectValue2.GetType() == Type.GetTypeFromHandle(k.XOsNoy0uo57juC6XhY2.v4N4AnKhnBDFZ(33554979)))
+                        else if (objectValue2.GetType() == typeof(int))
                         {
                             // A value of this type is cast straight to the enum, so numbers
                             // outside the defined members pass through unchecked.
@@ -237,26 +237,26 @@ namespace quameVik.Device
             {
                 return;
             }
-            if (fNFOgvxkj10j2olgWkEx(info) || KoAI57xkvXA9GIsZupAT(info) != ApplicationType.User)
+            if (GetHasLoadiTunesMetadata(info) || GetApplicationType(info) != ApplicationType.User)
             {
                 return;
             }
 
             // A zero handle means no file-sharing connection could be opened. In that case the
             // method skips straight to setting the loaded flag.
-            IntPtr ptr = GetAfcByFileSharing((string)y3KjuFxkKBRTPrJqTOh3(info), HouseArrestType.Internal);
+            IntPtr ptr = GetAfcByFileSharing((string)GetPackageIdentifier(info), HouseArrestType.Internal);
             if (ptr != IntPtr.Zero)
             {
                 string str2 = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239462);
-                if (wX3CxWxYtpDsCPSiXjH9(this, ptr, str2))
+                if (CallExists(this, ptr, str2))
                 {
                     string str = Folder.GetTempFilePath();
                     // The copy result and the file's existence are both checked before parsing, so
                     // an empty or failed copy never reaches the parser.
-                    if (sRvDbsxkNRlc39k9xjNU(this, ptr, str2, str) && File.Exists(str))
+                    if (CallDownFromPhoneOnHandle(this, ptr, str2, str) && File.Exists(str))
                     {
                         Dictionary<object, object> dictInfoData = (Dictionary<object, object>)CoreFoundation.ManagedPropertyListFromXMLData(str);
-                        bool readItemId = iwoSDZxWngJCTEQ6KyxK();
+                        bool readItemId = true;
                         // The item id comes from the first of two keys that is present. When
                         // neither key exists, the id from the app list is kept.
                         if (readItemId)
@@ -279,7 +279,7 @@ namespace quameVik.Device
 
                         if (!readItemId || dictInfoData.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239572)))
                         {
-                            kenul7xkVPBXOG13jUB1(info, cbm(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239590)]));
+                            SetPackageAppleId(info, RuntimeHelpers.GetObjectValue(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239590)]));
                         }
                         else if (dictInfoData.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239608)))
                         {
@@ -291,21 +291,21 @@ namespace quameVik.Device
                                 Dictionary<object, object> dictionary2 = (Dictionary<object, object>)dictionary[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239778)];
                                 if (dictionary2.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239804)))
                                 {
-                                    kenul7xkVPBXOG13jUB1(info, cbm(dictionary2[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239822)]));
+                                    SetPackageAppleId(info, RuntimeHelpers.GetObjectValue(dictionary2[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239822)]));
                                 }
                             }
                         }
 
                         if (dictInfoData.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239840)))
                         {
-                            QyYjU6xky2d0s3L24wvo(info, Conversions.ToString(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239846)]));
+                            SetPackageStoreId(info, Conversions.ToString(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239846)]));
                         }
                         if (dictInfoData.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239852)))
                         {
                             // The value goes through a string before the integer conversion, so
                             // both numeric and text forms are accepted. Text that is not numeric
                             // throws here.
-                            qyOx6RxkFL955XJ0Doo5(info, Conversions.ToInteger(Conversions.ToString(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239922)])));
+                            SetPackageVersionId(info, Conversions.ToInteger(Conversions.ToString(dictInfoData[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(239922)])));
                         }
                     }
 
@@ -313,11 +313,11 @@ namespace quameVik.Device
                     // is passed to the handler and then cleared, so it never reaches the caller.
                     try
                     {
-                        cbz(str);
+                        CallFileDelete(str);
                     }
                     catch (Exception exception)
                     {
-                        kbZDUKxWtZnKYJ7dTBKe(exception);
+                        ProjectData.SetProjectError(exception);
                         ProjectData.ClearProjectError();
                     }
                 }

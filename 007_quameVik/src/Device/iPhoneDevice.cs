@@ -1,5 +1,4 @@
 using quameVik.CoreFoundation;
-using quameVik.Device.Restore;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections.Generic;
@@ -34,7 +33,7 @@ namespace quameVik.Device
 
         private PHBDeviceColorVariation mColorVariation;
 
-        private int mSocketA;
+        private int mBufferSize;
 
         private int mSocketB;
 
@@ -66,13 +65,13 @@ namespace quameVik.Device
 
         private ATHostMessage mATHostMessage;
 
-        private Dictionary<int, GVg4kWxakrCkhbswJp3.c26wvXx2qtxGIJiKpjg> mSocketInfos;
+        private Dictionary<int, ServiceInfo> mSocketInfos;
 
         private Dictionary<int, IntPtr> mAfcConnections;
 
         private Dictionary<string, FileSharingPackageInfo> mFileSharingPackages;
 
-        private Dictionary<HouseArrestType, B3DV33xsolpsM2LA4Mk.adxAxIxSGP55N2C2ym9> mHouseArrestClients;
+        private Dictionary<HouseArrestType, AfcInfo> mHouseArrestClients;
 
         private bool mFlagD;
 
@@ -94,7 +93,7 @@ namespace quameVik.Device
 
         private object mSyncObject;
 
-        private j.bb mNotificationCallback;
+        private DeviceEventSink mNotificationCallback;
 
         private iPhonePath mPath;
 
@@ -186,7 +185,8 @@ namespace quameVik.Device
             mInitFlag = initFlag;
             mInitOption = initOption;
             mConnectMode = mode;
-            pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.OC6sR15nK(mDeviceHandle);
+            mFlagD = false;
+            pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceRetain(mDeviceHandle);
             ConnectDevice();
         }
 
@@ -196,22 +196,22 @@ namespace quameVik.Device
             bool isMatched = false;
             // Appending an empty string turns a null result into an empty string, so later length
             // checks and ToLower calls never see null.
-            mDeviceName = Conversions.ToString(cbm(GetDeviceValue(DeviceInfoKey.DeviceName))) + "";
+            mDeviceName = Conversions.ToString(RuntimeHelpers.GetObjectValue(GetDeviceValue(DeviceInfoKey.DeviceName))) + "";
             mProductVersion = Conversions.ToString(GetDeviceValue(DeviceInfoKey.ProductVersion)) + "";
-            mProductType = Conversions.ToString(cbm(GetDeviceValue(DeviceInfoKey.ProductType))) + "";
+            mProductType = Conversions.ToString(RuntimeHelpers.GetObjectValue(GetDeviceValue(DeviceInfoKey.ProductType))) + "";
             mSerialNumber = Conversions.ToString(GetDeviceValue(DeviceInfoKey.SerialNumber)) + "";
-            mPartitionType = Conversions.ToString(H6oMkWxWRGCX1nkRlSbi(cbm(Lv8i0VxW8A3acWgowOeb(this, DeviceInfoKey.PartitionType)), ""));
+            mPartitionType = Conversions.ToString(CallConcatenateObject(RuntimeHelpers.GetObjectValue(GetDeviceValue(DeviceInfoKey.PartitionType)), ""));
             // The version number is computed only when a version string was read; otherwise it
             // stays at its previous value, 0 on a fresh object.
-            if (Tfg3k9xWUbqkIXMUvLdD(mProductVersion) > 0)
+            if (Microsoft.VisualBasic.Strings.Len(mProductVersion) > 0)
             {
                 // After one substring is removed, the text is padded on the right with '0' to at
                 // least 3 characters and its first 3 are taken before conversion.
-                mVersionNumber = A5cmZcxWiFaFdwMQ4scO(BFBjQfxW1qwpI4Y7kIkk(Mf1PfxxWZStYWHF4YnJ3(mProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233874), ""), 3, '0'), 0, 3));
+                mVersionNumber = CallToInteger(mProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233874), "").PadRight(3, '0').Substring(0, 3));
             }
-            if (Tfg3k9xWUbqkIXMUvLdD(mProductType) > 0)
+            if (Microsoft.VisualBasic.Strings.Len(mProductType) > 0)
             {
-                if (JE9cr2xWXyH7v8lwCW4I(mProductType.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233880)))
+                if (string.Compare(mProductType.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233880), false) == 0)
                 {
                     isMatched = true;
                 }
@@ -244,7 +244,7 @@ namespace quameVik.Device
             }
             try
             {
-                pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.KZ1U370K0(afcHandle);
+                pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionClose(afcHandle);
                 if (blnInclude)
                 {
                     int num = 0;
@@ -284,7 +284,7 @@ namespace quameVik.Device
             IntPtr intPtr = IntPtr.Zero;
             try
             {
-                kAMDError kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.d28WfGTny(inSocket, 0u, ref intPtr);
+                kAMDError kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionOpen(inSocket, 0u, ref intPtr);
                 if (kAMDError == quameVik.Device.kAMDError.kAMDSuccess)
                 {
                     if (mConnectMode == quameVik.Device.ConnectMode.WIFI)
@@ -292,7 +292,7 @@ namespace quameVik.Device
                         // Over wireless the new channel gets extra setup from the socket's stored
                         // info; this throws if the socket was never added to mSocketInfos, and the
                         // catch then returns the handle already obtained without recording it.
-                        int num = pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.EnhdwooWe(intPtr, Vp3mIIxWbJuulZJmQqJ7(mSocketInfos[inSocket].Jk0xBQwci));
+                        int num = pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionSetSecureContext(intPtr, new IntPtr(mSocketInfos[inSocket].SecureIOContext));
                     }
                     if (blnInclude)
                     {
@@ -317,7 +317,7 @@ namespace quameVik.Device
             {
                 return;
             }
-            if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233892), ref mServiceSocket, false))
+            if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233892), ref mServiceSocket, false))
             {
                 mServiceAvailable = true;
                 mServiceState = 1;
@@ -331,7 +331,7 @@ namespace quameVik.Device
             {
                 return;
             }
-            Image image = (Image)cbn(this, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233924));
+            Image image = GetIconPNGData(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233924));
             if (image == null)
             {
                 mServiceState = 0;
@@ -340,7 +340,7 @@ namespace quameVik.Device
             {
                 // The state stays -1 while the image step runs, then becomes 1 once it finishes.
                 mServiceState = -1;
-                tDk6w7xWoHBF51yrSTJF(image);
+                image.Dispose();
                 mServiceState = 1;
             }
         }
@@ -352,7 +352,7 @@ namespace quameVik.Device
             {
                 return;
             }
-            if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233960), ref mAfcSocket, false))
+            if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233960), ref mAfcSocket, false))
             {
                 mAfcHandle = OpenAFCConnection(mAfcSocket, true);
             }
@@ -383,19 +383,19 @@ namespace quameVik.Device
                     {
                         return result;
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.rCVcGivuB(mDeviceHandle);
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceIsPaired(mDeviceHandle);
                     // The follow-up call runs only when this check succeeds; a non-success here is
                     // not treated as a failure and the flow goes on to the next step.
                     if (kAMDError == kAMDError.kAMDSuccess)
                     {
-                        kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.Gg3kYFsut(mDeviceHandle);
+                        kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDevicePair(mDeviceHandle);
                         if (kAMDError != kAMDError.kAMDSuccess)
                         {
                             mConnectSuccessed = false;
                             break;
                         }
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.cdf(mDeviceHandle);
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceValidatePairing(mDeviceHandle);
                     if (kAMDError != kAMDError.kAMDSuccess)
                     {
                         mConnectSuccessed = false;
@@ -408,11 +408,11 @@ namespace quameVik.Device
                     }
                     if (mConnectMode == quameVik.Device.ConnectMode.WIFI)
                     {
-                        mWifiThread = new Thread(WqYflQPsF);
+                        mWifiThread = new Thread(KeepAliveLoop);
                         mWifiThread.IsBackground = true;
                         mWifiThread.Start();
                     }
-                    DM9YlqxW6vOOXxlOx9Yq(this);
+                    OpenServiceConnection();
                     OpenAfcService();
                     // Only one retry is made: if the AFC service socket still did not open on the
                     // second pass, the code goes on to load device info without it.
@@ -427,14 +427,15 @@ namespace quameVik.Device
                         continue;
                     }
                     LoadDeviceInfo();
-                    if (cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233990), ref mNotificationSocket, false))
+                    if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233990), ref mNotificationSocket, false))
                     {
-                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.LS5jHRqCT(mNotificationSocket, CoreFoundation.StringToCFString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234064)));
-                        mNotificationCallback = new j.bb(gsVrriyTx);
-                        pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.rh2vuqjB6(mNotificationSocket, mNotificationCallback, IntPtr.Zero);
+                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDObserveNotification(mNotificationSocket, CoreFoundation.StringToCFString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234064)));
+                        mNotificationCallback = new DeviceEventSink(RaiseOnSyncCancelEvent);
+                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDListenForNotifications(mNotificationSocket, mNotificationCallback, IntPtr.Zero);
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.sBASJpC1R();
+                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMSInitialize();
                     mIsInfoLoaded = true;
+                    mConnectSuccessed = true;
                     result = true;
                     // The session only needs to be open while info and services are being set up;
                     // it is stopped before the shared Disconnect below.

@@ -15,7 +15,7 @@ namespace quameVik.Device
             // Only a package of the type compared here, whose path passes the check, is unpacked
             // again; any other call relies on the staging folder the caller already filled. The
             // stagingPath argument is overwritten in that case.
-            if ((Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240768), false) == 0) && Zdgqw4xkt2YBSyE2eKwZ(packagePath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240780)))
+            if ((Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240768), false) == 0) && CallZipContains(packagePath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240780)))
             {
                 if (installCallback != null)
                 {
@@ -46,7 +46,7 @@ namespace quameVik.Device
             {
                 return;
             }
-            // plistPath stays empty when no app folder holds the looked-for file; read_from_plist
+            // plistPath stays empty when no app folder holds the looked-for file; CallReadPlist
             // then gets an empty path and the key check below decides whether to go on.
             string plistPath = "";
             if (Directory.Exists(stagingPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(240906)))
@@ -63,7 +63,7 @@ namespace quameVik.Device
                     }
                 }
             }
-            Dictionary<object, object> info = (Dictionary<object, object>) this.read_from_plist(plistPath);
+            Dictionary<object, object> info = (Dictionary<object, object>) CallReadPlist(plistPath);
             if (!info.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241012)))
             {
                 return;
@@ -71,10 +71,10 @@ namespace quameVik.Device
             string bundleId = Conversions.ToString(info[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241052)]);
             // The file-sharing connection is asked for twice, since the first request can return a
             // null handle; after two failures the restore is silently skipped.
-            IntPtr afc = base.GetAfcByFileSharing(bundleId, HouseArrestType.Internal);
+            IntPtr afc = this.GetAfcByFileSharing(bundleId, HouseArrestType.Internal);
             if (afc == IntPtr.Zero)
             {
-                afc = base.GetAfcByFileSharing(bundleId, HouseArrestType.Internal);
+                afc = this.GetAfcByFileSharing(bundleId, HouseArrestType.Internal);
             }
             if (afc == IntPtr.Zero)
             {
@@ -99,7 +99,7 @@ namespace quameVik.Device
             }
             // The handle was opened in this method, so it is closed here on every path that
             // reaches this point.
-            base.CloseAFCConnection(ref afc, true);
+            this.CloseAFCConnection(ref afc, true);
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace quameVik.Device
             bool succeeded = false;
             string remoteDir = "";
 
-            string packageType = (string) xP9le2xYk4sXXgDmRYnd(NKP5E9xkCbZJEDvcJHOC(inPackagePath));
+            string packageType = ((string) CallGetExtension(inPackagePath)).ToLower();
             // These two package types are unpacked locally first, and the first matching folder
             // inside becomes the package that is sent to the device.
             if ((Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241292), false) == 0) || (Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241304), false) == 0))
@@ -130,7 +130,7 @@ namespace quameVik.Device
                     installCallback(this, new InstallApplicationEventArgs(InstallapplicationProgress.OnUnzip));
                 }
                 stagingPath = Folder.PublicStaging + Path.GetFileName(inPackagePath);
-                if (this.UnzipFileToLocal(inPackagePath, stagingPath) == -1)
+                if (CallUnzip(inPackagePath, stagingPath) == -1)
                 {
                     if (installCallback != null)
                     {
@@ -149,7 +149,7 @@ namespace quameVik.Device
                 }
                 // If several folders match, only the first one returned is installed.
                 inPackagePath = strPath[0];
-                KMa8Qvy3V(inPackagePath, stagingPath);
+                MovePlistReferencedItems(inPackagePath, stagingPath);
             }
             else if ((Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241412), false) != 0) && (Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241424), false) != 0))
             {
@@ -166,11 +166,11 @@ namespace quameVik.Device
             }
             // An existing service connection and handle are reused when present. Only a connection
             // opened here is marked as owned and closed after the transfer.
-            connection = rNQeLp35PF;
-            inAFC = B9veRxyKHQ;
+            connection = mAfcSocket;
+            inAFC = mAfcHandle;
             if (connection <= 0)
             {
-                if (!cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241456), ref connection, false))
+                if (!StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241456), ref connection, false))
                 {
                     if (installCallback != null)
                     {
@@ -178,7 +178,7 @@ namespace quameVik.Device
                     }
                     return false;
                 }
-                if (pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.d28WfGTny(connection, 0u, ref inAFC) != 0)
+                if (pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionOpen(connection, 0u, ref inAFC) != 0)
                 {
                     if (installCallback != null)
                     {
@@ -194,13 +194,13 @@ namespace quameVik.Device
             }
 
             remoteDir = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241530);
-            if (!this.IsDirectoryExist(inAFC, remoteDir))
+            if (!this.IsDirectory(inAFC, remoteDir))
             {
                 this.CreateDirectory(inAFC, remoteDir);
             }
             // A fresh GUID in the remote name keeps repeated or parallel uploads of the same
             // package from overwriting each other.
-            remotePath = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241562), remoteDir, Guid.NewGuid().ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241592)), NKP5E9xkCbZJEDvcJHOC(inPackagePath));
+            remotePath = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241562), remoteDir, Guid.NewGuid().ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241592)), CallGetExtension(inPackagePath));
             copied = false;
 
             if (Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241598), false) == 0)
@@ -208,7 +208,7 @@ namespace quameVik.Device
                 // On the listed conditions the package is unpacked directly onto the device. A
                 // result of 1 means it was unpacked, and 0 means it should be sent as one file
                 // instead. Any other result leaves copied false.
-                if (this.Jailbreaked || this.is_releasedebug() || this.IsIPAFile(inPackagePath))
+                if (this.Jailbreaked || this.is_releasedebug() || this.ValidatePackage(inPackagePath))
                 {
                     int unzipResult = this.UnzipFileToPhone(inAFC, inPackagePath, remotePath, transferCallback, false);
                     if (unzipResult == 1)
@@ -219,7 +219,7 @@ namespace quameVik.Device
                     {
                         // The fallback copy gets a new GUID path, so leftovers from the partial
                         // unpack cannot mix with the copied file.
-                        remotePath = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241610), remoteDir, Guid.NewGuid().ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241640)), NKP5E9xkCbZJEDvcJHOC(inPackagePath));
+                        remotePath = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241610), remoteDir, Guid.NewGuid().ToString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241640)), CallGetExtension(inPackagePath));
                         copied = this.CopyToPhone(inAFC, inPackagePath, remotePath, transferCallback);
                     }
                 }
@@ -237,9 +237,9 @@ namespace quameVik.Device
             // service connection below.
             if (ownConnection)
             {
-                IntPtr afcHandle = i8Svwxxkagnc8gLZEXZx(this);
+                IntPtr afcHandle = CallGetAfcHandle(this);
                 this.CloseAFCConnection(ref afcHandle, true);
-                KWma5u8sP(ref connection);
+                StopService(ref connection);
             }
 
             if (!copied)
@@ -262,7 +262,7 @@ namespace quameVik.Device
                     installCallback(this, new InstallApplicationEventArgs(InstallapplicationProgress.OnInstall));
                 }
                 int installConnection = 0;
-                if (!cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241668), ref installConnection, false))
+                if (!StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241668), ref installConnection, false))
                 {
                     if (installCallback != null)
                     {
@@ -282,7 +282,7 @@ namespace quameVik.Device
                 }
                 try
                 {
-                    error = (kAMDError) pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.ZTsfsjJmR(installConnection, TO0bu2xYFMiI0tjFWlH7(ccf(remotePath)), requestOptionsRef, IntPtr.Zero, IntPtr.Zero);
+                    error = (kAMDError) pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceInstallApplication(installConnection, CallStringToCFString(CallGetFileName(remotePath)), requestOptionsRef, IntPtr.Zero, IntPtr.Zero);
                     // The options object is released only after the install call returns normally.
                     // If the call throws, it is not released.
                     if (requestOptionsRef != IntPtr.Zero)
@@ -303,7 +303,7 @@ namespace quameVik.Device
                     error = kAMDError.kAMDUndefinedError;
                     ProjectData.ClearProjectError();
                 }
-                KWma5u8sP(ref installConnection);
+                StopService(ref installConnection);
                 // The data restore runs whether or not the install succeeded. Its own failures do
                 // not change the result of this method.
                 if (Operators.CompareString(packageType, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241824), false) != 0)
@@ -359,7 +359,7 @@ namespace quameVik.Device
             int connection = 0;
             bool flag = false;
             IntPtr options = IntPtr.Zero;
-            if (!cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241836), ref connection, false))
+            if (!StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241836), ref connection, false))
             {
                 return flag;
             }
@@ -367,7 +367,7 @@ namespace quameVik.Device
             try
             {
                 // The same null pointer is passed for all three optional arguments.
-                error = (kAMDError) pqwb0P001Fwl729qeRA.xwHSLE0xT7xNYRN1iB4.pRriVE4Xu(connection, CoreFoundation.StringToCFString(inBundleIdentifier), options, options, options);
+                error = (kAMDError) pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceUninstallApplication(connection, CoreFoundation.StringToCFString(inBundleIdentifier), options, options, options);
             }
             catch (Exception exception)
             {
@@ -375,12 +375,12 @@ namespace quameVik.Device
                 LastErrMsg = error.ToString();
                 ProjectData.ClearProjectError();
             }
-            KWma5u8sP(ref connection);
+            StopService(ref connection);
             if (error == kAMDError.kAMDSuccess)
             {
                 flag = true;
                 // Local follow-up for the bundle runs only after a confirmed uninstall.
-                UA3QyT2ba(inBundleIdentifier);
+                RemovePackageInfo(inBundleIdentifier);
                 return flag;
             }
             LastErrMsg = error.ToString();
@@ -406,7 +406,7 @@ namespace quameVik.Device
         {
             bool flag = false;
             int connection = 0;
-            if (!cbf(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241910), ref connection, false))
+            if (!StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(241910), ref connection, false))
             {
                 return flag;
             }
@@ -441,7 +441,7 @@ namespace quameVik.Device
                 dictionary2.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(242114), bundleId);
                 dictionary2.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(242160), dictionary);
                 dictionary2.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(242190), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(242208));
-                if (this.send_message(connection, dictionary2))
+                if (this.send_message_managed(connection, dictionary2))
                 {
                     IDictionary<object, object> response = null;
                     do
@@ -493,7 +493,7 @@ namespace quameVik.Device
                 flag = false;
                 ProjectData.ClearProjectError();
             }
-            KWma5u8sP(ref connection);
+            StopService(ref connection);
             // On any failure the device-side archive for this bundle is deleted, so a half-written
             // archive is not left behind.
             if (!flag)

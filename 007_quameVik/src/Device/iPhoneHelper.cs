@@ -16,6 +16,11 @@ namespace quameVik.Device
 			lmlVqGxp978J5890DU76(this);
 		}
 
+		// The obfuscator's form of the base (object) constructor call: nothing more to do.
+		private static void lmlVqGxp978J5890DU76(object a)
+		{
+		}
+
 		public static global::System.TimeSpan TimeZone
 		{
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

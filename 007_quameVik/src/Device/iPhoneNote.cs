@@ -43,7 +43,7 @@ namespace quameVik.Device {
         // The list is cleared before reading, so a failed read leaves it empty rather than stale.
         m_Notes.Clear();
         //获取备忘录
-        recveMessageArray = GetBase(this.DomainName, this.EntityNames);
+        recveMessageArray = GetSyncData(this.DomainName, this.EntityNames);
 
         //关闭同步
         mDevice.CloseMobileSync();
@@ -326,25 +326,25 @@ namespace quameVik.Device {
       if (listNote.Count == 0) { return true; }
       // The session is opened here only if none is active, and isNeedClose records that this call
       // owns it and must close it.
-      if (mDevice.MobileSyncAnchor <= 0) {
+      if (mDevice.MobileSyncSocket <= 0) {
         isNeedClose = true;
         // 启动同步 
         mDevice.StartMobileSync(100);
       }
 
-      if (mDevice.MobileSyncAnchor <= 0) { return false; }
-      int dbAnchor = mDevice.MobileSyncAnchor;
+      if (mDevice.MobileSyncSocket <= 0) { return false; }
+      int dbAnchor = mDevice.MobileSyncSocket;
 
       // These device calls prepare the notes domain in this fixed order before changes are sent,
       // and AppCfgFinish ends the exchange afterwards.
-      mDevice.readyPathogram(dbAnchor, DomainName);
-      mDevice.create_path_recode(dbAnchor, DomainName);
-      mDevice.create_path_table(dbAnchor, DomainName);
-      mDevice.insert_table(dbAnchor, DomainName);
+      mDevice.SyncDataClass(dbAnchor, DomainName);
+      mDevice.SendDataClassRequest(dbAnchor, DomainName);
+      mDevice.SendDataClassMessage(dbAnchor, DomainName);
+      mDevice.SendAllChangesComplete(dbAnchor, DomainName);
 
       SendNoteApplyChanges(dbAnchor, listNote);
 
-      mDevice.AppCfgFinish(dbAnchor, DomainName);
+      mDevice.SendOperationComplete(dbAnchor, DomainName);
 
       // 设备端修改同步列表
       List<Note> _listAdd = new List<Note>();

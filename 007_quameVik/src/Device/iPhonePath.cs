@@ -11,6 +11,18 @@ namespace quameVik.Device
 		private bool iPhoneCodeJailBroken;
 		private bool udid;
 
+		/// <summary>
+		/// Keeps the device's version number, whether it is jailbroken and the product-type match
+		/// the device found when it connected.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public iPhonePath(int version, bool jailBroken, bool isMatched)
+		{
+			this.iPhoneCodeVersion = version;
+			this.iPhoneCodeJailBroken = jailBroken;
+			this.udid = isMatched;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string CheckPath(string iPath)
 		{

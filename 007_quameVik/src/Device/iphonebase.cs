@@ -116,7 +116,7 @@ namespace quameVik.Device
         internal object[] GetSyncData(string dataClass, List<object> listEntityNamesKey)
         {
             bool flag = false;
-            int num = this.mDevice.OOJeb7GNM9;
+            int num = this.mDevice.MobileSyncSocket;
             List<object> list = new List<object>();
             // Only the text after the last dot of DomainName is passed on. If DomainName has no
             // non-empty part, the array is empty and the indexing throws.
@@ -124,14 +124,14 @@ namespace quameVik.Device
             {
                 '.'
             }, StringSplitOptions.RemoveEmptyEntries);
-            this.mDevice.UtOk1NH3v(array[checked(array.Length - 1)]);
+            this.mDevice.DisableDeviceOption(array[checked(array.Length - 1)]);
             // A value of zero or less means no session is open. The flag records that this call
             // opened one, so that only this call closes it.
-            if (this.mDevice.OOJeb7GNM9 <= 0)
+            if (this.mDevice.MobileSyncSocket <= 0)
             {
                 flag = true;
                 this.mDevice.StartMobileSync(100);
-                num = this.mDevice.OOJeb7GNM9;
+                num = this.mDevice.MobileSyncSocket;
             }
             if (num <= 0)
             {
@@ -140,7 +140,7 @@ namespace quameVik.Device
             // In the reply, element 0 is a status and element 2 is a sync type. The first status
             // marks the class as syncable. For the second status, the sync type decides the
             // result. Any other reply leaves CanSync unchanged.
-            object response = RuntimeHelpers.GetObjectValue(this.mDevice.Z7XArDsKo(num, dataClass));
+            object response = RuntimeHelpers.GetObjectValue(this.mDevice.SyncDataClass(num, dataClass));
             try
             {
                 string status = Conversions.ToString(NewLateBinding.LateIndexGet(response, new object[] { 0 }, null));
@@ -166,10 +166,10 @@ namespace quameVik.Device
             }
             // The first two calls supply the two returned elements, in this order. The last two
             // calls run only for their effect and have to come after the reads.
-            list.Add(RuntimeHelpers.GetObjectValue(this.mDevice.cbk(num, dataClass)));
-            list.Add(this.mDevice.NLMJSQITx(num, dataClass));
-            this.mDevice.y5eOLtDdu(num, dataClass);
-            this.mDevice.P731qKkXR(num, dataClass, listEntityNamesKey);
+            list.Add(RuntimeHelpers.GetObjectValue(this.mDevice.SendDataClassRequest(num, dataClass)));
+            list.Add(this.mDevice.SendDataClassMessage(num, dataClass));
+            this.mDevice.SendAllChangesComplete(num, dataClass);
+            this.mDevice.FinishSyncDataClass(num, dataClass, listEntityNamesKey);
             if (flag)
             {
                 this.mDevice.CloseMobileSync();
@@ -186,26 +186,26 @@ namespace quameVik.Device
             // session number.
             if (!f.JtMidv0XUB6QW9I6gvS.RjJeEhjwm(3144))
             {
-                num = this.mDevice.OOJeb7GNM9;
-                if (this.mDevice.OOJeb7GNM9 <= 0)
+                num = this.mDevice.MobileSyncSocket;
+                if (this.mDevice.MobileSyncSocket <= 0)
                 {
                     flag = true;
                     this.mDevice.StartMobileSync(100);
-                    num = this.mDevice.OOJeb7GNM9;
+                    num = this.mDevice.MobileSyncSocket;
                 }
                 if (num <= 0)
                 {
                     return false;
                 }
-                this.mDevice.Z7XArDsKo(num, dataClass);
+                this.mDevice.SyncDataClass(num, dataClass);
             }
 
             // The reset call is made before the same closing sequence that GetSyncData uses.
-            this.mDevice.gofZrPBHr(num, dataClass);
-            this.mDevice.cbk(num, dataClass);
-            this.mDevice.NLMJSQITx(num, dataClass);
-            this.mDevice.y5eOLtDdu(num, dataClass);
-            this.mDevice.P731qKkXR(num, dataClass, listEntityNamesKey);
+            this.mDevice.ClearAllRecords(num, dataClass);
+            this.mDevice.SendDataClassRequest(num, dataClass);
+            this.mDevice.SendDataClassMessage(num, dataClass);
+            this.mDevice.SendAllChangesComplete(num, dataClass);
+            this.mDevice.FinishSyncDataClass(num, dataClass, listEntityNamesKey);
 
             if (flag)
             {

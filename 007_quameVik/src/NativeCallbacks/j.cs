@@ -63,7 +63,7 @@ namespace ServiceConnectionData
     internal struct ServiceConnection
     {
         public nint Handle;
-        public RgNwbdxI9Lx8QNXoot5.dgTbJ3xQYWl7MM7iYcr Value;
+        public int Value;
         public nint Context;
     }
 }
@@ -71,7 +71,7 @@ namespace ServiceConnectionData
 namespace StructCallbacks
 {
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    internal delegate void StructCallback(ref xtT0960RdvRKOF69c2e.ZQegfo04qIXdrkJ6oGl p0);
+    internal delegate void StructCallback(ref quameVik.Device.AMRecoveryModeDevice p0);
 }
 
 namespace System.Data.SQLite3

@@ -74,6 +74,11 @@ namespace ValroTra
             WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
         }
 
+        // The obfuscator's form of the base (object) constructor call: nothing more to do.
+        private static void qBhG2FeZge0AGknYYTeI(object a)
+        {
+        }
+
         private object[] items;
 
         private int position;

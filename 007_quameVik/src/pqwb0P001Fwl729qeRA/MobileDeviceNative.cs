@@ -14,13 +14,13 @@ namespace pqwb0P001Fwl729qeRA
     internal class MobileDeviceNative
     {
         [DllImport("iTunesMobileDevice.dll", EntryPoint = "AMDeviceNotificationSubscribe", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int AMDeviceNotificationSubscribe(gr2ROd0HCS9dscBhcGH.RGFLP30PC3edu53kiU7 callback, uint unused0, uint unused1, uint unused2, ref IntPtr notification);
+        public static extern int AMDeviceNotificationSubscribe(DeviceNotificationCallback callback, uint unused0, uint unused1, uint unused2, ref IntPtr notification);
 
         [DllImport("iTunesMobileDevice.dll", EntryPoint = "AMDeviceNotificationUnsubscribe", CallingConvention = CallingConvention.Cdecl)]
         public static extern int AMDeviceNotificationUnsubscribe(IntPtr notification);
 
         [DllImport("iTunesMobileDevice.dll", EntryPoint = "AMRestoreRegisterForDeviceNotifications", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int AMRestoreRegisterForDeviceNotifications(PICKG20Eb8GLDOPRQEV.Zcid5a0LNOBpkkDvn88 dfuConnected, ZNqTGB0vcbyIyOTrnmW.iLu0Fw0KJRpO90Bd9OJ recoveryConnected, PICKG20Eb8GLDOPRQEV.Zcid5a0LNOBpkkDvn88 dfuDisconnected, ZNqTGB0vcbyIyOTrnmW.iLu0Fw0KJRpO90Bd9OJ recoveryDisconnected, uint unused, ref IntPtr userInfo);
+        public static extern int AMRestoreRegisterForDeviceNotifications(DeviceDFUNotificationCallback dfuConnected, DeviceRestoreNotificationCallback recoveryConnected, DeviceDFUNotificationCallback dfuDisconnected, DeviceRestoreNotificationCallback recoveryDisconnected, uint unused, ref IntPtr userInfo);
 
         [DllImport("iTunesMobileDevice.dll", EntryPoint = "AMDeviceIsPaired", CallingConvention = CallingConvention.Cdecl)]
         public static extern int AMDeviceIsPaired(IntPtr device);
@@ -124,7 +124,7 @@ namespace pqwb0P001Fwl729qeRA
         public static extern int AMDObserveNotification(int socket, IntPtr notification);
 
         [DllImport("iTunesMobileDevice.dll", EntryPoint = "AMDListenForNotifications", CallingConvention = CallingConvention.Cdecl)]
-        public static extern int AMDListenForNotifications(int socket, j.bb callback, IntPtr context);
+        public static extern int AMDListenForNotifications(int socket, DeviceEventSink callback, IntPtr context);
 
         /// <summary>
         /// The returned reference belongs to the caller. CopyDeviceValue releases it after
@@ -491,15 +491,15 @@ namespace pqwb0P001Fwl729qeRA
             IntPtr error = IntPtr.Zero;
             // The token is converted into a second native object, which is the one passed to the
             // operation. Both the converted token and this object are released below.
-            IntPtr tokenData = CoreFoundation.byw(IntPtr.Zero, tokenRef, default(XMms4CxcGvLRGaZxnDw.tZ9JScxC8yewJ8Mn1GX), ref error);
+            IntPtr tokenData = CoreFoundation.CFPropertyListCreateFromXMLData(IntPtr.Zero, tokenRef, default(CFPropertyListMutabilityOptions), ref error);
             IntPtr operation = AMDeviceWakeupOperationCreateWithToken(IntPtr.Zero, identifierRef, tokenData);
 
             if (operation != IntPtr.Zero)
             {
                 // The mode and run loop are fetched only when an operation exists, because they
                 // are needed for nothing else.
-                IntPtr mode = CoreFoundation.a92eQbYykk(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(253188));
-                IntPtr runLoop = CoreFoundation.ZkweqPp3b7();
+                IntPtr mode = CoreFoundation.CFSTR(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(253188));
+                IntPtr runLoop = CoreFoundation.CFRunLoopGetCurrent();
                 result = AMDeviceWakeupOperationSchedule(operation, runLoop, mode);
             }
 

@@ -73,6 +73,19 @@ namespace quameVik.Device
             mDeviceSerialNumber = device.SerialNumber;
         }
         #endregion
+
+        #region Properties
+        /// <summary>
+        /// 恢复模式设备
+        /// </summary>
+        public iPhoneRecoveryDevice Device
+        {
+            get
+            {
+                return mDevice;
+            }
+        }
+        #endregion
     }
 
     /// <summary>
@@ -390,6 +403,16 @@ namespace quameVik.Device
                 return m_progress;
             }
         }
+        /// <summary>
+        /// 最后错误消息
+        /// </summary>
+        public string LastErrMsg
+        {
+            get
+            {
+                return m_LastErrMsg;
+            }
+        }
         #endregion
     }
 
@@ -493,6 +516,14 @@ namespace quameVik.Device
         #endregion
 
         #region Constructor
+        /// <summary>
+        /// Without a package state the state is kSuccess.
+        /// </summary>
+        public TalkingStatusEventArgs(string status, int percent, string fName)
+            : this(status, percent, fName, kPackageCommandStatus.kSuccess)
+        {
+        }
+
         /// <summary>
         /// Cancel always starts false. percent is stored as given.
         /// </summary>

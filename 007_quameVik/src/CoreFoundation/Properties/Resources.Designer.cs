@@ -39,7 +39,7 @@ namespace quameVik.CoreFoundation.Properties
 			{
 				if (object.ReferenceEquals(resourceMan, null))
 				{
-					resourceMan = new global::System.Resources.ResourceManager("quameVik.CoreFoundation.Properties.Resources", typeof(Resources).Assembly);
+					resourceMan = new global::quameVik.CoreFoundation.ResourceManager("quameVik.CoreFoundation.Properties.Resources", typeof(Resources).Assembly);
 				}
 				return resourceMan;
 			}

@@ -18,8 +18,8 @@ namespace ValroTra.My {
     [Microsoft.VisualBasic.CompilerServices.StandardModule()]
     internal sealed partial class MyProject {
         
-        private static readonly ThreadSafeObjectProvider<gm1DGagxkXfPeN1HnX.rC7asu9lXXaRb8pTDH> computerProvider;
-        private static readonly ThreadSafeObjectProvider<XMJcB3DvcqHchvtuVa.w8Lq7nFqpoCJUJ0TDk> applicationProvider;
+        private static readonly ThreadSafeObjectProvider<MyComputer> computerProvider;
+        private static readonly ThreadSafeObjectProvider<MyApplication> applicationProvider;
         private static readonly ThreadSafeObjectProvider<Microsoft.VisualBasic.ApplicationServices.User> userProvider;
         private static ThreadSafeObjectProvider<MyProject.MyForms> formsProvider;
         private static readonly ThreadSafeObjectProvider<MyProject.MyWebServices> webServicesProvider;
@@ -28,15 +28,15 @@ namespace ValroTra.My {
         [System.Diagnostics.DebuggerNonUserCode()]
         static MyProject() {
 InitializeRuntime();
-computerProvider = new MyProject.ThreadSafeObjectProvider<gm1DGagxkXfPeN1HnX.rC7asu9lXXaRb8pTDH>();
-applicationProvider = new MyProject.ThreadSafeObjectProvider<XMJcB3DvcqHchvtuVa.w8Lq7nFqpoCJUJ0TDk>();
+computerProvider = new MyProject.ThreadSafeObjectProvider<MyComputer>();
+applicationProvider = new MyProject.ThreadSafeObjectProvider<MyApplication>();
 userProvider = new MyProject.ThreadSafeObjectProvider<Microsoft.VisualBasic.ApplicationServices.User>();
 formsProvider = new MyProject.ThreadSafeObjectProvider<MyProject.MyForms>();
 webServicesProvider = new MyProject.ThreadSafeObjectProvider<MyProject.MyWebServices>();
 }
         
         [System.ComponentModel.Design.HelpKeywordAttribute("My.Computer")]
-        internal static gm1DGagxkXfPeN1HnX.rC7asu9lXXaRb8pTDH Computer {
+        internal static MyComputer Computer {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Diagnostics.DebuggerHidden()]
             get {
@@ -45,7 +45,7 @@ webServicesProvider = new MyProject.ThreadSafeObjectProvider<MyProject.MyWebServ
         }
         
         [System.ComponentModel.Design.HelpKeywordAttribute("My.Application")]
-        internal static XMJcB3DvcqHchvtuVa.w8Lq7nFqpoCJUJ0TDk Application {
+        internal static MyApplication Application {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             [System.Diagnostics.DebuggerHidden()]
             get {
@@ -270,6 +270,37 @@ else
 throw new ArgumentException(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(444));
 }
 }
+            }
+            
+            // Create__Instance__ of the My template: a form is made on first use (or again after it
+            // was disposed); a form whose constructor asks for itself again gets an error.
+            [System.Diagnostics.DebuggerHidden()]
+            private static T xvIe0qysu<T>(T a) where T : System.Windows.Forms.Form, new() {
+if(a == null || a.IsDisposed)
+{
+if(m_FormBeingCreated == null)
+{
+m_FormBeingCreated = new Hashtable();
+}
+else if(m_FormBeingCreated.ContainsKey(typeof(T)))
+{
+throw new InvalidOperationException(Utils.GetResourceString("WinForms_RecursiveFormCreate"));
+}
+m_FormBeingCreated.Add(typeof(T), null);
+try
+{
+return new T();
+}
+finally
+{
+m_FormBeingCreated.Remove(typeof(T));
+}
+}
+return a;
+            }
+            
+            // The obfuscator's form of the base (object) constructor call: nothing more to do.
+            private static void uV9BUAsgSDAfEIS1do(object a) {
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,0 +1,6 @@
+namespace quameVik.CoreFoundation
+{
+    public interface IJsonObject : IJsonType
+    {
+    }
+}
