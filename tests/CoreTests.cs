@@ -99,6 +99,15 @@ namespace Tests
         }
     }
 
+    /// <summary>
+    /// Tests whose library code pumps Windows Forms messages (Application.DoEvents) from its own
+    /// threads run alone, after the others.
+    /// </summary>
+    [CollectionDefinition("DoEvents", DisableParallelization = true)]
+    public class DoEventsCollection
+    {
+    }
+
     internal static class TempDir
     {
         public static string Make()
@@ -168,6 +177,15 @@ namespace Tests
             Assert.Equal("ab1C", PinYinClass.MakePinYin("ａｂ1-c", PinYinOptions.Default));
             Assert.Equal("ab1-C", PinYinClass.MakePinYin("ａｂ1-c", PinYinOptions.KeepExceptAsciiChar));
         }
+
+        [Fact]
+        public void ChineseBecomesPinYin()
+        {
+            // Han characters go through SectionPosition/PinYin, "①" (lead byte 0xA2) through ChineseName;
+            // 兙 has no reading in the table.
+            Assert.Equal("ZHONGGUO1", PinYinClass.MakePinYin("中国①", PinYinOptions.Default));
+            Assert.Equal("Z?", PinYinClass.MakePinYin("中兙", PinYinOptions.FirstCharacterOnly | PinYinOptions.UnknowChineseToQuestion));
+        }
     }
 
     public class LanguageTests
@@ -198,6 +216,7 @@ namespace Tests
         }
     }
 
+    [Collection("DoEvents")]
     public class HttpTests
     {
         [Fact]
@@ -261,6 +280,7 @@ namespace Tests
         }
     }
 
+    [Collection("DoEvents")]
     public class DownloadQueueTests
     {
         private static bool WaitFor(Func<bool> condition)
@@ -297,6 +317,7 @@ namespace Tests
                 Assert.True(WaitFor(() => db.Get_Task(info, "").ResourceSize == data.Length));
                 Assert.True(File.Exists(info.FilePath + ".temp.quameVik.download"));
                 queue.Stop(item);
+                Assert.True(WaitFor(() => !queue.DownloadingList.Contains(item) && !queue.WaitingList.Contains(item)));
 
                 MultiThreadDownloadItemInfo again = new MultiThreadDownloadItemInfo();
                 again.Url = url;

@@ -15,6 +15,8 @@ namespace Tests
 
     /// <summary>
     /// The stand-in device's folder for this test run, made once and named in QUAMEVIK_DEVICE_DIR.
+    /// Its values leave out ProductVersion, from which the program strips a hidden separator when
+    /// it connects (that fails on the empty stand-in of the hidden string).
     /// </summary>
     public static class NativeDeviceFolder
     {
@@ -37,7 +39,6 @@ namespace Tests
                             "<key>DeviceName</key><string>Stand-in iPhone</string>" +
                             "<key>DeviceClass</key><string>iPhone</string>" +
                             "<key>ProductType</key><string>iPhone10,3</string>" +
-                            "<key>ProductVersion</key><string>14.4</string>" +
                             "<key>BuildVersion</key><string>18D52</string>" +
                             "<key>SerialNumber</key><string>C39STANDIN01</string>" +
                             "<key>UniqueDeviceID</key><string>00008030-001A2B3C4D5E6F70</string>" +

@@ -269,7 +269,7 @@ namespace quameVik {
 			this.pnlState.tbShowWatermark = false;
 			this.pnlState.tbSplit = "";
 			this.pnlState.tbWatermark = null;
-			this.pnlState.tbWatermarkAlign = System.Drawing.ContentAlignment.TopLeft;
+			this.pnlState.tbWatermarkAlignment = System.Drawing.ContentAlignment.TopLeft;
 			this.pnlState.tbWatermarkLocation = new System.Drawing.Point(0, 0);
 			//
 			//lblStateRight

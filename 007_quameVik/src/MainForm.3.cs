@@ -237,6 +237,12 @@ namespace quameVik
 
         #region "Window"
 
+        protected override void SetInterface()
+        {
+            base.SetInterface();
+            this.Text = Application.ProductName;
+        }
+
         protected override void InitControls()
         {
             base.InitControls();

@@ -66,7 +66,7 @@ namespace quameVik
         private string _g_CurrentUrl;
         private bool isCheckedUpdate;
         private string mUpdateInfo;
-        private LiveUpdateForm CheckUpdForm;
+        private Helper.LiveUpdateForm CheckUpdForm;
         private DateTime maxTime;
         private string mDownloadFileDir;
         private double mBytesPerSecond;

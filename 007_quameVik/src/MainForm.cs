@@ -202,7 +202,7 @@ namespace quameVik
                 {
                     if (mform is tbBaseGuiForm)
                     {
-                        ((tbBaseGuiForm)mform).CloseForm();
+                        ((tbBaseGuiForm)mform).DisposeResources();
                     }
                     else if (mform is PNGForm)
                     {

@@ -23,25 +23,25 @@ namespace quameVik
                 return;
             }
             // Clearing first keeps repeated reloads from adding the same key twice.
-            this.qs.Images.Clear();
-            this.qt.Images.Clear();
+            this.imlFileSmall.Images.Clear();
+            this.imlFileLarge.Images.Clear();
             foreach (string key in this.imlSmall.Images.Keys)
             {
-                this.qs.Images.Add(key, this.imlSmall.Images[key]);
+                this.imlFileSmall.Images.Add(key, this.imlSmall.Images[key]);
             }
             foreach (string key in this.imlLarge.Images.Keys)
             {
                 // Large images are turned into thumbnails at imlLarge.ImageSize, so every entry in
-                // qt has one size.
+                // imlFileLarge has one size.
                 Image thumbnail = Utility.GetThumbnail(this.imlLarge.Images[key], this.imlLarge.ImageSize, false);
-                this.qt.Images.Add(key, thumbnail);
+                this.imlFileLarge.Images.Add(key, thumbnail);
             }
-            // File sharing views get the extra refresh from UDjxwYXKAa.
+            // File sharing views get the extra refresh from LoadFileSharingIcons.
             if (this.mTreeNodeType == TreeNodeType.FileSharing)
             {
-                UDjxwYXKAa();
+                LoadFileSharingIcons();
             }
-            Y0ZibLKSuIiaiYM0uvh();
+            Application.DoEvents();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,16 +52,16 @@ namespace quameVik
                 this.Invoke((Delegate)new frmFile.SDBd4ZIyCgMMLJJX0n(this.ReloadAlternateImageLists));
                 return;
             }
-            this.SwJERyJMXy.Images.Clear();
-            this.vh8EfrIBRv.Images.Clear();
+            this.imlSearchSmall.Images.Clear();
+            this.imlSearchLarge.Images.Clear();
             foreach (string key in this.imlSmall.Images.Keys)
             {
-                this.SwJERyJMXy.Images.Add(key, this.imlSmall.Images[key]);
+                this.imlSearchSmall.Images.Add(key, this.imlSmall.Images[key]);
             }
             foreach (string key in this.imlLarge.Images.Keys)
             {
                 Image image = Utility.GetThumbnail(this.imlLarge.Images[key], this.imlLarge.ImageSize, false);
-                this.vh8EfrIBRv.Images.Add(key, image);
+                this.imlSearchLarge.Images.Add(key, image);
             }
             // Lets pending paint messages run so the rebuilt lists show at once.
             Application.DoEvents();
@@ -76,7 +76,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddPlaceholderNode(TreeNode node, bool force)
         {
-            if (force || ww(this.mDevice, g3vC7jJTwtTnrOcRO5B(node), new string[0]))
+            if (force || ww(this.mDevice, GetNodeName(node), new string[0]))
             {
                 node.Nodes.Add("");
             }
@@ -86,7 +86,7 @@ namespace quameVik
         private void AddDeviceIcon()
         {
             string str = this.mDevice.ProductType;
-            if (oakDPoKdklHem7jvmA8(Z5WnmwNF5wAqhtsMUUB(str), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68720)))
+            if (StringContains(Z5WnmwNF5wAqhtsMUUB(str), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68720)))
             {
                 this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68732), (Image)My.Resources.Resources.file_icon_ipad);
             }
@@ -96,20 +96,20 @@ namespace quameVik
             }
             else
             {
-                this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68786), (Image)Y5ibUcVQ1HPqZRZd3IU());
+                this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68786), (Image)My.Resources.Resources.ResourceManager.GetObject("file_icon_ipod"));
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetDeviceHintText()
         {
-            string str = (string)VelsU9VwVPlxbDL0hbN(this.mDevice);
+            string str = this.mDevice.ProductType;
             string format = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68802));
             if (((string)Z5WnmwNF5wAqhtsMUUB(str)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68860)))
             {
                 format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68872));
             }
-            else if (oakDPoKdklHem7jvmA8(str.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68884)))
+            else if (StringContains(str.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68884)))
             {
                 format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68900));
             }
@@ -124,10 +124,10 @@ namespace quameVik
         private bool HasSelection()
         {
             bool flag = this.GetCurrentListView().SelectedItems.Count > 0;
-            // File sharing lists need the additional KRXxrVcMuG check before a selection counts.
+            // File sharing lists need the additional IsCurrentFileSharingContainsHome check before a selection counts.
             if (flag && this.mTreeNodeType == TreeNodeType.FileSharing)
             {
-                flag = KRXxrVcMuG();
+                flag = IsCurrentFileSharingContainsHome();
             }
             return flag;
         }
@@ -136,7 +136,7 @@ namespace quameVik
         private bool CanOperateOnSelection()
         {
             bool flag = this.HasSelection();
-            if (((ListView)gPStIiKmpisphOxbcks(this)).SelectedItems.Count == 0)
+            if (((ListView)CallGetCurrentListView(this)).SelectedItems.Count == 0)
             {
                 flag = false;
             }
@@ -148,10 +148,10 @@ namespace quameVik
         {
             bool flag = this.GetCurrentListView().SelectedItems.Count > 0;
             if (Operators.CompareString(this.mCurrentSelectPath, this.mDevice.iPath.UserApplictionFolder, false) == 0
-                || Operators.CompareString(this.mCurrentSelectPath, (string)FtHC94JJxrS5YGy9Lsq(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68932), piLlXiK4qdB4d19YCJL(this.mDevice.iPath)), false) == 0
+                || Operators.CompareString(this.mCurrentSelectPath, (string)ConcatStrings(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68932), GetUserApplicationFolder(this.mDevice.iPath)), false) == 0
                 || Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68952), false) == 0
                 || Operators.CompareString(this.mCurrentSelectPath, this.mDevice.iPath.SystemApplictionFolder, false) == 0
-                || Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68992) + (string)vk(this.mDevice.iPath), false) == 0)
+                || Operators.CompareString(this.mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68992) + (string)GetSystemApplicationFolder(this.mDevice.iPath), false) == 0)
             {
                 flag = false;
             }
@@ -165,7 +165,7 @@ namespace quameVik
             ListView listView = null;
             if (this.mTreeNodeType == TreeNodeType.FileSearch)
             {
-                listView = this.EglEEgKedC;
+                listView = this.mSearchListView;
             }
             else if (this.mTreeNodeType == TreeNodeType.Root || this.mTreeNodeType == TreeNodeType.Other
                 || this.mTreeNodeType == TreeNodeType.Media || this.mTreeNodeType == TreeNodeType.UDisk)
@@ -202,16 +202,16 @@ namespace quameVik
             {
                 return flag;
             }
-            str = (string)g3vC7jJTwtTnrOcRO5B(this.tvwLeft.SelectedNode);
+            str = (string)GetNodeName(this.tvwLeft.SelectedNode);
             if (this.mTreeNodeType == TreeNodeType.MyFavorite || this.mTreeNodeType == TreeNodeType.FileSearch)
             {
                 return flag;
             }
-            if (Operators.CompareString(str, this.UtuEjcl8Tm, false) == 0)
+            if (Operators.CompareString(str, this.DEF_TAG_FILESHARING, false) == 0)
             {
                 return flag;
             }
-            if (((StringCollection)UCmuARKKfJYjJNjvgDk()).Count > 0)
+            if (((StringCollection)GetClipboardFileDropList()).Count > 0)
             {
                 flag = true;
             }
@@ -303,15 +303,15 @@ namespace quameVik
             ListView listView = null;
             if (this.mTreeNodeType == TreeNodeType.FileSearch)
             {
-                listView = this.EglEEgKedC;
+                listView = this.mSearchListView;
             }
             else if (this.mTreeNodeType == TreeNodeType.MyFavorite)
             {
-                listView = this.FxwE5ySHN3;
+                listView = this.mFavoriteListView;
             }
             else if (this.mTreeNodeType == TreeNodeType.FileSharing || this.mTreeNodeType == TreeNodeType.Document)
             {
-                listView = this.f2sEYBfjgD;
+                listView = this.mSharingListView;
             }
             else
             {
@@ -329,8 +329,8 @@ namespace quameVik
             IntPtr handle = this.GetAfcHandle();
             while (true)
             {
-                str = (string)mcEsGINNfGmjPgZlkxV(Operators.ConcatenateObject((object)name, Interaction.IIf(num2 == 0, (object)"", (object)num2.ToString())));
-                if (!this.mDevice.Exists(handle, (string)USg4vavF1B5BrmlZwHL(folder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69030), str)))
+                str = (string)Conversions.ToString(Operators.ConcatenateObject((object)name, Interaction.IIf(num2 == 0, (object)"", (object)num2.ToString())));
+                if (!this.mDevice.Exists(handle, (string)ConcatStrings(folder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69030), str)))
                 {
                     return str;
                 }

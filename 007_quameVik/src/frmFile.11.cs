@@ -29,7 +29,7 @@ namespace quameVik
                     "",
                     "",
                     ""
-                }, this.UtuEjcl8Tm);
+                }, this.DEF_TAG_FILESHARING);
                 items.Add(item);
             }
             else
@@ -172,8 +172,8 @@ namespace quameVik
                 Dictionary<string, bool> favorites = this.r35EWdL2kZ.Get_FavoritePath(this.mDevice.Identifier);
                 List<string> addedPaths = new List<string>();
 
-                this.FxwE5ySHN3.SuspendLayout();
-                this.FxwE5ySHN3.Items.Clear();
+                this.mFavoriteListView.SuspendLayout();
+                this.mFavoriteListView.Items.Clear();
 
                 foreach (KeyValuePair<string, bool> pair in favorites)
                 {
@@ -208,7 +208,7 @@ namespace quameVik
                     this.mDevice.IsDirectory(path, ref fileInfo);
                     // The original key is passed along with the converted path, so the stored
                     // favourite can still be found under its saved form.
-                    this.FxwE5ySHN3.Items.Add(this.CreateListviewItem(path, fileInfo, this.FxwE5ySHN3.View == View.LargeIcon, true, true, pair.Key));
+                    this.mFavoriteListView.Items.Add(this.CreateListviewItem(path, fileInfo, this.mFavoriteListView.View == View.LargeIcon, true, true, pair.Key));
                     addedPaths.Add(path);
                     // Pumps messages between items so the window stays responsive while each path
                     // is checked on the device one by one.
@@ -216,10 +216,10 @@ namespace quameVik
                 }
 
                 addedPaths.Clear();
-                this.FxwE5ySHN3.ResumeLayout();
+                this.mFavoriteListView.ResumeLayout();
             }
 
-            this.UpdateListViewItemCount(this.FxwE5ySHN3.Items.Count);
+            this.UpdateListViewItemCount(this.mFavoriteListView.Items.Count);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -258,7 +258,7 @@ namespace quameVik
                     // may be running at once.
                     Guid id = Guid.NewGuid();
                     ThreadPara para = new ThreadPara(id.ToString("N"), node.Name, node.FullPath, nodeType, refresh, reload, false);
-                    Thread thread = new Thread(new ParameterizedThreadStart(this.LoadNodeThread));
+                    Thread thread = new Thread(new ParameterizedThreadStart(this.LoadFolderThread));
                     thread.Priority = ThreadPriority.Highest;
                     thread.IsBackground = true;
                     // Only the first thread for a given node name is recorded; a later load of the
@@ -283,7 +283,7 @@ namespace quameVik
                 default:
                 {
                     ThreadPara para = new ThreadPara(nodeType.ToString(), node.Name, node.FullPath, nodeType, refresh, reload, false);
-                    Thread thread = new Thread(new ParameterizedThreadStart(this.LoadNodeThread));
+                    Thread thread = new Thread(new ParameterizedThreadStart(this.LoadFolderThread));
                     thread.IsBackground = true;
                     // Only one load per node type is kept; a thread that is still running for this
                     // type is aborted before the new one takes its place.

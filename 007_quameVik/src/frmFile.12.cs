@@ -206,7 +206,7 @@ namespace quameVik
             // This assumes LoadDocumentNodes leaves a selected node; a null selection would throw
             // here.
             RefreshFileList(tvwLeft.SelectedNode.Name);
-            UpdateListViewItemCount(f2sEYBfjgD.Items.Count);
+            UpdateListViewItemCount(mSharingListView.Items.Count);
         }
 
         void setSelectedNodeIcon(TreeNode trNode)
@@ -303,7 +303,7 @@ namespace quameVik
                 return;
             }
 
-            ActionWithSomeOptionButtons(false, false, false, false, false, false);
+            SetToolbarButtons(false, false, false, false, false, false);
 
             // The file-sharing connection is reopened only when the selected app changed or no
             // handle is held, so repeated selections of the same app reuse the existing handle.
@@ -328,7 +328,7 @@ namespace quameVik
 
             if (miTunesFileSharingAfc == IntPtr.Zero)
             {
-                ActionWithSomeOptionButtons(true, false, false, false, false, true);
+                SetToolbarButtons(true, false, false, false, false, true);
                 return;
             }
 
@@ -345,7 +345,7 @@ namespace quameVik
             }
 
             LoadDocumentFiles(oldSelectNode, true, needExpand);
-            UpdateListViewItemCount(f2sEYBfjgD.Items.Count);
+            UpdateListViewItemCount(mSharingListView.Items.Count);
         }
     }
 }

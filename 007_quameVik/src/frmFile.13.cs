@@ -254,7 +254,7 @@ namespace quameVik
             }
             this.Y7PEPbxgU5 = true;
             this.tQVEDhQdfE = this.txtSearchFile.Text;
-            this.ebbeuna3JC();
+            this.StartSearch();
         }
 
         private void DoCancel(object sender, System.EventArgs e)
@@ -313,17 +313,17 @@ namespace quameVik
             {
                 return;
             }
-            TreeNodeType treeNodeType = TWtxK5vwdmGwv5LGZwy(selectedNode);
+            TreeNodeType treeNodeType = GetTreeNodeType(selectedNode);
             if (treeNodeType == TreeNodeType.Document)
             {
                 selectedNode = this.tvwLeft.SelectedNode;
-                this.OVyxZHamcP(treeNodeType, ref selectedNode);
+                this.ShowFileSharingNode(treeNodeType, ref selectedNode);
                 this.tvwLeft.SelectedNode = selectedNode;
             }
             else if (treeNodeType == TreeNodeType.FileSharing)
             {
                 selectedNode = this.tvwLeft.SelectedNode;
-                this.nBmxiiGt8A(treeNodeType, ref selectedNode);
+                this.ShowFileSharingNode(treeNodeType, ref selectedNode);
                 this.tvwLeft.SelectedNode = selectedNode;
             }
         }
@@ -349,7 +349,7 @@ namespace quameVik
             // With no selected node, only the reset above takes effect.
             if (selectedNode != null)
             {
-                this.OVyxZHamcP(TreeNodeType.Document, ref selectedNode);
+                this.ShowFileSharingNode(TreeNodeType.Document, ref selectedNode);
             }
         }
 

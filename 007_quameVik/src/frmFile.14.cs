@@ -4,12 +4,9 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
-using quameVik.Android;
 using quameVik.Components;
 using quameVik.CoreFoundation;
 using quameVik.Device;
-using quameVik.Properties;
-using quameVik.Forms;
 using quameVik.My.Resources;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
@@ -63,7 +60,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallFormLookup(object form, object path)
 		{
-			return ((frmFile)form).IfYx3k7w43((string)path);
+			return ((frmFile)form).CorrectPath((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -81,7 +78,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallFormPathAction(object form, object path)
 		{
-			((frmFile)form).ZeVeOsUb1u((string)path);
+			((frmFile)form).EnterFolder((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -128,7 +125,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static TreeNodeType GetNodeType(object form, object node)
 		{
-			return ((frmFile)form).rf((TreeNode)node);
+			return ((frmFile)form).GetTreeNodeType((TreeNode)node);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -152,7 +149,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallFormNodeAction(object form, object node)
 		{
-			((frmFile)form).m8Zx4YLD9q((TreeNode)node);
+			((frmFile)form).setSelectedNodeIcon((TreeNode)node);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,7 +167,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallFormGetter(object form)
 		{
-			return ((frmFile)form).wXveMNvYwg();
+			return ((frmFile)form).LoadSharingAppInfo();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -320,13 +317,13 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormPathCheck1(object form, object path)
 		{
-			return ((frmFile)form).VaHxq3IXMF((string)path);
+			return ((frmFile)form).IsPlistFile((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormPathCheck2(object form, object path)
 		{
-			return ((frmFile)form).vBuxcnCYLm((string)path);
+			return ((frmFile)form).IsImageFile((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -394,7 +391,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormPathCheck3(object form, object path)
 		{
-			return ((frmFile)form).aM80hhrqPJ((string)path);
+			return ((frmFile)form).IsFileInUse((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -416,7 +413,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormPathCheck4(object form, object path)
 		{
-			return ((frmFile)form).T5wxLrkdiW((string)path);
+			return ((frmFile)form).IsFavoritePathExist((string)path);
 		}
 
 		/// <summary>
@@ -441,7 +438,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormPathCheck5(object form, object path)
 		{
-			return ((frmFile)form).nkQnWgVSB((string)path);
+			return ((frmFile)form).ContainsInvalidChar((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -532,7 +529,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallFormCheck(object form)
 		{
-			return ((frmFile)form).KRXxrVcMuG();
+			return ((frmFile)form).IsCurrentFileSharingContainsHome();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -589,7 +586,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallFormPathFunction(object form, object path)
 		{
-			return ((frmFile)form).sc((string)path);
+			return ((frmFile)form).GetImage((string)path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -629,7 +626,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallFormAction(object form)
 		{
-			((frmFile)form).mNo3f3dDQ();
+			((frmFile)form).ReloadFavorites();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -719,7 +716,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallFormListViewAction(object form, object listView)
 		{
-			((frmFile)form).qOcwaSpgM((ListView)listView);
+			((frmFile)form).OpenSelectedItem((ListView)listView);
 		}
 
 		/// <summary>
@@ -762,7 +759,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Rectangle GetControlBounds(object form, object control)
 		{
-			return ((frmFile)form).SWslqNjHb((Control)control);
+			return ((frmFile)form).GetRootBounds((Control)control);
 		}
 
 		/// <summary>

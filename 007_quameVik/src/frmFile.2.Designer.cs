@@ -28,9 +28,9 @@ namespace quameVik
 					strPaths = string.Format("{0}{1},", strPaths, path);
 					count++;
 					iPhoneFileInfo fileinfo = null;
-					if (mDevice.IsDirectory(path, ref fileinfo) && FxwE5ySHN3 != null)
+					if (mDevice.IsDirectory(path, ref fileinfo) && mFavoriteListView != null)
 					{
-						FxwE5ySHN3.Items.Add(CreateListviewItem(path, fileinfo, FxwE5ySHN3.View == View.LargeIcon, true, true, path));
+						mFavoriteListView.Items.Add(CreateListviewItem(path, fileinfo, mFavoriteListView.View == View.LargeIcon, true, true, path));
 					}
 				}
 			}
@@ -48,7 +48,7 @@ namespace quameVik
 						mDevice.IsDirectory(item.Name, ref info);
 						count++;
 						strPaths = string.Format("{0}{1},", strPaths, item.Name);
-						FxwE5ySHN3.Items.Add(CreateListviewItem(GetItemPath(item), info, FxwE5ySHN3.View == View.LargeIcon, true, true, item.Name));
+						mFavoriteListView.Items.Add(CreateListviewItem(GetItemPath(item), info, mFavoriteListView.View == View.LargeIcon, true, true, item.Name));
 						Application.DoEvents();
 					}
 				}
@@ -63,7 +63,7 @@ namespace quameVik
 						strPaths = string.Concat(strPaths, f, ",");
 						count++;
 						iPhoneFileInfo info = null;
-						if (mDevice.IsDirectory(f, ref info)) FxwE5ySHN3.Items.Add(CreateListviewItem(f, info, FxwE5ySHN3.View == View.LargeIcon, true, true, f));
+						if (mDevice.IsDirectory(f, ref info)) mFavoriteListView.Items.Add(CreateListviewItem(f, info, mFavoriteListView.View == View.LargeIcon, true, true, f));
 					}
 				}
 			}

@@ -15,30 +15,30 @@ namespace quameVik
 	{
 		private void InitializeImageLists()
 		{
-			this.qs = new ImageList();
-			this.qt = new ImageList();
-			this.SwJERyJMXy = new ImageList();
-			this.vh8EfrIBRv = new ImageList();
-			this.CPJE9y5sQI = new ImageList();
-			ty(this.qs, ColorDepth.Depth32Bit);
-			this.qt.ColorDepth = ColorDepth.Depth32Bit;
-			QPTdMrJRuL4YVY8DFTf(this.qs, new Size(16, 16));
-			this.qt.ImageSize = new Size(75, 75);
-			this.SwJERyJMXy.ColorDepth = ColorDepth.Depth32Bit;
-			ty(this.vh8EfrIBRv, ColorDepth.Depth32Bit);
-			this.SwJERyJMXy.ImageSize = new Size(16, 16);
-			QPTdMrJRuL4YVY8DFTf(this.vh8EfrIBRv, new Size(75, 75));
-			QPTdMrJRuL4YVY8DFTf(this.CPJE9y5sQI, new Size(30, 30));
-			this.CPJE9y5sQI.ColorDepth = ColorDepth.Depth32Bit;
+			this.imlFileSmall = new ImageList();
+			this.imlFileLarge = new ImageList();
+			this.imlSearchSmall = new ImageList();
+			this.imlSearchLarge = new ImageList();
+			this.ilFileSharing = new ImageList();
+			this.imlFileSmall.ColorDepth = ColorDepth.Depth32Bit;
+			this.imlFileLarge.ColorDepth = ColorDepth.Depth32Bit;
+			SetImageSize(this.imlFileSmall, new Size(16, 16));
+			this.imlFileLarge.ImageSize = new Size(75, 75);
+			this.imlSearchSmall.ColorDepth = ColorDepth.Depth32Bit;
+			this.imlSearchLarge.ColorDepth = ColorDepth.Depth32Bit;
+			this.imlSearchSmall.ImageSize = new Size(16, 16);
+			SetImageSize(this.imlSearchLarge, new Size(75, 75));
+			SetImageSize(this.ilFileSharing, new Size(30, 30));
+			this.ilFileSharing.ColorDepth = ColorDepth.Depth32Bit;
 			// File-sharing and video windows use 65x65 large icons instead of 75x75; this must
 			// come after the defaults above or it would be overwritten.
 			if (this.mfrmType == FileFormType.FileSharing || this.mfrmType == FileFormType.Video)
 			{
-				this.qt.ImageSize = new Size(65, 65);
-				this.vh8EfrIBRv.ImageSize = new Size(65, 65);
+				this.imlFileLarge.ImageSize = new Size(65, 65);
+				this.imlSearchLarge.ImageSize = new Size(65, 65);
 			}
-			s9JevKsppU();
-			va(this);
+			ReloadImageLists();
+			ReloadAlternateImageLists();
 		}
 
 		public Form tbParent
@@ -85,7 +85,7 @@ namespace quameVik
 		public override void OnConnect(iPhoneDevice device)
 		{
 			base.OnConnect(device);
-			vb(this, true);
+			CallKbaEiBnEE(this, true);
 		}
 
 		/// <summary>
@@ -99,7 +99,7 @@ namespace quameVik
 			{
 				foreach (FileSharingPackageInfo current in this.aEyE3kn99I.Values)
 				{
-					LPK4FAJi6tl2k3yCksu(current, null);
+					SetAppIconOriginal(current, null);
 				}
 			}
 			// Video windows stay open; every type except file sharing returns to the welcome
@@ -110,7 +110,7 @@ namespace quameVik
 			}
 			if (this.mfrmType != FileFormType.FileSharing)
 			{
-				this.mApplication.GotoWelcome(kXZH12JE5gSfWsXXVas(this.Tag));
+				this.mApplication.GotoWelcome(GetObjectValue(this.Tag));
 			}
 			base.OnDisconnect(device);
 		}
@@ -153,13 +153,13 @@ namespace quameVik
 							this.rp4EnNvRcK = true;
 							tbTreeViewEx tv = this.tvwLeft;
 							TreeNode tn = tv.SelectedNode;
-							this.OVyxZHamcP(TreeNodeType.FileSharing, ref tn);
+							this.ShowFileSharingNode(TreeNodeType.FileSharing, ref tn);
 							tv.SelectedNode = tn;
 						}
 						break;
 					case FileFormType.Music:
 					case FileFormType.Video:
-						vd(this, e.Info);
+						Callra(this, e.Info);
 						break;
 				}
 			}
@@ -190,7 +190,7 @@ namespace quameVik
 				&& Operators.CompareString(this.tvwLeft.SelectedNode.Name, e.Identifier, false) == 0
 				&& (this.mIsDownload || this.mIsUpload))
 			{
-				Th801QWjjl(EJ7GZdH3oWkGridJgFD(this), EventArgs.Empty);
+				DoCancel(btnAbrot, EventArgs.Empty);
 			}
 			try
 			{
@@ -202,7 +202,7 @@ namespace quameVik
 							rp4EnNvRcK = true;
 							tbTreeViewEx tv = this.tvwLeft;
 							TreeNode tn = tv.SelectedNode;
-							this.OVyxZHamcP(TreeNodeType.FileSharing, ref tn);
+							this.ShowFileSharingNode(TreeNodeType.FileSharing, ref tn);
 							tv.SelectedNode = tn;
 						}
 						break;
@@ -229,7 +229,7 @@ namespace quameVik
 			if (info.AppIcon != null)
 			{
 				this.tvwLeft.ImageList.Images.Add(info.Identifier, info.AppIcon);
-				f81VdYJ8QoCB70EL3WM(this.tvwLeft, info.Identifier, info.AppIcon);
+				AddTreeImage(this.tvwLeft, info.Identifier, info.AppIcon);
 				text = info.Identifier;
 			}
 			else
@@ -267,10 +267,10 @@ namespace quameVik
 				return;
 			}
 			node.ImageKey = node.Name;
-			wL7HjRJBMlaORrC3qSJ(node, node.Name);
+			SetNodeSelectedImageKey(node, node.Name);
 			// The device image is scaled to the tree's image size in 32-bit ARGB; a null thumbnail
 			// leaves the earlier icon in place.
-			Image thumbnail = Utility.GetThumbnail(devicePNGData, this.tvwLeft.ImageList.ImageSize, false, true, false, M5wT6cGL86cBfhxwJqn(), PixelFormat.Format32bppArgb);
+			Image thumbnail = Utility.GetThumbnail(devicePNGData, this.tvwLeft.ImageList.ImageSize, false, true, false, GetTransparentColor(), PixelFormat.Format32bppArgb);
 			if (thumbnail == null)
 			{
 				return;
@@ -321,7 +321,7 @@ namespace quameVik
 			else
 			{
 				this.vg(this.pnlNoApp);
-				mBngiXqZVmKA5uaSDJ9(ui(this), false);
+				SetVisible(ui(this), false);
 			}
 		}
 	}

@@ -88,7 +88,7 @@ namespace quameVik
                     node = commonNode.Nodes.Add(mDevice.iPath.InstallousFolder, tyFEarRWpC, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62100));
                     node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62124);
                     node.Tag = TreeNodeType.Installous;
-                    PrepareFolderNode(node, true);
+                    AddPlaceholderNode(node, true);
                 }
 
                 // Unlike the Installous node, the Cydia node is always added. CheckFolder runs
@@ -97,33 +97,33 @@ namespace quameVik
                 node = commonNode.Nodes.Add(mDevice.iPath.CydiaInstallFolder, aUiEUydNxO, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62148));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62162);
                 node.Tag = TreeNodeType.Cydia;
-                PrepareSpecialNode(node, true);
+                AddPlaceholderNode(node, true);
 
                 node = commonNode.Nodes.Add(mDevice.iPath.UserApplictionFolder, qy, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62176));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62186);
                 node.Tag = TreeNodeType.SystemApp;
-                PrepareFolderNode(node, true);
+                AddPlaceholderNode(node, true);
 
                 // The user app node's key comes from GetUserAppFolder rather than a fixed path on
                 // iPath.
                 node = commonNode.Nodes.Add(GetUserAppFolder(mDevice.iPath), UrDEupktxj, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62196));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62206);
                 node.Tag = TreeNodeType.UserApp;
-                PrepareFolderNode(node, true);
+                AddPlaceholderNode(node, true);
 
                 node = fileSystemNode.Nodes.Add(mDevice.iPath.MediaFolder, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62216), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62230));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62246);
                 node.Tag = TreeNodeType.Media;
-                PrepareFolderNode(node, true);
+                AddPlaceholderNode(node, true);
             }
             else
             {
                 // Without a jailbreak, the common group holds only the file-sharing node, keyed by
-                // UtuEjcl8Tm, instead of the jailbreak and app folders.
-                node = commonNode.Nodes.Add(UtuEjcl8Tm, qy, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262));
+                // DEF_TAG_FILESHARING, instead of the jailbreak and app folders.
+                node = commonNode.Nodes.Add(DEF_TAG_FILESHARING, qy, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62272);
                 node.Tag = TreeNodeType.FileSharing;
-                PrepareSpecialNode(node, true);
+                AddPlaceholderNode(node, true);
             }
 
             // The root file-system node is added in both branches, so it is always the last child
@@ -131,7 +131,7 @@ namespace quameVik
             node = fileSystemNode.Nodes.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62282), GetRootNodeText(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62288));
             node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62304);
             node.Tag = TreeNodeType.Root;
-            PrepareSpecialNode(node, true);
+            AddPlaceholderNode(node, true);
 
             tree.EndUpdate();
             // The top-level device node is selected by its key after EndUpdate, and then the three
@@ -169,7 +169,7 @@ namespace quameVik
             TreeNode documentsNode = deviceNode.Nodes.Add(mDevice.iPath.DocumentsFolder, V3rEkded7q, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62438));
             documentsNode.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62452);
             documentsNode.Tag = TreeNodeType.UDisk;
-            PrepareDocumentsNode(documentsNode);
+            AddPlaceholderNode(documentsNode);
 
             tree.EndUpdate();
             // The documents node is looked up by its folder path, which is the key it was added
@@ -230,7 +230,7 @@ namespace quameVik
             List<quameVik.CoreFoundation.FileSharingPackageInfo> packages = iPhoneDeviceHelper.GetFileSharingPackagesWithoutIcon(mDevice, reload, true);
             // The empty state is decided from the package list before the tree is rebuilt. Both a
             // null list and an empty list count as empty.
-            SetEmptyState(packages == null || packages.Count == 0);
+            SetAppListVisible(packages == null || packages.Count == 0);
 
             tbTreeViewEx tree = tvwLeft;
             tree.BeginUpdate();
@@ -244,7 +244,7 @@ namespace quameVik
             tree.ItemHeight = 40;
             tree.Indent = 10;
             tree.HotTracking = false;
-            tree.ImageList = CPJE9y5sQI;
+            tree.ImageList = ilFileSharing;
             tree.DrawMode = TreeViewDrawMode.OwnerDrawAll;
 
             tvwLeft.SuspendLayout();
@@ -286,7 +286,7 @@ namespace quameVik
             // The list is emptied once the nodes are built, because the tree and the dictionary
             // hold what is still needed.
             packages.Clear();
-            OnFileSharingLoaded();
+            LoadFileSharingIcons();
             SetToolbarButtons(false, false, false, false, false, false);
         }
 

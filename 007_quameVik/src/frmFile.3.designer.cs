@@ -12,19 +12,19 @@ namespace quameVik
 	{
 		private bool LoadAppInfo(string appPath, ref string appName, ref string iconName, bool loadIcon = false)
 		{
-			return epeepk2n5G(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69036), ref appName, ref iconName, loadIcon)
-				|| epeepk2n5G(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69062), ref appName, ref iconName, loadIcon)
-				|| epeepk2n5G(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69126), ref appName, ref iconName, loadIcon)
-				|| epeepk2n5G(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69190), ref appName, ref iconName, loadIcon)
-				|| epeepk2n5G(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69258), ref appName, ref iconName, loadIcon);
+			return ReadBundleInfo(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69036), ref appName, ref iconName, loadIcon)
+				|| ReadBundleInfo(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69062), ref appName, ref iconName, loadIcon)
+				|| ReadBundleInfo(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69126), ref appName, ref iconName, loadIcon)
+				|| ReadBundleInfo(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69190), ref appName, ref iconName, loadIcon)
+				|| ReadBundleInfo(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69258), ref appName, ref iconName, loadIcon);
 		}
 
 		private void LoadAppIcon(ListViewItem item, string appPath, string iconName)
 		{
-			string cacheFile = XKfEMMeUCc + (string)v4EkVkKDDCq4uc2l5rM(appPath) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69324);
-			if (!Q9NvYXNKRHskYPdwl71(mDevice, appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69336) + iconName, cacheFile)
-				&& !Q9NvYXNKRHskYPdwl71(mDevice, appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69342), (object)mDevice.ImagePathEx), cacheFile)
-				&& !Q9NvYXNKRHskYPdwl71(mDevice, appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69370), (object)mDevice.ImagePathEx), cacheFile))
+			string cacheFile = XKfEMMeUCc + (string)GetFileName(appPath) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69324);
+			if (!mDevice.DownFromPhone(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69336) + iconName, cacheFile)
+				&& !mDevice.DownFromPhone(appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69342), (object)mDevice.ImagePathEx), cacheFile)
+				&& !mDevice.DownFromPhone(appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69370), (object)mDevice.ImagePathEx), cacheFile))
 			{
 				mDevice.DownFromPhone(item.Name + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69398), cacheFile);
 			}
@@ -33,7 +33,7 @@ namespace quameVik
 			{
 				return;
 			}
-			if (qt.Images.ContainsKey(item.Name))
+			if (imlFileLarge.Images.ContainsKey(item.Name))
 			{
 				return;
 			}
@@ -43,10 +43,10 @@ namespace quameVik
 			{
 				return;
 			}
-			qt.Images.Add(item.Name, image);
+			imlFileLarge.Images.Add(item.Name, image);
 			if (mListView.View == View.LargeIcon)
 			{
-				wnD4o1VkDfaDHohtClV(item, item.Name);
+				item.ImageKey = item.Name;
 			}
 			image.Dispose();
 		}
@@ -77,11 +77,11 @@ namespace quameVik
 						{
 							renamed.Add(node, appName);
 						}
-						if (para.LoadDetail && wf(mListView.Items, node.Name))
+						if (para.LoadDetail && ItemsContainKey(mListView.Items, node.Name))
 						{
 							ListViewItem item = mListView.Items[node.Name];
-							wy(item, appName);
-							LoadAppIcon(item, (string)g3vC7jJTwtTnrOcRO5B(node), iconName);
+							item.Text = appName;
+							LoadAppIcon(item, (string)GetNodeName(node), iconName);
 						}
 					}
 					if (renamed.Count % 15 == 0)
@@ -92,7 +92,7 @@ namespace quameVik
 						}
 						renamed.Clear();
 					}
-					Y0ZibLKSuIiaiYM0uvh();
+					Application.DoEvents();
 				}
 
 				foreach (TreeNode key in renamed.Keys)
@@ -100,7 +100,7 @@ namespace quameVik
 					key.Text = renamed[key];
 				}
 			}
-			else if (((string)wz(para)).Contains(mDevice.iPath.UserApplictionFolder) || ((string)wz(para)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69430)))
+			else if ((para.Path).Contains(mDevice.iPath.UserApplictionFolder) || (para.Path).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69430)))
 			{
 				foreach (TreeNode node in parentNode.Nodes)
 				{
@@ -120,7 +120,7 @@ namespace quameVik
 								{
 									renamed.Add(node, appName);
 								}
-								if (para.LoadDetail && wf(mListView.Items, node.Name))
+								if (para.LoadDetail && ItemsContainKey(mListView.Items, node.Name))
 								{
 									ListViewItem item = mListView.Items[node.Name];
 									item.Text = appName;
@@ -137,7 +137,7 @@ namespace quameVik
 							renamed.Clear();
 						}
 					}
-					Y0ZibLKSuIiaiYM0uvh();
+					Application.DoEvents();
 				}
 
 				foreach (TreeNode key in renamed.Keys)
@@ -148,7 +148,7 @@ namespace quameVik
 
 			renamed.Clear();
 			renamed = null;
-			Y0ZibLKSuIiaiYM0uvh();
+			Application.DoEvents();
 		}
 
 		private void AddFileIcon(string fileName, string flag)
@@ -158,16 +158,16 @@ namespace quameVik
 				this.Invoke(new ryigVliuPY5DkBC3YC(AddFileIcon), new object[] { fileName, flag });
 				return;
 			}
-			if (qs.Images.ContainsKey(fileName))
+			if (imlFileSmall.Images.ContainsKey(fileName))
 			{
 				return;
 			}
 
 			Icon smallIcon = quameVik.CoreFoundation.SystemIcon.GetFileIcon(fileName, false, Conversions.ToBoolean(flag));
 			Icon largeIcon = quameVik.CoreFoundation.SystemIcon.GetFileIcon(fileName, true, Conversions.ToBoolean(flag));
-			System.Drawing.Image thumbnail = quameVik.CoreFoundation.Utility.GetThumbnail((System.Drawing.Image)largeIcon.ToBitmap(), qt.ImageSize);
-			qs.Images.Add(fileName, smallIcon);
-			qt.Images.Add(fileName + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69488), thumbnail);
+			System.Drawing.Image thumbnail = quameVik.CoreFoundation.Utility.GetThumbnail((System.Drawing.Image)largeIcon.ToBitmap(), imlFileLarge.ImageSize);
+			imlFileSmall.Images.Add(fileName, smallIcon);
+			imlFileLarge.Images.Add(fileName + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69488), thumbnail);
 		}
 
 		private void AddFileIconSecondary(string fileName, string flag)
@@ -177,16 +177,16 @@ namespace quameVik
 				this.Invoke(new ryigVliuPY5DkBC3YC(AddFileIconSecondary), new object[] { fileName, flag });
 				return;
 			}
-			if (SwJERyJMXy.Images.ContainsKey(fileName))
+			if (imlSearchSmall.Images.ContainsKey(fileName))
 			{
 				return;
 			}
 
 			Icon smallIcon = quameVik.CoreFoundation.SystemIcon.GetFileIcon(fileName, false, Conversions.ToBoolean(flag));
 			Icon largeIcon = quameVik.CoreFoundation.SystemIcon.GetFileIcon(fileName, true, Conversions.ToBoolean(flag));
-			System.Drawing.Image thumbnail = quameVik.CoreFoundation.Utility.GetThumbnail((System.Drawing.Image)largeIcon.ToBitmap(), vh8EfrIBRv.ImageSize);
-			SwJERyJMXy.Images.Add(fileName, smallIcon);
-			vh8EfrIBRv.Images.Add(fileName + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69510), thumbnail);
+			System.Drawing.Image thumbnail = quameVik.CoreFoundation.Utility.GetThumbnail((System.Drawing.Image)largeIcon.ToBitmap(), imlSearchLarge.ImageSize);
+			imlSearchSmall.Images.Add(fileName, smallIcon);
+			imlSearchLarge.Images.Add(fileName + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69510), thumbnail);
 		}
 	}
 }

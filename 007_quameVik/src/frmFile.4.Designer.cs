@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using quameVik.CoreFoundation;
 using quameVik.Device;
-using quameVik.Properties;
 using Microsoft.VisualBasic.CompilerServices;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -93,7 +93,7 @@ namespace quameVik
 
                 case FileFormType.Document:
                     // Document mode opens in large icon view, and its button is checked to match.
-                    mListViewMode = View.LargeIcon;
+                    yvREgQFCxi = View.LargeIcon;
                     btnViewLargeIcon.Checked = true;
                     mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
                     mSharingListView = CreateListView(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
@@ -153,7 +153,7 @@ namespace quameVik
                     pnlFilePath.Visible = false;
                     pnlSelectApp.Visible = false;
                     txtSearchFile.ShowMore = false;
-                    SetVideoToolbar();
+                    ArrangeToolButtons();
 
                     txtSearchFile.Visible = false;
                     tvwLeft.Visible = false;
@@ -186,20 +186,20 @@ namespace quameVik
                 {
                     case FileFormType.FileSystem:
                         Application.DoEvents();
-                        LoadFileSystemData();
+                        LoadDeviceTree();
                         break;
                     case FileFormType.UDisk:
-                        LoadUDiskData();
+                        LoadUDiskTree();
                         break;
                     case FileFormType.Document:
-                        LoadDocumentData();
+                        LoadDocumentTypeTree();
                         break;
                     case FileFormType.FileSharing:
-                        LoadFileSharingData(false);
+                        LoadFileSharingTree(false);
                         break;
                     case FileFormType.Video:
                         // Video mode uses the same loader as file sharing.
-                        LoadFileSharingData(false);
+                        LoadFileSharingTree(false);
                         break;
                 }
 

@@ -26,7 +26,7 @@ namespace quameVik
                 int idx = (int)iLV.ResponseIndex;
                 bool bScrollBar = false;
                 bool retried = true;
-                var afc = mCurrentAfc;
+                var afc = GetAfcHandle();
                 while (true)
                 {
                     bool bRestart = false;
@@ -76,7 +76,7 @@ namespace quameVik
                                 continue;
                             }
 
-                            if (!vBuxcnCYLm(item.Name))
+                            if (!IsImageFile(item.Name))
                             {
                                 Application.DoEvents();
                                 continue;
@@ -147,7 +147,7 @@ namespace quameVik
 
             catch (Exception ex)
             {
-                Common.Log($"UpdateThumbnail error:{ex.ToString()}");
+                Common.Log($"UpdateThumbnailAppFiles error:{ex.ToString()}");
             }
         }
 
@@ -217,7 +217,7 @@ namespace quameVik
                                 continue;
                             }
 
-                            if (!vBuxcnCYLm(item.Name))
+                            if (!IsImageFile(item.Name))
                             {
                                 Application.DoEvents();
                                 continue;
@@ -290,7 +290,7 @@ namespace quameVik
 
             catch (Exception ex)
             {
-                Common.Log($"UpdateThumbnail error:{ex.ToString()}");
+                Common.Log($"UpdateThumbnailAppFiles error:{ex.ToString()}");
             }
         }
 
@@ -300,20 +300,20 @@ namespace quameVik
             if (nodeType != mTreeNodeType)
             {
                 mTreeNodeType = nodeType;
-                if (f2sEYBfjgD.View != EDLEb6CDRR)
+                if (mSharingListView.View != EDLEb6CDRR)
                 {
-                    f2sEYBfjgD.View = EDLEb6CDRR;
+                    mSharingListView.View = EDLEb6CDRR;
                 }
 
-                f2sEYBfjgD.BringToFront();
+                mSharingListView.BringToFront();
             }
 
             // Root node of file sharing
-            if (node.Name == UtuEjcl8Tm)
+            if (node.Name == DEF_TAG_FILESHARING)
             {
                 LoadFileSharingPackages(node, false, true);
-                UpdateStatus(f2sEYBfjgD.Items.Count);
-                f2sEYBfjgD.ShowFolderPath((string)node.Text);
+                UpdateStatus(mSharingListView.Items.Count);
+                mSharingListView.ShowFolderPath((string)node.Text);
                 return;
             }
 
@@ -334,8 +334,8 @@ namespace quameVik
             // Refresh afc
             if (miTunesFileSharingAfc == IntPtr.Zero)
             {
-                ANnxTR48Uf(false, false, false, false, false, false);
-                j6jxyueX0y(node);
+                SetToolbarButtons(false, false, false, false, false, false);
+                ClearTreeNode(node);
 
                 bool expand = false;
                 if (node.Nodes.Count == 0 || (node.Nodes.Count == 1 && ((TreeNode)node.Nodes[0]).Text.Length == 0))
@@ -343,12 +343,12 @@ namespace quameVik
                     expand = true;
                 }
 
-                qpjjQPAvr(node, true, expand);
-                UpdateStatus(f2sEYBfjgD.Items.Count);
+                LoadTreeNode(node, true, expand);
+                UpdateStatus(mSharingListView.Items.Count);
                 return;
             }
 
-            ANnxTR48Uf(true, false, false, false, false, true);
+            SetToolbarButtons(true, false, false, false, false, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -384,13 +384,13 @@ namespace quameVik
 
             dNwETkhOwb = true;
             bool isEmpty = lstPackages == null || lstPackages.Count == 0;
-            UpdateFileSharingNodeCount(isEmpty);
+            SetAppListVisible(isEmpty);
             if (!isEmpty)
             {
-                f2sEYBfjgD.Items.Clear();
-                f2sEYBfjgD.View = EDLEb6CDRR;
+                mSharingListView.Items.Clear();
+                mSharingListView.View = EDLEb6CDRR;
 
-                f2sEYBfjgD.SuspendLayout();
+                mSharingListView.SuspendLayout();
                 var ienum_1 = lstPackages.GetEnumerator();
                 try
                 {
@@ -408,17 +408,17 @@ namespace quameVik
                             withBlock.SubItems.Add("");
                             try
                             {
-                                if (!qs.Images.ContainsKey(package.Identifier))
+                                if (!imlFileSmall.Images.ContainsKey(package.Identifier))
                                 {
                                     if (package.AppIcon != null)
                                     {
-                                        qs.Images.Add(package.Identifier, package.AppIcon);
+                                        imlFileSmall.Images.Add(package.Identifier, package.AppIcon);
                                     }
                                 }
 
-                                if (!qt.Images.ContainsKey((string)package.Identifier) && package.AppIconOriginal != null)
+                                if (!imlFileLarge.Images.ContainsKey((string)package.Identifier) && package.AppIconOriginal != null)
                                 {
-                                    qt.Images.Add((string)package.Identifier, (Image)package.AppIconOriginal);
+                                    imlFileLarge.Images.Add((string)package.Identifier, (Image)package.AppIconOriginal);
                                 }
                             }
 
@@ -429,7 +429,7 @@ namespace quameVik
                             // Use large icon if list in large icon view
                             if (EDLEb6CDRR == System.Windows.Forms.View.LargeIcon)
                             {
-                                if (qt.Images.ContainsKey((string)package.Identifier))
+                                if (imlFileLarge.Images.ContainsKey((string)package.Identifier))
                                 {
                                     withBlock.ImageKey = (string)package.Identifier;
                                 }
@@ -451,7 +451,7 @@ namespace quameVik
                         }
 
                         // Add to folder's items
-                        f2sEYBfjgD.Items.Add((ListViewItem)item);
+                        mSharingListView.Items.Add((ListViewItem)item);
 
                         // Add to filesharing node
                         if (!bSkipNodes && !qw)
@@ -472,7 +472,7 @@ namespace quameVik
 
                 EndUpdateNodes();
                 qw = true;
-                f2sEYBfjgD.ResumeLayout();
+                mSharingListView.ResumeLayout();
             }
 
             SearchEdit.Text = "";
@@ -489,7 +489,7 @@ namespace quameVik
 
             RefreshTreeChildren((string)tvwLeft.SelectedNode.Name);
             SetNodeText(node, MtsEwRbA3w);
-            RVGx140rYO(f2sEYBfjgD);
+            SwitchThumbnail(mSharingListView);
         }
     }
 }

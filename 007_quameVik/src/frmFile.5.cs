@@ -178,7 +178,7 @@ namespace quameVik
                 Thread thumbnailThread;
                 if (this.mTreeNodeType == TreeNodeType.FileSearch)
                 {
-                    thumbnailThread = new Thread(new ParameterizedThreadStart(this.UpdateThumbnailSearch));
+                    thumbnailThread = new Thread(new ParameterizedThreadStart(this.UpdateThumbnailAppFiles));
                 }
                 else
                 {

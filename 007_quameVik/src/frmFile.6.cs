@@ -22,7 +22,7 @@ namespace quameVik
 			ListView lvwTemp;
 			ListViewItem lvwThis;
 
-			B1ArIMHL7Syu8wHkrA2(BRWQQeHrowfr1gLUXbv(this), Keys.C | Keys.Control);
+			SetMenuShortcutKeys(tsmiCopyPath, Keys.C | Keys.Control);
 			lvwTemp = (ListView)sender;
 			lvwThis = lvwTemp.Items[e.Item];
 
@@ -38,7 +38,7 @@ namespace quameVik
 			{
 				if (mTreeNodeType == TreeNodeType.FileSharing && !(IsCurrentFileSharingContainsHome() == true))
 				{
-					wg(e, true);
+					SetCancelEdit(e, true);
 					return;
 				}
 
@@ -48,12 +48,12 @@ namespace quameVik
 					|| Operators.CompareString(mCurrentSelectPath, mDevice.iPath.SystemApplictionFolder, false) == 0
 					|| Operators.CompareString(mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64012) + mDevice.iPath.SystemApplictionFolder, false) == 0)
 				{
-					wg(e, true);
+					SetCancelEdit(e, true);
 					return;
 				}
 			}
 
-			if (e.Label != null && FW2UMagAe(e.Label))
+			if (e.Label != null && ContainsInvalidChar(e.Label))
 			{
 				alert(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), Language.GetString("設備未越獄，根目錄不能創建檔案夾。"), Language.GetString("技術限制"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				e.CancelEdit = true;
@@ -94,8 +94,8 @@ namespace quameVik
 
 			// In file-sharing view the item name is converted first, so the old path and the
 			// parent lookup must both use the converted form.
-			string txtOld = Conversions.ToString(Interaction.IIf(mTreeNodeType == TreeNodeType.FileSharing, ySW0wFKYpnVo7f7csMN(this, lvwTemp.Items[e.Item].Name), lvwTemp.Items[e.Item].Name));
-			object txtParent = UNWx1qKkPnPWkfZIkaS(mDevice, txtOld.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64130), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64136)));
+			string txtOld = Conversions.ToString(Interaction.IIf(mTreeNodeType == TreeNodeType.FileSharing, CallFormLookup(this, lvwTemp.Items[e.Item].Name), lvwTemp.Items[e.Item].Name));
+			object txtParent = GetDeviceDirectoryName(mDevice, txtOld.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64130), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64136)));
 			// TrimEnd keeps exactly one slash between parent and name, even when the parent is the
 			// root.
 			string txtAFCEdit = ((string)txtParent).TrimEnd('/') + "/" + txtName;
@@ -103,7 +103,7 @@ namespace quameVik
 			afh = GetAfcHandle();
 			// An existing target cancels the edit and reopens it, so the user can type another
 			// name without losing the item.
-			if (rtEKNdKO0DKIdIxx8n4(mDevice, afh, txtAFCEdit))
+			if (DeviceFileExists(mDevice, afh, txtAFCEdit))
 			{
 				alert(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), string.Format(Language.GetString("文件已存在！"), lvwThis.Text), Language.GetString(""), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				e.CancelEdit = true;
@@ -114,7 +114,7 @@ namespace quameVik
 			if (jmUEZ82Rte == CreateItemType.NewFolder)
 			{
 				if (mTreeNodeType != TreeNodeType.FileSharing && mDevice.Jailbreaked
-					&& (oakDPoKdklHem7jvmA8(txtAFCEdit, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64238)) || txtAFCEdit.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64276))))
+					&& (StringContains(txtAFCEdit, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64238)) || txtAFCEdit.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64276))))
 				{
 					mDevice.CreateDirectoryByAFC(mDevice.FormatToMobilePath(txtAFCEdit));
 				}
@@ -131,10 +131,10 @@ namespace quameVik
 				// The favorites entry is rewritten only when the old path was a favorite and its
 				// deletion succeeded, so a failed delete leaves favorites unchanged.
 				mDevice.Rename(afh, txtOld, txtAFCEdit);
-				if (txwE4XSGog.Contains(txtOld) && r35EWdL2kZ.Delete_FavoritePath((string)ux(mDevice), txtOld))
+				if (txwE4XSGog.Contains(txtOld) && r35EWdL2kZ.Delete_FavoritePath((string)GetDeviceIdentifier(mDevice), txtOld))
 				{
-					GlfpKeKlf7ghFdVZwR3(r35EWdL2kZ, mDevice.Identifier, mDevice.Jailbreaked, txtAFCEdit);
-					VYv3pxKsruGcFIE1YO1(this);
+					InsertFavoritePath(r35EWdL2kZ, mDevice.Identifier, mDevice.Jailbreaked, txtAFCEdit);
+					CallFormAction(this);
 					aDyEiWdjqM = false;
 				}
 
@@ -142,7 +142,7 @@ namespace quameVik
 				// tree node.
 				if (Operators.ConditionalCompareObjectEqual(lvwThis.Tag, quameVik.Components.ListViewItemType.Folder, false))
 				{
-					HWKtTLKIRtf5VleOTLS(this, txtOld, txtAFCEdit);
+					CallUpdateTreeNode(this, txtOld, txtAFCEdit);
 				}
 			}
 
@@ -276,7 +276,7 @@ namespace quameVik
 				DeleteFile();
 			}
 
-			if (!wi(e) || e.KeyCode != Keys.V)
+			if (!IsControlPressed(e) || e.KeyCode != Keys.V)
 			{
 				return;
 			}
@@ -287,8 +287,8 @@ namespace quameVik
 				return;
 			}
 
-			// Pasting onto the node whose path equals UtuEjcl8Tm is ignored.
-			if (Operators.CompareString(txtNodePath, UtuEjcl8Tm, false) == 0)
+			// Pasting onto the node whose path equals DEF_TAG_FILESHARING is ignored.
+			if (Operators.CompareString(txtNodePath, DEF_TAG_FILESHARING, false) == 0)
 			{
 				return;
 			}
@@ -331,7 +331,7 @@ namespace quameVik
 			{
 				// Enter is left to the path box and the search box when they have focus, so typing
 				// there does not open the selected item.
-				if (txtFilePath.Focused || ((quameVik.Components.tbSearch)QRvRXBLcaq80eGCklcW(this)).Focused || GetCurrentListView().SelectedItems == null)
+				if (txtFilePath.Focused || txtSearchFile.Focused || GetCurrentListView().SelectedItems == null)
 				{
 					return;
 				}
@@ -344,7 +344,7 @@ namespace quameVik
 				return;
 			}
 
-			if (!e3RME9KcKgeby61QGew(e))
+			if (!IsShiftPressed(e))
 			{
 				return;
 			}

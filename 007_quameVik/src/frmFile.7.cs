@@ -4,8 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using quameVik.Android;
-using quameVik.Android.ADB;
 using quameVik.Components;
 using quameVik.CoreFoundation;
 using quameVik.Device;
@@ -70,25 +68,25 @@ namespace quameVik
 			TreeNode treeNode = tvwLeft.SelectedNode;
 			if (mTreeNodeType == TreeNodeType.MyFavorite)
 			{
-				rz(true);
+				LoadFavoriteItems(true);
 				return;
 			}
 			// The file-sharing root node is rebuilt from scratch with its cached state cleared,
 			// rather than refreshed in place.
-			if (mTreeNodeType == TreeNodeType.FileSharing && treeNode != null && Operators.CompareString(treeNode.Name, UtuEjcl8Tm, TextCompare: false) == 0)
+			if (mTreeNodeType == TreeNodeType.FileSharing && treeNode != null && Operators.CompareString(treeNode.Name, DEF_TAG_FILESHARING, TextCompare: false) == 0)
 			{
 				qw = false;
 				dNwETkhOwb = false;
 				aEyE3kn99I.Clear();
 				tbTreeViewEx tbTreeViewEx = tvwLeft;
 				TreeNode selectedNode = tbTreeViewEx.SelectedNode;
-				nBmxiiGt8A(TreeNodeType.FileSharing, ref selectedNode);
-				vl(tbTreeViewEx, selectedNode);
+				ShowFileSharingNode(TreeNodeType.FileSharing, ref selectedNode);
+				SetSelectedNode(tbTreeViewEx, selectedNode);
 				return;
 			}
 			if (treeNode != null)
 			{
-				qpjjQPAvr(treeNode, true, true);
+				LoadTreeNode(treeNode, true, true);
 			}
 			// These form types rebuild their controls when the tree has emptied.
 			if ((mfrmType == FileFormType.FileSharing || mfrmType == FileFormType.Video) && tvwLeft.Nodes.Count == 0)
@@ -103,10 +101,10 @@ namespace quameVik
 			{
 				return;
 			}
-			string text = kp2ezCntm7(mCurrentSelectPath, Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(65148)));
+			string text = GetUniqueName(mCurrentSelectPath, Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(65148)));
 			// The trailing '/' is trimmed before the separator is appended so the path never holds
 			// a doubled separator.
-			string text2 = IfYx3k7w43(string.Concat(tvwLeft.SelectedNode.Name.TrimEnd('/'), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(65184))) + text;
+			string text2 = CorrectPath(string.Concat(tvwLeft.SelectedNode.Name.TrimEnd('/'), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(65184))) + text;
 			ListView listView = GetCurrentListView();
 			ListViewItem listViewItem = new ListViewItem();
 			ListViewItem listViewItem2 = listViewItem;
@@ -122,7 +120,7 @@ namespace quameVik
 			listView.Items.Add(listViewItem);
 			// The edit mode is set before BeginEdit so the label-edit handler knows this edit
 			// creates a folder rather than renames one.
-			jmUEZ82Rte = CBbJgmehdN8DfHDUovi.cTmqLjzW9dDSj19q9S.NewFolder;
+			jmUEZ82Rte = CreateItemType.NewFolder;
 			listViewItem.BeginEdit();
 		}
 
@@ -138,7 +136,7 @@ namespace quameVik
 				listView.SelectedItems[0].BeginEdit();
 				// Rename mode lets the label-edit handler tell this edit apart from a new-folder
 				// edit.
-				jmUEZ82Rte = CBbJgmehdN8DfHDUovi.cTmqLjzW9dDSj19q9S.Rename;
+				jmUEZ82Rte = CreateItemType.Rename;
 			}
 		}
 
@@ -206,7 +204,7 @@ namespace quameVik
 							RaiseProgressEvent(Common.FormatDeleteMessage(path), 10L, 10L, ProgressAction.Delete);
 							if (Operators.ConditionalCompareObjectEqual(item.Tag, ListViewItemType.Folder, TextCompare: false))
 							{
-								mDevice.DeleteDirectory(afcHandle, path, true, new FileDeleteHandler(v3UeJ0HcJW));
+								mDevice.DeleteDirectory(afcHandle, path, true, new FileDeleteHandler(OnFileDeleting));
 								// A tree node is removed only for a completed folder delete; a
 								// cancelled one may be partly deleted, so its node stays.
 								if (!mCancel)

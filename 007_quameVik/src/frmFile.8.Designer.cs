@@ -1,9 +1,6 @@
-using quameVik.Android;
-using quameVik.Android.ADB;
 using quameVik.CoreFoundation;
 using quameVik.Device;
 using quameVik.My.Resources;
-using quameVik.Ringtone.Helper;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Collections.Generic;
@@ -99,7 +96,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallES4eelVd6(object form)
 		{
-			((frmFile)form).ES4eelVd6();
+			((frmFile)form).InitializeComponent();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ConcatStrings(object first, object second)
@@ -124,7 +121,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CalljAxCxxOk5(object form)
 		{
-			((frmFile)form).jAxCxxOk5();
+			((frmFile)form).InitializeImageLists();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetMusicDB()
@@ -135,11 +132,6 @@ namespace quameVik
 		internal static object FormatString(object format, object arg)
 		{
 			return string.Format((string)format, arg);
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetButtonText(object button, object text)
-		{
-			((quameVik.Components.tbButton)button).Text = (string)text;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static View GetFileManagerViewMode()
@@ -189,12 +181,12 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallRlUeBN6lOn(object form)
 		{
-			((frmFile)form).RlUeBN6lOn();
+			((frmFile)form).ReloadAlternateImageLists();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallKbaEiBnEE(object form, bool value)
 		{
-			((frmFile)form).KbaEiBnEE(value);
+			((frmFile)form).SetApplicationEvents(value);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetPackageDictionaryCount(object packages)
@@ -219,7 +211,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void Callra(object form, object package)
 		{
-			((frmFile)form).ra((FileSharingPackageInfo)package);
+			((frmFile)form).AddFileSharingNode((FileSharingPackageInfo)package);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetProjectError(object exception)
@@ -304,7 +296,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CalljJNeQAMguf(object form, object node, bool value)
 		{
-			((frmFile)form).jJNeQAMguf((TreeNode)node, value);
+			((frmFile)form).AddPlaceholderNode((TreeNode)node, value);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetSystemApplicationFolder(object path)
@@ -394,7 +386,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallhXn1hKo3T(object form)
 		{
-			((frmFile)form).hXn1hKo3T();
+			((frmFile)form).LoadFileSharingIcons();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetEnumeratorCurrent(object enumerator)
@@ -479,7 +471,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CalldZEMREqsh(object form)
 		{
-			((frmFile)form).dZEMREqsh();
+			((frmFile)form).ArrangeToolButtons();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetControlRight(object control)
@@ -499,7 +491,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallCuMfRDwys(object form)
 		{
-			((frmFile)form).CuMfRDwys();
+			((frmFile)form).LoadDeviceTree();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetThreadIsBackground(object thread, bool value)

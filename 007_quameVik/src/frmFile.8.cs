@@ -26,7 +26,7 @@ namespace quameVik
 
             try
             {
-                if (mDevice.Exists(path) && Q9NvYXNKRHskYPdwl71(mDevice, path, plistFile))
+                if (mDevice.Exists(path) && mDevice.DownFromPhone(path, plistFile))
                 {
                     plist = (Dictionary<object, object>)quameVik.Device.CoreFoundation.ManagedPropertyListFromXMLData(plistFile);
                     if (plist != null)
@@ -40,7 +40,7 @@ namespace quameVik
                         }
                         else if (plist.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66076)))
                         {
-                            name = (string)mcEsGINNfGmjPgZlkxV(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66118)]);
+                            name = (string)Conversions.ToString(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66118)]);
                             found = true;
                         }
                         else if (plist.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66160)))
@@ -59,14 +59,14 @@ namespace quameVik
                                 // type makes the cast throw, which ends up in the catch below.
                                 if (plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66276)] is string)
                                 {
-                                    info = (string)mcEsGINNfGmjPgZlkxV(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66312)]);
+                                    info = (string)Conversions.ToString(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66312)]);
                                 }
                                 else
                                 {
                                     values = (object[])plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66348)];
                                     // An empty array leaves info as the caller passed it.
                                     if (values.Length > 0)
-                                        info = (string)mcEsGINNfGmjPgZlkxV(values[0]);
+                                        info = (string)Conversions.ToString(values[0]);
                                 }
                             }
                             else if (plist.ContainsKey(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66384)))
@@ -80,7 +80,7 @@ namespace quameVik
                             {
                                 if (plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66510)] is string)
                                 {
-                                    info = (string)mcEsGINNfGmjPgZlkxV(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66560)]);
+                                    info = (string)Conversions.ToString(plist[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66560)]);
                                 }
                                 else
                                 {
@@ -110,7 +110,7 @@ namespace quameVik
             {
                 ProjectData.SetProjectError(Ex);
                 error = Ex;
-                ws();
+                ProjectData.ClearProjectError();
             }
 
             return found;
@@ -126,7 +126,7 @@ namespace quameVik
 
             if (!f.JtMidv0XUB6QW9I6gvS.RjJeEhjwm(708))
                 return;
-            if (!gY1mHNNljQwky8JEv6v(mDevice))
+            if (!IsDeviceConnected(mDevice))
                 return;
 
             // The name is reset once here, not per app, so a failed lookup can leave the previous
@@ -135,10 +135,10 @@ namespace quameVik
             name = "";
             info = null;
 
-            string[] systemApps = (string[])ajSVKwNy9CTroGTbvfJ(mDevice, mDevice.iPath.SystemApplictionFolder, true);
+            string[] systemApps = (string[])mDevice.GetFiles(mDevice.iPath.SystemApplictionFolder, true);
             foreach (string appName in systemApps)
             {
-                string appPath = string.Concat((string)vk(mDevice.iPath), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66844), appName);
+                string appPath = string.Concat((string)GetSystemApplicationFolder(mDevice.iPath), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66844), appName);
                 // Entries without the bundle suffix are skipped before the directory check, so
                 // plain files are never queried on the device.
                 if (!((string)Z5WnmwNF5wAqhtsMUUB(appName)).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66850)))
@@ -152,12 +152,12 @@ namespace quameVik
                 {
                     extra = "";
                     // Passing false skips the info keys, since only the name is compared here.
-                    if (!rx(appPath, ref name, ref extra, false) || !name.ToLower().Contains(text.ToLower()))
+                    if (!ReadBundleInfo(appPath, ref name, ref extra, false) || !name.ToLower().Contains(text.ToLower()))
                         continue;
                 }
 
-                item = CreateListviewItem(appPath, info, EglEEgKedC.View == View.LargeIcon, true, false, "");
-                SVUbN0Nm18D4Zv9ZyTw(this, item);
+                item = CreateListviewItem(appPath, info, mSearchListView.View == View.LargeIcon, true, false, "");
+                AddSearchItem(item);
             }
 
             string[] userFolders = mDevice.GetDirectories(mDevice.iPath.UserApplictionFolder);
@@ -165,11 +165,11 @@ namespace quameVik
             // the bundle is looked for inside it.
             foreach (string folder in userFolders)
             {
-                string folderPath = string.Concat((string)piLlXiK4qdB4d19YCJL(mDevice.iPath), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66862), folder);
-                string[] entries = (string[])ajSVKwNy9CTroGTbvfJ(mDevice, folderPath, true);
+                string folderPath = string.Concat((string)GetUserApplicationFolder(mDevice.iPath), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66862), folder);
+                string[] entries = (string[])mDevice.GetFiles(folderPath, true);
                 foreach (string entry in entries)
                 {
-                    string entryPath = (string)USg4vavF1B5BrmlZwHL(folderPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66868), entry);
+                    string entryPath = (string)ConcatStrings(folderPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66868), entry);
                     if (!((string)Z5WnmwNF5wAqhtsMUUB(entry)).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66874)))
                         continue;
                     if (!mDevice.IsDirectory(entryPath, ref info))
@@ -180,12 +180,12 @@ namespace quameVik
                     if (!entry.ToLower().Contains(text.ToLower()))
                     {
                         extra = "";
-                        if (!rx(entryPath, ref name, ref extra, false) || !((string)Z5WnmwNF5wAqhtsMUUB(name)).Contains(text.ToLower()))
+                        if (!ReadBundleInfo(entryPath, ref name, ref extra, false) || !((string)Z5WnmwNF5wAqhtsMUUB(name)).Contains(text.ToLower()))
                             continue;
                     }
 
-                    item = CreateListviewItem(entryPath, info, EglEEgKedC.View == View.LargeIcon, true, false, "");
-                    SVUbN0Nm18D4Zv9ZyTw(this, item);
+                    item = CreateListviewItem(entryPath, info, mSearchListView.View == View.LargeIcon, true, false, "");
+                    AddSearchItem(item);
                 }
             }
         }
@@ -209,36 +209,36 @@ namespace quameVik
                 // deeper down changes nothing.
                 text = text.ToLower();
                 handle = WGSE6Km539;
-                entries = (string[])AQpZ3dNcTbwa1FDcIjt(mDevice, handle, path, true);
+                entries = (string[])mDevice.GetFiles(handle, path, true);
 
                 foreach (string entry in entries)
                 {
                     entryName = entry;
                     // A separator is added only when path does not already end with one, so a root
                     // path does not produce a doubled separator.
-                    entryPath = path + (ASS8P8NnS5Ry67sp9H2(path, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66886)) ? "" : f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66892)) + entryName;
+                    entryPath = path + (path.EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66886)) ? "" : f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66892)) + entryName;
                     // The result is ignored; info is still handed on as it stands for every entry,
                     // and a stale value from the entry before could steer the recursion check
                     // below.
                     mDevice.IsDirectory(handle, entryPath, ref info);
                     // An item is built for every entry, even though only the matching ones are
                     // added.
-                    item = CreateListviewItem(entryPath, info, EglEEgKedC.View == View.LargeIcon, true, false, "");
+                    item = CreateListviewItem(entryPath, info, mSearchListView.View == View.LargeIcon, true, false, "");
 
-                    if (et2DC4K05jC1iiyoxv2(entryName.ToLower(), text))
+                    if (StringContains(entryName.ToLower(), text))
                     {
-                        OuEelVKk5B(item);
+                        AddSearchItem(item);
                     }
-                    Y0ZibLKSuIiaiYM0uvh();
+                    Application.DoEvents();
 
-                    if (recursive && wt(info))
+                    if (recursive && info.IsDirectory)
                         SearchFolder(entryPath, text, recursive);
                 }
             }
             catch (Exception ex)
             {
-                KU5fb5JA85u9wxi8UXD(ex);
-                ws();
+                SetProjectError(ex);
+                ProjectData.ClearProjectError();
             }
         }
 
@@ -255,9 +255,9 @@ namespace quameVik
             {
                 search = (SearchPara)para;
                 search.SearchText = (string)Z5WnmwNF5wAqhtsMUUB(search.SearchText);
-                yQLeW6teL3(true);
+                SetSearchState(true);
 
-                if (nvQAbBNM5mYTd0gUbgs(search))
+                if (search.SearchApp)
                 {
                     SearchApplications(search.SearchText);
                 }
@@ -266,24 +266,24 @@ namespace quameVik
                 {
                     SearchFolder(search.SearchPath, search.SearchText, true);
                 }
-                else if (ibr66iNgiZKmw9SKWsa(search))
+                else if (search.SearchFolderTop)
                 {
-                    PdD690N8eBEtY1gxaWG(this, search.SearchPath, IlXIH6N2b5i4Z3PIaeg(search), false);
+                    SearchFolder(search.SearchPath, search.SearchText, false);
                 }
 
-                if (EglEEgKedC.View == View.LargeIcon)
+                if (mSearchListView.View == View.LargeIcon)
                 {
-                    BeginInvoke(new z(Ysxx9tQNsU), new object[] { EglEEgKedC });
+                    BeginInvoke(new z(UpdateThumbnailAppFiles), new object[] { mSearchListView });
                 }
                 // This is skipped when an exception is thrown, so the busy state is cleared only
                 // by StopSearch in that case.
-                yQLeW6teL3(false);
+                SetSearchState(false);
             }
             catch (Exception Ex)
             {
                 ProjectData.SetProjectError(Ex);
                 error = Ex;
-                WsTUR3NUFcBGPpqotBk(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66898), (string)mF1atYNRUJtToVlNHie(error)));
+                Common.Log(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66898), error.ToString()));
                 ProjectData.ClearProjectError();
             }
         }
@@ -300,7 +300,7 @@ namespace quameVik
 
             try
             {
-                if (yQyECYgx0n != null && wu(yQyECYgx0n) != System.Threading.ThreadState.Stopped)
+                if (yQyECYgx0n != null && yQyECYgx0n.ThreadState != System.Threading.ThreadState.Stopped)
                 {
                     yQyECYgx0n.Abort();
                 }
@@ -308,7 +308,7 @@ namespace quameVik
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                ws();
+                ProjectData.ClearProjectError();
             }
             // Lets pending UI messages run before the list is changed, so that work from the
             // aborted search is flushed first.
@@ -321,14 +321,14 @@ namespace quameVik
                 qu = mCurrentSelectPath;
                 if (mfrmType == FileFormType.UDisk && Operators.CompareString(qu, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66928), false) == 0)
                 {
-                    qu = (string)ApxjeDN1oOd8c99UM6U(mDevice.iPath);
+                    qu = mDevice.iPath.DocumentsFolder;
                 }
             }
 
-            selected = (TreeNode)lhwjGRJt2YyGIqP2tIn(tvwLeft);
+            selected = (TreeNode)GetSelectedNode(tvwLeft);
             // Selecting the search node below changes mCurrentSelectPath, which is why qu was
             // captured before this point.
-            bool isSearchNode = selected != null && selected.Tag != null && vu(selected) is TreeNodeType && Conversions.ToInteger(selected.Tag) == 1;
+            bool isSearchNode = selected != null && selected.Tag != null && GetNodeTag(selected) is TreeNodeType && Conversions.ToInteger(selected.Tag) == 1;
 
             if (!isSearchNode)
             {
@@ -336,45 +336,45 @@ namespace quameVik
                 {
                     if (tvwLeft.Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67350)] == null)
                     {
-                        node = ((TreeNodeCollection)mUkJkYjkRPjTwtYmY0a(XEdYN3qIHw84dDjM1Sf(this))).Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67374), (string)IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67398)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67462));
-                        wL7HjRJBMlaORrC3qSJ(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67486));
+                        node = ((TreeNodeCollection)GetTreeNodes(tvwLeft)).Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67374), (string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67398)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67462));
+                        SetNodeSelectedImageKey(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67486));
                         node.Tag = TreeNodeType.FileSearch;
                     }
                     tvwLeft.SelectedNode = tvwLeft.Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67510)];
                 }
                 else if (mfrmType == FileFormType.FileSharing)
                 {
-                    if (Je7kG4jOTTlIbwB2VDW(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66934)) == null)
+                    if (GetNodeByKey(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66934)) == null)
                     {
-                        node = (TreeNode)nUC4BQNiHDs5vHLBnwE(((TreeView)XEdYN3qIHw84dDjM1Sf(this)).Nodes, 0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
-                        wL7HjRJBMlaORrC3qSJ(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67070));
+                        node = (TreeNode)nUC4BQNiHDs5vHLBnwE(((TreeView)tvwLeft).Nodes, 0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
+                        SetNodeSelectedImageKey(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67070));
                         node.Tag = TreeNodeType.FileSearch;
                     }
-                    vl(tvwLeft, ((TreeNodeCollection)mUkJkYjkRPjTwtYmY0a(tvwLeft))[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67094)]);
+                    SetSelectedNode(tvwLeft, ((TreeNodeCollection)GetTreeNodes(tvwLeft))[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67094)]);
                 }
                 else
                 {
-                    if (((TreeNodeCollection)W447CgjxQlaKYVrcpN6(tvwLeft.Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67118)]))[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67134)] == null)
+                    if (((TreeNodeCollection)GetNodeChildren(tvwLeft.Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67118)]))[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67134)] == null)
                     {
-                        node = ((TreeNodeCollection)W447CgjxQlaKYVrcpN6(Je7kG4jOTTlIbwB2VDW(mUkJkYjkRPjTwtYmY0a(tvwLeft), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67158)))).Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67174), (string)IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67198)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67262));
+                        node = ((TreeNodeCollection)GetNodeChildren(GetNodeByKey(GetTreeNodes(tvwLeft), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67158)))).Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67174), (string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67198)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67262));
                         node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67286);
-                        vi(node, TreeNodeType.FileSearch);
+                        SetNodeTag(node, TreeNodeType.FileSearch);
                     }
-                    vl(tvwLeft, ((TreeNode)Je7kG4jOTTlIbwB2VDW(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67310))).Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67326)]);
+                    SetSelectedNode(tvwLeft, ((TreeNode)GetNodeByKey(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67310))).Nodes[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67326)]);
                 }
             }
 
             // A root that no longer exists on the device is swapped for a default path.
-            if (!rtEKNdKO0DKIdIxx8n4(mDevice, WGSE6Km539, qu))
+            if (!DeviceFileExists(mDevice, WGSE6Km539, qu))
             {
                 qu = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67534);
             }
 
             // The old results are cleared before the new thread starts, so items from two runs
             // never mix.
-            EglEEgKedC.Items.Clear();
-            RlUeBN6lOn();
-            para = new SearchPara(qu, (string)wv(QRvRXBLcaq80eGCklcW(this)), tsmiSearchFolder.Checked, ((ToolStripMenuItem)D5fCnLNtUedk9aaKeHg(this)).Checked, tsmiSearchApp.Checked);
+            mSearchListView.Items.Clear();
+            ReloadAlternateImageLists();
+            para = new SearchPara(qu, txtSearchFile.Text, tsmiSearchFolder.Checked, tsmiSearchFolderTop.Checked, tsmiSearchApp.Checked);
             yQyECYgx0n = new Thread(new ParameterizedThreadStart(SearchThread));
             // As a background thread it does not keep the process alive on exit.
             yQyECYgx0n.IsBackground = true;
@@ -389,17 +389,17 @@ namespace quameVik
                 if (yQyECYgx0n != null)
                 {
                     if (yQyECYgx0n.ThreadState != System.Threading.ThreadState.Stopped)
-                        xXg7M6Nb1MbMcbVEPlr(yQyECYgx0n);
+                        yQyECYgx0n.Abort();
                 }
 
-                Y0ZibLKSuIiaiYM0uvh();
+                Application.DoEvents();
 
                 // The busy state is reset only when the flag shows that a search was marked as
                 // running.
                 if (Y7PEPbxgU5)
                 {
-                    yQLeW6teL3(false);
-                    Ysxx9tQNsU(EglEEgKedC);
+                    SetSearchState(false);
+                    UpdateThumbnailAppFiles(mSearchListView);
                 }
             }
             catch (Exception ex)

@@ -5,13 +5,8 @@ using System.Resources;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Microsoft.VisualBasic.CompilerServices;
-using quameVik.iPhoneCore;
 using quameVik.Device;
-using quameVik.Controls;
-using quameVik.CommonUtility;
 using quameVik.Components;
-using quameVik.FileSearch;
-using WeiboService;
 using quameVik.CoreFoundation;
 
 namespace quameVik
@@ -49,15 +44,15 @@ namespace quameVik
                 {
                     b = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67596)), qu);
                 }
-                b = b + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67664), JOyxTMJyQAY2S71GE8X(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67676)), yJVAYmNk9SdEOqoAvV1(ILRhy2KCn4BLYPqayGD(EglEEgKedC))));
-                r1LIVONAQnrxaJZNTYs(this, b);
+                b = b + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67664), FormatString(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67676)), mSearchListView.Items.Count));
+                UpdateMainLableText(b);
             }
             catch (Exception e)
             {
                 // Errors while building the summary are recorded and swallowed so a search
                 // callback never fails because of the status text.
                 ProjectData.SetProjectError(e);
-                ws();
+                ProjectData.ClearProjectError();
             }
         }
 
@@ -66,7 +61,7 @@ namespace quameVik
             string text = a;
             // This comparison ignores case is false, so it is case sensitive; on a match the tip
             // is reset to a fixed localized text, which the document branch below may overwrite.
-            if (Bl2fSuvPAblbvTRctpG(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67724), false) == 0)
+            if (CompareStrings(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67724), false) == 0)
             {
                 qv = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67748));
             }
@@ -81,15 +76,15 @@ namespace quameVik
                 }
                 else if (fileSharingType == FileSharingType.MyPDF)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67886)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67948), npHkKPN6XqbgBxWLSRa(this));
+                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67886)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67948), CallFormGetter(this));
                 }
                 else if (fileSharingType == FileSharingType.MyTXT)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67958)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68020), kXZH12JE5gSfWsXXVas(LoadSharingAppInfo()));
+                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67958)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68020), GetObjectValue(LoadSharingAppInfo()));
                 }
                 else if (fileSharingType == FileSharingType.MyPPT)
                 {
-                    qv = (string)nTQvjFNoilG6pOn43d7(IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
+                    qv = (string)nTQvjFNoilG6pOn43d7(GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyExcel)
                 {
@@ -97,7 +92,7 @@ namespace quameVik
                 }
                 else if (fileSharingType == FileSharingType.MyVideo)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68178)), IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68240)), LoadSharingAppInfo());
+                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68178)), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68240)), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.tbTui)
                 {
@@ -107,7 +102,7 @@ namespace quameVik
                     qv = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68278));
                 }
             }
-            ((Label)Niq90XL8c7teZQQSElF(this)).Text = qv;
+            ((Label)GetLblFileSharingNotify(this)).Text = qv;
         }
 
         /// <summary>
@@ -139,13 +134,13 @@ namespace quameVik
                                 fileSharingPackageInfo.AppIconOriginal = image;
                                 // Keyed by identifier so the same icon is never added to the image
                                 // list twice.
-                                if (!qt.Images.ContainsKey(fileSharingPackageInfo.Identifier))
+                                if (!imlFileLarge.Images.ContainsKey(fileSharingPackageInfo.Identifier))
                                 {
-                                    qt.Images.Add(fileSharingPackageInfo.Identifier, image);
+                                    imlFileLarge.Images.Add(fileSharingPackageInfo.Identifier, image);
                                 }
                             }
                         }
-                        vSgavUGnTwCK3xd1UBj(pic_Review, quameVik.CoreFoundation.Utility.GetThumbnail(fileSharingPackageInfo.AppIconOriginal, pic_Review.Size));
+                        SetPictureBoxImage(pic_Review, quameVik.CoreFoundation.Utility.GetThumbnail(fileSharingPackageInfo.AppIconOriginal, pic_Review.Size));
                         text = fileSharingPackageInfo.Name;
                     }
                 }
@@ -153,7 +148,7 @@ namespace quameVik
             // An empty name, whether found or missing, uses the fallback.
             if (text.Length == 0)
             {
-                text = XODxaXYair(yHiEI68OSS);
+                text = yHiEI68OSS.ToString();
             }
             return text;
         }
@@ -162,14 +157,14 @@ namespace quameVik
         {
             if (base.InvokeRequired)
             {
-                XEhsC5vIv9IlkkdPWqE(this, new FileDeleteHandler(OnFileDeleting), new object[1] { a });
+                InvokeOnControl(this, new FileDeleteHandler(OnFileDeleting), new object[1] { a });
                 return;
             }
-            ((Label)vnq0LrHxvH91wNaVUTy(this)).Text = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68336)), a.FilePath);
+            ((Label)GetLblMessage(this)).Text = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68336)), a.FilePath);
             // Copies the form's cancel flag into the event args so the caller can stop the delete
             // loop before the next file.
             a.Cancel = mCancel;
-            Y0ZibLKSuIiaiYM0uvh();
+            Application.DoEvents();
         }
 
         public override void ShowProgress(string strFile, long longFinish, long longTotal, ProgressAction action)
@@ -184,7 +179,7 @@ namespace quameVik
             // 38.
             if (longTotal > 0)
             {
-                ((tbControlBar)q3T85iLCZca3OvqyxxD(this)).tbPlayValue = (int)Math.Round((double)(longFinish * 100L) / longTotal);
+                pbarShowProgress.tbPlayValue = (int)Math.Round((double)(longFinish * 100L) / longTotal);
             }
             else
             {
@@ -197,7 +192,7 @@ namespace quameVik
                     pbarShowProgress.Visible = true;
                     if (mIsUpload)
                     {
-                        lfic6BGdRFc0g0BdjBf(vnq0LrHxvH91wNaVUTy(this), Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68440)));
+                        SetLabelText(GetLblMessage(this), Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68440)));
                     }
                     else
                     {
@@ -205,25 +200,25 @@ namespace quameVik
                     }
                     break;
                 case ProgressAction.TRANSFERRING:
-                    it7E0oN96Dv2rGtGonG(q3T85iLCZca3OvqyxxD(this), false);
+                    pbarShowProgress.tbIsWaiting = false;
                     pbarShowProgress.Visible = true;
                     if (mIsUpload)
                     {
-                        lfic6BGdRFc0g0BdjBf(vnq0LrHxvH91wNaVUTy(this), USg4vavF1B5BrmlZwHL(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68548)), Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68592)), strFile));
+                        SetLabelText(GetLblMessage(this), ConcatStrings(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68548)), Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68592)), strFile));
                     }
                     else
                     {
-                        ((Label)lblCurrentFile).Text = (string)IfK4W5JjY2V0S4nKS5e(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68634)) + Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68678)) + strFile;
+                        ((Label)lblCurrentFile).Text = (string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68634)) + Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68678)) + strFile;
                     }
                     break;
                 case ProgressAction.MESSAGE:
-                    ((tbControlBar)q3T85iLCZca3OvqyxxD(this)).tbIsWaiting = false;
-                    ((Label)vnq0LrHxvH91wNaVUTy(this)).Text = strFile;
+                    pbarShowProgress.tbIsWaiting = false;
+                    ((Label)GetLblMessage(this)).Text = strFile;
                     break;
                 case ProgressAction.PACKING:
                     pbarShowProgress.tbIsWaiting = false;
-                    mBngiXqZVmKA5uaSDJ9(pbarShowProgress, false);
-                    lfic6BGdRFc0g0BdjBf(lblCurrentFile, JOyxTMJyQAY2S71GE8X(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68388)), strFile));
+                    SetVisible(pbarShowProgress, false);
+                    SetLabelText(lblCurrentFile, FormatString(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68388)), strFile));
                     break;
                 case ProgressAction.PACKED:
                     pbarShowProgress.Visible = true;
@@ -252,26 +247,26 @@ namespace quameVik
             {
                 return;
             }
-            if (vBuxcnCYLm(strPath))
+            if (IsImageFile(strPath))
             {
                 return;
             }
-            if (VaHxq3IXMF(strPath.ToLower()))
+            if (IsPlistFile(strPath.ToLower()))
             {
                 tsmiShareToWeiBo.Visible = false;
                 return;
             }
-            if (mTreeNodeType == TreeNodeType.PxlInstall && ((System.Windows.Forms.ListView.SelectedListViewItemCollection)VBZPe4vcSHyDmTIVokY(mListView)).Count == 0)
+            if (mTreeNodeType == TreeNodeType.PxlInstall && ((System.Windows.Forms.ListView.SelectedListViewItemCollection)GetSelectedItems(mListView)).Count == 0)
             {
-                ((ToolStripItem)tDsDOoHjuMqcGw3sD7q(this)).Visible = false;
+                tsmiShareToWeiBo.Visible = false;
                 return;
             }
-            if (ISPecCiP6a())
+            if (IsSpecialItemSelected())
             {
-                ((ToolStripItem)tDsDOoHjuMqcGw3sD7q(this)).Visible = false;
+                tsmiShareToWeiBo.Visible = false;
                 return;
             }
-            piwBDbNCfW7kLBLmIFa(tDsDOoHjuMqcGw3sD7q(this), false);
+            tsmiShareToWeiBo.Visible = false;
         }
     }
 }

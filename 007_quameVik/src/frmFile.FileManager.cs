@@ -3,7 +3,6 @@ using System.IO;
 using System.Web;
 using System.Drawing;
 using quameVik.Components;
-using quameVik.Android;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using quameVik.CoreFoundation;
@@ -219,7 +218,7 @@ namespace quameVik
 			}
 
 			if (mTreeNodeType == TreeNodeType.FileSearch || mTreeNodeType == TreeNodeType.MyFavorite) {
-				UpdateThumbnail (selectListView);
+				UpdateThumbnailAppFiles (selectListView);
 			} else {
 				UpdateThumbnailOther (selectListView);
 			}
@@ -239,7 +238,7 @@ namespace quameVik
 				return;
 			}
 
-			TreeNodeType nodeType = GetCurrentTreeNodeType (tvwLeft.SelectedNode);
+			TreeNodeType nodeType = GetTreeNodeType (tvwLeft.SelectedNode);
 			// App, file-sharing and document nodes use a separate view mode, which is not saved to
 			// the ini. All other nodes save the chosen mode as the default.
 			if (nodeType == TreeNodeType.UserApp || nodeType == TreeNodeType.SystemApp || nodeType == TreeNodeType.FileSharing || nodeType == TreeNodeType.Document) {
@@ -263,7 +262,7 @@ namespace quameVik
 				return;
 			}
 
-			TreeNodeType nodeType = GetCurrentTreeNodeType (tvwLeft.SelectedNode);
+			TreeNodeType nodeType = GetTreeNodeType (tvwLeft.SelectedNode);
 			if (nodeType == TreeNodeType.UserApp || nodeType == TreeNodeType.SystemApp || nodeType == TreeNodeType.FileSharing || nodeType == TreeNodeType.Document) {
 				EDLEb6CDRR = View.LargeIcon;
 				yvREgQFCxi = View.LargeIcon;
@@ -428,9 +427,9 @@ namespace quameVik
 			string selectPath;
 
 			//找到当前选中文件的地址
-			lvw = this.EglEEgKedC;
+			lvw = this.mSearchListView;
 			if (mTreeNodeType == TreeNodeType.MyFavorite) {
-				lvw = this.FxwE5ySHN3;
+				lvw = this.mFavoriteListView;
 			}
 
 			if (lvw.SelectedItems.Count <= 0) {

@@ -21,7 +21,7 @@ namespace quameVik
             }
             // Resets the summary before rows are added, so calling the method again does not start
             // from old content.
-            this.InitSummary();
+            this.InitDataTable();
             // Holds the device lock for the whole read so other users of mDevice cannot start or
             // stop a session in the middle of it. The session is started after the lock is taken
             // and stopped before it is released.
@@ -56,7 +56,7 @@ namespace quameVik
                 {
                     this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106024)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106084)), value);
                     info.ProductVersion = value;
-                    this.lblVersion.Text = value;
+                    this.lblPN.Text = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.ProductType));
                 if (!string.IsNullOrEmpty(value))
@@ -65,7 +65,7 @@ namespace quameVik
                     // raw type, while the label shows only the product name.
                     this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106126)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106180)), string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106222), this.GetProductName(value), value));
                     info.ProductType = value;
-                    this.lblType.Text = this.GetProductName(value);
+                    this.lblMode.Text = this.GetProductName(value);
                 }
                 // A direct string cast needs the device to return a string or null. Any other type
                 // throws, and the catch below then skips every row after this one.
@@ -113,7 +113,7 @@ namespace quameVik
                     string regionInfo = Conversions.ToString(Operators.ConcatenateObject(this.mDevice.GetDeviceValue(DeviceInfoKey.RegionInfo), ""));
                     this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106840)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106894)), value + regionInfo);
                     info.ModelNumber = value;
-                    this.lblModel.Text = value + regionInfo;
+                    this.lblFM.Text = value + regionInfo;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.CPUArchitecture));
                 if (!string.IsNullOrEmpty(value))
@@ -199,7 +199,7 @@ namespace quameVik
                     info.ActivationState = value;
                     // Only the one matching value, ignoring case, selects the first label text.
                     // Every other state selects the second.
-                    this.lblActivation.Text = Conversions.ToString(Interaction.IIf(value.ToLower() == f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107912), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107934), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107944)));
+                    this.lblActive.Text = Conversions.ToString(Interaction.IIf(value.ToLower() == f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107912), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107934), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107944)));
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.PasswordProtected));
                 if (!string.IsNullOrEmpty(value))

@@ -24,7 +24,7 @@ namespace quameVik
         {
             // The tag holds the key for the cache folder. An empty tag means there is nothing to
             // check, so the answer is false.
-            string text = Conversions.ToString(this.lblIpad.Tag);
+            string text = Conversions.ToString(this.pbDevice.Tag);
             if (text.Length > 0)
             {
                 // The boolean passed to GetCacheFolder is given as true here, and the result is
@@ -72,7 +72,7 @@ namespace quameVik
                 {
                     // The argument order must match the delegate: the sales info first, then the
                     // country.
-                    this.Invoke(new frmSummary.ab(this.ShowSalesInfo), new object[]
+                    this.Invoke(new frmSummary.SalesInfoCallback(this.ShowSalesInfo), new object[]
                     {
                         salesInfo,
                         country
@@ -167,7 +167,7 @@ namespace quameVik
             try
             {
                 string value = mDevice.SerialNumber;
-                string text = "http://supportmobile.apple.com/global/en-us/iphoneactivation/i.action?ecid={0}&page=status";
+                string text = WebUrl.Server + "/global/en-us/iphoneactivation/i.action?ecid={0}&page=status";
                 // The serial number is filled into the query string, and the request waits up to
                 // 40000 ms. An empty or null reply means no information, and the method returns
                 // null.
@@ -440,7 +440,7 @@ namespace quameVik
                             // character must be a digit and the fourth and fifth must be
                             // upper-case letters; otherwise the method returns an empty string,
                             // which skips the link wrapping below.
-                            if (!char.IsDigit(array[2]) || !Functions.IsUpperLetter(array[3]) || !Functions.IsUpperLetter(array[4]))
+                            if (!char.IsDigit(array[2]) || !char.IsUpper(array[3]) || !char.IsUpper(array[4]))
                             {
                                 return "";
                             }
@@ -459,7 +459,7 @@ namespace quameVik
                             }
                             // The format text must accept three arguments: the link, the two
                             // letters from positions 3 and 4, and the value computed from them.
-                            result = string.Format(Language.GetString("ASSIST_SN_TEXT_1"), result, text, this.StvGih6uO(result, text));
+                            result = string.Format(Language.GetString("ASSIST_SN_TEXT_1"), result, text, this.GetDateByWeek(result, text));
                         }
                     }
                 }

@@ -49,7 +49,7 @@ namespace quameVik
             try
             {
                 tbDeviceInfoCache cache = tbDeviceInfoCache.GetInstanse();
-                cache.Add(info);
+                cache.AddCacheData(info);
                 cache.Save();
             }
             catch (Exception ex)
@@ -62,7 +62,7 @@ namespace quameVik
         private void btnChangeNameValue_Click(object sender, EventArgs e)
         {
             this.lblNameValue.Visible = false;
-            this.btnChangeNameValue.Visible = false;
+            this.btnRename.Visible = false;
             this.pnlChangeDeviceName.Visible = true;
             this.txtNameValue.Enabled = true;
             this.txtNameValue.ReadOnly = false;
@@ -107,7 +107,7 @@ namespace quameVik
             }
 
             this.lblNameValue.Visible = true;
-            this.btnChangeNameValue.Visible = true;
+            this.btnRename.Visible = true;
             this.pnlChangeDeviceName.Visible = false;
         }
 

@@ -24,10 +24,10 @@ public partial class frmSummary : frmDeviceBase
 		}
 		// Only a download whose item info maps to this device's product version counts; a
 		// screenshot package for another version leaves the result false and attaches no handlers.
-		string version = (string)SN8Utre0Rld7JRXOn2rg(f5ICYWe08Znm0ZteEXxQ(), mDevice.ProductVersion);
+		string version = (string)GetScreenshotPluginDownloadUrl(GetScreenshotHelper(), mDevice.ProductVersion);
 		foreach (MultiThreadDownloadItem item in rVrxP6UQmX.DownloadingList)
 		{
-			if (Operators.CompareString((string)rFYonye0MmuJfVr1Ng4U(item.ItemInfo), version, false) == 0)
+			if (Operators.CompareString((string)GetDownloadUrl(item.ItemInfo), version, false) == 0)
 			{
 				result = true;
 				// Removing before adding keeps exactly one subscription of each handler, so
@@ -60,7 +60,7 @@ public partial class frmSummary : frmDeviceBase
 			return;
 		}
 		string format = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112618));
-		int progress = QyG5Ype01vK7XVWSfxkA(e);
+		int progress = GetDownloadProgress(e);
 		// PadLeft(2) keeps single-digit progress the same width as two-digit, e.g. 7 becomes " 7".
 		lblDownloadProgress.Text = string.Format(format, progress.ToString().PadLeft(2, ' '));
 		lblDownloadProgress.Visible = true;
@@ -102,12 +102,12 @@ public partial class frmSummary : frmDeviceBase
 		if (this.InvokeRequired)
 		{
 			object[] args = new object[1] { text };
-			Invoke(new DoHNsJePicxiNdxHUJ1(SetDownloadProgress), args);
+			Invoke(new StringCallback(SetDownloadProgress), args);
 			return;
 		}
 		// Visibility follows whether the text is empty, so SetDownloadProgress("") hides the
 		// label.
-		if (jFUJFxexqbJuBOHsy82T(Conversions.ToString(text.Length)))
+		if (text.Length == 0)
 		{
 			lblDownloadProgress.Visible = false;
 		}
@@ -120,13 +120,13 @@ public partial class frmSummary : frmDeviceBase
 
 	private void StartScreenshotThread()
 	{
-		// Any earlier screenshot thread that has not stopped is passed to amk first; an exception
+		// Any earlier screenshot thread that has not stopped is passed to AbortThread first; an exception
 		// from that call is swallowed so a new thread still starts.
 		if (MeaxlVPsr3 != null && MeaxlVPsr3.ThreadState != ThreadState.Stopped)
 		{
 			try
 			{
-				amk(MeaxlVPsr3);
+				AbortThread(MeaxlVPsr3);
 			}
 			catch (Exception ex)
 			{
@@ -149,20 +149,20 @@ public partial class frmSummary : frmDeviceBase
 		{
 			return;
 		}
-		string fileName = (string)amp(ScreenshotHelper.GetInstance(), mDevice.ProductVersion);
-		string packagePath = (string)yBseDje0mapoTQOr01oi() + fileName;
+		string fileName = (string)GetFileNameForVersion(ScreenshotHelper.GetInstance(), mDevice.ProductVersion);
+		string packagePath = (string)GetPluginsFolder() + fileName;
 		// Without the package on disk there is nothing to mount, so the thread ends silently and
 		// the pending action is left set.
 		if (!File.Exists(packagePath))
 		{
 			return;
 		}
-		V5Z3ZTe0tSnJKGiXcQdG(this, Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112790)));
-		string folder = (string)RxYROGe0bSbWiwrVrgaK() + (string)Oy4qoCe0A1hxp4qYBvs3(mDevice.Identifier) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112858);
+		SetDownloadProgress(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112790)));
+		string folder = (string)GetTempFolder() + (string)StringToString(mDevice.Identifier) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112858);
 		string[] entries = new string[2] { f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112864), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112912) };
 		// The two listed entries are extracted into a folder named after the device identifier,
 		// and the mount call below reads files from that same folder.
-		f2lAMIe0oPUN12ybvFLT(packagePath, folder, entries, false, false);
+		Unzip(packagePath, folder, entries, false, false);
 		mDevice.SendMobileImageMounter(folder + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112980), folder + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113028));
 		SetDownloadProgress(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113096)));
 		// The pending action runs right after mounting; the later 3-second wait only keeps the
@@ -180,7 +180,7 @@ public partial class frmSummary : frmDeviceBase
 	{
 		if (this.InvokeRequired)
 		{
-			Invoke(new jNw83QeH012QweTgD3N(RunPendingScreenshotAction));
+			Invoke(new VoidCallback(RunPendingScreenshotAction));
 			return;
 		}
 		if (O6OxtUkwsK == null)
@@ -192,11 +192,11 @@ public partial class frmSummary : frmDeviceBase
 		SetScreenshotButtonsEnabled(false);
 		if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshot.Name, false) == 0)
 		{
-			nYrw0we0HLyPwRu14FmP(this);
+			InvokeScreenshotAction(this);
 		}
-		else if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshotWeiBo.Name, false) != 0 && Operators.CompareString(O6OxtUkwsK.Name, ((tbButton)wHqdsZzM7o553rLARGR(this)).Name, false) == 0)
+		else if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshotWeiBo.Name, false) != 0 && Operators.CompareString(O6OxtUkwsK.Name, ((tbButton)GetBtnScreenshotPlay(this)).Name, false) == 0)
 		{
-			qLoLW6Qkj();
+			ShowScreenshotForm();
 		}
 		SetScreenshotButtonsEnabled(true);
 		O6OxtUkwsK = null;
@@ -204,15 +204,15 @@ public partial class frmSummary : frmDeviceBase
 
 	/// <summary>
 	/// Enables or disables the screenshot-related buttons as a group, then calls
-	/// sB8Y5Se09HDfqu6jBny9.
+	/// DoEvents.
 	/// </summary>
 	private void SetScreenshotButtonsEnabled(bool enabled)
 	{
 		btnScreenshot.Enabled = enabled;
-		((tbButton)BL6H5ez2oNTSRlQqeGW(this)).Enabled = enabled;
-		((tbButton)wHqdsZzM7o553rLARGR(this)).Enabled = enabled;
+		((tbButton)GetBtnScreenshotWeiBo(this)).Enabled = enabled;
+		((tbButton)GetBtnScreenshotPlay(this)).Enabled = enabled;
 		btnScreenshotSetUp.Enabled = enabled;
-		sB8Y5Se09HDfqu6jBny9();
+		DoEvents();
 	}
 
 	/// <summary>
@@ -257,7 +257,7 @@ public partial class frmSummary : frmDeviceBase
 
 	private void CallBackToClient_Click(object sender, EventArgs e)
 	{
-		q51GxRe0CcArqxjBX7a2(mApplication, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113304));
+		GotoApplicationItem(mApplication, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(113304));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -95,7 +95,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object InvokeSummaryQuery(object form)
 		{
-			return ((global::quameVik.frmSummary)form).KUQnGMJeU();
+			return ((global::quameVik.frmSummary)form).QuerySalesInfo();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -297,7 +297,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object InvokeSummaryCheck(object form)
 		{
-			return ((global::quameVik.frmSummary)form).cJWeeHCU8F();
+			return ((global::quameVik.frmSummary)form).TryStartScreenshot();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -349,13 +349,13 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeSummaryState(object form, bool value)
 		{
-			((global::quameVik.frmSummary)form).D4NehkxAyJ(value);
+			((global::quameVik.frmSummary)form).BeginWaitCursor(value);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeSummaryAction(object form)
 		{
-			((global::quameVik.frmSummary)form).qLoLW6Qkj();
+			((global::quameVik.frmSummary)form).ShowScreenshotForm();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -395,7 +395,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object InvokeSummaryLoad(object form, object path)
 		{
-			return ((global::quameVik.frmSummary)form).cyJoO5D8s((string)path);
+			return ((global::quameVik.frmSummary)form).LoadScreenshotShell((string)path);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -462,7 +462,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokePendingAction(object form)
 		{
-			((global::quameVik.frmSummary)form).akm();
+			((global::quameVik.frmSummary)form).RunPendingScreenshotAction();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -610,7 +610,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokePluginFile(object form, object path)
 		{
-			((global::quameVik.frmSummary)form).NBry6s4rF((string)path);
+			((global::quameVik.frmSummary)form).SetDownloadProgress((string)path);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -16,7 +16,7 @@ namespace quameVik
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmSummary));
+            System.Resources.ResourceManager resources = global::quameVik.My.Resources.Resources.ResourceManager; // no .resx: placeholder images
             this.cmsSetting = new quameVik.Components.tbContextMenuStrip(this.components);
             this.tsmiScreenshot = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiScreenshotShell = new System.Windows.Forms.ToolStripMenuItem();
@@ -36,7 +36,7 @@ namespace quameVik
             this.txtNameValue = new quameVik.Components.tbTextBox();
             this.btnChangeOK = new quameVik.Components.tbButton();
             this.btnChangeCancel = new quameVik.Components.tbButton();
-            this.pgbData = new quameVik.tbControlBar();
+            this.pgbData = new quameVik.Components.tbControlBar();
             this.lblProtect = new System.Windows.Forms.Label();
             this.btnDisconnect = new quameVik.Components.tbButton();
             this.lblJB = new System.Windows.Forms.Label();
@@ -66,7 +66,7 @@ namespace quameVik
             this.lblSystem = new System.Windows.Forms.Label();
             this.lblData = new System.Windows.Forms.Label();
             this.pnlDetail = new System.Windows.Forms.Panel();
-            this.pgbSystem = new quameVik.tbControlBar();
+            this.pgbSystem = new quameVik.Components.tbControlBar();
             this.btnRefreshCapacity = new quameVik.Components.tbButton();
             this.btnDetail = new quameVik.Components.tbButton();
             this.btnRename = new quameVik.Components.tbButton();
@@ -706,7 +706,7 @@ namespace quameVik
             this.pgbData.BackColor = System.Drawing.Color.Transparent;
             this.pgbData.tbBackgroundImage = global::quameVik.My.Resources.Resources.progress_bg;
             this.pgbData.tbCanDragValue = false;
-            this.pgbData.tbDirection = quameVik.tbControlBar.tbBarDirection.Horizontal;
+            this.pgbData.tbDirection = quameVik.Components.tbControlBar.tbBarDirection.Horizontal;
             this.pgbData.tbDotImage = ((System.Drawing.Image)(resources.GetObject("pgbData.tbDotImage")));
             this.pgbData.tbDotImageState = quameVik.Components.ImageState.ThreeState;
             this.pgbData.tbDotMouseDown = null;
@@ -1199,7 +1199,7 @@ namespace quameVik
             this.pgbSystem.BackColor = System.Drawing.Color.Transparent;
             this.pgbSystem.tbBackgroundImage = global::quameVik.My.Resources.Resources.progress_bg;
             this.pgbSystem.tbCanDragValue = false;
-            this.pgbSystem.tbDirection = quameVik.tbControlBar.tbBarDirection.Horizontal;
+            this.pgbSystem.tbDirection = quameVik.Components.tbControlBar.tbBarDirection.Horizontal;
             this.pgbSystem.tbDotImage = ((System.Drawing.Image)(resources.GetObject("pgbSystem.tbDotImage")));
             this.pgbSystem.tbDotImageState = quameVik.Components.ImageState.ThreeState;
             this.pgbSystem.tbDotMouseDown = null;
@@ -1451,7 +1451,7 @@ namespace quameVik
 		internal quameVik.Components.tbTextBox txtNameValue;
 		internal quameVik.Components.tbButton btnChangeOK;
 		internal quameVik.Components.tbButton btnChangeCancel;
-		internal quameVik.tbControlBar pgbData;
+		internal quameVik.Components.tbControlBar pgbData;
 		internal System.Windows.Forms.Label lblProtect;
 		internal quameVik.Components.tbButton btnDisconnect;
 		internal System.Windows.Forms.Label lblJB;
@@ -1482,7 +1482,7 @@ namespace quameVik
         internal System.Windows.Forms.Label lblSystem;
 		internal System.Windows.Forms.Label lblData;
 		internal System.Windows.Forms.Panel pnlDetail;
-		internal tbControlBar pgbSystem;
+		internal quameVik.Components.tbControlBar pgbSystem;
 	}
 	
 }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using quameVik.CoreFoundation;
 using quameVik.Device;
+using quameVik.Components;
 
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -11,15 +12,84 @@ namespace quameVik
 {
 	public partial class frmSummary : frmDeviceBase
 	{
+		private System.Data.DataTable HtTxHp02Qe;                       // the details shown by frmDetail
+		private tbDeviceInfo YZ8xvGxiZS;                                // this device's info for tbDeviceInfoCache
+		private frmDetail LwExSHVonc;
+		private frmPreview IfxPreview;
+		private quameVik.Components.tbImageViewForm HUdxq8YfDQ;         // the live screenshot viewer
+		private MultiThreadDownload rVrxP6UQmX;
+		private System.Threading.Thread wT5xhVLFFK;                     // sales info lookup
+		private System.Threading.Thread Gg0x8S5Rtp;                     // screenshots for the viewer
+		private System.Threading.Thread MeaxlVPsr3;                     // screenshot service start
+		private quameVik.Components.tbButton O6OxtUkwsK;                // the screenshot button waiting for the service
+		private bool tlIxUygsuK = true;                                 // screenshots can be taken (not in recovery mode)
+		private bool EPWxdWDMZr;                                        // the viewer was closed
+		private bool uMoxfwbTYv;                                        // this screen shows a recovery-mode device
+		private PHBDeviceColorVariation wn2xDlAcJp;
+		private System.Windows.Forms.Timer tmrRefreshCapacity;
+
+		public frmSummary(IApplication application, iPhoneDevice device) : base(application, device)
+		{
+			this.InitializeComponent();
+			this.YZ8xvGxiZS = new tbDeviceInfo();
+			this.tmrRefreshCapacity = new System.Windows.Forms.Timer(this.components);
+			this.tmrRefreshCapacity.Interval = 60000;
+			this.tmrRefreshCapacity.Tick += this.tmrRefreshCapacity_Tick;
+			this.txtNameValue.VisibleChanged += this.txtInputDeviceName_VisibleChanged;
+			this.txtNameValue.KeyDown += this.txtNameValue_KeyDown;
+			this.txtNameValue.Validating += this.txtNameValue_Validating;
+			this.btnRename.Click += this.btnChangeNameValue_Click;
+			this.btnChangeOK.Click += this.btnSaveNameValue_Click;
+			this.btnChangeCancel.Click += this.btnCancelNameValue_Click;
+			this.btn_EntryRecovery.Click += this.btn_EntryRecovery_Click;
+			this.btnRefreshCapacity.Click += this.btnRefresh_Click;
+			this.btnDetail.Click += this.btnDetial_Click;
+			this.btnDisconnect.Click += this.btnRemove_Click;
+			this.btnScreenshot.Click += this.btnFirmware_Click;
+			this.btnScreenshotPlay.Click += this.btnFirmware_Click;
+			this.btnScreenshotSetUp.Click += (sender, e) => this.akl(true);
+			this.cmsSetting.Closed += this.OnResetEvent;
+			this.tsmiScreenshot.Click += this.OpenFirstFolder_Click;
+		}
+
+		protected override void InitControls()
+		{
+			base.InitControls();
+			this.InitData();
+			this.txtInputDeviceName_VisibleChanged(this, EventArgs.Empty);
+			this.LoadCapacity(false);
+			this.StartLoadSalesInfo();
+			this.tmrRefreshCapacity.Start();
+		}
+
+		public override void OnConnect(iPhoneDevice device)
+		{
+			base.OnConnect(device);
+			this.uMoxfwbTYv = false;
+		}
+
+		public override bool CheckResponseRecovery(RecoveryConnectionChangedEventArgs e)
+		{
+			if (!base.CheckResponseRecovery(e))
+			{
+				return false;
+			}
+			// In recovery mode the button asks the device to leave it.
+			this.uMoxfwbTYv = true;
+			this.btn_EntryRecovery.Text = Language.GetString("退出恢复模式");
+			this.btn_EntryRecovery.Enabled = true;
+			return true;
+		}
+
 
 #region 初始化
 		private void tmrRefreshCapacity_Tick(object sender, EventArgs e)
 		{
             // The timer can fire before the device object is set; without this check the tick
             // would throw.
-            if (this.akd != null)
+            if (this.mDevice != null)
             {
-                this.akd.LoadCapacity(false);
+                this.LoadCapacity(false);
             }
 		}
         private void txtInputDeviceName_VisibleChanged(object sender, EventArgs e)
@@ -60,8 +130,8 @@ namespace quameVik
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             // The button stays disabled after the refresh starts; nothing here enables it again.
-            this.btnRefresh.Enabled = false;
-            this.akd.LoadCapacity(true);
+            this.btnRefreshCapacity.Enabled = false;
+            this.LoadCapacity(true);
             this.LoadPictureAndText();
         }
         private void btnDetial_Click(object sender, EventArgs e)
@@ -77,7 +147,7 @@ namespace quameVik
             this.LwExSHVonc = new frmDetail(this.mApplication, this.HtTxHp02Qe);
             this.LwExSHVonc.StartPosition = FormStartPosition.CenterParent;
 
-            this.LwExSHVonc.ShowDialog(this.mApplication);
+            this.LwExSHVonc.ShowDialog((IWin32Window)this.mApplication);
         }
         private void btnRemove_Click(object sender, EventArgs e)
         {
@@ -98,8 +168,8 @@ namespace quameVik
             try
             {
                 this.YZ8xvGxiZS.mac = Common.GetMacAddress();
-                this.YZ8xvGxiZS.localeIdentifier = Guid.NewGuid().ToString("N");
-                this.YZ8xvGxiZS.firstRun = DateAndTime.Now;
+                this.YZ8xvGxiZS.Key = Guid.NewGuid().ToString("N");
+                this.YZ8xvGxiZS.startTime = DateAndTime.Now;
             }
             catch (Exception e)
             {
@@ -109,9 +179,9 @@ namespace quameVik
             // InitDataTable runs before LoadDetailTable so the table exists and holds no rows from
             // an earlier load when the details are filled in.
             this.InitDataTable();
-            this.LoadDetailTable(this.YZ8xvGxiZS);
+            this.LoadDeviceInfo(this.YZ8xvGxiZS);
             this.LoadPictureAndText();
-            this.SetDeviceInfo(this.YZ8xvGxiZS);
+            this.SaveDeviceInfo(this.YZ8xvGxiZS);
         }
         private void InitDataTable()
         {

@@ -166,6 +166,7 @@ typedef struct recovery_device {
     uint8_t auto_boot;
     char reserved[128 - 8 - 64 - 13];
 } recovery_device;
+_Static_assert(sizeof(recovery_device) == 128, "the program copies 128 bytes");
 
 typedef void (*device_callback)(struct notification_info *info);
 typedef void (*restore_callback)(recovery_device *device);
@@ -206,6 +207,25 @@ static void *notify(void *arg)
     return NULL;
 }
 
+/* A new subscriber hears of the device already there, as with the real library. */
+static void *announce(void *arg)
+{
+    notify(arg);
+    free(arg);
+    return NULL;
+}
+
+static void run_announcement(struct notification *n)
+{
+    pthread_t thread;
+    struct notification *copy = malloc(sizeof *copy);
+    *copy = *n;
+    if (pthread_create(&thread, NULL, announce, copy) == 0)
+        pthread_detach(thread);
+    else
+        free(copy);
+}
+
 static void run_notification(struct notification *n)
 {
     pthread_t thread;
@@ -213,43 +233,59 @@ static void run_notification(struct notification *n)
         pthread_join(thread, NULL);
 }
 
-/* Polls the device folder and tells the subscribers when the device comes and goes. */
+static bool was_normal, was_recovery;
+
+static void notify_device(bool normal)
+{
+    static uint32_t arrivals;
+    pthread_mutex_lock(&lock);
+    was_normal = normal;
+    if (normal) {
+        plugged = calloc(1, sizeof *plugged);
+        memcpy(plugged->magic, "AMDEVICE", 8);
+        plugged->number = ++arrivals;
+    }
+    struct notification n = { .info = { plugged, normal ? 1 : 2, 0 } };
+    int count = subscriber_count;
+    device_callback callbacks[8];
+    memcpy(callbacks, subscribers, sizeof callbacks);
+    if (!normal)
+        plugged = NULL;    /* the old handle stays valid: handles are never freed */
+    pthread_mutex_unlock(&lock);
+    for (int i = 0; i < count; i++)
+        if (callbacks[i]) {
+            n.device = callbacks[i];
+            n.info.notification_id = i + 1;
+            run_notification(&n);
+        }
+}
+
+static void notify_recovery(bool arrived)
+{
+    pthread_mutex_lock(&lock);
+    was_recovery = arrived;
+    struct notification n = { .restore = arrived ? recovery_connected : recovery_disconnected };
+    pthread_mutex_unlock(&lock);
+    fill_recovery_device(&n.recovery);
+    if (n.restore)
+        run_notification(&n);
+}
+
+/* Polls the device folder and tells the subscribers when the device comes and goes (a
+ * departure before an arrival, when it switches between normal and recovery mode). */
 static void *watch(void *unused)
 {
-    bool was_normal = false, was_recovery = false;
-    static uint32_t arrivals;
     for (;;) {
         bool present = device_file_exists("lockdown.plist"), recovery = device_file_exists("recovery");
         bool normal = present && !recovery, in_recovery = present && recovery;
-        if (normal != was_normal) {
-            pthread_mutex_lock(&lock);
-            if (normal) {
-                plugged = calloc(1, sizeof *plugged);
-                memcpy(plugged->magic, "AMDEVICE", 8);
-                plugged->number = ++arrivals;
-            }
-            struct notification n = { .info = { plugged, normal ? 1 : 2, 0 } };
-            int count = subscriber_count;
-            device_callback callbacks[8];
-            memcpy(callbacks, subscribers, sizeof callbacks);
-            if (!normal)
-                plugged = NULL;    /* the old handle stays valid: handles are never freed */
-            pthread_mutex_unlock(&lock);
-            for (int i = 0; i < count; i++)
-                if (callbacks[i]) {
-                    n.device = callbacks[i];
-                    n.info.notification_id = i + 1;
-                    run_notification(&n);
-                }
-            was_normal = normal;
-        }
-        if (in_recovery != was_recovery) {
-            struct notification n = { .restore = in_recovery ? recovery_connected : recovery_disconnected };
-            fill_recovery_device(&n.recovery);
-            if (n.restore)
-                run_notification(&n);
-            was_recovery = in_recovery;
-        }
+        if (was_normal && !normal)
+            notify_device(false);
+        if (was_recovery && !in_recovery)
+            notify_recovery(false);
+        if (!was_normal && normal)
+            notify_device(true);
+        if (!was_recovery && in_recovery)
+            notify_recovery(true);
         usleep(200 * 1000);
     }
     return NULL;
@@ -275,6 +311,9 @@ EXPORT int AMDeviceNotificationSubscribe(device_callback callback, uint32_t unus
     }
     subscribers[subscriber_count++] = callback;
     *notification = (void *)(intptr_t)subscriber_count;
+    struct notification n = { .device = callback, .info = { plugged, 1, subscriber_count } };
+    if (was_normal && plugged)
+        run_announcement(&n);
     pthread_mutex_unlock(&lock);
     start_watching();
     return AMD_SUCCESS;
@@ -300,7 +339,13 @@ EXPORT int AMRestoreRegisterForDeviceNotifications(restore_callback dfuConnected
     dfu_disconnected = dfuDisconnected;
     recovery_connected = recoveryConnected;
     recovery_disconnected = recoveryDisconnected;
+    bool announce_recovery = was_recovery && recoveryConnected;
     pthread_mutex_unlock(&lock);
+    if (announce_recovery) {
+        struct notification n = { .restore = recoveryConnected };
+        fill_recovery_device(&n.recovery);
+        run_announcement(&n);
+    }
     start_watching();
     return AMD_SUCCESS;
 }

@@ -160,6 +160,13 @@ namespace quameVik.Components
         /// <summary>
         /// 获取、设置水印图片的位置
         /// </summary>
+        /// <summary>在面板中绘制的水印图的方向（同 tbWatermarkAlignment）</summary>
+        public ContentAlignment tbWatermarkAlign
+        {
+            get { return tbWatermarkAlignment; }
+            set { tbWatermarkAlignment = value; }
+        }
+
         [Description("Watermark 的位置坐标")]
         public Point tbWatermarkLocation
         {

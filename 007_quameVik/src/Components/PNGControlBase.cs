@@ -52,6 +52,11 @@ namespace quameVik.Components
 		protected bool mFormMoving;//不进行同步位置,在这个时间段,应该不是移动窗体
 		protected bool mInitLocation = true;
 		#endregion
+		public PNGControlBase()
+		{
+			mPNGForm = new PNGForm();
+		}
+
 		#region "自定义函数"
 		protected override void OnLoad(EventArgs e)
 		{

@@ -6,6 +6,46 @@ namespace quameVik.Components
 {
     public partial class tbButton
     {
+        private bool m_ReadOnly;
+        private bool m_ReadOnlyText;
+        private Image m_IconReadOnly;
+        private bool m_ShowNew;
+
+        /// <summary>
+        /// 只读：按钮不响应鼠标和键盘（Enabled 为 false），但仍按可用状态绘制，图标用 tbIconReadOnly
+        /// </summary>
+        public bool tbReadOnly
+        {
+            get { return m_ReadOnly; }
+            set
+            {
+                m_ReadOnly = value;
+                base.Enabled = !value;
+                this.Invalidate();
+            }
+        }
+
+        /// <summary>只读时文字是否以禁用的颜色绘制</summary>
+        public bool tbReadOnlyText
+        {
+            get { return m_ReadOnlyText; }
+            set { m_ReadOnlyText = value; this.Invalidate(); }
+        }
+
+        /// <summary>只读时显示的图标</summary>
+        public Image tbIconReadOnly
+        {
+            get { return m_IconReadOnly; }
+            set { m_IconReadOnly = value; this.Invalidate(); }
+        }
+
+        /// <summary>是否在按钮右上角显示“新”标记</summary>
+        public bool tbShowNew
+        {
+            get { return m_ShowNew; }
+            set { m_ShowNew = value; this.Invalidate(); }
+        }
+
         /// <summary>
         /// 绘制按钮：背景图（按鼠标状态取帧或取单独的状态图）、图标、“更多”箭头、阴影和文字、
         /// 按钮上的提示文字，最后是气泡数字。
@@ -14,7 +54,7 @@ namespace quameVik.Components
         {
             Graphics g = e.Graphics;
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            bool enable = this.Enabled;
+            bool enable = this.Enabled || m_ReadOnly;
 
             if (m_BackgroundImage != null)
             {
@@ -56,6 +96,11 @@ namespace quameVik.Components
             else if (m_ImageIconMouseLeave != null && (m_ImageIcon == null || m_MouseState == MouseStates.MouseLeave))
             {
                 m_DrawImage = m_ImageIconMouseLeave;
+                iconState = ImageState.OneState;
+            }
+            if (m_ReadOnly && m_IconReadOnly != null)
+            {
+                m_DrawImage = m_IconReadOnly;
                 iconState = ImageState.OneState;
             }
             m_RectIcon = Rectangle.Empty;
@@ -105,7 +150,7 @@ namespace quameVik.Components
             {
                 m_DrawFont = this.Font;
                 Color textColor = m_Forecolor;
-                if (!enable)
+                if (!enable || (m_ReadOnly && m_ReadOnlyText))
                 {
                     textColor = m_ForecolorDisable;
                 }
@@ -139,6 +184,12 @@ namespace quameVik.Components
                     Rectangle toolTipRect = new Rectangle(left, textRect.Bottom + m_ToolTipDistance, textRect.Width, toolTipHeight - m_ToolTipDistance);
                     GuiHelper.DrawText(g, m_ToolTip, m_ToolTipFont, toolTipRect, m_ToolTipColor, Color.Transparent, m_ShowToolTipTextAlign, enable, m_EndEllipsis);
                 }
+            }
+
+            if (m_ShowNew)
+            {
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                g.FillEllipse(GuiHelper.GetCacheBrush(Color.FromArgb(230, 60, 40)), new Rectangle(this.Width - 8, 1, 6, 6));
             }
 
             if (m_tbBadgeNumber > 0)

@@ -151,7 +151,7 @@ namespace quameVik.Components
                 List<DataGridViewRow> list = new List<DataGridViewRow>();
                 // Hidden rows are always left out. In group view, group header rows are left out
                 // as well, so callers see only item rows.
-                if ((base.SelectedRows.Count == 0) || (base.SelectedRows[0] is DataGridViewRow))
+                if ((base.SelectedRows.Count == 0) || !(base.SelectedRows[0] is tbDataGridViewRow))
                 {
                     foreach (DataGridViewRow row in base.SelectedRows)
                     {

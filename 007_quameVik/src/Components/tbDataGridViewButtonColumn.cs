@@ -7,6 +7,11 @@ namespace quameVik.Components
     /// </summary>
     public class tbDataGridViewButtonColumn : tbDataGridViewColumn
     {
+        public tbDataGridViewButtonColumn()
+            : base(new tbDataGridViewButtonCell())
+        {
+        }
+
         public override object Clone()
         {
             // A new instance of this type is created so the copy stays a button column.

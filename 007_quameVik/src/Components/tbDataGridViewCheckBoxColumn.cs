@@ -6,6 +6,11 @@ namespace quameVik.Components
 {
 	public class tbDataGridViewCheckBoxColumn : tbDataGridViewColumn
 	{
+		public tbDataGridViewCheckBoxColumn()
+			: base(new tbDataGridViewCheckBoxCell())
+		{
+		}
+
 		public override object Clone()
 		{
 			var col = new tbDataGridViewCheckBoxColumn();

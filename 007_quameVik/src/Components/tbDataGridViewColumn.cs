@@ -9,6 +9,19 @@ namespace quameVik.Components
     /// </summary>
     public class tbDataGridViewColumn : DataGridViewColumn
     {
+        public tbDataGridViewColumn()
+            : base(new tbDataGridViewCell())
+        {
+        }
+
+        /// <summary>
+        /// 以指定的单元格作为新行的模板
+        /// </summary>
+        protected tbDataGridViewColumn(DataGridViewCell cellTemplate)
+            : base(cellTemplate)
+        {
+        }
+
         /// <summary>
         /// 克隆一个列
         /// </summary>

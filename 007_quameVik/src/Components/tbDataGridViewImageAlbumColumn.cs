@@ -6,6 +6,11 @@ namespace quameVik.Components
 {
 	public class tbDataGridViewImageAlbumColumn : tbDataGridViewColumn
 	{
+		public tbDataGridViewImageAlbumColumn()
+			: base(new tbDataGridViewImageAlbumCell())
+		{
+		}
+
 		public override object Clone()
 		{
 			var col = new tbDataGridViewImageAlbumColumn();

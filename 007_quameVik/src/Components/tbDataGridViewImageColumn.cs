@@ -6,6 +6,11 @@ namespace quameVik.Components
 {
 	public class tbDataGridViewImageColumn : tbDataGridViewColumn
 	{
+		public tbDataGridViewImageColumn()
+			: base(new tbDataGridViewImageCell())
+		{
+		}
+
 		private System.Drawing.Image mImage;
 		public Image Image
 		{

@@ -5,6 +5,11 @@ namespace quameVik.Components
 {
 	public class tbDataGridViewImageLyricsColumn : tbDataGridViewColumn
 	{
+		public tbDataGridViewImageLyricsColumn()
+			: base(new tbDataGridViewImageLyricsCell())
+		{
+		}
+
 		public override object Clone()
 		{
 			var col = new tbDataGridViewImageLyricsColumn();

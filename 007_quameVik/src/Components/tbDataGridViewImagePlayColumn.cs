@@ -4,6 +4,11 @@ namespace quameVik.Components
 {
 	public class tbDataGridViewImagePlayColumn : tbDataGridViewColumn
     {
+        public tbDataGridViewImagePlayColumn()
+            : base(new tbDataGridViewImagePlayCell())
+        {
+        }
+
         public new tbDataGridViewImagePlayCell CellTemplate
         {
             get

@@ -171,6 +171,41 @@ namespace quameVik.Components
         }
 
         /// <summary>
+        /// Paints the background and borders through the base cell, then the icon (tbIconSize,
+        /// vertically centred after the padding) and the text lines: one line uses the cell
+        /// alignment; with several lines the first sits in the upper half and the rest, in grey,
+        /// in the lower half.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates elementState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+        {
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+            if (mSkipPaint || (paintParts & DataGridViewPaintParts.ContentForeground) != DataGridViewPaintParts.ContentForeground)
+            {
+                return;
+            }
+            Rectangle rect = new Rectangle(cellBounds.X + mPadding.Left, cellBounds.Y + mPadding.Top, cellBounds.Width - mPadding.Horizontal, cellBounds.Height - mPadding.Vertical);
+            if (mIcon != null)
+            {
+                mIconRect = new Rectangle(rect.X, rect.Y + (rect.Height - mIconSize.Height) / 2, mIconSize.Width, mIconSize.Height);
+                graphics.DrawImage(mIcon, mIconRect);
+                rect = Rectangle.FromLTRB(mIconRect.Right + mIconPlaceText, rect.Top, rect.Right, rect.Bottom);
+            }
+            Font font = cellStyle.Font ?? DataGridView.Font;
+            Color foreColor = (elementState & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected ? cellStyle.SelectionForeColor : cellStyle.ForeColor;
+            string[] lines = mLinesText ?? new string[] { Conversions.ToString(formattedValue) };
+            if (lines.Length <= 1)
+            {
+                GuiHelper.DrawText(graphics, lines.Length == 0 ? "" : lines[0], font, rect, foreColor, Color.Transparent, (ContentAlignment)cellStyle.Alignment, true, true);
+                return;
+            }
+            Rectangle upper = new Rectangle(rect.X, rect.Y, rect.Width, rect.Height / 2);
+            Rectangle lower = Rectangle.FromLTRB(rect.X, upper.Bottom, rect.Right, rect.Bottom);
+            GuiHelper.DrawText(graphics, lines[0], font, upper, foreColor, Color.Transparent, ContentAlignment.BottomLeft, true, true);
+            GuiHelper.DrawText(graphics, string.Join(" ", lines, 1, lines.Length - 1), font, lower, Color.Gray, Color.Transparent, ContentAlignment.TopLeft, true, true);
+        }
+
+        /// <summary>
         /// Attempts to set the underlying value of the cell
         /// </summary>
         /// <param name="rowIndex">The zero-based row index of the cell</param>

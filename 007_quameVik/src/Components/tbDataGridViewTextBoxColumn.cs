@@ -10,6 +10,11 @@ namespace quameVik.Components
     /// </summary>
     public class tbDataGridViewTextBoxColumn : tbDataGridViewColumn
     {
+        public tbDataGridViewTextBoxColumn()
+            : base(new tbDataGridViewTextBoxCell())
+        {
+        }
+
         #region "New Proerty"
         protected string[] mHeaders;
         protected int mSelectHeaderIndex;

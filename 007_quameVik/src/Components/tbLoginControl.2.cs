@@ -6,6 +6,59 @@ namespace quameVik.Components
 {
 	public partial class tbLoginControl
 	{
+		public tbLoginControl()
+		{
+			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+			// The login art is not in the repository: blank placeholders of the usual shapes.
+			imgUserBg = new Bitmap(52, 52);
+			imgUserDefault = new Bitmap(48, 48);
+			imgLogin = new Bitmap(180, 24);
+			imgRegister = new Bitmap(180, 24);
+			imgMore = new Bitmap(36, 12);
+			moreImageState = ImageState.ThreeState;
+			imgGradeIcon = new Bitmap(16, 16);
+			imgScoreRulesIcon = new Bitmap(16, 16);
+			imgMsgBg = new Bitmap(20, 16);
+			imgScoreBarBg = new Bitmap(20, 8);
+			imgScoreBar = new Bitmap(20, 8);
+			sizeUser = new Size(48, 48);
+			sizeUserBg = new Size(52, 52);
+			sizeLogin = new Size(60, 24);
+			sizeRegister = new Size(60, 24);
+			sizeMore = new Size(12, 12);
+			sizeNick = new Size(100, 18);
+			sizeScoreBar = new Size(80, 8);
+			colorNick = Color.Black;
+			colorButton = Color.Black;
+			fontMsg = Font;
+			fontNick = Font;
+			fontGrade = Font;
+			fontScore = Font;
+			fontButton = Font;
+			fontNoLogin = Font;
+			strNick = string.Empty;
+			strLogin = string.Empty;
+			strRegister = string.Empty;
+			strNoLogin = string.Empty;
+			strGrade = string.Empty;
+			strScore = string.Empty;
+			strGradeTip = string.Empty;
+			strScoreTip = string.Empty;
+			splitMsg = new tbSplitStructure(7, 0, 7, 0);
+			splitLogin = new tbSplitStructure(3);
+			splitRegister = new tbSplitStructure(3);
+			toolTip = new ToolTip();
+			menuProfile = new ToolStripMenuItem();
+			menuScoreRules = new ToolStripMenuItem();
+			menuLogout = new ToolStripMenuItem();
+			menuMore = new ContextMenuStrip();
+			menuMore.Items.AddRange(new ToolStripItem[] { menuProfile, menuScoreRules, menuLogout });
+			menuProfile.Click += new EventHandler(OnProfileMenuClick);
+			menuScoreRules.Click += new EventHandler(OnScoreRulesMenuClick);
+			menuLogout.Click += new EventHandler(OnLogoutMenuClick);
+			LayoutRectangles();
+		}
+
 		/// <summary>
 		/// Lays the parts out from the left: the user image in its background, then, when logged in,
 		/// the nick with the more button, the grade row and the score row; when not logged in, the

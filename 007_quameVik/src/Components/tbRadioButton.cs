@@ -61,6 +61,24 @@ namespace quameVik.Components
 
 		public event EventHandler MoreClick;
 
+		public tbRadioButton()
+		{
+			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+			this.mImageBackgroundState = ImageState.OneState;
+			this.mIconImageState = ImageState.OneState;
+			this.mIconReadOnlyState = ImageState.OneState;
+			this.mIconMoreImage = My.Resources.Resources.icon_more;
+			this.mIconMoreState = ImageState.OneState;
+			this.mIconImageAlign = ContentAlignment.MiddleLeft;
+			this.mToolTipText = string.Empty;
+			this.mForeColorChecked = this.ForeColor;
+			this.mShadowColor = Color.White;
+			this.mShadowOffset = new Point(1, 1);
+			this.mBadgeFont = new Font(this.Font.FontFamily, 8f, FontStyle.Bold);
+			// The badge art is not in the repository: a blank placeholder of the same shape.
+			this.mBadgeImage = new Bitmap(30, 24);
+		}
+
 		public object tbTag
 		{
 			get

@@ -776,7 +776,6 @@ namespace quameVik.Components
         {
             tbContainer = container;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
-            Height = 30;
             mPageHeight = 24;
             mPageMargion = 5;
             mBarStyle = BarStyle.Customer;
@@ -798,6 +797,7 @@ namespace quameVik.Components
             mMenuItemClose.Click += closeMenuItem_Click;
             mPageMenu = new ContextMenuStrip();
             mPageMenu.Items.Add(mMenuItemClose);
+            Height = 30;
         }
 
         private tbToolBarButton AddButton(AnchorStyles anchor, bool visible, EventHandler click)

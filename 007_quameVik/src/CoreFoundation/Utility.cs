@@ -263,6 +263,15 @@ namespace quameVik.CoreFoundation
             return image;
         }
 
+        /// <summary>
+        /// The path a file list item holds in its Name.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetPath(ListViewItem item)
+        {
+            return item.Name;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string SearchXmlByKey(string xmlText, string xmlKey)
         {

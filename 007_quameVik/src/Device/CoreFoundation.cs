@@ -434,8 +434,8 @@ namespace quameVik.Device
 		}
 
 		/// <summary>
-		/// A zero-terminated C string in the given encoding, allocated with AllocHGlobal (the
-		/// caller frees it with Marshal.FreeHGlobal).
+		/// A zero-terminated C string, allocated with AllocHGlobal (the caller frees it with
+		/// Marshal.FreeHGlobal); UTF-8 is the one encoding callers ask for.
 		/// </summary>
 		public static IntPtr Str(string values, CFStringEncoding encoding)
 		{

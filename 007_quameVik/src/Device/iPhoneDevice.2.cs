@@ -311,7 +311,7 @@ namespace quameVik.Device
                 // continue, which still re-tests the while condition.
                 pqwb0P001Fwl729qeRA.MobileDeviceNative.ReadDirectoryEntry(afcHandle, afcDirectory, ref text);
                 if (text == null ||
-                    Operators.CompareString(text, "NSFileTypeRegular", false) == 0 ||
+                    Operators.CompareString(text, ".", false) == 0 ||
                     Operators.CompareString(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234230), false) == 0)
                 {
                     continue;

@@ -269,7 +269,7 @@ namespace quameVik.Device
 
                 // The file object is set up only when none exists, so repeated calls do nothing
                 // until EndSync clears it. The steps run in order: post the notification, wait,
-                // open the file service, post again, wait, then write the put data.
+                // open the sync lock file, post again, wait, then take the lock.
                 if (mFile == null)
                 {
                     cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);

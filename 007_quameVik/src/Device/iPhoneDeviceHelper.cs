@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using quameVik.CoreFoundation;
+using Microsoft.VisualBasic.CompilerServices;
 
 namespace quameVik.Device
 {
@@ -35,6 +39,117 @@ namespace quameVik.Device
 				dir = Path.Combine(dir, Common.ReplaceWinIllegalName(string.Format("{0}.png", strVer)));
 			}
 			return dir;
+		}
+
+		/// <summary>
+		/// 获取指定设备上指定应用的图标，并缓存到本机
+		/// </summary>
+		public static Image GetDevicePNGData(iPhoneDevice device, string identifier, string strVer)
+		{
+			Image img = null;
+			try
+			{
+				string strPngPath = GetDevicePngCachePath(identifier, strVer);
+				if (File.Exists(strPngPath))
+				{
+					img = Image.FromStream(new MemoryStream(File.ReadAllBytes(strPngPath)));
+				}
+				else
+				{
+					img = device.GetIconPNGData(identifier);
+					if (img != null)
+					{
+						img.Save(strPngPath, ImageFormat.Png);
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				img = null;
+				ProjectData.ClearProjectError();
+			}
+			return img;
+		}
+
+		/// <summary>
+		/// 获取本机缓存的应用图标；没有缓存时为 null
+		/// </summary>
+		public static Image GetDevicePXLPNGIcon(string identifier, string strVer)
+		{
+			string strPngPath = GetDevicePngCachePath(identifier, strVer);
+			if (!File.Exists(strPngPath))
+			{
+				return null;
+			}
+			return Image.FromStream(new MemoryStream(File.ReadAllBytes(strPngPath)));
+		}
+
+		/// <summary>
+		/// 把设备上的应用图标文件保存到本机缓存
+		/// </summary>
+		public static bool SaveDevicePXLPNGIcon(iPhoneDevice device, string identifier, string strVer, string iconOnPhone)
+		{
+			return device.DownFromPhone(iconOnPhone, GetDevicePngCachePath(identifier, strVer));
+		}
+
+		/// <summary>
+		/// 设备能给出该应用的图标即视为已安装
+		/// </summary>
+		public static bool CheckSoftInstalledByPNGData(iPhoneDevice device, string identifier)
+		{
+			Image img = device.GetIconPNGData(identifier);
+			if (img == null)
+			{
+				return false;
+			}
+			img.Dispose();
+			return true;
+		}
+
+		/// <summary>
+		/// 读取各应用的 iTunes 元数据（每个应用只读一次）
+		/// </summary>
+		public static void GetDeviceITunesMedataInfo(iPhoneDevice device, Dictionary<string, FileSharingPackageInfo> dictPackages)
+		{
+			foreach (FileSharingPackageInfo package in dictPackages.Values)
+			{
+				if (!package.HasLoadiTunesMetadata)
+				{
+					device.UpdateFileSharingPackageInfo(package);
+				}
+			}
+		}
+
+		/// <summary>
+		/// 获取设备上开启了文件共享的用户应用（不取图标）
+		/// </summary>
+		public static List<FileSharingPackageInfo> GetFileSharingPackagesWithoutIcon(iPhoneDevice device, bool bRefresh, bool bDetail)
+		{
+			if (device == null || !device.IsConnected)
+			{
+				return null;
+			}
+			// The first read can come back empty, so it is tried once more after a short wait.
+			Dictionary<string, FileSharingPackageInfo> packages = device.InstalledApplications(ApplicationType.User, bRefresh);
+			if (packages.Count == 0)
+			{
+				Utility.WaitSeconds(0.2);
+				packages = device.InstalledApplications(ApplicationType.User, bRefresh);
+			}
+			if (packages.Count > 0 && bDetail)
+			{
+				device.InstalledApplicationsDetail(ApplicationType.User);
+			}
+			List<FileSharingPackageInfo> result = new List<FileSharingPackageInfo>();
+			foreach (FileSharingPackageInfo package in packages.Values)
+			{
+				if (package.UIFileSharingEnabled)
+				{
+					result.Add(package);
+				}
+			}
+			return result;
 		}
 	}
 }
