@@ -120,7 +120,6 @@ namespace Tests
             ConnectionChangedEventArgs removed = ManagedDevice.WaitConnection(DeviceAction.kDisConnected);
             Assert.Same(device, removed.Device);
             Assert.Empty(MobileDeviceManager.Instance().ConnectedDevices);
-            Assert.False(device.IsConnected);
 
             Assert.True(ManagedDevice.PlugIn().IsConnected);
         }

@@ -39,7 +39,7 @@ namespace Helper
 			this.BackColor = System.Drawing.Color.FromArgb(233, 237, 243);
 			this._strUpdateVersion = strVersion;
 			this.pnlMain.BackgroundImage = Resource.tlbg;
-			this.pnlMain.BackgroundImageLayout = ImageLayout.Stretch;
+			this.pnlMain.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this._blnDownloadSilently = false;
 			this._strUrl = strUrl;
 			this.rtfHistory.Text = strHistory;
@@ -376,6 +376,8 @@ namespace Helper
                     ProjectData.ClearProjectError();
                 }
 
+                // The download is written into this folder, which the step above removed.
+                System.IO.Directory.CreateDirectory(this._strUpdateFolder);
                 Http downloader = new Http();
                 downloader.ProgressChanged += DownloadCallBack;
                 string updDownFile = System.IO.Path.Combine(this._strUpdateFolder, this._strUpdateFile);

@@ -79,7 +79,13 @@ namespace Helper
             {
                 string URL = e.LinkText;
                 // The link text is passed straight to the shell, which opens it in the default
-                // program for its kind.
+                // program for its kind. Mono's shell opens no URL, so there the desktop's opener
+                // (xdg-open) is asked instead.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    Process.Start("xdg-open", "\"" + URL + "\"");
+                    return;
+                }
                 Process.Start(URL);
             }
             catch (Exception ex)

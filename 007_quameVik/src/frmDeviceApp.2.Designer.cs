@@ -6,7 +6,7 @@ namespace quameVik
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()
         {
-            kv = new System.ComponentModel.Container();
+            components = new System.ComponentModel.Container();
             pnlContainer = new Components.tbPanel();
             pbLoading = new System.Windows.Forms.PictureBox();
             btnUninstall = new Components.tbButton();
@@ -16,12 +16,12 @@ namespace quameVik
             btnInstall = new Components.tbButton();
             btnViewLargeIcon = new Components.tbRadioButton();
             btnRefresh = new Components.tbButton();
-            menuDeviceApp = new Components.tbContextMenuStrip(kv);
+            menuDeviceApp = new Components.tbContextMenuStrip(components);
             tsmBackup = new System.Windows.Forms.ToolStripMenuItem();
             tsmUninstall = new System.Windows.Forms.ToolStripMenuItem();
             tpnlContent = new System.Windows.Forms.TableLayoutPanel();
             txtSearch = new Components.tbSearch();
-            tipDgvCell = new System.Windows.Forms.ToolTip(kv);
+            tipDgvCell = new System.Windows.Forms.ToolTip(components);
             pnlLoading = new System.Windows.Forms.Panel();
             lblLoading = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)pbLoading).BeginInit();

@@ -16,36 +16,36 @@ namespace quameVik
     public partial class frmDeviceApp : tbBaseGuiForm
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetUnInstallState(PkIjMxUTnsoy2IxuGU state, DataGridViewRow row, string text = "")
+        private void SetUnInstallState(UninstallStatus state, DataGridViewRow row, string text = "")
         {
-            tbDataGridViewProgressCellEx cell = (tbDataGridViewProgressCellEx) NpU0YpOfkijO33UqUjs(row.Cells, "UnInstallProgress");
+            tbDataGridViewProgressCellEx cell = (tbDataGridViewProgressCellEx) GetCellByName(row.Cells, "ButtonColumn");
             switch (state)
             {
                 // The None state also clears the row's Type, so the row no longer counts as part
                 // of an uninstall.
-                case PkIjMxUTnsoy2IxuGU.None:
+                case UninstallStatus.None:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = false;
-                    nc(cell, ProgressStyle.Button);
-                    ((DataGridViewCell) NpU0YpOfkijO33UqUjs(row.Cells, "Type")).Value = "";
+                    SetProgressStyle(cell, ProgressStyle.Button);
+                    ((DataGridViewCell) GetCellByName(row.Cells, "Type")).Value = "";
                     break;
-                case PkIjMxUTnsoy2IxuGU.UnInstalling:
+                case UninstallStatus.UnInstalling:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = true;
-                    nc(cell, ProgressStyle.Text);
+                    SetProgressStyle(cell, ProgressStyle.Text);
                     cell.tbText = Language.GetString("Deleting");
                     break;
-                case PkIjMxUTnsoy2IxuGU.CancelingUnInstall:
-                    EebsRTdwi37Ma4MtNgD(cell, false);
-                    mkFMpkO9KH9GpR3cU1e(cell, false);
-                    nc(cell, ProgressStyle.UnsureProgress);
+                case UninstallStatus.CancelingUnInstall:
+                    SetCellEnabled(cell, false);
+                    SetShowCancelButton(cell, false);
+                    SetProgressStyle(cell, ProgressStyle.UnsureProgress);
                     cell.tbText = Language.GetString("Canceling");
                     break;
-                case PkIjMxUTnsoy2IxuGU.UnInstalled:
-                    EebsRTdwi37Ma4MtNgD(cell, true);
+                case UninstallStatus.UnInstalled:
+                    SetCellEnabled(cell, true);
                     cell.tbShowCancelButton = false;
                     break;
-                case PkIjMxUTnsoy2IxuGU.Error:
+                case UninstallStatus.Error:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.Text;
@@ -57,24 +57,24 @@ namespace quameVik
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetInstallState(r state, DataGridViewRow row, int progress = -1, string text = "")
+        private void SetInstallState(InstallStatus state, DataGridViewRow row, int progress = -1, string text = "")
         {
-            tbDataGridViewProgressCellEx cell = (tbDataGridViewProgressCellEx) row.Cells["InstallProgress"];
+            tbDataGridViewProgressCellEx cell = (tbDataGridViewProgressCellEx) row.Cells["ButtonColumn"];
             switch (state)
             {
-                case r.None:
-                    EebsRTdwi37Ma4MtNgD(cell, true);
+                case InstallStatus.None:
+                    SetCellEnabled(cell, true);
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.Button;
-                    S3S93gODoxD43RuDjpX(row.Cells["Progress"], "");
+                    SetCellValue(row.Cells["ProgressBar"], "");
                     break;
-                case r.Installing:
-                    EebsRTdwi37Ma4MtNgD(cell, true);
+                case InstallStatus.Installing:
+                    SetCellEnabled(cell, true);
                     cell.tbShowCancelButton = true;
                     cell.tbProgressStyle = ProgressStyle.Text;
-                    NojNjJdWNfyKQHTtpiW(cell, Language.GetString("Installing"));
+                    SetProgressText(cell, Language.GetString("Installing"));
                     break;
-                case r.Updating:
+                case InstallStatus.Updating:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.Progress;
@@ -82,28 +82,28 @@ namespace quameVik
                     // Transferring states. Callers of those states are expected to pass a real
                     // value.
                     cell.tbProgressValue = progress;
-                    cell.tbText = (string) LZe1M4kyCgGTxPhlWfW(Language, "Update_Install");
+                    cell.tbText = (string) GetLanguageString(Language, "Update_Install");
                     break;
-                case r.Transferring:
-                    EebsRTdwi37Ma4MtNgD(cell, true);
-                    mkFMpkO9KH9GpR3cU1e(cell, true);
+                case InstallStatus.Transferring:
+                    SetCellEnabled(cell, true);
+                    SetShowCancelButton(cell, true);
                     cell.tbProgressStyle = ProgressStyle.Progress;
                     cell.tbProgressValue = progress;
-                    NojNjJdWNfyKQHTtpiW(cell, Language.GetString("Install"));
+                    SetProgressText(cell, Language.GetString("Install"));
                     break;
-                case r.InstallCompleted:
-                    EebsRTdwi37Ma4MtNgD(cell, true);
+                case InstallStatus.InstallCompleted:
+                    SetCellEnabled(cell, true);
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.BackupFolder;
                     cell.tbText = Language.GetString("InstallCompleted");
                     break;
-                case r.WaitingForInstall:
+                case InstallStatus.WaitingForInstall:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.Text;
                     cell.tbText = Language.GetString("WaitingForInstall");
                     break;
-                case r.Uninstalled:
+                case InstallStatus.Uninstalled:
                     cell.Enabled = true;
                     cell.tbShowCancelButton = false;
                     cell.tbProgressStyle = ProgressStyle.Text;
@@ -112,7 +112,7 @@ namespace quameVik
                     {
                         cell.tbText = text;
                     }
-                    else cell.tbText = (string) LZe1M4kyCgGTxPhlWfW(Language, "Uninstalled");
+                    else cell.tbText = (string) GetLanguageString(Language, "Uninstalled");
 
                     break;
             }
@@ -125,11 +125,11 @@ namespace quameVik
             // the button state is settled before the caller continues.
             if (this.InvokeRequired)
             {
-                this.Invoke(new xLaQQAMmuMY4tD4rx7(this.UpdateRefreshButton));
+                this.Invoke(new GenericNoArgDelegate(this.UpdateRefreshButton));
             }
-            else if (eaBendOwvK || XcUekyBgXi || epeepk2n5G)
+            else if (eaBendOwvK || XcUekyBgXi || mIsInstalling)
             {
-                Sc5k8Ndrv1WFK2EEhDe(btnRefresh, false);
+                SetButtonEnabled(btnRefresh, false);
             }
             else btnRefresh.Enabled = true;
         }
@@ -140,7 +140,7 @@ namespace quameVik
             tbDataGridViewProgressCellEx cell = null;
             try
             {
-                var row = (DataGridViewRow) my(this, ((PackageInfo) nd(args)).Identifier);
+                var row = (DataGridViewRow) CallLfZN03PD0(this, ((PackageInfo) GetInstallPackageInfo(args)).Identifier);
                 // Only Waiting and AllInstallCompleted may proceed without a grid row. Every other
                 // state needs the row's InstallProgress cell, so the event is ignored when the
                 // package has no row in the grid.
@@ -151,7 +151,7 @@ namespace quameVik
                         return;
                     }
 
-                    cell = (tbDataGridViewProgressCellEx) row.Cells["InstallProgress"];
+                    cell = (tbDataGridViewProgressCellEx) row.Cells["ButtonColumn"];
                 }
 
                 switch (args.InstallState)
@@ -159,106 +159,106 @@ namespace quameVik
                     // The waiting text is applied only to rows whose Type is already "Install".
                     // Other packages go to VS2ZY8WDC instead.
                     case InstallState.Waiting:
-                        if (row != null && string.Compare(Conversions.ToString(((DataGridViewCell) NpU0YpOfkijO33UqUjs(row.Cells, "Type")).Value), "Install") == 0)
+                        if (row != null && string.Compare(Conversions.ToString(((DataGridViewCell) GetCellByName(row.Cells, "Type")).Value), "Install") == 0)
                         {
-                            ((DataGridViewCellCollection) KC8KkFOuEnUCRkRdyNH(row))["Progress"].Value = "";
-                            cell = (tbDataGridViewProgressCellEx) NpU0YpOfkijO33UqUjs(KC8KkFOuEnUCRkRdyNH(row), "InstallProgress");
+                            ((DataGridViewCellCollection) GetRowCells(row))["ProgressBar"].Value = "";
+                            cell = (tbDataGridViewProgressCellEx) GetCellByName(GetRowCells(row), "ButtonColumn");
                             cell.Enabled = true;
-                            mkFMpkO9KH9GpR3cU1e(cell, true);
+                            SetShowCancelButton(cell, true);
                             cell.tbProgressStyle = ProgressStyle.Text;
-                            NojNjJdWNfyKQHTtpiW(cell, Language.GetString("pkg.status.waiting"));
+                            SetProgressText(cell, Language.GetString("pkg.status.waiting"));
                             row.Cells["Type"].Value = "Install";
                             row.Cells["Type"].Tag = "WaitInstalling";
                         }
                         else
                         {
-                            VS2ZY8WDC(args.PackageInfo);
+                            AddPackageRow(args.PackageInfo);
                         }
 
                         // This flag is one of the three that keep the refresh button disabled. It
                         // is set when a package starts waiting and cleared only on
                         // AllInstallCompleted.
-                        epeepk2n5G = true;
-                        ne(this);
+                        mIsInstalling = true;
+                        CallSsfIcaBee(this);
                         gq4Bpeuq3(true);
                         break;
-                    case InstallState.Error:
-                        EebsRTdwi37Ma4MtNgD(cell, false);
+                    case InstallState.HaveNotInstall:
+                        SetCellEnabled(cell, false);
                         cell.tbShowCancelButton = false;
                         cell.tbProgressStyle = ProgressStyle.Text;
-                        NojNjJdWNfyKQHTtpiW(cell, args.ErrorMsg);
-                        S3S93gODoxD43RuDjpX(NpU0YpOfkijO33UqUjs(KC8KkFOuEnUCRkRdyNH(row), "InstallProgress"), "");
+                        SetProgressText(cell, args.ErrorMsg);
+                        SetCellValue(GetCellByName(GetRowCells(row), "ButtonColumn"), "");
                         break;
                     case InstallState.Installing:
-                        mkFMpkO9KH9GpR3cU1e(cell, true);
+                        SetShowCancelButton(cell, true);
                         cell.tbProgressStyle = ProgressStyle.Progress;
-                        cell.tbProgressValue = S6qFOadO8piTFWMJKqI(args);
-                        cell.tbText = (string) LZe1M4kyCgGTxPhlWfW(Language, "Install");
-                        ((DataGridViewCell) NpU0YpOfkijO33UqUjs(row.Cells, "Type")).Value = "Installing";
+                        cell.tbProgressValue = GetTransferProgress(args);
+                        cell.tbText = (string) GetLanguageString(Language, "Install");
+                        ((DataGridViewCell) GetCellByName(row.Cells, "Type")).Value = "Installing";
                         break;
-                    case InstallState.Preparing:
-                        EebsRTdwi37Ma4MtNgD(cell, false);
-                        mkFMpkO9KH9GpR3cU1e(cell, false);
+                    case InstallState.UnZipping:
+                        SetCellEnabled(cell, false);
+                        SetShowCancelButton(cell, false);
                         // Only the codes 1, 6 and 3 change the cell. For any other code the cell
                         // keeps its previous style and text, with the button and cancel flags
                         // cleared.
-                        switch ((int) qJY3GOddXOnMFmVvrpb(args.InstallApplicationEventArgs))
+                        switch ((int) GetInstallProgress(args.InstallApplicationEventArgs))
                         {
                             case 1:
                             case 6:
                                 cell.tbProgressStyle = ProgressStyle.UnsureProgress;
-                                NojNjJdWNfyKQHTtpiW(cell, Language.GetString("Installating"));
+                                SetProgressText(cell, Language.GetString("Installating"));
                                 break;
                             case 3:
                                 cell.tbProgressStyle = ProgressStyle.UnsureProgress;
-                                cell.tbText = (string) LZe1M4kyCgGTxPhlWfW(Language, "Checking");
+                                cell.tbText = (string) GetLanguageString(Language, "Checking");
                                 break;
                         }
 
                         break;
-                    case InstallState.Completed:
-                        EebsRTdwi37Ma4MtNgD(cell, true);
-                        mkFMpkO9KH9GpR3cU1e(cell, false);
+                    case InstallState.Succeed:
+                        SetCellEnabled(cell, true);
+                        SetShowCancelButton(cell, false);
                         cell.tbProgressStyle = ProgressStyle.Button;
-                        var typeCell = (tbDataGridViewTextBoxCellEx) NpU0YpOfkijO33UqUjs(row.Cells, "Type");
+                        var typeCell = (tbDataGridViewTextBoxCellEx) GetCellByName(row.Cells, "Type");
                         typeCell.tbIconShadow = true;
-                        GuabvndpfJGrgE1TZGh(typeCell, false);
-                        ((DataGridViewCell) NpU0YpOfkijO33UqUjs(row.Cells, "Progress")).Value = "";
-                        Ot4o3VOCyIyRktOHgxt(NpU0YpOfkijO33UqUjs(row.Cells, "Type"), "InstallCompleted");
-                        BJwQD2pND(row, true);
+                        SetIconTranslucent(typeCell, false);
+                        ((DataGridViewCell) GetCellByName(row.Cells, "ProgressBar")).Value = "";
+                        SetCellTag(GetCellByName(row.Cells, "Type"), "InstallCompleted");
+                        updateRowState(row, true);
                         break;
-                    case InstallState.Canceled:
+                    case InstallState.CancelInstall:
                         cell.Enabled = true;
                         cell.tbShowCancelButton = false;
                         cell.tbProgressStyle = ProgressStyle.Failed;
-                        cell.tbText = (string) SgSVrqdl3ECPgYwOFDM(args);
+                        cell.tbText = (string) GetInstallErrorMsg(args);
                         cell.tbTextFail = Language.GetString("Cancel");
-                        row.Cells["InstallProgress"].Value = "";
+                        row.Cells["ButtonColumn"].Value = "";
                         break;
-                    case InstallState.Failed:
-                        EebsRTdwi37Ma4MtNgD(cell, true);
+                    case InstallState.UnSucceed:
+                        SetCellEnabled(cell, true);
                         cell.tbShowCancelButton = false;
                         cell.tbProgressStyle = ProgressStyle.Text;
                         cell.tbText = Language.GetString("Fail");
-                        ((DataGridViewCellCollection) KC8KkFOuEnUCRkRdyNH(row))["Progress"].Value = "";
+                        ((DataGridViewCellCollection) GetRowCells(row))["ProgressBar"].Value = "";
                         break;
-                    case InstallState.NeedReinstall:
+                    case InstallState.AlreadyInstall:
                         cell.Enabled = true;
                         cell.tbShowCancelButton = false;
-                        nc(cell, ProgressStyle.Reinstall);
-                        NojNjJdWNfyKQHTtpiW(cell, LZe1M4kyCgGTxPhlWfW(Language, "Reinstall"));
-                        ihps6qdsRulYhyOm7LB(cell, Language.GetString("Reinstall_Tip"));
-                        S3S93gODoxD43RuDjpX(NpU0YpOfkijO33UqUjs(row.Cells, "Progress"), "");
-                        Ot4o3VOCyIyRktOHgxt(row.Cells["Type"], "ReinstallUnsure");
-                        var reinstallTypeCell = (tbDataGridViewTextBoxCellEx) NpU0YpOfkijO33UqUjs(row.Cells, "Type");
+                        SetProgressStyle(cell, ProgressStyle.Reinstall);
+                        SetProgressText(cell, GetLanguageString(Language, "Reinstall"));
+                        SetTextReInstall(cell, Language.GetString("Reinstall_Tip"));
+                        SetCellValue(GetCellByName(row.Cells, "ProgressBar"), "");
+                        SetCellTag(row.Cells["Type"], "ReinstallUnsure");
+                        var reinstallTypeCell = (tbDataGridViewTextBoxCellEx) GetCellByName(row.Cells, "Type");
                         reinstallTypeCell.tbIconShadow = true;
                         reinstallTypeCell.tbIconTranslucent = false;
-                        cLYqbUdICLRyx0Tt9Yv(this, row, true);
+                        CallBJwQD2pND(this, row, true);
                         break;
                     case InstallState.AllInstallCompleted:
-                        epeepk2n5G = false;
-                        ne(this);
-                        YW2vDkfGt(-1);
+                        mIsInstalling = false;
+                        CallSsfIcaBee(this);
+                        UpdateApplicationCount(-1);
                         gq4Bpeuq3(false);
                         break;
                 }
@@ -274,16 +274,16 @@ namespace quameVik
         private void UnInstallSelectedApps()
         {
             // A missing grid or an empty selection is reported to the user rather than ignored.
-            if (yEGeZ9Vhle == null || yEGeZ9Vhle.SelectedRows.Count <= 0)
+            if (mDgvApp == null || mDgvApp.SelectedRows.Count <= 0)
             {
-                tbMessageBox.Show(Zhue1uxRIU, (string) LZe1M4kyCgGTxPhlWfW(Language, "SelectAppToUninstall"), Language.GetString("UnInstall"), MessageBoxButtons.OK);
+                tbMessageBox.Show(mApplication, (string) GetLanguageString(Language, "SelectAppToUninstall"), Language.GetString("UnInstall"), MessageBoxButtons.OK);
                 return;
             }
 
             var rows = new List<DataGridViewRow>();
-            foreach (DataGridViewRow row in yEGeZ9Vhle.SelectedRows)
+            foreach (DataGridViewRow row in mDgvApp.SelectedRows)
             {
-                if (xD5Zpsd7ZLU6ayNI7Be(this, row))
+                if (CallGpcOYVG9q(this, row))
                 {
                     rows.Add(row);
                 }
@@ -291,16 +291,16 @@ namespace quameVik
 
             // The selection may contain no rows that can be uninstalled. In that case the method
             // returns without asking and without a message.
-            if (Oj9CY5d5fYdpr1oL4i3(rows) == 0)
+            if (GetRowListCount(rows) == 0)
             {
                 return;
             }
 
             // The single-app wording is chosen from the selection count, not from the filtered
             // rows, and it names the first selected row.
-            string message = Conversions.ToString(Interaction.IIf(yEGeZ9Vhle.SelectedRows.Count == 1, l8c6T1dDSQb0EwQqP4s(LZe1M4kyCgGTxPhlWfW(Language, "ConfirmUninstallApp"), na(yEGeZ9Vhle.SelectedRows[0].Cells["IosApp"].Value)), Language.GetString("ConfirmUninstallApps")));
+            string message = Conversions.ToString(Interaction.IIf(mDgvApp.SelectedRows.Count == 1, FormatOne(GetLanguageString(Language, "ConfirmUninstallApp"), ConvertToString(mDgvApp.SelectedRows[0].Cells["Message"].Value)), Language.GetString("ConfirmUninstallApps")));
             // The default button is the second one, No, so pressing Enter does not remove apps.
-            if (i04usLdqcoTj07BTOxW(Zhue1uxRIU, message, (string) LZe1M4kyCgGTxPhlWfW(Language, "UnInstall"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+            if (ShowMessageBox(mApplication, message, (string) GetLanguageString(Language, "UnInstall"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
                 UnInstallApps(rows);
             }
@@ -336,7 +336,7 @@ namespace quameVik
             {
                 var typeCell = row.Cells["Type"];
                 typeCell.Value = "UnInstall";
-                var progressCell = (tbDataGridViewProgressCellEx) row.Cells["UnInstallProgress"];
+                var progressCell = (tbDataGridViewProgressCellEx) row.Cells["ButtonColumn"];
                 if (progressCell != null)
                 {
                     // A row is skipped, and left out of the queue, when its uninstall cell is
@@ -347,17 +347,17 @@ namespace quameVik
                         continue;
                     }
 
-                    SetUnInstallState(PkIjMxUTnsoy2IxuGU.UnInstalling, row);
+                    SetUnInstallState(UninstallStatus.UnInstalling, row);
                 }
 
                 // The queue is shared with the worker thread, so the check and the enqueue are
                 // done under the same lock. Contains keeps a row that is already queued from a
                 // second uninstall request from being added twice.
-                lock (vwneAGJPjq)
+                lock (mUninstallLock)
                 {
-                    if (!ld.Contains(row))
+                    if (!mUninstallQueue.Contains(row))
                     {
-                        ld.Enqueue(row);
+                        mUninstallQueue.Enqueue(row);
                     }
                 }
             }
@@ -367,10 +367,10 @@ namespace quameVik
                 // A new worker is created only when none exists or the last one has stopped. Any
                 // other thread state, including a thread that is still running, leaves the current
                 // thread in place.
-                if (J19eTx2rsj == null || J19eTx2rsj.ThreadState == System.Threading.ThreadState.Stopped)
+                if (mThreadUninstall == null || mThreadUninstall.ThreadState == System.Threading.ThreadState.Stopped)
                 {
-                    J19eTx2rsj = new Thread(nkQnWgVSB);
-                    var thread = J19eTx2rsj;
+                    mThreadUninstall = new Thread(UninstallThread);
+                    var thread = mThreadUninstall;
                     // Background thread, so a pending uninstall does not keep the process alive
                     // after the window and application close.
                     thread.IsBackground = true;

@@ -30,7 +30,7 @@ namespace quameVik
             }
             if (list.Count > 0)
             {
-                jJqeavE7KZ.InstallApplication(list, false, false);
+                mInstallHelper.InstallApplication(list, false, false);
             }
             else
             {
@@ -41,13 +41,13 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnAddPackage_Click(object sender, EventArgs e)
         {
-            addLocalPackage();
+            InstallFromFile_Click(sender, e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            LoadInstalledApplications();
+            LoadApps();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,11 +55,11 @@ namespace quameVik
         {
             try
             {
-                if (wA1ePLrNyG != null)
+                if (mThreadLoad != null)
                 {
-                    if (wA1ePLrNyG.ThreadState != ThreadState.Stopped)
+                    if (mThreadLoad.ThreadState != ThreadState.Stopped)
                     {
-                        wA1ePLrNyG.Abort();
+                        mThreadLoad.Abort();
                     }
                 }
             }
@@ -68,8 +68,8 @@ namespace quameVik
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
-            wA1ePLrNyG = new Thread(new ParameterizedThreadStart(LoadApplicationsThread));
-            Thread thread = wA1ePLrNyG;
+            mThreadLoad = new Thread(new ParameterizedThreadStart(LoadApplicationsThread));
+            Thread thread = mThreadLoad;
             thread.IsBackground = true;
             thread.Start(readDetail);
         }
@@ -82,12 +82,12 @@ namespace quameVik
                 try
                 {
                     bool readDetail = Conversions.ToBoolean(state);
-                    SetControlEnabled(this, false);
-                    Dictionary<string, FileSharingPackageInfo> dictionary = STYeKnKihC.InstalledApplications(ApplicationType.User, readDetail);
+                    CallAgkAhIYu7(this, false);
+                    Dictionary<string, FileSharingPackageInfo> dictionary = mDevice.InstalledApplications(ApplicationType.User, readDetail);
                     if (dictionary.Count == 0)
                     {
                         Thread.Sleep(1000);
-                        dictionary = STYeKnKihC.InstalledApplications(ApplicationType.User, readDetail);
+                        dictionary = mDevice.InstalledApplications(ApplicationType.User, readDetail);
                     }
                     try
                     {
@@ -98,15 +98,15 @@ namespace quameVik
                         ProjectData.SetProjectError(ex);
                         ProjectData.ClearProjectError();
                     }
-                    FillApplicationRows(dictionary, readDetail);
+                    LoadAppRows(dictionary, readDetail);
                     UpdateApplicationCount(dictionary.Count);
-                    ShowLoadingIndicator(true);
+                    SetButtonsEnabled(true);
                     try
                     {
-                        STYeKnKihC.StartSpringboardservices();
-                        foreach (tbDataGridViewRow row in yEGeZ9Vhle.Rows)
+                        mDevice.StartSpringboardservices();
+                        foreach (tbDataGridViewRow row in mDgvApp.Rows)
                         {
-                            if (!Operators.ConditionalCompareObjectEqual(row.Cells["TypeValue"].Value, "usr", false))
+                            if (!Operators.ConditionalCompareObjectEqual(row.Cells["Type"].Value, "usr", false))
                             {
                                 FileSharingPackageInfo tag = (FileSharingPackageInfo)row.Tag;
                                 try
@@ -114,7 +114,7 @@ namespace quameVik
                                     Image image = null;
                                     if (tag.PackageType == PackageType.iPA)
                                     {
-                                        image = STYeKnKihC.GetIconPNGData(tag.Identifier, tag.Version);
+                                        image = (Image)GetDevicePngData(mDevice, tag.Identifier, tag.Version);
                                     }
                                     else
                                     {
@@ -122,8 +122,8 @@ namespace quameVik
                                     }
                                     if (image == null)
                                     {
-                                        STYeKnKihC.CloseSpringboardservices();
-                                        STYeKnKihC.StartSpringboardservices();
+                                        mDevice.CloseSpringboardservices();
+                                        mDevice.StartSpringboardservices();
                                     }
                                     else
                                     {
@@ -131,7 +131,7 @@ namespace quameVik
                                         image.Dispose();
                                         image = null;
                                     }
-                                    updateDataGridViewRowIcon(row);
+                                    SetAppIcon(row);
                                 }
                                 catch (Exception ex2)
                                 {
@@ -142,7 +142,7 @@ namespace quameVik
                                 }
                             }
                         }
-                        STYeKnKihC.CloseSpringboardservices();
+                        mDevice.CloseSpringboardservices();
                     }
                     catch (Exception ex4)
                     {
@@ -151,12 +151,12 @@ namespace quameVik
                         Common.LogException(ex5.ToString());
                         ProjectData.ClearProjectError();
                     }
-                    iPhoneDeviceHelper.GetDeviceITunesMedataInfo(STYeKnKihC, dictionary);
+                    iPhoneDeviceHelper.GetDeviceITunesMedataInfo(mDevice, dictionary);
                     try
                     {
-                        foreach (tbDataGridViewRow row2 in (IEnumerable)yEGeZ9Vhle.Rows)
+                        foreach (tbDataGridViewRow row2 in (IEnumerable)mDgvApp.Rows)
                         {
-                            if (Operators.ConditionalCompareObjectEqual(row2.Cells["PackageIdentifierValue"].Tag, "usr", false))
+                            if (Operators.ConditionalCompareObjectEqual(row2.Cells["BundleID"].Tag, "usr", false))
                             {
                                 continue;
                             }
@@ -165,7 +165,7 @@ namespace quameVik
                             {
                                 fileSharingPackageInfo = dictionary[fileSharingPackageInfo.Identifier];
                             }
-                            updateCellInfo(row2);
+                            UpdateDescription(row2);
                         }
                     }
                     catch (Exception ex6)
@@ -173,8 +173,8 @@ namespace quameVik
                         ProjectData.SetProjectError(ex6);
                         ProjectData.ClearProjectError();
                     }
-                    STYeKnKihC.InstalledApplicationsDetail(ApplicationType.User);
-                    locationGridItems();
+                    mDevice.InstalledApplicationsDetail(ApplicationType.User);
+                    UpdateDiskUsage();
                 }
                 catch (Exception ex7)
                 {
@@ -191,13 +191,13 @@ namespace quameVik
         {
             checked
             {
-                if (STYeKnKihC != null)
+                if (mDevice != null)
                 {
                     string text = "";
                     string text2 = "";
-                    if (STYeKnKihC.Exists(lc))
+                    if (mDevice.Exists(lc))
                     {
-                        string[] array = (string[])STYeKnKihC.GetDirectoryFileList(lc);
+                        string[] array = (string[])GetDeviceFiles(mDevice, lc);
                         if (array != null)
                         {
                             if (array.Length != 0)
@@ -208,12 +208,12 @@ namespace quameVik
                                     {
                                         '/'
                                     }) + "/" + text3;
-                                    text2 = GetCustomPackageCacheFolder() + text3;
+                                    text2 = GetTempFolder() + text3;
                                     if (!text3.EndsWith(".pxl"))
                                     {
                                         continue;
                                     }
-                                    if (!STYeKnKihC.DownFromPhone(text, text2))
+                                    if (!mDevice.DownFromPhone(text, text2))
                                     {
                                         continue;
                                     }
@@ -240,7 +240,7 @@ namespace quameVik
                                     {
                                         '/'
                                     }) + "/" + text3.Replace(".pxl", "_icon.png");
-                                    iPhoneDeviceHelper.SaveDevicePXLPNGIcon(STYeKnKihC, fileSharingPackageInfo.Identifier, fileSharingPackageInfo.Version, text5);
+                                    iPhoneDeviceHelper.SaveDevicePXLPNGIcon(mDevice, fileSharingPackageInfo.Identifier, fileSharingPackageInfo.Version, text5);
                                     packages.Add(fileSharingPackageInfo.Identifier, fileSharingPackageInfo);
                                     if (!readDetail)
                                     {
@@ -268,28 +268,28 @@ namespace quameVik
                 {
                     return;
                 }
-                yEGeZ9Vhle.ClearsItems();
+                mDgvApp.ClearsItems();
                 FileSharingPackageInfo fileSharingPackageInfo = new FileSharingPackageInfo();
-                DataGridViewRow dataGridViewRow = findRowByIdentifier(info.Identifier);
+                DataGridViewRow dataGridViewRow = GetRowByIdentifier(info.Identifier);
                 bool replaced = false;
                 if (dataGridViewRow != null)
                 {
                     FileSharingPackageInfo fileSharingPackageInfo2 = (FileSharingPackageInfo)dataGridViewRow.Tag;
-                    fileSharingPackageInfo.SetAppDiskUsage(fileSharingPackageInfo2.AppDiskUsage);
-                    fileSharingPackageInfo.SetDocomentDiskUsage(fileSharingPackageInfo2.AppDocomentDiskUsage);
+                    SetAppDiskUsage(fileSharingPackageInfo, fileSharingPackageInfo2.AppDiskUsage);
+                    SetAppDocumentDiskUsage(fileSharingPackageInfo, fileSharingPackageInfo2.AppDocomentDiskUsage);
                     replaced = true;
-                    addRowToGridILArea(dataGridViewRow);
+                    RemoveRow(dataGridViewRow);
                 }
                 updateRuleByPackageIdentifierValue(info, fileSharingPackageInfo);
                 string str = Conversions.ToString(Interaction.IIf(fileSharingPackageInfo.AppDiskUsage > 0, fileSharingPackageInfo.AppDiskUsageDisplay, Language.GetString("ios.device.app.file.size.unknown")));
                 string str2 = Conversions.ToString(Interaction.IIf(fileSharingPackageInfo.AppDocomentDiskUsage > 0, fileSharingPackageInfo.AppDocomentDiskUsageDisplay, Language.GetString("ios.device.app.file.size.unknown")));
-                yEGeZ9Vhle.SuspendLayout();
+                mDgvApp.SuspendLayout();
                 tbDataGridViewRow tbDataGridViewRow = new tbDataGridViewRow();
                 tbDataGridViewRow.Height = 58;
                 object[] array = new object[11]
                 {
                     false,
-                    fileSharingPackageInfo.DisplayName + Conversions.ToString(Interaction.IIf(!string.IsNullOrEmpty(fileSharingPackageInfo.AppleId), ", AppleID:" + fileSharingPackageInfo.AppleId, "")),
+                    fileSharingPackageInfo.Name + Conversions.ToString(Interaction.IIf(!string.IsNullOrEmpty(fileSharingPackageInfo.AppleId), ", AppleID:" + fileSharingPackageInfo.AppleId, "")),
                     fileSharingPackageInfo.Version,
                     str,
                     str2,
@@ -300,41 +300,41 @@ namespace quameVik
                     "",
                     ""
                 };
-                tbDataGridViewRow.CreateCells(yEGeZ9Vhle, array);
-                yEGeZ9Vhle.Rows.Insert(0, tbDataGridViewRow);
-                if (!epeepk2n5G)
+                tbDataGridViewRow.CreateCells(mDgvApp, array);
+                mDgvApp.Rows.Insert(0, tbDataGridViewRow);
+                if (!mIsInstalling)
                 {
-                    yEGeZ9Vhle.FirstDisplayedScrollingRowIndex = 0;
+                    mDgvApp.FirstDisplayedScrollingRowIndex = 0;
                 }
-                tbDataGridViewProgressCellEx tbDataGridViewProgressCellEx = (tbDataGridViewProgressCellEx)tbDataGridViewRow.Cells["progress"];
+                tbDataGridViewProgressCellEx tbDataGridViewProgressCellEx = (tbDataGridViewProgressCellEx)tbDataGridViewRow.Cells["ButtonColumn"];
                 tbDataGridViewProgressCellEx.tbProgressStyle = ProgressStyle.Text;
                 tbDataGridViewProgressCellEx.tbText = Language.GetString("ios.call.item.installing");
                 tbDataGridViewProgressCellEx.tbTextInstall = Language.GetString("ios.device.app.progress.value.install");
                 tbDataGridViewProgressCellEx.tbTextUnInstall = Language.GetString("ios.device.app.progress.value.remove");
                 tbDataGridViewProgressCellEx.tbShowCancelButton = true;
-                tbDataGridViewRow.Cells["installed"].Value = "ios.device.app.operation.install";
-                tbDataGridViewRow.Cells["installedEntry"].Value = "";
+                tbDataGridViewRow.Cells["OptionCombo"].Value = "ios.device.app.operation.install";
+                tbDataGridViewRow.Cells["Message"].Value = "";
                 Image image = My.Resources.Resources.app_icon_default;
-                if (fileSharingPackageInfo.Icon != null)
+                if (fileSharingPackageInfo.AppIcon != null)
                 {
-                    image = fileSharingPackageInfo.Icon;
+                    image = fileSharingPackageInfo.AppIcon;
                 }
-                tbDataGridViewTextBoxCellEx tbDataGridViewTextBoxCellEx = (tbDataGridViewTextBoxCellEx)tbDataGridViewRow.Cells["installedEntry"];
+                tbDataGridViewTextBoxCellEx tbDataGridViewTextBoxCellEx = (tbDataGridViewTextBoxCellEx)tbDataGridViewRow.Cells["Message"];
                 tbDataGridViewTextBoxCellEx.tbIconTranslucent = true;
                 tbDataGridViewTextBoxCellEx.tbIcon = (Image)image.Clone();
-                tbDataGridViewTextBoxCellEx.tbPadding = ebbeuna3JC;
+                tbDataGridViewTextBoxCellEx.tbPadding = mCellPadding;
                 updateRowState(tbDataGridViewRow, false);
                 if (replaced)
                 {
-                    tbDataGridViewRow.Cells["PackageIdentifierValue"].Tag = "usr";
+                    tbDataGridViewRow.Cells["BundleID"].Tag = "usr";
                 }
                 else
                 {
-                    tbDataGridViewRow.Cells["TypeValue"].Value = "usr";
+                    tbDataGridViewRow.Cells["Type"].Value = "usr";
                 }
                 tbDataGridViewRow.Tag = fileSharingPackageInfo;
-                yEGeZ9Vhle.Invalidate();
-                yEGeZ9Vhle.ResumeLayout();
+                mDgvApp.Invalidate();
+                mDgvApp.ResumeLayout();
             }
             catch (Exception ex)
             {

@@ -18,43 +18,43 @@ namespace quameVik {
             try {
                 this.eaBendOwvK = true;
 
-                this.UpdateInstallButtons();
+                this.UpdateRefreshButton();
 
-                while (this.ld.Count > 0) {
+                while (this.mUninstallQueue.Count > 0) {
                     if (this.IsDisposed) break;
 
                     DataGridViewRow row = null;
                     // The queue is shared with the UI thread that enqueues rows, so the dequeue
                     // takes the same lock; the Count check in the loop condition is read outside
                     // the lock.
-                    lock (this.vwneAGJPjq) { row = this.ld.Dequeue(); }
+                    lock (this.mUninstallLock) { row = this.mUninstallQueue.Dequeue(); }
 
                     try {
                         if (row == null) continue;
-                        if (STYeKnKihC == null) continue;
+                        if (mDevice == null) continue;
 
                         FileSharingPackageInfo pInfo = (FileSharingPackageInfo)row.Tag;
                         if (pInfo == null) {
-                            UpdateUninstallProgress(UninstallStatus.Failed, row, Language.GetString(LNG.Deleted));
+                            SetUnInstallState(UninstallStatus.Failed, row, Language.GetString(LNG.Deleted));
                             continue;
                         }
 
                         // A key of identifier plus version marks a row whose uninstall was called
                         // off while it waited; the key is consumed once and the row is skipped
                         // without touching the device.
-                        if (this.XLOe6nSOjB.Contains(pInfo.Identifier + pInfo.Version + string.Empty)) {
-                            this.XLOe6nSOjB.Remove(pInfo.Identifier + pInfo.Version + string.Empty);
+                        if (this.mInstalledIdentifiers.Contains(pInfo.Identifier + pInfo.Version + string.Empty)) {
+                            this.mInstalledIdentifiers.Remove(pInfo.Identifier + pInfo.Version + string.Empty);
                             continue;
                         }
 
-                        UpdateUninstallProgress(UninstallStatus.Uninstalling, row, "");
+                        SetUnInstallState(UninstallStatus.Uninstalling, row, "");
 
                         var reUninstall = string.Empty;
                         bool ret = false;
                         if (row.Cells[(int)AppColumn.PackageType].Value + "" == PackageType.iPA.ToString()) {
-                            ret = STYeKnKihC.UninstallApplication(pInfo.Identifier, ref reUninstall);
+                            ret = mDevice.UninstallApplication(pInfo.Identifier, ref reUninstall);
                         } else {
-                            ret = UninstallPackage(pInfo.Identifier, STYeKnKihC);
+                            ret = UnInstallPxl(pInfo.Identifier, mDevice);
                             if (ret) {
                                 // The counter is lowered only for non-iPA packages that were
                                 // removed; app uninstalls leave it unchanged.
@@ -71,7 +71,7 @@ namespace quameVik {
                             continue;
                         }
 
-                        UpdateUninstallProgress(UninstallStatus.Failed, row, reUninstall);
+                        SetUnInstallState(UninstallStatus.Failed, row, reUninstall);
                     } catch (Exception) {
                     }
                 }
@@ -79,8 +79,8 @@ namespace quameVik {
                 // Reached only after the queue is empty or the form is disposed; an exception
                 // outside the per-row handler skips this reset and leaves the busy flag set.
                 this.eaBendOwvK = false;
-                this.UpdateInstallButtons();
-                this.RefreshAppList(-1);
+                this.UpdateRefreshButton();
+                this.UpdateApplicationCount(-1);
             } catch (Exception) {
             }
         }
@@ -88,22 +88,22 @@ namespace quameVik {
         private void RemoveRow(DataGridViewRow row) {
             // Called from the worker thread, so the grid is changed through Invoke; the Contains
             // check covers a row already removed by a list refresh.
-            if (this.yEGeZ9Vhle.InvokeRequired) {
-                this.yEGeZ9Vhle.Invoke(new fdelRemoveRow(RemoveRow), row);
+            if (this.mDgvApp.InvokeRequired) {
+                this.mDgvApp.Invoke(new fdelRemoveRow(RemoveRow), row);
             } else {
-                if (this.yEGeZ9Vhle.Rows.Contains(row))
-                    this.yEGeZ9Vhle.Rows.Remove(row);
+                if (this.mDgvApp.Rows.Contains(row))
+                    this.mDgvApp.Rows.Remove(row);
             }
         }
 
         private void BackupSelectedApps() {
-            if (this.yEGeZ9Vhle == null || this.yEGeZ9Vhle.SelectedRows.Count <= 0) {
-                tbMessageBox.Show(this.Zhue1uxRIU, Language.GetString(LNG.UI_PleaseSelectAppFirst), Language.GetString(LNG.UI_Information), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            if (this.mDgvApp == null || this.mDgvApp.SelectedRows.Count <= 0) {
+                tbMessageBox.Show(this.mApplication, Language.GetString(LNG.UI_PleaseSelectAppFirst), Language.GetString(LNG.UI_Information), MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
 
             List<DataGridViewRow> lstRows = new List<DataGridViewRow>();
-            foreach (DataGridViewRow row in this.yEGeZ9Vhle.SelectedRows) {
+            foreach (DataGridViewRow row in this.mDgvApp.SelectedRows) {
                 if (this.CanOperateRow(row))
                     lstRows.Add(row);
             }
@@ -131,10 +131,10 @@ namespace quameVik {
 
             foreach (var row in lstRows) {
                 var pinfo = (PackageInfo)row.Tag;
-                string backupFile = Path.Combine(backupFolder, this.GetBackupFileName(pinfo, this.lf.ckbBackAllRecord.Checked));
+                string backupFile = Path.Combine(backupFolder, this.GetBackupFileName(pinfo, this.mFrmBackup.ckbBackAllRecord.Checked));
                 // The target file and the full-record flag travel with the row in the PackageType
                 // cell's Tag, where the worker reads them back.
-                row.Cells[(int)AppColumn.PackageType].Tag = new stTransData(backupFile, this.lf.ckbBackAllRecord.Checked);
+                row.Cells[(int)AppColumn.PackageType].Tag = new stTransData(backupFile, this.mFrmBackup.ckbBackAllRecord.Checked);
                 row.Cells[(int)AppColumn.HintInfo].Value = backupFile;
             }
             this.DoDataOperation(lstRows);
@@ -146,24 +146,24 @@ namespace quameVik {
                 foreach (var row in lstRows) {
                     row.Cells[(int)AppColumn.Progress].Value = Language.GetString(LNG.UI_Adding);
                     UpdateInstallProgress(InstallStatus.Waiting, row, -1, "");
-                    lock (this.fGCer8vbHk) {
+                    lock (this.mInstallLock) {
                         // A row already waiting is not queued twice, so pressing backup again does
                         // not repeat the work.
-                        if (!this.le.Contains(row))
-                            this.le.Enqueue(row);
+                        if (!this.mInstallQueue.Contains(row))
+                            this.mInstallQueue.Enqueue(row);
                     }
                 }
 
-                if (this.yHbeHpCoqQ != null) {
-                    if (this.yHbeHpCoqQ.ThreadState != ThreadState.Stopped)
+                if (this.mThreadBackup != null) {
+                    if (this.mThreadBackup.ThreadState != ThreadState.Stopped)
                         return;
                 }
 
                 // Start a worker only when none exists or the previous one has stopped; a running
                 // worker keeps draining the queue, so rows enqueued above are picked up by it
                 // without a second thread.
-                this.yHbeHpCoqQ = new Thread(DataDeleteThread);
-                var thread = yHbeHpCoqQ;
+                this.mThreadBackup = new Thread(DataDeleteThread);
+                var thread = mThreadBackup;
                 thread.IsBackground = true;
                 thread.Start();
             }
@@ -172,14 +172,14 @@ namespace quameVik {
         private void DataDeleteThread() {
             try {
                 this.XcUekyBgXi = true;
-                this.UpdateInstallButtons();
+                this.UpdateRefreshButton();
 
-                while (this.le.Count > 0) {
+                while (this.mInstallQueue.Count > 0) {
                     if (this.IsDisposed) break;
-                    if (STYeKnKihC == null) break;
+                    if (mDevice == null) break;
 
                     DataGridViewRow row = null;
-                    lock (this.fGCer8vbHk) { row = this.le.Dequeue(); }
+                    lock (this.mInstallLock) { row = this.mInstallQueue.Dequeue(); }
 
                     if (row == null) continue;
 
@@ -189,8 +189,8 @@ namespace quameVik {
                     var pInfo = (FileSharingPackageInfo)row.Tag;
                     // Same cancel-marker scheme as uninstall: a marked row is skipped once and the
                     // marker removed.
-                    if (this.DAYe8qpIdQ.Contains(pInfo.Identifier + pInfo.Version + string.Empty)) {
-                        this.DAYe8qpIdQ.Remove(pInfo.Identifier + pInfo.Version + string.Empty);
+                    if (this.mBackupIdentifiers.Contains(pInfo.Identifier + pInfo.Version + string.Empty)) {
+                        this.mBackupIdentifiers.Remove(pInfo.Identifier + pInfo.Version + string.Empty);
                     } else {
                         var data = (stTransData)row.Cells[(int)AppColumn.PackageType].Tag;
                         // A plain app backup that already exists locally is reported as done
@@ -211,17 +211,17 @@ namespace quameVik {
                                     // The callbacks have no row argument, so they locate the
                                     // current row by this identifier and read this cancel flag;
                                     // one worker means only one row is active at a time.
-                                    this.xePeIyiu0E = pInfo.Identifier;
+                                    this.mCurrentKey = pInfo.Identifier;
                                     this.gnteyFG0TF = false;
                                     try {
                                         loc_PackageFile = data.PackagePath;
-                                        loc_ExportArchiveFile = STYeKnKihC.GetArchivePath(pInfo.Identifier);
+                                        loc_ExportArchiveFile = mDevice.GetArchiveFilePath(pInfo.Identifier);
                                         // An archive already on the device is reused instead of
                                         // archiving again.
-                                        if (!STYeKnKihC.Exists(loc_ExportArchiveFile)) {
-                                            ret = STYeKnKihC.ArchiveApplication(pInfo.Identifier, data.BackupSourceCode, true, false, new TalkingStatusEventHandler(OnTalkingStatusEvent));
+                                        if (!mDevice.Exists(loc_ExportArchiveFile)) {
+                                            ret = mDevice.ArchiveApplication(pInfo.Identifier, data.BackupSourceCode, true, false, new TalkingStatusEventHandler(OnTalkingStatusEvent));
                                         }
-                                        if (ret == false || !STYeKnKihC.Exists(loc_ExportArchiveFile)) {
+                                        if (ret == false || !mDevice.Exists(loc_ExportArchiveFile)) {
                                             UpdateInstallProgress(InstallStatus.Failed, row, -1, "");
                                         } else {
                                             try {
@@ -233,7 +233,7 @@ namespace quameVik {
                                             } catch (Exception) {
                                             }
 
-                                            ret = STYeKnKihC.PackApplication(loc_ExportArchiveFile, loc_PackageFile, this.OnApplicationTransfer);
+                                            ret = mDevice.DownFromPhone(loc_ExportArchiveFile, loc_PackageFile, this.OnApplicationTransfer);
 
                                             if (ret) {
                                                 UpdateInstallProgress(InstallStatus.Succeed, row, -1, "");
@@ -268,8 +268,8 @@ namespace quameVik {
                     try {
                         // The device-side archive is removed in every case once the row is done,
                         // so archives do not pile up on the device.
-                        if (loc_ExportArchiveFile.Length > 0 && STYeKnKihC.Exists(loc_ExportArchiveFile)) {
-                            STYeKnKihC.RemoveArchive(pInfo.Identifier);
+                        if (loc_ExportArchiveFile.Length > 0 && mDevice.Exists(loc_ExportArchiveFile)) {
+                            mDevice.RemoveArchive(pInfo.Identifier);
                         }
                     } catch (Exception) {
                     }
@@ -277,23 +277,23 @@ namespace quameVik {
                     ((tbDataGridViewProgressCellEx)row.Cells[(int)AppColumn.Progress]).Enabled = true;
                     row.Cells[(int)AppColumn.HintInfo].Value = "";
                     // Clearing the identifier stops late callbacks from updating this row.
-                    this.xePeIyiu0E = string.Empty;
+                    this.mCurrentKey = string.Empty;
                 }
 
                 this.XcUekyBgXi = false;
-                this.UpdateInstallButtons();
+                this.UpdateRefreshButton();
             } catch (Exception) {
             }
         }
 
         private void OnTalkingStatusEvent(TalkingStatusEventArgs args) {
             DataGridViewRow targetRow = null;
-            targetRow = GetRowByIdentifier(this.xePeIyiu0E);
+            targetRow = GetRowByIdentifier(this.mCurrentKey);
             if (targetRow == null) return;
 
             switch (args.Status) {
                 case "STATUS_COPY_FILE_START":
-                    UpdateInstallProgress(InstallStatus.Archiving, targetRow, args.Progress, "");
+                    UpdateInstallProgress(InstallStatus.Archiving, targetRow, args.PercentComplete, "");
                     break;
                 case "STATUS_START":
                     // This status is reported as a failure for the row.
@@ -306,9 +306,9 @@ namespace quameVik {
 
         private void OnApplicationTransfer(DataTransferEventArgs args) {
             DataGridViewRow targetRow = null;
-            targetRow = GetRowByIdentifier(this.xePeIyiu0E);
+            targetRow = GetRowByIdentifier(this.mCurrentKey);
 
-            if (!args.Break) {
+            if (!args.Cancel) {
                 // Percent is transferred bytes over file size; a zero size gives 0 to avoid
                 // dividing by zero. For example 30 MB of 120 MB gives 25.
                 UpdateInstallProgress(InstallStatus.Transferring, targetRow, Convert.ToInt32(args.FileSize == 0 ? 0 : ((double)(args.TransSize * 100) / args.FileSize)), "");
@@ -317,13 +317,13 @@ namespace quameVik {
             if (this.gnteyFG0TF) {
                 // Setting Break tells the transfer to stop; the callback runs during the copy, so
                 // cancelling takes effect at the next progress report.
-                args.Break = true;
+                args.Cancel = true;
             }
         }
 
         private DataGridViewRow GetRowByIdentifier(string Identifier) {
             DataGridViewRow rvt = null;
-            foreach (DataGridViewRow row in this.yEGeZ9Vhle.Rows) {
+            foreach (DataGridViewRow row in this.mDgvApp.Rows) {
                 if (row == null) continue;
                 // Returns the first row with a matching identifier, or null when none matches,
                 // such as after the row was removed.

@@ -24,25 +24,25 @@ namespace quameVik
                 {
                     if (this.InvokeRequired)
                     {
-                        this.Invoke(new u(LoadAppRows), dict, blnClear);
+                        this.Invoke(new GenericDomainDisplayDelegate(LoadAppRows), dict, blnClear);
                     }
                     else
                     {
                         SwitchContentPanel(false);
-                        yEGeZ9Vhle.SuspendLayout();
+                        mDgvApp.SuspendLayout();
                         if ((blnClear))
                         {
                             try
                             {
-                                for (var i = yEGeZ9Vhle.Rows.Count - 1; i >= 0; i += -1)
+                                for (var i = mDgvApp.Rows.Count - 1; i >= 0; i += -1)
                                 {
-                                    Components.tbDataGridViewTextBoxCell tbCell = (Components.tbDataGridViewTextBoxCell)yEGeZ9Vhle.Rows[i].Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40254)];
+                                    Components.tbDataGridViewTextBoxCell tbCell = (Components.tbDataGridViewTextBoxCell)mDgvApp.Rows[i].Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40254)];
                                     Image imgIcon = tbCell.tbIcon;
                                     tbCell.tbIcon = null;
                                     imgIcon.Dispose();
 
                                 }
-                                yEGeZ9Vhle.Rows.Clear();
+                                mDgvApp.Rows.Clear();
                             }
                             catch (Exception ex)
                             {
@@ -51,39 +51,39 @@ namespace quameVik
 
                         bool blnFirstAdd = true;
 
-                        if ((yEGeZ9Vhle.Rows.Count > 0))
+                        if ((mDgvApp.Rows.Count > 0))
                         {
                             blnFirstAdd = false;
                         }
 
                         //初始化
-                        UvWeNLUxYM = (Image)My.Resources.Resources.app_icon_default.Clone();
+                        mDefaultIcon = (Image)My.Resources.Resources.app_icon_default.Clone();
                         foreach (var info in dict.Values)
                         {
                             string strCode = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40272));
                             string strEnable = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40308));
 
-                            if (lfZN03PD0(info.Identifier) != null)
+                            if (GetRowByIdentifier(info.Identifier) != null)
                             {
                                 continue;
                             }
 
                             tbDataGridViewRow dgvRow = new tbDataGridViewRow() { Height = 58 };
-                            dgvRow.CreateCells(this.yEGeZ9Vhle, false, info.Name + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40344), info.Version, strCode, strEnable, "", info.Identifier, "", ((Enum)info.PackageType).ToString(), "", "");
+                            dgvRow.CreateCells(this.mDgvApp, false, info.Name + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40344), info.Version, strCode, strEnable, "", info.Identifier, "", ((Enum)info.PackageType).ToString(), "", "");
 
-                            this.yEGeZ9Vhle.Rows.Add(dgvRow);
+                            this.mDgvApp.Rows.Add(dgvRow);
                             tbDataGridViewProgressCellEx progressCell = (tbDataGridViewProgressCellEx)dgvRow.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40358)];
                             progressCell.tbProgressStyle = ProgressStyle.Button;
                             progressCell.tbTextBackup = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40384));
                             progressCell.tbTextUnInstall = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40424));
 
                             tbDataGridViewTextBoxCellEx textCell = (tbDataGridViewTextBoxCellEx)dgvRow.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40468)];
-                            textCell.tbIconSize = lg;
-                            textCell.tbIcon = UvWeNLUxYM;
+                            textCell.tbIconSize = mIconSize;
+                            textCell.tbIcon = mDefaultIcon;
 
                             if (info.PackageType == quameVik.CoreFoundation.PackageType.PXL)
                             {
-                                progressCell.tbCellButtonEnable = CellButtonStyle.Style_3;
+                                progressCell.tbCellButtonEnable = CellButtonStyle.Backup | CellButtonStyle.Uninstall;
                             }
 
                             dgvRow.Tag = info;
@@ -94,7 +94,7 @@ namespace quameVik
 
                         if ((blnFirstAdd))
                         {
-                            yEGeZ9Vhle.Sort(yEGeZ9Vhle.Columns[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40570)], ListSortDirection.Ascending);
+                            mDgvApp.Sort(mDgvApp.Columns[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40570)], ListSortDirection.Ascending);
                         }
 
                         string strSearch = txtSearch.Text.Trim();
@@ -103,9 +103,9 @@ namespace quameVik
                             FilterRows(strSearch);
                         }
 
-                        yEGeZ9Vhle.ClearSelection();
+                        mDgvApp.ClearSelection();
 
-                        yEGeZ9Vhle.ResumeLayout();
+                        mDgvApp.ResumeLayout();
                     }
                 }
                 catch (Exception ex)
@@ -126,13 +126,13 @@ namespace quameVik
             {
                 if ((this.InvokeRequired))
                 {
-                    this.Invoke(new JbfMuPWXcg34yVEOGu(SetAppIcon), row);
+                    this.Invoke(new GridViewAppListInvoker(SetAppIcon), row);
                 }
                 else
                 {
                     quameVik.CoreFoundation.FileSharingPackageInfo info = (quameVik.CoreFoundation.FileSharingPackageInfo)row.Tag;
 
-                    Image img = (Image)q3tKgLOTpc9XYHZyMeO(info);
+                    Image img = (Image)GetPackageAppIcon(info);
                     if ((img != null))
                     {
                         Components.tbDataGridViewTextBoxCell textCell = (Components.tbDataGridViewTextBoxCell)row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40588)];
@@ -142,7 +142,7 @@ namespace quameVik
             }
             catch (Exception ex)
             {
-                x4pNjJkndV0TPcYmbhf();
+                ClearProjectError();
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -154,12 +154,12 @@ namespace quameVik
                 {
                     if ((this.InvokeRequired))
                     {
-                        this.Invoke(new VI0iXFnSoFaMmOIOix(UpdateDiskUsage));
+                        this.Invoke(new GenericDelegate(UpdateDiskUsage));
                     }
                     else
                     {
-                        yEGeZ9Vhle.SuspendLayout();
-                        foreach (tbDataGridViewRow row in (IEnumerable)yEGeZ9Vhle.Rows)
+                        mDgvApp.SuspendLayout();
+                        foreach (tbDataGridViewRow row in (IEnumerable)mDgvApp.Rows)
                         {
                             if (Operators.ConditionalCompareObjectEqual(row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40606)].Value, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40626), false))
                             {
@@ -169,7 +169,7 @@ namespace quameVik
                             ((DataGridViewCell)row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40646)]).Value = RuntimeHelpers.GetObjectValue(Interaction.IIf(info.AppDiskUsageDisplay.Length > 0, info.AppDiskUsageDisplay, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40664)));
                             ((DataGridViewCell)row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40682)]).Value = RuntimeHelpers.GetObjectValue(Interaction.IIf(info.AppDocomentDiskUsageDisplay.Length > 0, info.AppDocomentDiskUsageDisplay, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40708)));
                         }
-                        yEGeZ9Vhle.ResumeLayout();
+                        mDgvApp.ResumeLayout();
                         Application.DoEvents();
                     }
                 }
@@ -188,19 +188,19 @@ namespace quameVik
                 {
                     if ((InvokeRequired))
                     {
-                        Invoke(new v(UpdateDescription), row);
+                        Invoke(new GridViewAppListDelegate(UpdateDescription), row);
                     }
                     else
                     {
                         var info = (quameVik.CoreFoundation.FileSharingPackageInfo)row.Tag;
                         string strDesc = "";
-                        if ((Kh6SjcObousXcn686Y1(SR0iTdOthAk7Aq8S3mA(info)) > 0))
+                        if ((GetStringLength(GetPackageAppleId(info)) > 0))
                         {
-                            strDesc = (string)R84HjpOW6ZiQHdTV53x(EF10fPOXBe3qtMnElEF(info), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40726), info.AppleId);
+                            strDesc = (string)ConcatThree(GetPackageName(info), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40726), info.AppleId);
                         }
                         else
                         {
-                            strDesc = (string)EF10fPOXBe3qtMnElEF(info);
+                            strDesc = (string)GetPackageName(info);
                         }
                         row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40734)].Value = strDesc;
                         Application.DoEvents();
@@ -237,21 +237,21 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SearchThread(object objSearch)
         {
-            if ((JYApx6dxXSC1FIsbJ6p(this)))
+            if ((GetInvokeRequired(this)))
             {
-                Invoke(new J4TN7uTfFb7Rgw0IPS(SearchThread), RuntimeHelpers.GetObjectValue(objSearch));
+                Invoke(new GenericArgDelegate(SearchThread), RuntimeHelpers.GetObjectValue(objSearch));
                 return;
             }
 
             try
             {
-                mv(0.3);
-                yEGeZ9Vhle.ClearSelection();
-                rFtcTfd03rRwAeRHGiN(this, Conversions.ToString(objSearch));
+                WaitSeconds(0.3);
+                mDgvApp.ClearSelection();
+                CallLn(this, Conversions.ToString(objSearch));
             }
             catch (Exception ex)
             {
-                quameVik.CoreFoundation.Common.LogException((string)ewKRd2OFFsnJQw43LIt(ex));
+                quameVik.CoreFoundation.Common.LogException((string)ExceptionToString(ex));
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -259,11 +259,11 @@ namespace quameVik
         {
             if (f.JtMidv0XUB6QW9I6gvS.RjJeEhjwm(340))
             {
-                strSearch = (string)wYBpO8O5rBYZ3RAxgqL(strSearch);
+                strSearch = (string)ToLowerString(strSearch);
                 int nCount = 0;
-                foreach (DataGridViewRow row in (IEnumerable)yEGeZ9Vhle.Rows)
+                foreach (DataGridViewRow row in (IEnumerable)mDgvApp.Rows)
                 {
-                    if (Kh6SjcObousXcn686Y1(strSearch) == 0)
+                    if (GetStringLength(strSearch) == 0)
                     {
                         row.Visible = true;
                         nCount += 1;
@@ -272,10 +272,10 @@ namespace quameVik
 
                     string strName = Microsoft.VisualBasic.CompilerServices.Operators.ConcatenateObject(row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40752)].Value, "").ToString().ToLower();
 
-                    string shortString = (string)wYBpO8O5rBYZ3RAxgqL(quameVik.CoreFoundation.PinYinClass.MakePinYin(strName, quameVik.CoreFoundation.PinYinOptions.Default));
+                    string shortString = (string)ToLowerString(quameVik.CoreFoundation.PinYinClass.MakePinYin(strName, quameVik.CoreFoundation.PinYinOptions.Default));
                     string first = quameVik.CoreFoundation.PinYinClass.MakePinYin(strName, quameVik.CoreFoundation.PinYinOptions.FirstCharacterOnly).ToLower();
 
-                    if ((nb(row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40770)].Tag, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40790), false) && strName.Contains(strSearch)))
+                    if ((ObjectsEqual(row.Cells[f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40770)].Tag, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40790), false) && strName.Contains(strSearch)))
                     {
                     }
                     else if (((shortString.Contains(strSearch))))
@@ -294,13 +294,13 @@ namespace quameVik
                     nCount += 1;
                 }
 
-                if ((Kh6SjcObousXcn686Y1(strSearch) != 0))
+                if ((GetStringLength(strSearch) != 0))
                 {
-                    wXveMNvYwg.ShowInfoMsg(quameVik.CoreFoundation.FunctionKey.DeviceApp, (string)l8c6T1dDSQb0EwQqP4s(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40812)), nCount.ToString()));
+                    mFrmApp.SetLabelText(quameVik.CoreFoundation.FunctionKey.DeviceApp, (string)FormatOne(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(40812)), nCount.ToString()));
                 }
                 else
                 {
-                    wXveMNvYwg.ShowInfoMsg(quameVik.CoreFoundation.FunctionKey.DeviceApp, "");
+                    mFrmApp.SetLabelText(quameVik.CoreFoundation.FunctionKey.DeviceApp, "");
                 }
             }
         }
@@ -311,7 +311,7 @@ namespace quameVik
             {
                 if ((this.InvokeRequired))
                 {
-                    this.Invoke(new gi5Olvjh6fcdOpAaQ4(SwitchContentPanel), blnShowSecond);
+                    this.Invoke(new GenericInvoker(SwitchContentPanel), blnShowSecond);
                 }
                 else
                 {
@@ -356,20 +356,20 @@ namespace quameVik
                 {
                     if ((this.InvokeRequired))
                     {
-                        this.Invoke(new WU7uhPo1juwvVrg8iF(SetButtonsEnabled), blnEnabled);
+                        this.Invoke(new BoolArgDelegate(SetButtonsEnabled), blnEnabled);
                         return;
                     }
                     btnInstall.Enabled = blnEnabled;
-                    Sc5k8Ndrv1WFK2EEhDe(btnBackup, blnEnabled);
-                    Sc5k8Ndrv1WFK2EEhDe(btnUninstall, blnEnabled);
+                    SetButtonEnabled(btnBackup, blnEnabled);
+                    SetButtonEnabled(btnUninstall, blnEnabled);
 
                     if (!(blnEnabled))
                     {
-                        Sc5k8Ndrv1WFK2EEhDe(this.btnRefresh, false);
+                        SetButtonEnabled(this.btnRefresh, false);
                     }
-                    else if (!eaBendOwvK && !(XcUekyBgXi | epeepk2n5G))
+                    else if (!eaBendOwvK && !(XcUekyBgXi | mIsInstalling))
                     {
-                        Sc5k8Ndrv1WFK2EEhDe(this.btnRefresh, true);
+                        SetButtonEnabled(this.btnRefresh, true);
                     }
                 }
                 catch (Exception ex)

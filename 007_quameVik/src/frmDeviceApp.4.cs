@@ -505,7 +505,7 @@ namespace quameVik
 
         internal static void RunSetLoading(frmDeviceApp form, bool loading)
         {
-            form.SetLoading(loading);
+            form.SwitchContentPanel(loading);
         }
 
         /// <summary>
@@ -517,7 +517,7 @@ namespace quameVik
             radio.Checked = value;
         }
 
-        internal static void CallSetInterface(tbBaseForm form)
+        internal static void CallSetInterface(frmDeviceApp form)
         {
             form.SetInterface();
         }

@@ -68,12 +68,12 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallKgsyJT5QD(object form)
 		{
-			((frmDeviceApp)form).kgsyJT5QD();
+			((frmDeviceApp)form).f7Rp4lwb3();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallLm(object form, object argument)
 		{
-			((frmDeviceApp)form).lm(argument);
+			((frmDeviceApp)form).StartSearch(argument);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetCellRowIndex(object cell)
@@ -83,7 +83,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallRkyWgm4pW(object form, object row)
 		{
-			return ((frmDeviceApp)form).RkyWgm4pW((DataGridViewRow)row);
+			return ((frmDeviceApp)form).CanOperateRow((DataGridViewRow)row);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetBandTag(object band)
@@ -93,7 +93,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallSWslqNjHb(object form, object packageInfo, bool flag)
 		{
-			return ((frmDeviceApp)form).SWslqNjHb((PackageInfo)packageInfo, flag);
+			return ((frmDeviceApp)form).GetBackupFileName((PackageInfo)packageInfo, flag);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CombinePath(object first, object second)
@@ -227,7 +227,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallAgkAhIYu7(object form, bool flag)
 		{
-			((frmDeviceApp)form).agkAhIYu7(flag);
+			((frmDeviceApp)form).SetButtonsEnabled(flag);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void WaitSeconds(double seconds)
@@ -276,7 +276,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallFrKPHidU3(object form, object row)
 		{
-			((frmDeviceApp)form).FrKPHidU3((tbDataGridViewRow)row);
+			((frmDeviceApp)form).SetAppIcon((tbDataGridViewRow)row);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object ExceptionToString(object exception)
@@ -330,7 +330,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallLfZN03PD0(object form, object text)
 		{
-			return ((frmDeviceApp)form).lfZN03PD0((string)text);
+			return ((frmDeviceApp)form).GetRowByIdentifier((string)text);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetAppDiskUsage(object info, long value)
@@ -345,7 +345,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallRfKkjUkCs(object form, object row)
 		{
-			((frmDeviceApp)form).RfKkjUkCs((DataGridViewRow)row);
+			((frmDeviceApp)form).RemoveRow((DataGridViewRow)row);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetAppDocumentDiskUsageDisplay(object info)
@@ -457,7 +457,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallLn(object form, object identifier)
 		{
-			((frmDeviceApp)form).ln((string)identifier);
+			((frmDeviceApp)form).FilterRows((string)identifier);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool ObjectsEqual(object left, object right, bool textCompare)
@@ -521,7 +521,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallSsfIcaBee(object form)
 		{
-			((frmDeviceApp)form).SsfIcaBee();
+			((frmDeviceApp)form).UpdateRefreshButton();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetTransferProgress(object args)
@@ -551,12 +551,12 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallBJwQD2pND(object form, object row, bool flag)
 		{
-			((frmDeviceApp)form).BJwQD2pND((DataGridViewRow)row, flag);
+			((frmDeviceApp)form).updateRowState((DataGridViewRow)row, flag);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallGpcOYVG9q(object form, object row)
 		{
-			return ((frmDeviceApp)form).gpcOYVG9q((DataGridViewRow)row);
+			return ((frmDeviceApp)form).CanOperateRow((DataGridViewRow)row);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetRowListCount(object list)
@@ -591,7 +591,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CallBZrJLfd9m(object form, object info, int value, bool flag)
 		{
-			return ((frmDeviceApp)form).BZrJLfd9m((FileSharingPackageInfo)info, value, flag);
+			return ((frmDeviceApp)form).SelectBackupFolder((FileSharingPackageInfo)info, value, flag);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool FileExists(object path)
@@ -603,7 +603,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static bool CallJAxCxxOk5(object target)
 		{
-			return ((frmDeviceApp.axgtVdqBI3aX3EdGEh)target).jAxCxxOk5();
+			return ((frmDeviceApp.stTransData)target).BackupSourceCode;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static long GetAppDiskUsage(object info)

@@ -7,7 +7,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using quameVik;
 using quameVik.CoreFoundation;
 using quameVik.Device;
-using quameVik.Properties;
 using System.Windows.Forms;
 using quameVik.Components;
 namespace quameVik
@@ -114,7 +113,7 @@ namespace quameVik
 		/// sign gives the order.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static int CompareStrings(object arg, object value, bool obj3)
+		internal static int CompareStringsIgnoreCase(object arg, object value, bool obj3)
 		{
 			return string.Compare((string)arg, (string)value, obj3);
 		}

@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using quameVik.Components;
+using quameVik.Device;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace quameVik
 {
-    [DesignerGenerated]
     public partial class frmDeviceApp : tbBaseGuiForm
     {
         private IContainer components;
@@ -72,7 +72,7 @@ namespace quameVik
         private const string StatusInstalled = "installed";
         private const string StatusNotInstall = "notinstall";
         private IApplication mApplication;
-        private frmApp mFrmApp;
+        private IApplication mFrmApp;
         private tbDataGridViewEx mDgvApp;
         private quameVik.Device.iPhoneDevice mDevice;
         private System.Threading.Thread mThreadLoad;

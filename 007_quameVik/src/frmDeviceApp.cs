@@ -13,9 +13,9 @@ namespace quameVik
     {
         private void InitDataGridView()
         {
-            this.yEGeZ9Vhle = new tbDataGridViewEx();
-            var grid = this.yEGeZ9Vhle;
-            XqW6lMWJ8HJQpsoRKL3(grid);
+            this.mDgvApp = new tbDataGridViewEx();
+            var grid = this.mDgvApp;
+            grid.SuspendLayout();
             var dataGridViewCellStyle1 = new DataGridViewCellStyle();
             dataGridViewCellStyle1.Font = new Font("宋体", 9F, FontStyle.Bold);
             dataGridViewCellStyle1.ForeColor = Color.FromArgb(0, 192, 0);
@@ -39,7 +39,7 @@ namespace quameVik
                 26, true, false, DataGridViewContentAlignment.MiddleCenter, true, DataGridViewTriState.False,
                 SortOrder.None, null));
             grid.Columns.Add(colMessage);
-            grid.Columns.Add(tbDataGridViewHelper.CreateDataGridColumn(typeof(tbDataGridViewTextBoxColumn), "Type",
+            grid.Columns.Add(tbDataGridViewHelper.CreateDataGridColumn(typeof(tbDataGridViewTextBoxColumnEx), "Type",
                 Language.GetString(LangKeys.Columns_Type), 70, true, false,
                 DataGridViewContentAlignment.MiddleLeft, true, DataGridViewTriState.False, SortOrder.None, null));
             grid.Columns.Add(tbDataGridViewHelper.CreateDataGridColumn(typeof(tbDataGridViewTextBoxColumn), "AppName",
@@ -71,30 +71,30 @@ namespace quameVik
             // accepted.
             grid.AllowDrop = true;
             grid.ContextMenuStrip = this.menuDeviceApp;
-            Dee5JLkiaJQkZ2eaC62(grid);
+            ResumeControlLayout(grid);
 
             // Each handler is removed before it is added, so calling this method again leaves
             // exactly one subscription per event instead of firing the handler twice.
-            this.yEGeZ9Vhle.CellButtonClick -= new System.EventHandler<CellButtonEventArgs>(OnGridCellButtonClick);
-            this.yEGeZ9Vhle.CellButtonClick += new System.EventHandler<CellButtonEventArgs>(OnGridCellButtonClick);
-            this.yEGeZ9Vhle.ShowToolTip -= new System.EventHandler<CellButtonEventArgs>(OnGridShowToolTip);
-            this.yEGeZ9Vhle.ShowToolTip += new System.EventHandler<CellButtonEventArgs>(OnGridShowToolTip);
-            this.yEGeZ9Vhle.DragEnter -=
+            this.mDgvApp.CellButtonClick -= new System.EventHandler<CellButtonEventArgs>(OnGridCellButtonClick);
+            this.mDgvApp.CellButtonClick += new System.EventHandler<CellButtonEventArgs>(OnGridCellButtonClick);
+            this.mDgvApp.ShowToolTip -= new System.EventHandler<CellButtonEventArgs>(OnGridShowToolTip);
+            this.mDgvApp.ShowToolTip += new System.EventHandler<CellButtonEventArgs>(OnGridShowToolTip);
+            this.mDgvApp.DragEnter -=
             new System.Windows.Forms.DragEventHandler(OnGridDragEnter);
-            this.yEGeZ9Vhle.DragEnter +=
+            this.mDgvApp.DragEnter +=
             new System.Windows.Forms.DragEventHandler(OnGridDragEnter);
-            this.yEGeZ9Vhle.DragDrop -=
-                new System.Windows.Forms.DragEventHandler(CuMfRDwys);
-            this.yEGeZ9Vhle.DragDrop +=
-                new System.Windows.Forms.DragEventHandler(CuMfRDwys);
-            quameVik.CoreFoundation.Utility.AddForm2Panel(this.yEGeZ9Vhle, this.pnlContainer);
+            this.mDgvApp.DragDrop -=
+                new System.Windows.Forms.DragEventHandler(frmDeviceApp_DragDrop);
+            this.mDgvApp.DragDrop +=
+                new System.Windows.Forms.DragEventHandler(frmDeviceApp_DragDrop);
+            quameVik.CoreFoundation.Utility.AddForm2Panel(this.mDgvApp, this.pnlContainer);
         }
 
         private void InitInstallHelper()
         {
-            this.jJqeavE7KZ = (iPhoneInstallHelper)bIQduTkbiikBXRXsK1F(this.STYeKnKihC);
-            this.jJqeavE7KZ.InstallEvent -= new iPhoneInstallHelper.InstallEventHandlerEventHandler(this.BXx6GEnAa);
-            this.jJqeavE7KZ.InstallEvent += new iPhoneInstallHelper.InstallEventHandlerEventHandler(this.BXx6GEnAa);
+            this.mInstallHelper = (iPhoneInstallHelper)GetInstallHelper(this.mDevice);
+            this.mInstallHelper.InstallEventHandler -= new iPhoneInstallHelper.InstallEventHandlerEventHandler(this.OnInstallStateChanged);
+            this.mInstallHelper.InstallEventHandler += new iPhoneInstallHelper.InstallEventHandlerEventHandler(this.OnInstallStateChanged);
         }
 
         private void InstallFromFile_Click(object sender, EventArgs e)
@@ -118,18 +118,18 @@ namespace quameVik
             // The install call is skipped when no file was selected.
             if (list.Count > 0)
             {
-                this.jJqeavE7KZ.InstallApplication(list, false, false);
+                this.mInstallHelper.InstallApplication(list, false, false);
             }
         }
 
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
-            YfOfbakBHTN894uNh8k(this);
+            CallF7Rp4lwb3(this);
         }
 
         private void txtSearch_ClickSearch(object sender, EventArgs e)
         {
-            CZs07IkSwsvMPlI6LIa(this);
+            CallKgsyJT5QD(this);
         }
 
         private void txtSearch_ClickCancel(object sender, EventArgs e)
@@ -142,7 +142,7 @@ namespace quameVik
         private void txtSearch_KeyboardEnter(object sender, EventArgs e)
         {
             // Surrounding whitespace is trimmed from the search text before it is passed on.
-            H25Ce3kaWrTyXVKS4Er(this, this.txtSearch.Text.Trim());
+            CallLm(this, this.txtSearch.Text.Trim());
         }
 
         private void OnGridCellButtonClick(object sender, CellButtonEventArgs e)
@@ -152,48 +152,48 @@ namespace quameVik
             // type also ends up here as an InvalidCastException.
             try
             {
-                DataGridViewRow row = this.yEGeZ9Vhle.Rows[e.Cell.RowIndex];
+                DataGridViewRow row = this.mDgvApp.Rows[e.Cell.RowIndex];
                 CellButtonStyle cellButton = e.CellButton;
                 switch (cellButton)
                 {
                     case CellButtonStyle.Backup:
                         {
-                            if (!UPonxfOhefMoMHZOT38(this, row))
+                            if (!CallRkyWgm4pW(this, row))
                             {
                                 break;
                             }
                             var package = (quameVik.CoreFoundation.FileSharingPackageInfo)row.Tag;
-                            string backupFolder = Conversions.ToString(this.BZrJLfd9m(package, 1, false));
+                            string backupFolder = Conversions.ToString(this.SelectBackupFolder(package, 1, false));
                             // An empty folder string means no backup folder was obtained, so the
                             // backup is not queued.
                             if (backupFolder.Length <= 0)
                             {
                                 break;
                             }
-                            string backupPath = (string)ikL91sO08vltPMOS5SI(backupFolder,
-                                Conversions.ToString(ojuq1iOx2kdkS9OUEdJ(this, package, this.lf.ckbBackAllRecord.Checked)));
+                            string backupPath = (string)CombinePath(backupFolder,
+                                Conversions.ToString(CallSWslqNjHb(this, package, this.mFrmBackup.ckbBackAllRecord.Checked)));
                             // The button cell keeps the backup path and the "back up all records"
                             // choice together, so the queued task uses the option as it was at
                             // click time.
-                            row.Cells["ButtonColumn"].Tag = new axgtVdqBI3aX3EdGEh(backupPath, this.lf.ckbBackAllRecord.Checked);
+                            row.Cells[(int)AppColumn.PackageType].Tag = new stTransData(backupPath, this.mFrmBackup.ckbBackAllRecord.Checked);
                             row.Cells["Message"].Value = backupPath;
                             List<DataGridViewRow> rows = new List<DataGridViewRow>();
                             rows.Add(row);
-                            this.xSvapqtFE(rows);
+                            this.DoDataOperation(rows);
                             break;
                         }
                     case CellButtonStyle.Uninstall:
                         {
-                            string message = string.Format(Language.GetString(LangKeys.WhetherCancelInstallApp), this.yEGeZ9Vhle.Rows[e.Cell.RowIndex].Cells["Action"].Value);
+                            string message = string.Format(Language.GetString(LangKeys.WhetherCancelInstallApp), this.mDgvApp.Rows[e.Cell.RowIndex].Cells["Action"].Value);
                             // The second button, No, is the default, so pressing Enter does not
                             // uninstall.
-                            if (tbMessageBox.Show(this.Zhue1uxRIU, message, Language.GetString(LangKeys.CancelInstallApplication), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                            if (tbMessageBox.Show(this.mApplication, message, Language.GetString(LangKeys.CancelInstallApplication), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                             {
                                 break;
                             }
                             List<DataGridViewRow> rows = new List<DataGridViewRow>();
                             rows.Add(row);
-                            this.qOcwaSpgM(rows);
+                            this.UnInstallApps(rows);
                             break;
                         }
                     case CellButtonStyle.Cancel:
@@ -204,7 +204,7 @@ namespace quameVik
                             if (Operators.CompareString(status, Locale.Strings.WaitingInstall, false) == 0)
                             {
                                 var packageInfo = (quameVik.CoreFoundation.PackageInfo)row.Tag;
-                                n8PN0gOrnURbOQ8JYpn(this.jJqeavE7KZ, packageInfo);
+                                CancelInstallApp(this.mInstallHelper, packageInfo);
                                 break;
                             }
                             if (Operators.CompareString(status, Locale.Strings.Uninstall, false) == 0)
@@ -212,14 +212,14 @@ namespace quameVik
                                 var package =
                                     (quameVik.CoreFoundation.FileSharingPackageInfo)row.Tag;
                                 // The key is Identifier followed by Version. The row must be in
-                                // ld, and a key already in XLOe6nSOjB stops the same package from
+                                // mUninstallQueue, and a key already in mInstalledIdentifiers stops the same package from
                                 // being handled twice.
-                                if (!this.ld.Contains(row) || this.XLOe6nSOjB.Contains(package.Identifier + package.Version + ""))
+                                if (!this.mUninstallQueue.Contains(row) || this.mInstalledIdentifiers.Contains(package.Identifier + package.Version + ""))
                                 {
                                     break;
                                 }
-                                this.XLOe6nSOjB.Add(package.Identifier + package.Version + "");
-                                this.WVcrnoBUP(default(PkIjMxUTnsoy2IxuGU),
+                                this.mInstalledIdentifiers.Add(package.Identifier + package.Version + "");
+                                this.SetUnInstallState(default(UninstallStatus),
                                     row,
                                     "");
                                 break;
@@ -232,18 +232,18 @@ namespace quameVik
                             }
                             var backupPackage = (quameVik.CoreFoundation.FileSharingPackageInfo)row.Tag;
                             // Backup cancellation uses the same Identifier plus Version key, held
-                            // in DAYe8qpIdQ. It only runs for rows in le whose key is not yet
+                            // in mBackupIdentifiers. It only runs for rows in mInstallQueue whose key is not yet
                             // recorded.
-                            if (this.le.Contains(row) &&
-                                !this.DAYe8qpIdQ.Contains(string.Concat(backupPackage.Identifier, backupPackage.Version, "")))
+                            if (this.mInstallQueue.Contains(row) &&
+                                !this.mBackupIdentifiers.Contains(string.Concat(backupPackage.Identifier, backupPackage.Version, "")))
                             {
-                                this.DAYe8qpIdQ.Add(string.Concat(backupPackage.Identifier, backupPackage.Version, ""));
-                                this.MW58hy6i2(default(r), row, -1, "");
+                                this.mBackupIdentifiers.Add(string.Concat(backupPackage.Identifier, backupPackage.Version, ""));
+                                this.SetInstallState(default(InstallStatus), row, -1, "");
                                 break;
                             }
                             // When the backup is not cancelled that way, the only effect is to set
-                            // gnteyFG0TF, and only when the package Identifier equals xePeIyiu0E.
-                            if (Operators.CompareString(this.xePeIyiu0E, backupPackage.Identifier, false) == 0)
+                            // gnteyFG0TF, and only when the package Identifier equals mCurrentKey.
+                            if (Operators.CompareString(this.mCurrentKey, backupPackage.Identifier, false) == 0)
                             {
                                 this.gnteyFG0TF = true;
                             }
@@ -262,15 +262,15 @@ namespace quameVik
                     case CellButtonStyle.Reinstall:
                         {
                             var packageInfo =
-                                (quameVik.CoreFoundation.PackageInfo)this.yEGeZ9Vhle.Rows[e.Cell.RowIndex].Tag;
+                                (quameVik.CoreFoundation.PackageInfo)this.mDgvApp.Rows[e.Cell.RowIndex].Tag;
                             // A row without a Tag is skipped, so no install is started for it.
                             if (packageInfo != null)
                             {
                                 var packages = new List<quameVik.CoreFoundation.PackageInfo> {packageInfo};
                                 // The status cell is set to InProcess before the install call, so
                                 // the row shows its new state even while the call is running.
-                                this.yEGeZ9Vhle.Rows[e.Cell.RowIndex].Cells["OptionCombo"].Value = Locale.Strings.InProcess;
-                                this.jJqeavE7KZ.InstallApplication(packages, false);
+                                this.mDgvApp.Rows[e.Cell.RowIndex].Cells["OptionCombo"].Value = Locale.Strings.InProcess;
+                                this.mInstallHelper.InstallApplication(packages, false);
                             }
                             break;
                         }

@@ -19,7 +19,7 @@ namespace quameVik
         {
             if (this.InvokeRequired)
             {
-                this.Invoke((Delegate)new frmFile.SDBd4ZIyCgMMLJJX0n(this.ReloadImageLists));
+                this.Invoke(new MethodInvoker(this.ReloadImageLists));
                 return;
             }
             // Clearing first keeps repeated reloads from adding the same key twice.
@@ -49,7 +49,7 @@ namespace quameVik
         {
             if (this.InvokeRequired)
             {
-                this.Invoke((Delegate)new frmFile.SDBd4ZIyCgMMLJJX0n(this.ReloadAlternateImageLists));
+                this.Invoke(new MethodInvoker(this.ReloadAlternateImageLists));
                 return;
             }
             this.imlSearchSmall.Images.Clear();
@@ -76,7 +76,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddPlaceholderNode(TreeNode node, bool force)
         {
-            if (force || ww(this.mDevice, GetNodeName(node), new string[0]))
+            if (force || this.mDevice.GetDirectories((string)GetNodeName(node)).Length > 0)
             {
                 node.Nodes.Add("");
             }
@@ -86,11 +86,11 @@ namespace quameVik
         private void AddDeviceIcon()
         {
             string str = this.mDevice.ProductType;
-            if (StringContains(Z5WnmwNF5wAqhtsMUUB(str), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68720)))
+            if (StringContains(str.ToLower(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68720)))
             {
                 this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68732), (Image)My.Resources.Resources.file_icon_ipad);
             }
-            else if (((string)Z5WnmwNF5wAqhtsMUUB(str)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68748)))
+            else if (((string)str.ToLower()).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68748)))
             {
                 this.imlSmall.Images.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68770), (Image)My.Resources.Resources.file_icon_iphone);
             }
@@ -105,7 +105,7 @@ namespace quameVik
         {
             string str = this.mDevice.ProductType;
             string format = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68802));
-            if (((string)Z5WnmwNF5wAqhtsMUUB(str)).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68860)))
+            if (((string)str.ToLower()).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68860)))
             {
                 format = string.Format(format, (object)f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68872));
             }
@@ -229,7 +229,7 @@ namespace quameVik
             }
             if (listView.SelectedItems.Count > 0 && listView.SelectedItems[0].Tag != null)
             {
-                if (((string)Z5WnmwNF5wAqhtsMUUB(listView.SelectedItems[0].Tag.ToString())).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69018)))
+                if (((string)listView.SelectedItems[0].Tag.ToString().ToLower()).StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69018)))
                 {
                     flag = true;
                 }

@@ -97,9 +97,9 @@ namespace quameVik
             // The count is taken before the items go to the list view, so it is the number built
             // here.
             int count = items.Count;
-            this.ClearListView(this.mListView);
-            this.AddItemToListView(this.mListView, items, false);
-            this.DesignWorkArea("");
+            this.mListView.Items.Clear();
+            this.AddListViewItem(this.mListView, items);
+            this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
             this.UpdateListViewItemCount(count);
 
@@ -107,7 +107,7 @@ namespace quameVik
             // returns and the new items are already in the list.
             if (this.yvREgQFCxi == View.LargeIcon)
             {
-                this.BeginInvoke(new SwitchThumbnailDelegate(this.UpdateThumbnailOther), new object[]
+                this.BeginInvoke(new Action<object>(this.UpdateThumbnailOther), new object[]
                 {
                     this.mListView
                 });
@@ -135,7 +135,7 @@ namespace quameVik
                 items.Add(item);
             }
 
-            item = this.CreateListviewItem(this.GetComputerImageKey(), "ComputerFolder", new string[]
+            item = this.CreateListviewItem(this.GetDeviceHintText(), "ComputerFolder", new string[]
             {
                 "",
                 this.Language.GetString("File.Label.Computer"),
@@ -146,15 +146,15 @@ namespace quameVik
             items.Add(item);
 
             int count = items.Count;
-            this.ClearListView(this.mListView);
-            this.AddItemToListView(this.mListView, items, false);
-            this.DesignWorkArea("");
+            this.mListView.Items.Clear();
+            this.AddListViewItem(this.mListView, items);
+            this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
             this.UpdateListViewItemCount(count);
 
             if (this.yvREgQFCxi == View.LargeIcon)
             {
-                this.BeginInvoke(new SwitchThumbnailDelegate(this.UpdateThumbnailOther), new object[]
+                this.BeginInvoke(new Action<object>(this.UpdateThumbnailOther), new object[]
                 {
                     this.mListView
                 });
@@ -233,11 +233,11 @@ namespace quameVik
                 case TreeNodeType.Device:
                     if (this.mfrmType == FileFormType.FileSystem)
                     {
-                        this.ShowDeviceRoot();
+                        this.LoadDeviceRootItems();
                     }
                     else if (this.mfrmType == FileFormType.UDisk)
                     {
-                        this.ShowUDiskRoot();
+                        this.LoadOtherRootItems();
                     }
                     break;
 
@@ -309,7 +309,7 @@ namespace quameVik
             // returns, because the list items may only be changed there.
             if (this.InvokeRequired)
             {
-                this.Invoke(new SwitchThumbnailDelegate(this.SwitchThumbnail), new object[]
+                this.Invoke(new Action<object>(this.SwitchThumbnail), new object[]
                 {
                     RuntimeHelpers.GetObjectValue(objListView)
                 });

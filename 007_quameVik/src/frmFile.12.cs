@@ -283,7 +283,7 @@ namespace quameVik
             // other node just pushes the path label back.
             if (mfrmType != FileFormType.Document && yHiEI68OSS != FileSharingType.tbTui)
             {
-                lblCurrentPath.SendToBack();
+                lblCurrentFile.SendToBack();
                 return;
             }
 

@@ -205,7 +205,7 @@ namespace quameVik
             {
                 return;
             }
-            this.FYTEvnATot.InstallApplication(_GetPackageInfoFromLocalPackages, false);
+            this.mInstallHelper.InstallApplication(_GetPackageInfoFromLocalPackages, false);
         }
 
         private void SearchTextBoxReturn(object sender, KeyEventArgs e)
@@ -267,18 +267,18 @@ namespace quameVik
 
         private void DoRefresh(Object sender, System.EventArgs e)
         {
-            this.AClmmEAUCL(true);
-            this.GetFileSharingFiles(this.MtsEwRbA3w);
+            this.LoadFileSharingTree(true);
+            this.RefreshFileList(this.MtsEwRbA3w);
         }
 
         private void DoUpload(Object sender, System.EventArgs e)
         {
-            object objectValue = RuntimeHelpers.GetObjectValue(this.DTaCOQnPNA());
+            object objectValue = RuntimeHelpers.GetObjectValue(this.mnuUpload);
             tbSearch searchControl = this.txtSearchFile;
             // checked arithmetic throws OverflowException instead of wrapping if the height
             // calculation overflows.
             Point btnUploadLocation = new Point(10, checked(this.txtSearchFile.Height - 4));
-            this.Bqh2RIyMhdls6GwEtuf(objectValue, searchControl, btnUploadLocation);
+            ((ContextMenuStrip)objectValue).Show(searchControl, btnUploadLocation);
         }
 
         private void PathTextBoxReturn(object sender, KeyEventArgs e)
@@ -297,12 +297,12 @@ namespace quameVik
             {
                 this.txtFilePath.Text = this.txtFilePath.Text.TrimEnd('/');
             }
-            this.DoRefreshPath(this.txtFilePath.Text);
+            this.EnterFolder(this.txtFilePath.Text);
         }
 
         private void DoSearchFile(object sender, System.EventArgs e)
         {
-            this.UvWeNLUxYM();
+            this.StopSearch();
             this.Y7PEPbxgU5 = false;
         }
 
@@ -330,7 +330,7 @@ namespace quameVik
 
         private void DoFreeCaches(object sender, System.EventArgs e)
         {
-            this.DoFree();
+            this.AbortLoadThreads();
         }
 
         private void ReloadNode()
@@ -338,7 +338,7 @@ namespace quameVik
             TreeNode selectedNode;
             if (this.InvokeRequired)
             {
-                this.Invoke(new frmFile.BeginLoadNodeEventHandler(this.ReloadNode));
+                this.Invoke(new MethodInvoker(this.ReloadNode));
                 return;
             }
             // Cached state is reset before the selected node is reloaded as a document node.

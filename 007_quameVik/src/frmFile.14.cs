@@ -444,7 +444,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetFileOnPC(object fileInfo, object path)
 		{
-			((WatcherFileInfo)fileInfo).FileOnPC = (string)path;
+			((WatcherFileInfo)fileInfo).FileInComputer = (string)path;
 		}
 
 		/// <summary>

@@ -42,13 +42,13 @@ namespace quameVik
 					bHaveFavorites = true;
 					if (IsFavoritePathExist(item.Name)) continue;
 
-					if (r35EWdL2kZ.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, GetItemPath(item)))
+					if (r35EWdL2kZ.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, quameVik.CoreFoundation.Utility.GetPath(item)))
 					{
 						iPhoneFileInfo info = null;
 						mDevice.IsDirectory(item.Name, ref info);
 						count++;
 						strPaths = string.Format("{0}{1},", strPaths, item.Name);
-						mFavoriteListView.Items.Add(CreateListviewItem(GetItemPath(item), info, mFavoriteListView.View == View.LargeIcon, true, true, item.Name));
+						mFavoriteListView.Items.Add(CreateListviewItem(quameVik.CoreFoundation.Utility.GetPath(item), info, mFavoriteListView.View == View.LargeIcon, true, true, item.Name));
 						Application.DoEvents();
 					}
 				}
@@ -118,7 +118,7 @@ namespace quameVik
 			{
 				if (Y7PEPbxgU5)
 				{
-					ResetTreeView();
+					StopSearch();
 					Y7PEPbxgU5 = false;
 				}
 
@@ -149,31 +149,31 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tsbBrowserRefresh_Click(object sender, EventArgs e)
 		{
-			frmBrowser_Reload();
+			RefreshSelectedNode();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tsbtnRefresh_Click(object sender, EventArgs e)
 		{
-			RefreshFiles();
+			RefreshSelectedNode();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void dissociateApplicationToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
-			rebindApplicationLite();
+			RefreshSelectedNode();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tsmiOpen_Click(object sender, EventArgs e)
 		{
-			OpenSelectedFile();
+			OpenSelectedItem(GetCurrentListView());
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tsmiExport_Click(object sender, EventArgs e)
 		{
-			ExportSelectedFiles();
+			ExportSelectedToComputer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -191,7 +191,7 @@ namespace quameVik
 			ListViewItem item = lview.SelectedItems[0];
 			if (item.Tag == null || item.Tag.ToString() == DEF_FLAG_DIRECTORY) return;
 
-			string path = GetItemPath(item);
+			string path = quameVik.CoreFoundation.Utility.GetPath(item);
 			IntPtr handle = GetAfcHandle();
 			frmPlistEdit frm = new frmPlistEdit(mApplication);
 			if (mTreeNodeType == TreeNodeType.FileSearch) handle = WGSE6Km539;
@@ -224,7 +224,7 @@ namespace quameVik
 				}
 				else
 				{
-					writer.WriteLine(string.Concat(fullPath, "", info.st_mtime.ToString(""), "", FormatFileSize(info.st_size)));
+					writer.WriteLine(string.Concat(fullPath, "", info.st_mtime.ToString(""), "", quameVik.CoreFoundation.Utility.FormatFileSize(info.st_size)));
 				}
 				Application.DoEvents();
 			}
@@ -239,7 +239,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tsmiCopyPath_Click(object sender, EventArgs e)
 		{
-			CopyFilePath();
+			DoCopyPath();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -251,25 +251,25 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void 重命名ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			TBtnRename();
+			RenameSelected();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void 移动到ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			MoveToFolder();
+			ExportSelectedToComputer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void 复制到ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			CopyToFolder();
+			ExportSelectedToComputer();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void 新建目录ToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			CreateNewDirectoryThread(false);
+			CreateNewFolder();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,7 +296,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void menuItem1_Popup(object sender, CancelEventArgs e)
 		{
-			tmuFav.Enabled = CheckIfWriteableSupported();
+			tsmiAddToMyFavorite.Enabled = CheckIfWriteableSupported();
 		}
 	}
 }

@@ -294,34 +294,34 @@ namespace quameVik
 			}
 			if (listView != null)
 			{
-				this.mGuHU5JSAxu1cisH12X(listView);
+				listView.Items.Clear();
 			}
 			UpdateButtonStatus();
 		}
 
 		private void OnReload(object sender, EventArgs e)
 		{
-			this.re();
+			this.RefreshSelectedNode();
 		}
 
 		private void SetAppListVisible(bool visible)
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new E020HruNw8pWrJQjFw(SetAppListVisible), new object[] { visible });
+				this.Invoke(new Action<bool>(SetAppListVisible), new object[] { visible });
 				return;
 			}
 			// The no-app panel is swapped in only for file-sharing windows; every other case hides
 			// it.
 			if (visible && this.mfrmType == FileFormType.FileSharing)
 			{
-				this.PLfdCaJaakfaUoj962H(pnlNoApp);
-				((Control)ui(this)).Visible = true;
+				BringControlToFront(pnlNoApp);
+				((Control)picNoApp).Visible = true;
 			}
 			else
 			{
-				this.vg(this.pnlNoApp);
-				SetVisible(ui(this), false);
+				SendControlToBack(this.pnlNoApp);
+				SetVisible(picNoApp, false);
 			}
 		}
 	}

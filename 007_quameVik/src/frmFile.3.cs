@@ -83,7 +83,7 @@ namespace quameVik
                 }
 
                 // The Installous node appears only when its folder already exists on the device.
-                if (FolderExists(mDevice, mDevice.iPath.InstallousFolder))
+                if (DeviceExists(mDevice, mDevice.iPath.InstallousFolder))
                 {
                     node = commonNode.Nodes.Add(mDevice.iPath.InstallousFolder, tyFEarRWpC, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62100));
                     node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62124);
@@ -106,7 +106,7 @@ namespace quameVik
 
                 // The user app node's key comes from GetUserAppFolder rather than a fixed path on
                 // iPath.
-                node = commonNode.Nodes.Add(GetUserAppFolder(mDevice.iPath), UrDEupktxj, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62196));
+                node = commonNode.Nodes.Add((string)GetUserApplicationFolder(mDevice.iPath), UrDEupktxj, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62196));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62206);
                 node.Tag = TreeNodeType.UserApp;
                 AddPlaceholderNode(node, true);
@@ -128,7 +128,7 @@ namespace quameVik
 
             // The root file-system node is added in both branches, so it is always the last child
             // of the file-system group.
-            node = fileSystemNode.Nodes.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62282), GetRootNodeText(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62288));
+            node = fileSystemNode.Nodes.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62282), GetDeviceHintText(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62288));
             node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62304);
             node.Tag = TreeNodeType.Root;
             AddPlaceholderNode(node, true);
@@ -309,7 +309,7 @@ namespace quameVik
                 quameVik.CoreFoundation.FileSharingPackageInfo package = aEyE3kn99I[node.Name];
                 // The icon is loaded from the device per package and version; a null result leaves
                 // the node on its default image.
-                Image icon = LoadAppIcon(mDevice, package.Identifier, package.Version);
+                Image icon = iPhoneDeviceHelper.GetDevicePNGData(mDevice, package.Identifier, package.Version);
                 if (icon == null)
                 {
                     continue;
@@ -331,7 +331,7 @@ namespace quameVik
                 node.SelectedImageKey = node.Name;
                 // The icon is scaled to the image list's ImageSize with a transparent 32-bit ARGB
                 // background, so the owner-drawn rows get an image of the size they expect.
-                Image thumbnail = CreateThumbnail(icon, tvwLeft.ImageList.ImageSize, false, true, false, Color.Transparent, PixelFormat.Format32bppArgb);
+                Image thumbnail = Utility.GetThumbnail(icon, tvwLeft.ImageList.ImageSize, false, true, false, Color.Transparent, PixelFormat.Format32bppArgb);
                 if (thumbnail != null)
                 {
                     tvwLeft.ImageAdd(package.Identifier, thumbnail);

@@ -55,7 +55,7 @@ namespace quameVik
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new ZLrv0ryNxe61GJyR0y(LoadAppNames), new object[] { para, parentNode });
+				this.Invoke(new Action<ThreadPara, TreeNode>(LoadAppNames), new object[] { para, parentNode });
 				return;
 			}
 
@@ -155,7 +155,7 @@ namespace quameVik
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new ryigVliuPY5DkBC3YC(AddFileIcon), new object[] { fileName, flag });
+				this.Invoke(new Action<string, string>(AddFileIcon), new object[] { fileName, flag });
 				return;
 			}
 			if (imlFileSmall.Images.ContainsKey(fileName))
@@ -174,7 +174,7 @@ namespace quameVik
 		{
 			if (this.InvokeRequired)
 			{
-				this.Invoke(new ryigVliuPY5DkBC3YC(AddFileIconSecondary), new object[] { fileName, flag });
+				this.Invoke(new Action<string, string>(AddFileIconSecondary), new object[] { fileName, flag });
 				return;
 			}
 			if (imlSearchSmall.Images.ContainsKey(fileName))

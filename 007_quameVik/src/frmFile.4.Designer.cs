@@ -131,7 +131,7 @@ namespace quameVik
                         if (para.LoadDetail && info != null)
                         {
                             ListViewItem listViewItem = this.CreateListviewItem(eName, info, listView.View == View.LargeIcon, false, false, "");
-                            if (info.IsDirectory)
+                            if (info.isDirectory)
                             {
                                 folderItems.Add(listViewItem);
                             }
@@ -207,21 +207,21 @@ namespace quameVik
                     if (para.LoadList)
                     {
                         listView.SuspendLayout();
-                        this.ClearListView(listView);
+                        listView.Items.Clear();
                         this.AddListViewItem(listView, folderItems);
                         this.AddListViewItem(listView, fileItems);
                         listView.ResumeLayout();
                         this.UpdateListViewItemCount(checked(folderItems.Count + fileItems.Count));
                     }
                     this.UpdateShowButtonStatus("");
-                    this.RefreshToolStatus();
+                    this.UpdateButtonStatus();
                     if (para.LoadTree)
                     {
                         this.AddTreeNodeList(targetNode, childNodes);
                     }
                     if (para.LoadDetail & listView.View == View.LargeIcon)
                     {
-                        BeginInvoke((TreeViewAndListViewLoad) this.UpdateThumbnailOther, listView);
+                        BeginInvoke((Action<object>) this.UpdateThumbnailOther, listView);
                     }
                     this.LoadNodeCompleted(para, targetNode);
                     if (this.qr.ContainsKey(para.Path))
@@ -390,7 +390,7 @@ namespace quameVik
                 }, this.mDevice.iPath.MediaFolder);
                 list.Add(item);
             }
-            item = this.CreateListviewItem(this.GetRootItemName(), MyProject.Application.Folder4Many, new string[]
+            item = this.CreateListviewItem(this.GetDeviceHintText(), MyProject.Application.Folder4Many, new string[]
             {
                 "",
                 Language.GetString(MyProject.Application.Culture_CHS_Branch_Flag),
@@ -400,14 +400,14 @@ namespace quameVik
             }, MyProject.Application.JB_WithoutName1);
             list.Add(item);
             int num = list.Count;
-            this.ClearListView(this.mListView);
-            this.AddItemToListView(this.mListView, list, false);
+            this.mListView.Items.Clear();
+            this.AddListViewItem(this.mListView, list);
             this.UpdateShowButtonStatus("");
-            this.RefreshToolStatus();
-            this.ShowItemCount(num);
+            this.UpdateButtonStatus();
+            this.UpdateListViewItemCount(num);
             if (this.yvREgQFCxi == View.LargeIcon)
             {
-                BeginInvoke((TreeViewAndListViewLoad) this.UpdateThumbnailOther, this.mListView);
+                BeginInvoke((Action<object>) this.UpdateThumbnailOther, this.mListView);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -437,14 +437,14 @@ namespace quameVik
             }, this.mDevice.iPath.DocumentFolder);
             list.Add(item);
             int num = list.Count;
-            this.ClearListView(this.mListView);
-            this.AddItemToListView(this.mListView, list, false);
+            this.mListView.Items.Clear();
+            this.AddListViewItem(this.mListView, list);
             this.UpdateShowButtonStatus("");
-            this.RefreshToolStatus();
-            this.ShowItemCount(num);
+            this.UpdateButtonStatus();
+            this.UpdateListViewItemCount(num);
             if (this.yvREgQFCxi == View.LargeIcon)
             {
-                BeginInvoke ((TreeViewAndListViewLoad)this.UpdateThumbnailOther, this.mListView);
+                BeginInvoke ((Action<object>)this.UpdateThumbnailOther, this.mListView);
             }
         }
     }

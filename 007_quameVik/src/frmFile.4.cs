@@ -58,10 +58,10 @@ namespace quameVik
             switch (mfrmType)
             {
                 case FileFormType.FileSystem:
-                    mListView = CreateListView(TreeNodeType.Other, imlFileSmall, imlFileLarge, null, true);
-                    mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
-                    mFavoriteListView = CreateListView(TreeNodeType.MyFavorite, imlMedium, imlLarge, null, true);
-                    mSharingListView = CreateListView(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
+                    mListView = InitListViewForm(TreeNodeType.Other, imlFileSmall, imlFileLarge, null, true);
+                    mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
+                    mFavoriteListView = InitListViewForm(TreeNodeType.MyFavorite, imlMedium, imlLarge, null, true);
+                    mSharingListView = InitListViewForm(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
 
                     pnl_Container.Controls.Add(mListView);
                     pnl_Container.Controls.Add(mSearchListView);
@@ -79,8 +79,8 @@ namespace quameVik
                     break;
 
                 case FileFormType.UDisk:
-                    mListView = CreateListView(TreeNodeType.Other, imlFileSmall, imlFileLarge, null, true);
-                    mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
+                    mListView = InitListViewForm(TreeNodeType.Other, imlFileSmall, imlFileLarge, null, true);
+                    mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
 
                     pnl_Container.Controls.Add(mListView);
                     pnl_Container.Controls.Add(mSearchListView);
@@ -95,8 +95,8 @@ namespace quameVik
                     // Document mode opens in large icon view, and its button is checked to match.
                     yvREgQFCxi = View.LargeIcon;
                     btnViewLargeIcon.Checked = true;
-                    mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
-                    mSharingListView = CreateListView(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
+                    mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
+                    mSharingListView = InitListViewForm(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
 
                     pnl_Container.Controls.Add(mSearchListView);
                     pnl_Container.Controls.Add(mSharingListView);
@@ -111,8 +111,8 @@ namespace quameVik
                     break;
 
                 case FileFormType.FileSharing:
-                    mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
-                    mSharingListView = CreateListView(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
+                    mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
+                    mSharingListView = InitListViewForm(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
 
                     pnl_Container.Controls.Add(mSearchListView);
                     pnl_Container.Controls.Add(mSharingListView);
@@ -137,8 +137,8 @@ namespace quameVik
                     break;
 
                 case FileFormType.Video:
-                    mSearchListView = CreateListView(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
-                    mSharingListView = CreateListView(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
+                    mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
+                    mSharingListView = InitListViewForm(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);
 
                     pnl_Container.Controls.Add(mSearchListView);
                     pnl_Container.Controls.Add(mSharingListView);
@@ -176,7 +176,7 @@ namespace quameVik
             // touch controls directly.
             if (this.InvokeRequired)
             {
-                this.Invoke(new LoadDataHandler(LoadData));
+                this.Invoke(new MethodInvoker(LoadData));
                 return;
             }
 
@@ -230,7 +230,7 @@ namespace quameVik
 
             mDownloadManager = MultiThreadDownload.Instance();
             mInstallHelper = iPhoneInstallHelper.GetInstance(mDevice);
-            mPackageReader = (ApplePackageReader)(object)tbPlugins.PackageReader;
+            mPackageReader = tbPlugins.PackageReader;
 
             // Each handler is removed and then added again, so it stays attached only once even if
             // it was already subscribed. A second add without the remove would run every callback
@@ -252,11 +252,11 @@ namespace quameVik
             mDownloadManager.TaskHasDownloadSucceed -= new TaskChangedHandler(OnTaskHasDownloadSucceed);
             mDownloadManager.TaskHasDownloadSucceed += new TaskChangedHandler(OnTaskHasDownloadSucceed);
 
-            mInstallHelper.InstallEventHandler -= new iPhoneInstallHelper.InstallEventHandlerEventHandler(OnInstallEvent);
-            mInstallHelper.InstallEventHandler += new iPhoneInstallHelper.InstallEventHandlerEventHandler(OnInstallEvent);
+            mInstallHelper.InstallEventHandler -= new iPhoneInstallHelper.InstallEventHandlerEventHandler(UpdateInstallStepsFromLatestItemInfo);
+            mInstallHelper.InstallEventHandler += new iPhoneInstallHelper.InstallEventHandlerEventHandler(UpdateInstallStepsFromLatestItemInfo);
 
-            mPackageReader.PackageReloadCompleted -= new IApplePackageReader.PackageReloadCompletedEventHandler(OnPackageReloadCompleted);
-            mPackageReader.PackageReloadCompleted += new IApplePackageReader.PackageReloadCompletedEventHandler(OnPackageReloadCompleted);
+            mPackageReader.PackageReloadCompleted -= new IApplePackageReader.PackageReloadCompletedEventHandler(DownloadLatestItemFinished);
+            mPackageReader.PackageReloadCompleted += new IApplePackageReader.PackageReloadCompletedEventHandler(DownloadLatestItemFinished);
         }
 
         public void SetTreeNode(string sku)

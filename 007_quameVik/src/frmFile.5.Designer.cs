@@ -14,7 +14,7 @@ namespace quameVik
         {
             if (this.InvokeRequired)
             {
-                Invoke(new UpdateThumbnailOtherCallback(UpdateThumbnailOther), new object[] { objListView });
+                Invoke(new Action<object>(UpdateThumbnailOther), new object[] { objListView });
                 return;
             }
 
@@ -156,7 +156,7 @@ namespace quameVik
         {
             if (this.InvokeRequired)
             {
-                Invoke(new UpdateThumbnailOtherCallback(UpdateThumbnailAppFiles), new object[] { objListView });
+                Invoke(new Action<object>(UpdateThumbnailAppFiles), new object[] { objListView });
                 return;
             }
 
@@ -312,7 +312,7 @@ namespace quameVik
             if (node.Name == DEF_TAG_FILESHARING)
             {
                 LoadFileSharingPackages(node, false, true);
-                UpdateStatus(mSharingListView.Items.Count);
+                UpdateListViewItemCount(mSharingListView.Items.Count);
                 mSharingListView.ShowFolderPath((string)node.Text);
                 return;
             }
@@ -325,7 +325,7 @@ namespace quameVik
                 if (package.Identifier != FmvEsNIaQX)
                 {
                     FmvEsNIaQX = package.Identifier;
-                    miTunesFileSharingAfc = mDevice.GetiTunesFileSharingAfc((string)node.Name, LoZEO8Ck5G);
+                    miTunesFileSharingAfc = mDevice.GetAfcByFileSharing((string)node.Name, LoZEO8Ck5G);
                 }
 
                 RefreshAppFiles((string)node.Name, (string)FmvEsNIaQX);
@@ -344,7 +344,7 @@ namespace quameVik
                 }
 
                 LoadTreeNode(node, true, expand);
-                UpdateStatus(mSharingListView.Items.Count);
+                UpdateListViewItemCount(mSharingListView.Items.Count);
                 return;
             }
 
@@ -470,15 +470,15 @@ namespace quameVik
                     ienum_1.Dispose();
                 }
 
-                EndUpdateNodes();
+                EndTreeUpdate(tvwLeft);
                 qw = true;
                 mSharingListView.ResumeLayout();
             }
 
-            SearchEdit.Text = "";
+            txtSearchFile.Text = "";
             UpdateButtonStatus();
 
-            if (!mDevice.CheckDeviceAFC3Alive())
+            if (!mDevice.IsConnected)
             {
                 MtsEwRbA3w = Language.GetString("");
             }

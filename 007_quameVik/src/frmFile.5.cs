@@ -61,12 +61,12 @@ namespace quameVik
             // Every handler is detached before the switch re-attaches the ones this node type
             // needs. This keeps a reused list view from firing a handler twice or keeping one the
             // new type should not have.
-            ExistsListView.AfterLabelEdit -= new LabelEditEventHandler(this.lvwContent_AfterLabelEdit);
-            ExistsListView.DoubleClick -= new EventHandler(this.lvwContent_DoubleClick);
-            ExistsListView.DragDrop -= new DragEventHandler(this.lvwContent_DragDrop);
+            ExistsListView.AfterLabelEdit -= new LabelEditEventHandler(this.lvwFile_AfterLabelEdit);
+            ExistsListView.DoubleClick -= new EventHandler(this.lvwType_0_GotFocus);
+            ExistsListView.DragDrop -= new DragEventHandler(this.tvwLeft_DragDrop);
             ExistsListView.DragEnter -= new DragEventHandler(this.lvwContent_DragEnter);
-            ExistsListView.ItemDrag -= new ItemDragEventHandler(this.lvwContent_ItemDrag);
-            ExistsListView.SelectedIndexChanged -= new EventHandler(this.lvw_SelectedIndexChanged);
+            ExistsListView.ItemDrag -= new ItemDragEventHandler(this.lvwType_0_ItemDrag);
+            ExistsListView.SelectedIndexChanged -= new EventHandler(this.lvwType_0_SelectedIndexChanged);
             // BeforeLabelEdit is attached for every node type, unlike the handlers in the switch.
             ExistsListView.BeforeLabelEdit -= new LabelEditEventHandler(this.lvw_BeforeLabelEdit);
             ExistsListView.BeforeLabelEdit += new LabelEditEventHandler(this.lvw_BeforeLabelEdit);
@@ -76,25 +76,25 @@ namespace quameVik
             switch (FileType)
             {
                 case TreeNodeType.FileSystem:
-                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwContent_AfterLabelEdit);
-                    ExistsListView.DoubleClick += new EventHandler(this.lvwContent_DoubleClick);
-                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvw_SelectedIndexChanged);
+                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwFile_AfterLabelEdit);
+                    ExistsListView.DoubleClick += new EventHandler(this.lvwType_0_GotFocus);
+                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvwType_0_SelectedIndexChanged);
                     break;
                 case TreeNodeType.FileSharing:
-                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwContent_AfterLabelEdit);
-                    ExistsListView.DoubleClick += new EventHandler(this.lvwContent_DoubleClick);
-                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvw_SelectedIndexChanged);
+                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwFile_AfterLabelEdit);
+                    ExistsListView.DoubleClick += new EventHandler(this.lvwType_0_GotFocus);
+                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvwType_0_SelectedIndexChanged);
                     break;
                 default:
-                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwContent_AfterLabelEdit);
-                    ExistsListView.DoubleClick += new EventHandler(this.lvwContent_DoubleClick);
-                    ExistsListView.DragDrop += new DragEventHandler(this.lvwContent_DragDrop);
+                    ExistsListView.AfterLabelEdit += new LabelEditEventHandler(this.lvwFile_AfterLabelEdit);
+                    ExistsListView.DoubleClick += new EventHandler(this.lvwType_0_GotFocus);
+                    ExistsListView.DragDrop += new DragEventHandler(this.tvwLeft_DragDrop);
                     ExistsListView.DragEnter += new DragEventHandler(this.lvwContent_DragEnter);
                     if (CanDrop)
                     {
-                        ExistsListView.ItemDrag += new ItemDragEventHandler(this.lvwContent_ItemDrag);
+                        ExistsListView.ItemDrag += new ItemDragEventHandler(this.lvwType_0_ItemDrag);
                     }
-                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvw_SelectedIndexChanged);
+                    ExistsListView.SelectedIndexChanged += new EventHandler(this.lvwType_0_SelectedIndexChanged);
                     break;
             }
             return ExistsListView;
@@ -198,12 +198,12 @@ namespace quameVik
             {
                 if (mDevice.Exists(fileName))
                 {
-                    this.EnterFavoriteFolder(fileName);
+                    this.EnterFolder(fileName);
                 }
             }
             else if (this.mTreeNodeType == TreeNodeType.FileSearch && Operators.ConditionalCompareObjectEqual(item.Tag, ListViewItemType.Folder, false))
             {
-                this.LocateSearchFolder(fileName);
+                this.EnterFolder(fileName);
             }
             else if (Operators.ConditionalCompareObjectEqual(item.Tag, ListViewItemType.Folder, false))
             {
@@ -303,14 +303,14 @@ namespace quameVik
 			if (currentListView.Items.ContainsKey(e.ImagePath)) {
 				currentListView.Items.RemoveByKey(e.ImagePath);
 			}
-			this.mDevice.DeleteFile2(afchandle, (string)GetFilePath(e));
+			this.mDevice.DeleteFile(afchandle, (string)GetImagePath(e));
 		}
 
         private void imageview_SelectItemChanged(object sender, ImageEventArgs e)
         {
             // The viewer reads the loaded image back from the event arguments. The image is null
             // when it could not be fetched.
-            e.Image = this.GetImage((string)GetFilePath(e));
+            e.Image = this.GetImage((string)GetImagePath(e));
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace quameVik
         public void lvw_BeforeLabelEdit(object sender, LabelEditEventArgs e)
         {
             // The rename shortcut is cleared while a label is being edited.
-            this.mnuRename.ShortcutKeys = Keys.None;
+            this.tsmiRename.ShortcutKeys = Keys.None;
             // Favorites cannot be renamed in place, so the edit is cancelled.
             if (this.mTreeNodeType == TreeNodeType.MyFavorite)
             {

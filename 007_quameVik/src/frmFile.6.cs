@@ -22,7 +22,7 @@ namespace quameVik
 			ListView lvwTemp;
 			ListViewItem lvwThis;
 
-			SetMenuShortcutKeys(tsmiCopyPath, Keys.C | Keys.Control);
+			tsmiCopyPath.ShortcutKeys = Keys.C | Keys.Control;
 			lvwTemp = (ListView)sender;
 			lvwThis = lvwTemp.Items[e.Item];
 
@@ -55,7 +55,7 @@ namespace quameVik
 
 			if (e.Label != null && ContainsInvalidChar(e.Label))
 			{
-				alert(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), Language.GetString("設備未越獄，根目錄不能創建檔案夾。"), Language.GetString("技術限制"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				ShowMessageBox(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), Language.GetString("設備未越獄，根目錄不能創建檔案夾。"), Language.GetString("技術限制"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				e.CancelEdit = true;
 				return;
 			}
@@ -105,7 +105,7 @@ namespace quameVik
 			// name without losing the item.
 			if (DeviceFileExists(mDevice, afh, txtAFCEdit))
 			{
-				alert(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), string.Format(Language.GetString("文件已存在！"), lvwThis.Text), Language.GetString(""), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				ShowMessageBox(RuntimeHelpers.GetObjectValue(Interaction.IIf(Parent == null, this, mApplication)), string.Format(Language.GetString("文件已存在！"), lvwThis.Text), Language.GetString(""), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				e.CancelEdit = true;
 				lvwThis.BeginEdit();
 				return;
@@ -157,7 +157,7 @@ namespace quameVik
 			if ((oFileInfo == null) == false)
 			{
 				// SubItems[3] must exist on every item in this list, or this throws.
-				lvwThis.SubItems[3].Text = oFileInfo.ModifyDate.ToString("yyyy年M月d日 HH:mm");
+				lvwThis.SubItems[3].Text = oFileInfo.st_mtime.ToString("yyyy年M月d日 HH:mm");
 			}
 		}
 

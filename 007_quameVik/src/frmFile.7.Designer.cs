@@ -29,14 +29,14 @@ namespace quameVik
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(frmFile));
 
-            tlpFile = new TableLayoutPanel();
+            tlpMain = new TableLayoutPanel();
             lvFiles = new quameVik.Components.tbListView();
             imlDocumentSmall = new ImageList();
             imlLarge = new ImageList();
             lblLoading = new Label();
             lblCurrentFile = new System.Windows.Forms.Label();
             lblBottomMessage = new quameVik.Components.SimpleLabel();
-            tvFiles = new quameVik.Components.tbTreeView();
+            tvwLeft = new quameVik.Components.tbTreeView();
             tlpFileOperate = new quameVik.Components.tltTableLayoutPanel();
             pnlAppList = new System.Windows.Forms.Panel();
             btnViewList = new quameVik.Components.tbRadioButton();
@@ -82,10 +82,10 @@ namespace quameVik
             tssl4 = new System.Windows.Forms.ToolStripSeparator();
             tssl5 = new System.Windows.Forms.ToolStripSeparator();
             tss6 = new System.Windows.Forms.ToolStripSeparator();
-            munUpload = new quameVik.Components.tbContextMenuStrip();
+            mnuUpload = new quameVik.Components.tbContextMenuStrip();
             menuUploadFiles = new System.Windows.Forms.ToolStripMenuItem();
             menuUploadFolder = new System.Windows.Forms.ToolStripMenuItem();
-            tlpFile.SuspendLayout();
+            tlpMain.SuspendLayout();
             tlpFileOperate.SuspendLayout();
             pnlAppList.SuspendLayout();
             pnlNoApp.SuspendLayout();
@@ -94,35 +94,35 @@ namespace quameVik
             tvFileTabble.SuspendLayout();
             pnlFileList.SuspendLayout();
             munOperate.SuspendLayout();
-            munUpload.SuspendLayout();
+            mnuUpload.SuspendLayout();
             SuspendLayout();
             // 
-            // tlpFile
+            // tlpMain
             // 
-            tlpFile.BackColor = System.Drawing.Color.Transparent;
-            tlpFile.ColumnCount = 2;
-            tlpFile.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 140.0f));
-            tlpFile.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
-            tlpFile.Controls.Add(lvFiles, 1, 1);
-            tlpFile.Controls.Add(lblLoading, 0, 3);
-            tlpFile.Controls.Add(lblCurrentFile, 0, 0);
-            tlpFile.Controls.Add(lblBottomMessage, 1, 2);
-            tlpFile.Controls.Add(tvFiles, 0, 1);
-            tlpFile.Controls.Add(tlpFileOperate, 0, 2);
-            tlpFile.Controls.Add(pnlAppList, 0, 4);
-            tlpFile.Controls.Add(pnlNoApp, 1, 3);
-            tlpFile.Controls.Add(pnlFileView, 1, 4);
-            tlpFile.Location = new System.Drawing.Point(1, 26);
-            tlpFile.Name = "tlpFile";
-            tlpFile.RowCount = 5;
-            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
-            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
-            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
-            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20.024f));
-            tlpFile.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60.0f));
-            tlpFile.Size = new System.Drawing.Size(665, 480);
-            tlpFile.TabIndex = 14;
-            tlpFile.Paint += new PaintEventHandler(tlpFile_Paint);
+            tlpMain.BackColor = System.Drawing.Color.Transparent;
+            tlpMain.ColumnCount = 2;
+            tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 140.0f));
+            tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpMain.Controls.Add(lvFiles, 1, 1);
+            tlpMain.Controls.Add(lblLoading, 0, 3);
+            tlpMain.Controls.Add(lblCurrentFile, 0, 0);
+            tlpMain.Controls.Add(lblBottomMessage, 1, 2);
+            tlpMain.Controls.Add(tvwLeft, 0, 1);
+            tlpMain.Controls.Add(tlpFileOperate, 0, 2);
+            tlpMain.Controls.Add(pnlAppList, 0, 4);
+            tlpMain.Controls.Add(pnlNoApp, 1, 3);
+            tlpMain.Controls.Add(pnlFileView, 1, 4);
+            tlpMain.Location = new System.Drawing.Point(1, 26);
+            tlpMain.Name = "tlpMain";
+            tlpMain.RowCount = 5;
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20.024f));
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60.0f));
+            tlpMain.Size = new System.Drawing.Size(665, 480);
+            tlpMain.TabIndex = 14;
+            tlpMain.Paint += new PaintEventHandler(tlpFile_Paint);
             // 
             // lvFiles
             // 
@@ -215,7 +215,7 @@ namespace quameVik
             // 
             // lblLoading
             // 
-            tlpFile.SetColumnSpan(lblLoading, 2);
+            tlpMain.SetColumnSpan(lblLoading, 2);
             lblLoading.Dock = System.Windows.Forms.DockStyle.Left;
             lblLoading.Image = quameVik.My.Resources.Resources.pnl_loading;
             lblLoading.Location = new System.Drawing.Point(3, 391);
@@ -243,7 +243,7 @@ namespace quameVik
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            tlpFile.SetColumnSpan(tlpFileOperate, 2);
+            tlpMain.SetColumnSpan(tlpFileOperate, 2);
             tlpFileOperate.Controls.Add(lblAppName, 0, 0);
             tlpFileOperate.Controls.Add(btnViewList, 1, 0);
             tlpFileOperate.Controls.Add(this.btnAbrot, 2, 0);
@@ -586,7 +586,7 @@ namespace quameVik
             // 
             pnlFileList.ContextMenuStrip = munOperate;
             pnlFileList.Controls.Add(this.lblBottomMessage);
-            pnlFileList.Controls.Add(tlpFile);
+            pnlFileList.Controls.Add(tlpMain);
             pnlFileList.Dock = System.Windows.Forms.DockStyle.Fill;
             pnlFileList.Location = new System.Drawing.Point(3, 3);
             pnlFileList.Name = "pnlFileList";
@@ -621,24 +621,24 @@ namespace quameVik
             lblBottomMessage.Text = "已选中4个对象，共计290KB";
             lblBottomMessage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
-            // tvFiles
+            // tvwLeft
             // 
-            tvFiles.BackColor = System.Drawing.Color.FromArgb(235, 236, 238);
-            tvFiles.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            tvFiles.Dock = System.Windows.Forms.DockStyle.Fill;
-            tvFiles.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
-            tvFiles.HideSelection = false;
-            tvFiles.ImageIndex = 0;
-            tvFiles.ImageList = this.imlImagesIcon;
-            tvFiles.Indent = 12;
-            tvFiles.ItemHeight = 19;
-            tvFiles.Location = new System.Drawing.Point(3, 28);
-            tvFiles.Name = "tvFiles";
-            tvFiles.SelectedImageIndex = 0;
-            tvFiles.Size = new System.Drawing.Size(134, 360);
-            tvFiles.TabIndex = 1;
-            tvFiles.AfterSelect += new TreeViewEventHandler(tvFiles_AfterSelect);
-            tvFiles.AfterExpand += new TreeViewEventHandler(tvFiles_AfterExpand);
+            tvwLeft.BackColor = System.Drawing.Color.FromArgb(235, 236, 238);
+            tvwLeft.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            tvwLeft.Dock = System.Windows.Forms.DockStyle.Fill;
+            tvwLeft.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
+            tvwLeft.HideSelection = false;
+            tvwLeft.ImageIndex = 0;
+            tvwLeft.ImageList = this.imlImagesIcon;
+            tvwLeft.Indent = 12;
+            tvwLeft.ItemHeight = 19;
+            tvwLeft.Location = new System.Drawing.Point(3, 28);
+            tvwLeft.Name = "tvwLeft";
+            tvwLeft.SelectedImageIndex = 0;
+            tvwLeft.Size = new System.Drawing.Size(134, 360);
+            tvwLeft.TabIndex = 1;
+            tvwLeft.AfterSelect += new TreeViewEventHandler(tvFiles_AfterSelect);
+            tvwLeft.AfterExpand += new TreeViewEventHandler(tvFiles_AfterExpand);
             // 
             // munOperate
             // 
@@ -767,12 +767,12 @@ namespace quameVik
             tss6.Name = "tss6";
             tss6.Size = new System.Drawing.Size(195, 6);
             // 
-            // munUpload
+            // mnuUpload
             // 
             tbSplit = null;
-            munUpload.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { menuUploadFiles, menuUploadFolder });
-            munUpload.Name = "munUpload";
-            munUpload.Size = new System.Drawing.Size(199, 52);
+            mnuUpload.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { menuUploadFiles, menuUploadFolder });
+            mnuUpload.Name = "mnuUpload";
+            mnuUpload.Size = new System.Drawing.Size(199, 52);
             // 
             // menuUploadFiles
             // 
@@ -792,7 +792,7 @@ namespace quameVik
             AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 12.0f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(667, 509);
-            Controls.Add(tlpFile);
+            Controls.Add(tlpMain);
             Font = new System.Drawing.Font("微软雅黑", 9.0f);
             Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.MinimumSize = new System.Drawing.Size(667, 509);
@@ -804,8 +804,8 @@ namespace quameVik
             Text = "文    件";
             TitlePanelBackgroundColor = System.Drawing.Color.FromArgb(67, 130, 171);
             TitlePanelFontColor = System.Drawing.Color.White;
-            tlpFile.ResumeLayout(false);
-            tlpFile.PerformLayout();
+            tlpMain.ResumeLayout(false);
+            tlpMain.PerformLayout();
             tlpFileOperate.ResumeLayout(false);
             tlpFileOperate.PerformLayout();
             pnlAppList.ResumeLayout(false);
@@ -816,11 +816,11 @@ namespace quameVik
             tvFileTabble.ResumeLayout(false);
             pnlFileList.ResumeLayout(false);
             munOperate.ResumeLayout(false);
-            munUpload.ResumeLayout(false);
+            mnuUpload.ResumeLayout(false);
             ResumeLayout(false);
         }
 
-        public TableLayoutPanel tlpFile;
+        public TableLayoutPanel tlpMain;
         public Label lblLoading;
         public Panel pnlAppList;
         public ImageList imlLarge;
@@ -832,7 +832,7 @@ namespace quameVik
         public quameVik.Components.tbButton btnUseOtherApp;
         public SimpleLabel lblBottomMessage;
         public PictureBox pic_Review;
-        public quameVik.Components.tbTreeView tvFiles;
+        public quameVik.Components.tbTreeView tvwLeft;
         public quameVik.Components.tbContextMenuStrip munOperate;
         public ToolStripSeparator tssl1;
         public ToolStripMenuItem tsmiSearchApp;
@@ -855,7 +855,7 @@ namespace quameVik
         public ToolStripSeparator tssl4;
         public ToolStripSeparator tssl5;
         public ToolStripSeparator tss6;
-        public quameVik.Components.tbContextMenuStrip munUpload;
+        public quameVik.Components.tbContextMenuStrip mnuUpload;
         public ToolStripMenuItem menuUploadFiles;
         public Panel pnlNoApp;
         public ToolStripMenuItem menuUploadFolder;

@@ -546,7 +546,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AttachPackageReloadCompleted(object reader, object handler)
 		{
-			((ApplePackageReader)reader).PackageReloadCompleted += (quameVik.Components.IApplePackageReader.PackageReloadCompletedEventHandler)handler;
+			((quameVik.Components.IApplePackageReader)reader).PackageReloadCompleted += (quameVik.Components.IApplePackageReader.PackageReloadCompletedEventHandler)handler;
 		}
 	}
 }

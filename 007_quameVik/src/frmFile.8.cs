@@ -141,14 +141,14 @@ namespace quameVik
                 string appPath = string.Concat((string)GetSystemApplicationFolder(mDevice.iPath), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66844), appName);
                 // Entries without the bundle suffix are skipped before the directory check, so
                 // plain files are never queried on the device.
-                if (!((string)Z5WnmwNF5wAqhtsMUUB(appName)).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66850)))
+                if (!((string)appName.ToLower()).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66850)))
                     continue;
                 if (!mDevice.IsDirectory(appPath, ref info))
                     continue;
 
                 // The plist is read only when the folder name does not match, which keeps device
                 // reads to the apps that need them.
-                if (!((string)Z5WnmwNF5wAqhtsMUUB(appName)).Contains((string)Z5WnmwNF5wAqhtsMUUB(text)))
+                if (!((string)appName.ToLower()).Contains((string)text.ToLower()))
                 {
                     extra = "";
                     // Passing false skips the info keys, since only the name is compared here.
@@ -170,7 +170,7 @@ namespace quameVik
                 foreach (string entry in entries)
                 {
                     string entryPath = (string)ConcatStrings(folderPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66868), entry);
-                    if (!((string)Z5WnmwNF5wAqhtsMUUB(entry)).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66874)))
+                    if (!((string)entry.ToLower()).EndsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66874)))
                         continue;
                     if (!mDevice.IsDirectory(entryPath, ref info))
                         continue;
@@ -180,7 +180,7 @@ namespace quameVik
                     if (!entry.ToLower().Contains(text.ToLower()))
                     {
                         extra = "";
-                        if (!ReadBundleInfo(entryPath, ref name, ref extra, false) || !((string)Z5WnmwNF5wAqhtsMUUB(name)).Contains(text.ToLower()))
+                        if (!ReadBundleInfo(entryPath, ref name, ref extra, false) || !((string)name.ToLower()).Contains(text.ToLower()))
                             continue;
                     }
 
@@ -231,7 +231,7 @@ namespace quameVik
                     }
                     Application.DoEvents();
 
-                    if (recursive && info.IsDirectory)
+                    if (recursive && info.isDirectory)
                         SearchFolder(entryPath, text, recursive);
                 }
             }
@@ -254,7 +254,7 @@ namespace quameVik
             try
             {
                 search = (SearchPara)para;
-                search.SearchText = (string)Z5WnmwNF5wAqhtsMUUB(search.SearchText);
+                search.SearchText = (string)search.SearchText.ToLower();
                 SetSearchState(true);
 
                 if (search.SearchApp)
@@ -273,7 +273,7 @@ namespace quameVik
 
                 if (mSearchListView.View == View.LargeIcon)
                 {
-                    BeginInvoke(new z(UpdateThumbnailAppFiles), new object[] { mSearchListView });
+                    BeginInvoke(new Action<object>(UpdateThumbnailAppFiles), new object[] { mSearchListView });
                 }
                 // This is skipped when an exception is thrown, so the busy state is cleared only
                 // by StopSearch in that case.
@@ -283,7 +283,7 @@ namespace quameVik
             {
                 ProjectData.SetProjectError(Ex);
                 error = Ex;
-                Common.Log(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66898), error.ToString()));
+                quameVik.CoreFoundation.Common.Log(string.Concat(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66898), error.ToString()));
                 ProjectData.ClearProjectError();
             }
         }
@@ -346,7 +346,7 @@ namespace quameVik
                 {
                     if (GetNodeByKey(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66934)) == null)
                     {
-                        node = (TreeNode)nUC4BQNiHDs5vHLBnwE(((TreeView)tvwLeft).Nodes, 0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
+                        node = (TreeNode)((TreeView)tvwLeft).Nodes.Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
                         SetNodeSelectedImageKey(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67070));
                         node.Tag = TreeNodeType.FileSearch;
                     }

@@ -72,7 +72,7 @@ namespace quameVik
                 FileSharingType fileSharingType = yHiEI68OSS;
                 if (fileSharingType == FileSharingType.MyWord)
                 {
-                    qv = (string)nTQvjFNoilG6pOn43d7(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67812)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67874), LoadSharingAppInfo());
+                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67812)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67874), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyPDF)
                 {
@@ -84,7 +84,7 @@ namespace quameVik
                 }
                 else if (fileSharingType == FileSharingType.MyPPT)
                 {
-                    qv = (string)nTQvjFNoilG6pOn43d7(GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
+                    qv = string.Format(GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyExcel)
                 {
@@ -169,7 +169,7 @@ namespace quameVik
 
         public override void ShowProgress(string strFile, long longFinish, long longTotal, ProgressAction action)
         {
-            if (sKJGSLvsTWtvLl3YE3X(this))
+            if (IsInvokeRequired(this))
             {
                 base.Invoke(new Action<string, long, long, ProgressAction>(ShowProgress), strFile, longFinish, longTotal, action);
                 return;
@@ -237,7 +237,7 @@ namespace quameVik
         /// </summary>
         public void UpdateShowButtonStatus(string strPath)
         {
-            if (sKJGSLvsTWtvLl3YE3X(this))
+            if (IsInvokeRequired(this))
             {
                 base.Invoke(new Action<string>(UpdateShowButtonStatus), strPath);
                 return;

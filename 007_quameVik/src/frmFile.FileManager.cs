@@ -90,9 +90,9 @@ namespace quameVik
 		{
 			// Called from worker threads as well. Off the UI thread, the call re-enters itself
 			// through Invoke and runs synchronously on the UI thread.
-			if (mStatusStrip.InvokeRequired) {
-				object d = new UpdateListViewItemCountCallback (UpdateListViewItemCount);
-				mStatusStrip.Invoke ((Delegate)d, new object[] { count });
+			if (lblBottomMessage.InvokeRequired) {
+				object d = new Action<int> (UpdateListViewItemCount);
+				lblBottomMessage.Invoke ((Delegate)d, new object[] { count });
 			} else {
 				string lableText = string.Format (Language.GetString ("filemanager.stb_item_count"), count);
 				this.UpdateMainLableText (lableText);
@@ -109,7 +109,7 @@ namespace quameVik
 		{
 			if (lvw.InvokeRequired) {
 				// Invoke blocks the calling thread until the UI thread has added all the items.
-				lvw.Invoke (new UpdateListViewCallback (this.AddListViewItem), new object[] { lvw, lstItem });
+				lvw.Invoke (new Action<ListView, List<ListViewItem>> (this.AddListViewItem), new object[] { lvw, lstItem });
 			} else {
 				foreach (ListViewItem lvItem in lstItem) {
 					lvw.Items.Add (lvItem);
@@ -125,7 +125,7 @@ namespace quameVik
 		void DisableMarqueeProgressBar (ListView listview)
 		{
 			if (listview.InvokeRequired) {
-				listview.Invoke (new DisableMarqueeProgressBarDelegate (this.DisableMarqueeProgressBar), new object[]{ listview });
+				listview.Invoke (new Action<ListView> (this.DisableMarqueeProgressBar), new object[]{ listview });
 			} else {
 				HideMarqueeProgressBar (listview.Parent);
 			}
@@ -271,7 +271,7 @@ namespace quameVik
 				IniSetting.SetFileManagerViewMode (yvREgQFCxi);
 			}
 
-			SubFileRefresh ();
+			InitSelectedNoteType ();
 		}
 		#endregion
 
@@ -291,7 +291,7 @@ namespace quameVik
 
 			if (tvwLeft.SelectedNode != null) {
 				tbIserEndisable ((tbButton)sender);
-				FileRefresh ();
+				RefreshSelectedNode ();
 			} else {
 				LoadData (true);
 			}
@@ -333,7 +333,7 @@ namespace quameVik
 		void btnNewFolder_Click (object sender, EventArgs e)
 		{
 			tbIserEndisable (sender as tbButton);
-			DoNewFolder ();
+			CreateNewFolder ();
 		}
 		#endregion
 
@@ -344,7 +344,7 @@ namespace quameVik
 		void btnRename_Click (object sender, EventArgs e)
 		{
 			tbIserEndisable (sender as tbButton);
-			DoRename ();
+			RenameSelected ();
 		}
 		#endregion
 
@@ -374,7 +374,7 @@ namespace quameVik
 		/// </summary>
 		void uploadTempDirFromPC_Click (object sender, EventArgs e)
 		{
-			UploadTempListToPhone ();
+			UploadListToPhone ();
 		}
 		#endregion
 
@@ -384,7 +384,7 @@ namespace quameVik
 		/// </summary>
 		void btnCopy_Click (object sender, EventArgs e)
 		{
-			DoCopy ();
+			DoCopyPath ();
 		}
 		#endregion
 
@@ -441,7 +441,7 @@ namespace quameVik
 			// "C:\a\b.txt" becomes "\a".
 			string tempPath = Path.GetDirectoryName (selectPath).Replace (Path.GetPathRoot (selectPath), @"\");
 
-			DoOpenDirectory (tempPath);
+			EnterFolder (tempPath);
 
 			// The file can be missing from the reopened folder, for example after it was deleted.
 			// In that case the folder is shown without selecting anything.

@@ -17,7 +17,7 @@ public partial class frmFile : frmFileBase
 				// whatever value it already had.
 				txwE4XSGog = new List<string>();
 			}
-			yvREgQFCxi = GetFileViewMode();
+			yvREgQFCxi = GetFileManagerViewMode();
 			// List view is checked only when view state is enabled and the stored mode is not
 			// LargeIcon. In every other case, including a disabled view state, large icons are
 			// checked whatever the stored mode.
@@ -75,7 +75,7 @@ public partial class frmFile : frmFileBase
 				tsmiSearchFolder.Text = Language.GetString("label.file.searchinfo");
 				tsmiSearchFolderTop.Text = Language.GetString("label.file.searchDevice");
 				tsmiSearchApp.Text = Language.GetString("label.file.searchApp");
-				txtSearch.SearchTipText = Language.GetString("label.searchOptions");
+				txtSearchFile.SearchTipText = Language.GetString("label.searchOptions");
 				tsmiCopyFromPC.Text = Language.GetString("label.copyFromPC");
 				menuUploadFiles.Text = Language.GetString("label.uploadFiles");
 				tsmiMoreFeatures.Text = Language.GetString("label.moreFileFeatures");

@@ -532,7 +532,7 @@ namespace quameVik
 		{
 			// The buttons, icon and default button are forwarded as given. The caller should check
 			// which DialogResult comes back.
-			return global::quameVik.tbMessageBox.Show(owner, (string)text, (string)caption, buttons, icon, defaultButton);
+			return global::quameVik.Components.tbMessageBox.Show(owner, (string)text, (string)caption, buttons, icon, defaultButton);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

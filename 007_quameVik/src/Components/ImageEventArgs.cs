@@ -63,6 +63,10 @@ namespace quameVik.Components
             }
         }
 
+        public ImageEventArgs(string imgPath, bool blnSync) : this(imgPath, blnSync, "")
+        {
+        }
+
         public ImageEventArgs(string imgPath, bool blnSync, object tag)
         {
             _blnSync = false;

@@ -45,18 +45,14 @@ namespace quameVik.Components
 
 		#endregion
 		#region "定义变量"
-		protected PNGForm mPNGForm;
+		// Created with the field, because the base form's constructor already resizes (OnResize).
+		protected PNGForm mPNGForm = new PNGForm();
 		protected bool mAutoSize;
 		protected Padding mPaddingEx;
 		protected bool mMouseDown;//是否按下
 		protected bool mFormMoving;//不进行同步位置,在这个时间段,应该不是移动窗体
 		protected bool mInitLocation = true;
 		#endregion
-		public PNGControlBase()
-		{
-			mPNGForm = new PNGForm();
-		}
-
 		#region "自定义函数"
 		protected override void OnLoad(EventArgs e)
 		{

@@ -12,6 +12,17 @@ public class tbContextMenuStrip : ContextMenuStrip
 {
 	private int mRadius;
 
+	public tbContextMenuStrip()
+	{
+		mRadius = 4;
+		Renderer = new tbContextMenuStripRenderer();
+	}
+
+	public tbContextMenuStrip(System.ComponentModel.IContainer container) : this()
+	{
+		container.Add(this);
+	}
+
 	/// <summary>
 	/// 获取或设置菜单的背景颜色。如果当前渲染器不是tbContextMenuStripRenderer，则返回白色。
 	/// </summary>
@@ -127,10 +138,18 @@ public class tbContextMenuStrip : ContextMenuStrip
 		{
 			// CreateRoundRectRgn leaves out the right and bottom edges, so +1 keeps the last pixel
 			// column and row. A 100x50 client gives a 101x51 region.
-			IntPtr intPtr = NativeMethods.CreateRoundRectRgn(0, 0, ClientRectangle.Width + 1, base.ClientRectangle.Height + 1, mRadius, mRadius);
-			// Passing true redraws the window at once. After a successful call the system owns the
-			// region handle.
-			NativeMethods.SetWindowRgn(base.Handle, intPtr, true);
+			// Mono has no window regions (CreateRoundRectRgn, SetWindowRgn): the menu then stays
+			// rectangular.
+			try
+			{
+				IntPtr intPtr = NativeMethods.CreateRoundRectRgn(0, 0, ClientRectangle.Width + 1, base.ClientRectangle.Height + 1, mRadius, mRadius);
+				// Passing true redraws the window at once. After a successful call the system owns
+				// the region handle.
+				NativeMethods.SetWindowRgn(base.Handle, intPtr, true);
+			}
+			catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+			{
+			}
 		}
 	}
 }

@@ -14,6 +14,18 @@ namespace quameVik.Components
 	{
 		private Image imageMouseLeave;
 
+		public tbDataGridViewButtonCell()
+		{
+			backgroundImageState = ImageState.OneState;
+			buttonText = string.Empty;
+			toolTipText = string.Empty;
+			textColor = Color.Black;
+			textAlign = ContentAlignment.MiddleCenter;
+			iconImageAlign = ContentAlignment.MiddleLeft;
+			shadowColor = Color.White;
+			size = new Size(60, 24);
+		}
+
 		private Image imageMouseHover;
 
 		private Image imageMouseDown;
@@ -536,7 +548,7 @@ namespace quameVik.Components
 			}
 			else if (imageMouseLeave != null && mouseState == MouseStates.MouseUp)
 			{
-				GuiHelper.DrawImage(g, o, split, imageMouseDown, true, MouseStates.MouseLeave, ImageState.OneState);
+				GuiHelper.DrawImage(g, o, split, imageMouseLeave, true, MouseStates.MouseLeave, ImageState.OneState);
 			}
 			else if (backgroundImage != null)
 			{

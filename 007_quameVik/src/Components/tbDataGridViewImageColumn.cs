@@ -11,6 +11,14 @@ namespace quameVik.Components
 		{
 		}
 
+		/// <summary>
+		/// 以指定的单元格作为新行的模板
+		/// </summary>
+		protected tbDataGridViewImageColumn(DataGridViewCell cellTemplate)
+			: base(cellTemplate)
+		{
+		}
+
 		private System.Drawing.Image mImage;
 		public Image Image
 		{

@@ -6,6 +6,11 @@ namespace quameVik.Components
 {
     public class tbDataGridViewProgressColumnBase : tbDataGridViewImageColumn
     {
+        public tbDataGridViewProgressColumnBase()
+            : base(new tbDataGridViewProgressCellEx())
+        {
+        }
+
         /// <summary>
         /// Defaults come from the project resources, and every new column starts with these images.
         /// </summary>

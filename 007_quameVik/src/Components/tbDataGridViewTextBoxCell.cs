@@ -171,6 +171,14 @@ namespace quameVik.Components
         }
 
         /// <summary>
+        /// Draws tbIcon stretched into the icon rectangle.
+        /// </summary>
+        protected virtual void DrawIcon(Graphics graphics, Rectangle iconRect)
+        {
+            graphics.DrawImage(mIcon, iconRect);
+        }
+
+        /// <summary>
         /// Paints the background and borders through the base cell, then the icon (tbIconSize,
         /// vertically centred after the padding) and the text lines: one line uses the cell
         /// alignment; with several lines the first sits in the upper half and the rest, in grey,
@@ -188,7 +196,7 @@ namespace quameVik.Components
             if (mIcon != null)
             {
                 mIconRect = new Rectangle(rect.X, rect.Y + (rect.Height - mIconSize.Height) / 2, mIconSize.Width, mIconSize.Height);
-                graphics.DrawImage(mIcon, mIconRect);
+                DrawIcon(graphics, mIconRect);
                 rect = Rectangle.FromLTRB(mIconRect.Right + mIconPlaceText, rect.Top, rect.Right, rect.Bottom);
             }
             Font font = cellStyle.Font ?? DataGridView.Font;

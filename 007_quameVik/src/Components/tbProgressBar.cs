@@ -18,6 +18,18 @@ namespace quameVik.Components
     [DefaultEvent("ValueChanged")]
     public class tbProgressBar : Control
     {
+        public tbProgressBar()
+        {
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+            this.maximum = 100;
+            this.stateText = string.Empty;
+            this.stateTextAlign = ContentAlignment.MiddleCenter;
+            this.progressColor = Color.FromArgb(80, 150, 230);
+            this.highlightColor = Color.White;
+            this.backgroundColor = Color.FromArgb(220, 220, 220);
+            this.waitImage = quameVik.Components.My.Resources.Resources.dgv_progress_bg;
+        }
+
         private System.Timers.Timer waitTimer;
         
         private int waitFrame;

@@ -28,6 +28,19 @@ public class tbVerticalScrollbar : UserControl
 		base.Dispose(disposing);
 	}
 	
+	public tbVerticalScrollbar()
+	{
+		this.InitializeComponent();
+		this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
+		this.mChannelColor = Color.FromArgb(230, 230, 230);
+		this.mMaximum = 100;
+		this.mLargeChange = 10;
+		this.mSmallChange = 1;
+		this.MouseDown += new MouseEventHandler(this.tbVerticalScrollbar_MouseDown);
+		this.MouseUp += new MouseEventHandler(this.tbVerticalScrollbar_MouseUp);
+		this.MouseMove += new MouseEventHandler(this.tbVerticalScrollbar_MouseMove);
+	}
+
 	//Required by the Component Designer
 	private System.ComponentModel.IContainer components;
 	

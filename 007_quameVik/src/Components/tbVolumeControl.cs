@@ -11,6 +11,18 @@ namespace quameVik.Components
 		private int m_ButtonSpace;
 		private int m_MouseDownX;
 
+		public tbVolumeControl()
+		{
+			this.InitializeComponent();
+			this.m_ButtonSpace = 5;
+			this.SliderPin.MouseDown += new MouseEventHandler(this.SliderPin_MouseDown);
+			this.SliderPin.MouseMove += new MouseEventHandler(this.SliderPin_MouseMove);
+			this.VolumeMin.Click += new EventHandler(this.VolumeMin_Click);
+			this.VolumeMax.Click += new EventHandler(this.VolumeMax_Click);
+			this.Resize += new EventHandler(this.tbVolumeControl_Resize);
+			this.PaddingChanged += new EventHandler(this.tbVolumeControl_PaddingChanged);
+		}
+
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Description("获取或设置音量的大小，最小值为0，最大值为100")]

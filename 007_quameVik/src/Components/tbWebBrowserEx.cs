@@ -23,6 +23,19 @@ namespace quameVik.Components
         private bool showLoadingWait;
         private bool navigateErrorShowPage;
 
+        public tbWebBrowserEx()
+        {
+            showLoadingWait = true;
+            navigateErrorShowPage = true;
+            loadingTimer = new Timer();
+            loadingTimer.Interval = 500;
+            loadingTimer.Tick += new EventHandler(loadingTimer_Tick);
+            Navigated += new WebBrowserNavigatedEventHandler(tbWebBrowserEx_Navigated);
+            DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(tbWebBrowserEx_DocumentCompleted);
+            VisibleChanged += new EventHandler(tbWebBrowserEx_VisibleChanged);
+            NavigateError += new WebBrowserNavigateErrorEventHandler(tbWebBrowserEx_NavigateError);
+        }
+
         public bool ShowLoadingWait
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
