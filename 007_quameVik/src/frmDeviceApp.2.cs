@@ -140,9 +140,9 @@ namespace quameVik
             tbDataGridViewProgressCellEx cell = null;
             try
             {
-                var row = (DataGridViewRow) CallLfZN03PD0(this, ((PackageInfo) GetInstallPackageInfo(args)).Identifier);
+                var row = (DataGridViewRow) CallLfZN03PD0(this, ((PackageInfo) GetInstallPackageInfo(args))?.Identifier);
                 // Only Waiting and AllInstallCompleted may proceed without a grid row. Every other
-                // state needs the row's InstallProgress cell, so the event is ignored when the
+                // state needs the row's progress cell (ButtonColumn), so the event is ignored when the
                 // package has no row in the grid.
                 if (args.InstallState != InstallState.Waiting && args.InstallState != InstallState.AllInstallCompleted)
                 {
@@ -157,7 +157,7 @@ namespace quameVik
                 switch (args.InstallState)
                 {
                     // The waiting text is applied only to rows whose Type is already "Install".
-                    // Other packages go to VS2ZY8WDC instead.
+                    // Other packages get a row from AddPackageRow.
                     case InstallState.Waiting:
                         if (row != null && string.Compare(Conversions.ToString(((DataGridViewCell) GetCellByName(row.Cells, "Type")).Value), "Install") == 0)
                         {

@@ -289,6 +289,16 @@ namespace quameVik
             }
         }
 
+        private void btnUninstall_Click(object sender, EventArgs e)
+        {
+            this.UnInstallSelectedApps();
+        }
+
+        private void btnBackup_Click(object sender, EventArgs e)
+        {
+            this.BackupSelectedApps();
+        }
+
         internal virtual tbPanel pnlTop
         {
             get { return this._pnlTop; }
@@ -300,8 +310,10 @@ namespace quameVik
             get { return this._btnUninstall; }
             set
             {
+                EventHandler clickHandler = this.btnUninstall_Click;
+                if (this._btnUninstall != null) this._btnUninstall.Click -= clickHandler;
                 this._btnUninstall = value;
-                value.Click += (sender, e) => this.UnInstallSelectedApps();
+                if (this._btnUninstall != null) this._btnUninstall.Click += clickHandler;
             }
         }
 
@@ -310,8 +322,10 @@ namespace quameVik
             get { return this._btnBackup; }
             set
             {
+                EventHandler clickHandler = this.btnBackup_Click;
+                if (this._btnBackup != null) this._btnBackup.Click -= clickHandler;
                 this._btnBackup = value;
-                value.Click += (sender, e) => this.BackupSelectedApps();
+                if (this._btnBackup != null) this._btnBackup.Click += clickHandler;
             }
         }
 
@@ -320,8 +334,10 @@ namespace quameVik
             get { return this._btnInstall; }
             set
             {
+                EventHandler clickHandler = this.InstallFromFile_Click;
+                if (this._btnInstall != null) this._btnInstall.Click -= clickHandler;
                 this._btnInstall = value;
-                value.Click += this.InstallFromFile_Click;
+                if (this._btnInstall != null) this._btnInstall.Click += clickHandler;
             }
         }
 
@@ -336,8 +352,10 @@ namespace quameVik
             get { return this._tsmBackup; }
             set
             {
+                EventHandler clickHandler = this.btnBackup_Click;
+                if (this._tsmBackup != null) this._tsmBackup.Click -= clickHandler;
                 this._tsmBackup = value;
-                value.Click += (sender, e) => this.BackupSelectedApps();
+                if (this._tsmBackup != null) this._tsmBackup.Click += clickHandler;
             }
         }
 
@@ -346,8 +364,10 @@ namespace quameVik
             get { return this._tsmUninstall; }
             set
             {
+                EventHandler clickHandler = this.btnUninstall_Click;
+                if (this._tsmUninstall != null) this._tsmUninstall.Click -= clickHandler;
                 this._tsmUninstall = value;
-                value.Click += (sender, e) => this.UnInstallSelectedApps();
+                if (this._tsmUninstall != null) this._tsmUninstall.Click += clickHandler;
             }
         }
 
@@ -368,8 +388,10 @@ namespace quameVik
             get { return this._btnRefresh; }
             set
             {
+                EventHandler clickHandler = this.btnRefresh_Click;
+                if (this._btnRefresh != null) this._btnRefresh.Click -= clickHandler;
                 this._btnRefresh = value;
-                value.Click += this.btnRefresh_Click;
+                if (this._btnRefresh != null) this._btnRefresh.Click += clickHandler;
             }
         }
 
@@ -378,10 +400,16 @@ namespace quameVik
             get { return this._txtSearch; }
             set
             {
+                EventHandler textChangedByTimerHandler = this.txtSearch_TextChanged;
+                EventHandler searchTypeClickHandler = this.txtSearch_ClickSearch;
+                EventHandler clearClickHandler = this.txtSearch_ClickCancel;
+                if (this._txtSearch != null) this._txtSearch.TextChangedByTimer -= textChangedByTimerHandler;
+                if (this._txtSearch != null) this._txtSearch.SearchTypeClick -= searchTypeClickHandler;
+                if (this._txtSearch != null) this._txtSearch.ClearClick -= clearClickHandler;
                 this._txtSearch = value;
-                value.TextChangedByTimer += this.txtSearch_TextChanged;
-                value.SearchTypeClick += this.txtSearch_ClickSearch;
-                value.ClearClick += this.txtSearch_ClickCancel;
+                if (this._txtSearch != null) this._txtSearch.TextChangedByTimer += textChangedByTimerHandler;
+                if (this._txtSearch != null) this._txtSearch.SearchTypeClick += searchTypeClickHandler;
+                if (this._txtSearch != null) this._txtSearch.ClearClick += clearClickHandler;
             }
         }
 

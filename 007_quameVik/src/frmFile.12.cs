@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 
 using quameVik.CoreFoundation;
+using quameVik.Device;
 
 namespace quameVik
 {
@@ -62,10 +63,10 @@ namespace quameVik
         {
             // Nodes outside the file-sharing root fall back to the root path, so the current path
             // always stays under that root.
-            if (treeNode.Name.StartsWith(iPhoneDeviceHelper.FileSharingDocumentRootPathName))
+            if (treeNode.Name.StartsWith(DEF_TAG_FILESHARING))
                 mCurrentSelectPath = treeNode.Name;
             else
-                mCurrentSelectPath = iPhoneDeviceHelper.FileSharingDocumentRootPathName;
+                mCurrentSelectPath = DEF_TAG_FILESHARING;
 
             // The sharing-app list is fetched from the device only once per form: the flag is set
             // only when the device returned at least one app, so an empty result is retried on the

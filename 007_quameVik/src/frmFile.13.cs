@@ -78,24 +78,24 @@ namespace quameVik
                         args.Cancel = true;
                         this.UpdateTranslateStatus(true);
                     }
-                    switch (args.Status)
+                    switch (args.InstallState)
                     {
-                        case InstallStatus.Waiting:
+                        case InstallState.Waiting:
                             this.pbarShowProgress.tbIsWaiting = true;
                             base.ShowProgress(Language.GetString("Prepare for download!"), 0L, 100L, ProgressAction.DownloadApp);
                             this.UpdateTranslateStatus(false);
                             break;
 
-                        case InstallStatus.Error:
+                        case InstallState.UnSucceed:
                             base.ShowProgress(args.ErrorMsg, (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
 
-                        case InstallStatus.Downloaded:
+                        case InstallState.UnZipping:
                             this.pbarShowProgress.tbIsWaiting = false;
                             this.ShowProgress(Language.GetString("Download firmware:"), (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
 
-                        case InstallStatus.Transferring:
+                        case InstallState.Transfering:
                             this.pbarShowProgress.tbIsWaiting = true;
                             base.ShowProgress(Language.GetString("Firmware ping start"), (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
@@ -103,7 +103,7 @@ namespace quameVik
                         // Clearing the tracked id makes later events for this package fall outside
                         // the check above; the tree is then reloaded to show the installed
                         // content.
-                        case InstallStatus.Succeed:
+                        case InstallState.Succeed:
                             this.pbarShowProgress.tbIsWaiting = false;
                             this.ShowProgress(Language.GetString("Install finished!"), 100L, 100L, ProgressAction.DownloadApp);
                             this.PTKEB83FiN = "";
@@ -111,20 +111,20 @@ namespace quameVik
                             this.ReloadNode();
                             break;
 
-                        case InstallStatus.Failed:
+                        case InstallState.CancelInstall:
                             this.ShowProgress(args.ErrorMsg, (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
 
-                        case InstallStatus.Checking:
+                        case InstallState.CheckFamilySharingStatus:
                             this.ShowProgress(Language.GetString("Checking FW version information..."), (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
 
-                        case InstallStatus.Checked:
+                        case InstallState.Ready2Install:
                             ShowProgress(Language.GetString("Firmware ping done!"), (long)args.TransferProgress, 100L, ProgressAction.DownloadApp);
                             break;
 
                         // Completed resets the same state as Succeed but does not reload the tree.
-                        case InstallStatus.Completed:
+                        case InstallState.AllInstallCompleted:
                             pbarShowProgress.tbIsWaiting = false;
                             ShowProgress(Language.GetString("Done"), 100L, 100L, ProgressAction.DownloadApp);
                             this.PTKEB83FiN = "";
@@ -196,16 +196,16 @@ namespace quameVik
             this.PTKEB83FiN = packageInfo.ItemId;
             // The lookup passes true first and retries with false only when nothing is found; if
             // both return null, nothing is installed and the tracked id stays set.
-            PackageInfo _GetPackageInfoFromLocalPackages = iPhoneDeviceHelper.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), true, "");
+            PackageInfo _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), true, "");
             if (_GetPackageInfoFromLocalPackages == null)
             {
-                _GetPackageInfoFromLocalPackages = iPhoneDeviceHelper.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), false, "");
+                _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), false, "");
             }
             if (_GetPackageInfoFromLocalPackages == null)
             {
                 return;
             }
-            this.mInstallHelper.InstallApplication(_GetPackageInfoFromLocalPackages, false);
+            this.mInstallHelper.InstallApplication(new List<PackageInfo> { _GetPackageInfoFromLocalPackages }, false);
         }
 
         private void SearchTextBoxReturn(object sender, KeyEventArgs e)

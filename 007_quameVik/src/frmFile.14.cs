@@ -30,7 +30,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void ClearItemCollection(object items)
 		{
-			((tbListViewItemCollection)items).Clear();
+			((ListView.ListViewItemCollection)items).Clear();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -379,7 +379,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object AddItemToCollection(object items, object item)
 		{
-			return ((tbListViewItemCollection)items).Add((ListViewItem)item);
+			return ((ListView.ListViewItemCollection)items).Add((ListViewItem)item);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -704,7 +704,7 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetClipboardFileDropList()
 		{
-			return Clipboard.GetFileDropList();
+			return Clipboard.GetFileDropList() ?? new System.Collections.Specialized.StringCollection();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

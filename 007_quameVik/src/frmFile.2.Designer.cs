@@ -282,7 +282,7 @@ namespace quameVik
 		private void PasteToolStripMenuItem_Click()
 		{
 			List<string> listFiles = new List<string>();
-			System.Collections.Specialized.StringEnumerator enumerator = Clipboard.GetFileDropList().GetEnumerator();
+			System.Collections.Specialized.StringEnumerator enumerator = ((System.Collections.Specialized.StringCollection)GetClipboardFileDropList()).GetEnumerator();
 
 			while (enumerator.MoveNext())
 			{

@@ -9,6 +9,9 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using quameVik;
+using quameVik.Components;
+using quameVik.CoreFoundation;
+using quameVik.Device;
 using System.CodeDom.Compiler;
 
 namespace quameVik

@@ -90,9 +90,7 @@ namespace quameVik
                             afcHandle = this.mDevice.DefaultAfcHandle;
                             break;
                         case TreeNodeType.FileSharing:
-                            break;
                         case TreeNodeType.Document:
-                            break;
                         case TreeNodeType.Disk:
                         case TreeNodeType.Install:
                             {
@@ -155,7 +153,7 @@ namespace quameVik
                                                 continue;
                                             }
                                             break;
-                                        case FileSharingType.PDF:
+                                        case FileSharingType.MyPDF:
                                             if (eName.ToLower().EndsWith(".pdf"))
                                             {
                                                 fileItems.Insert(0, listViewItem);
@@ -350,7 +348,7 @@ namespace quameVik
                     }, this.mDevice.iPath.InstallousFolder);
                     list.Add(item);
                 }
-                if (this.mDevice.Exists(this.mDevice.iPath.ApplicationFolder))
+                if (this.mDevice.Exists(this.mDevice.iPath.UserApplictionFolder))
                 {
                     item = this.CreateListviewItem(this.aUiEUydNxO, MyProject.Application.MobileInstallation1,  new string[]
                     {
@@ -359,7 +357,7 @@ namespace quameVik
                         "",
                         "",
                         ""
-                    }, this.mDevice.iPath.ApplicationFolder);
+                    }, this.mDevice.iPath.UserApplictionFolder);
                     list.Add(item);
                 }
                 item = this.CreateListviewItem(this.qy, MyProject.Application.Apath_Flag_iDevice_Separator, new string[]
@@ -369,7 +367,7 @@ namespace quameVik
                     "",
                     "",
                     ""
-                }, this.mDevice.iPath.LibraryFolder);
+                }, this.mDevice.iPath.UserApplictionFolder);
                 list.Add(item);
                 item = this.CreateListviewItem(this.UrDEupktxj, MyProject.Application.Apath_Flag_iDevice_Separator_3, new string[]
                 {
@@ -378,7 +376,7 @@ namespace quameVik
                     "",
                     "",
                     ""
-                }, this.mDevice.iPath.RootFolder);
+                }, this.mDevice.iPath.SystemApplictionFolder);
                 list.Add(item);
                 item = this.CreateListviewItem(MyProject.Application.Media_Name, MyProject.Application.Media_Key, new string[]
                 {
@@ -434,7 +432,7 @@ namespace quameVik
                 "",
                 "",
                 ""
-            }, this.mDevice.iPath.DocumentFolder);
+            }, this.mDevice.iPath.DocumentsFolder);
             list.Add(item);
             int num = list.Count;
             this.mListView.Items.Clear();

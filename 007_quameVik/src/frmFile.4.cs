@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using quameVik.Components;
 using quameVik.CoreFoundation;
+using quameVik.Device;
 
 namespace quameVik
 {
@@ -26,8 +27,8 @@ namespace quameVik
             // File system and USB modes have no Go Up button, so New Folder moves into its slot.
             if (mfrmType == FileFormType.FileSystem || mfrmType == FileFormType.UDisk)
             {
-                btnGoUpControl.Visible = false;
-                btnNewFolder.Left = btnGoUpControl.Left;
+                btnGoUp.Visible = false;
+                btnNewFolder.Left = btnGoUp.Left;
             }
 
             // The buttons are chained 10 pixels apart, starting from New Folder. This must run

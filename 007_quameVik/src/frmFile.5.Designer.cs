@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using quameVik.CoreFoundation;
+using quameVik.Device;
 
 namespace quameVik
 {
@@ -332,7 +333,7 @@ namespace quameVik
             }
 
             // Refresh afc
-            if (miTunesFileSharingAfc == IntPtr.Zero)
+            if (miTunesFileSharingAfc != IntPtr.Zero)
             {
                 SetToolbarButtons(false, false, false, false, false, false);
                 ClearTreeNode(node);

@@ -246,7 +246,14 @@ namespace quameVik
                 if (!this.mCancel)
                 {
                     //direxplorer.exe /select, 文件夹中包含空格需要再加双引号
-                    Common.OpenExplorer(FilePath);
+                    // Mono finds no program to open it with when the desktop has none.
+                    try
+                    {
+                        Common.OpenExplorer(FilePath);
+                    }
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                    }
                 }
             }
         }

@@ -583,7 +583,7 @@ namespace quameVik
         [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetBtnGoUpControl(object target)
         {
-            return ((frmFile)target).btnGoUpControl;
+            return ((frmFile)target).btnGoUp;
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]

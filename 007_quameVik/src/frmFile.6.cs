@@ -42,8 +42,8 @@ namespace quameVik
 					return;
 				}
 
-				if (Operators.CompareString(mCurrentSelectPath, mDevice.iPath.FolderCommon, false) == 0
-					|| Operators.CompareString(mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(63952) + mDevice.iPath.FolderCommon, false) == 0
+				if (Operators.CompareString(mCurrentSelectPath, mDevice.iPath.UserApplictionFolder, false) == 0
+					|| Operators.CompareString(mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(63952) + mDevice.iPath.UserApplictionFolder, false) == 0
 					|| Operators.CompareString(mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(63972), false) == 0
 					|| Operators.CompareString(mCurrentSelectPath, mDevice.iPath.SystemApplictionFolder, false) == 0
 					|| Operators.CompareString(mCurrentSelectPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64012) + mDevice.iPath.SystemApplictionFolder, false) == 0)
@@ -273,7 +273,7 @@ namespace quameVik
 			// combination does not match.
 			if (e.KeyCode == Keys.Delete && mTreeNodeType != TreeNodeType.Device)
 			{
-				DeleteFile();
+				DoDelete();
 			}
 
 			if (!IsControlPressed(e) || e.KeyCode != Keys.V)
@@ -294,7 +294,7 @@ namespace quameVik
 			}
 
 			List<string> fileList = new List<string>();
-			foreach (string file in Clipboard.GetFileDropList())
+			foreach (string file in (System.Collections.Specialized.StringCollection)GetClipboardFileDropList())
 			{
 				fileList.Add(file);
 			}
@@ -308,7 +308,7 @@ namespace quameVik
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void lvwType_0_GotFocus(object sender, EventArgs e)
 		{
-			lvwType_0_GotFocus((ListView)sender);
+			OpenSelectedItem((ListView)sender);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -338,7 +338,7 @@ namespace quameVik
 
 				if (GetCurrentListView().SelectedItems.Count > 0)
 				{
-					lvwType_0_GotFocus(GetCurrentListView());
+					OpenSelectedItem(GetCurrentListView());
 				}
 
 				return;
@@ -351,7 +351,7 @@ namespace quameVik
 
 			if (e.KeyCode == Keys.Delete && btnDelete.Enabled)
 			{
-				DeleteFile();
+				DoDelete();
 			}
 		}
 	}

@@ -8,9 +8,6 @@ namespace quameVik
     {
         public frmFile()
         {
-            MouseMove += new MouseEventHandler(tbBaseGuiForm_MouseMove);
-            MouseDown += new MouseEventHandler(tbBaseGuiForm_MouseDown);
-            MouseUp += new MouseEventHandler(tbBaseGuiForm_MouseUp);
             InitializeComponent();
         }
 
@@ -30,13 +27,13 @@ namespace quameVik
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(frmFile));
 
             tlpMain = new TableLayoutPanel();
-            lvFiles = new quameVik.Components.tbListView();
+            pnl_Container = new Panel();
             imlDocumentSmall = new ImageList();
             imlLarge = new ImageList();
             lblLoading = new Label();
             lblCurrentFile = new System.Windows.Forms.Label();
             lblBottomMessage = new quameVik.Components.SimpleLabel();
-            tvwLeft = new quameVik.Components.tbTreeView();
+            tvwLeft = new quameVik.Components.tbTreeViewEx();
             tlpFileOperate = new quameVik.Components.tltTableLayoutPanel();
             pnlAppList = new System.Windows.Forms.Panel();
             btnViewList = new quameVik.Components.tbRadioButton();
@@ -85,6 +82,67 @@ namespace quameVik
             mnuUpload = new quameVik.Components.tbContextMenuStrip();
             menuUploadFiles = new System.Windows.Forms.ToolStripMenuItem();
             menuUploadFolder = new System.Windows.Forms.ToolStripMenuItem();
+            components = new System.ComponentModel.Container();
+            imlSmall = new ImageList();
+            imlMedium = new ImageList();
+            imgMenu = new ImageList();
+            imlImagesIcon = new ImageList();
+            timerSelectDocumentNode = new Timer(components);
+            bgwDocument = new System.ComponentModel.BackgroundWorker();
+            pnlSelectApp = new Panel();
+            Spliter1 = new Panel();
+            pnlRight = new Panel();
+            pnlControl = new Panel();
+            pnlFilePath = new Panel();
+            pnlTopLoading = new Panel();
+            btnNewFolder = new quameVik.Components.tbButton();
+            btnViewLargeIcon = new quameVik.Components.tbRadioButton();
+            btnViewDetails = new quameVik.Components.tbRadioButton();
+            btnUploadMenu = new quameVik.Components.tbButton();
+            btnImport = new quameVik.Components.tbButton();
+            btnFileSharing = new quameVik.Components.tbButton();
+            lblFileSharingNotify = new Label();
+            lblMessage = new Label();
+            pnlShowMask = new Panel();
+            pnlLoading = new Panel();
+            lblLoadingDocumentSharing = new Label();
+            lblFileSharingLoading = new Label();
+            lblNoInstallAppDescription = new Label();
+            pnlDocument = new Panel();
+            lblNoInstallDocumentApp = new Label();
+            picDocumentAppIcon = new PictureBox();
+            btnDownloadApp = new quameVik.Components.tbButton();
+            lblDownloadApp = new Label();
+            btnReCheck = new quameVik.Components.tbButton();
+            picDeviceVersionIsTooLow = new PictureBox();
+            lblDeviceVersionIsTooLow = new Label();
+            pnlLoadAfcFailure = new Panel();
+            lblLoadAfcFailure = new Label();
+            btnReloadDocFileSharing = new quameVik.Components.tbButton();
+            pnlFileSharing = new Panel();
+            lblFileSharingTitle = new Label();
+            lblRefreshBottom = new Label();
+            pnltbTuiBackground = new Panel();
+            PictbTui = new PictureBox();
+            lbltbTui = new Label();
+            lbltbTuiTitle = new Label();
+            lbltbTuiDescription = new Label();
+            lblTbTuiTip = new Label();
+            lblGettbTui = new Label();
+            lblGettbTuiLink = new Label();
+            lblGettbTuiTip = new Label();
+            lblGetFile = new Label();
+            btnGettbTui = new quameVik.Components.tbButton();
+            btnChecktbTui = new quameVik.Components.tbButton();
+            tsmiOpen = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiOpenFile = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiEditPlist = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiExportFileList = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiInvertSelection = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiSelectNone = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiSearchFolderTop = new System.Windows.Forms.ToolStripMenuItem();
+            tsmiMoreFeatures = new System.Windows.Forms.ToolStripMenuItem();
             tlpMain.SuspendLayout();
             tlpFileOperate.SuspendLayout();
             pnlAppList.SuspendLayout();
@@ -100,59 +158,43 @@ namespace quameVik
             // tlpMain
             // 
             tlpMain.BackColor = System.Drawing.Color.Transparent;
-            tlpMain.ColumnCount = 2;
-            tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 140.0f));
+            tlpMain.ColumnCount = 3;
+            tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 200.0f));
+            tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 5.0f));
             tlpMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
-            tlpMain.Controls.Add(lvFiles, 1, 1);
-            tlpMain.Controls.Add(lblLoading, 0, 3);
-            tlpMain.Controls.Add(lblCurrentFile, 0, 0);
-            tlpMain.Controls.Add(lblBottomMessage, 1, 2);
+            tlpMain.Controls.Add(pnlSelectApp, 0, 0);
             tlpMain.Controls.Add(tvwLeft, 0, 1);
-            tlpMain.Controls.Add(tlpFileOperate, 0, 2);
-            tlpMain.Controls.Add(pnlAppList, 0, 4);
-            tlpMain.Controls.Add(pnlNoApp, 1, 3);
-            tlpMain.Controls.Add(pnlFileView, 1, 4);
+            tlpMain.Controls.Add(Spliter1, 1, 1);
+            tlpMain.Controls.Add(pnlRight, 2, 1);
+            tlpMain.Controls.Add(lblLoading, 0, 2);
+            tlpMain.Controls.Add(lblCurrentFile, 2, 2);
+            tlpMain.Controls.Add(pnlNoApp, 2, 2);
             tlpMain.Location = new System.Drawing.Point(1, 26);
+            tlpMain.Margin = new System.Windows.Forms.Padding(0);
             tlpMain.Name = "tlpMain";
-            tlpMain.RowCount = 5;
-            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
+            tlpMain.RowCount = 3;
+            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 33.0f));
             tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
             tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25.0f));
-            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20.024f));
-            tlpMain.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 60.0f));
+            tlpMain.SetColumnSpan(pnlSelectApp, 3);
             tlpMain.Size = new System.Drawing.Size(665, 480);
             tlpMain.TabIndex = 14;
-            tlpMain.Paint += new PaintEventHandler(tlpFile_Paint);
             // 
-            // lvFiles
+            // pnl_Container
             // 
-            lvFiles.BackColor = System.Drawing.Color.FromArgb(241, 242, 244);
-            lvFiles.Dock = System.Windows.Forms.DockStyle.Fill;
-            lvFiles.Font = new System.Drawing.Font("微软雅黑", 9.0f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, Conversions.ToByte(134));
-            lvFiles.ForeColor = System.Drawing.Color.FromArgb(102, 102, 102);
-            lvFiles.GridLines = true;
-            lvFiles.LargeImageList = imlLarge;
-            lvFiles.LineColor = System.Drawing.Color.FromArgb(231, 232, 234);
-            lvFiles.Location = new System.Drawing.Point(143, 28);
-            lvFiles.Name = "lvFiles";
-            lvFiles.Rectangle_FillColor = System.Drawing.Color.FromArgb(221, 224, 227);
-            lvFiles.Rectangle_LineColor = System.Drawing.Color.FromArgb(174, 177, 181);
-            lvFiles.RowList_ColorCombined = System.Drawing.Color.FromArgb(241, 242, 244);
-            lvFiles.RowList_LineColorCombined = System.Drawing.Color.FromArgb(236, 237, 238);
-            lvFiles.Size = new System.Drawing.Size(519, 360);
-            lvFiles.SmallImageList = imlDocumentSmall;
-            lvFiles.TabIndex = 0;
-            lvFiles.UseCompatibleStateImageBehavior = false;
-            lvFiles.View = System.Windows.Forms.View.List;
-            lvFiles.MouseDown += new MouseEventHandler(lvFiles_MouseDown);
-            lvFiles.KeyDown += new KeyEventHandler(lvFiles_KeyDown);
+            pnl_Container.BackColor = System.Drawing.Color.FromArgb(241, 242, 244);
+            pnl_Container.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnl_Container.Location = new System.Drawing.Point(0, 30);
+            pnl_Container.Name = "pnl_Container";
+            pnl_Container.Size = new System.Drawing.Size(519, 330);
+            pnl_Container.TabIndex = 0;
             // 
             // imlDocumentSmall
             // 
-            imlDocumentSmall.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imlDocumentSmall.ImageStream");
             imlDocumentSmall.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             imlDocumentSmall.ImageSize = new System.Drawing.Size(20, 20);
             imlDocumentSmall.TransparentColor = System.Drawing.Color.Transparent;
+            AddPlaceholderImages(imlDocumentSmall, 26);
             imlDocumentSmall.Images.SetKeyName(0, "doc.png");
             imlDocumentSmall.Images.SetKeyName(1, "dotto.png");
             imlDocumentSmall.Images.SetKeyName(2, "file.png");
@@ -182,10 +224,10 @@ namespace quameVik
             // 
             // imlLarge
             // 
-            imlLarge.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imlLarge.ImageStream");
             imlLarge.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
             imlLarge.ImageSize = new System.Drawing.Size(50, 50);
             imlLarge.TransparentColor = System.Drawing.Color.Transparent;
+            AddPlaceholderImages(imlLarge, 26);
             imlLarge.Images.SetKeyName(0, "doc.png");
             imlLarge.Images.SetKeyName(1, "dotto.png");
             imlLarge.Images.SetKeyName(2, "file.png");
@@ -231,7 +273,7 @@ namespace quameVik
             tlpFileOperate.BackColor = System.Drawing.Color.FromArgb(78, 135, 169);
             tlpFileOperate.BorderRadius = null;
             tlpFileOperate.BuilderMode = quameVik.Components.tltTableLayoutPanel.eBuilderMode.ChildFirst;
-            tlpFileOperate.ColumnCount = 11;
+            tlpFileOperate.ColumnCount = 14;
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
@@ -243,19 +285,24 @@ namespace quameVik
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100.0f));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
             tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-            tlpMain.SetColumnSpan(tlpFileOperate, 2);
             tlpFileOperate.Controls.Add(lblAppName, 0, 0);
             tlpFileOperate.Controls.Add(btnViewList, 1, 0);
             tlpFileOperate.Controls.Add(this.btnAbrot, 2, 0);
             tlpFileOperate.Controls.Add(this.btnGoUp, 3, 0);
             tlpFileOperate.Controls.Add(this.btnRefresh, 4, 0);
             tlpFileOperate.Controls.Add(this.btnUpload, 5, 0);
-            tlpFileOperate.Controls.Add(txtFilePath, 6, 0);
+            tlpFileOperate.Controls.Add(pnlFilePath, 6, 0);
             tlpFileOperate.Controls.Add(txtSearchFile, 7, 0);
             tlpFileOperate.Controls.Add(pbarShowProgress, 8, 0);
             tlpFileOperate.Controls.Add(this.btnExport, 9, 0);
             tlpFileOperate.Controls.Add(this.btnDelete, 10, 0);
-            tlpFileOperate.Dock = System.Windows.Forms.DockStyle.Fill;
+            tlpFileOperate.Controls.Add(btnNewFolder, 11, 0);
+            tlpFileOperate.Controls.Add(btnViewLargeIcon, 12, 0);
+            tlpFileOperate.Controls.Add(btnViewDetails, 13, 0);
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+            tlpFileOperate.Dock = System.Windows.Forms.DockStyle.Top;
             tlpFileOperate.ImageCombined = null;
             tlpFileOperate.Location = new System.Drawing.Point(0, 25);
             tlpFileOperate.Margin = new System.Windows.Forms.Padding(0, 0, 3, 0);
@@ -287,34 +334,15 @@ namespace quameVik
             btnViewList.Location = new System.Drawing.Point(3, 0);
             btnViewList.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
             btnViewList.Name = "btnViewList";
-            btnViewList.tbAction = new quameVik.Components.RadioButtonActions();
-            btnViewList.tbActionParams = null;
             btnViewList.tbBadgeNumber = 0;
-            btnViewList.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
-            btnViewList.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
-            btnViewList.tbBadgeNumberForeColor = System.Drawing.Color.White;
             btnViewList.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
-            btnViewList.tbBadgeNumberRecHeight = 16;
-            btnViewList.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
-            btnViewList.tbGroupFlag = "";
-            btnViewList.tbHideImage = false;
             btnViewList.tbImageBackground = null;
-            btnViewList.tbImageChecked = null;
             btnViewList.tbImageCheckedMouseDown = null;
             btnViewList.tbImageCheckedMouseLeave = null;
-            btnViewList.tbImageCheckedMouseUp = null;
-            btnViewList.tbImageIndex = -1;
-            btnViewList.tbImageList = null;
-            btnViewList.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
-            btnViewList.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
             btnViewList.tbImageUnCheckedMouseLeave = null;
-            btnViewList.tbPath = null;
             btnViewList.tbShadow = true;
             btnViewList.tbShadowColor = System.Drawing.Color.LightGray;
-            btnViewList.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
-            btnViewList.tbShadowIntensity = 5;
             btnViewList.tbShadowOffset = new System.Drawing.Point(0, 0);
-            btnViewList.tbShowToolTip = false;
             btnViewList.tbSplit = null;
             btnViewList.tbTag = null;
             btnViewList.tbToolTip = null;
@@ -404,83 +432,38 @@ namespace quameVik
             // 
             // btnUseOtherApp
             // 
-            btnUseOtherApp.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(205, 205, 205);
             btnUseOtherApp.Font = new System.Drawing.Font("微软雅黑", 9.0f);
             btnUseOtherApp.ForeColor = System.Drawing.Color.FromArgb(65, 65, 65);
-            btnUseOtherApp.Image = quameVik.My.Resources.Resources.btn_file_menu;
+            btnUseOtherApp.tbIconImage = quameVik.My.Resources.Resources.btn_file_menu;
             btnUseOtherApp.Location = new System.Drawing.Point(165, 4);
             btnUseOtherApp.Margin = new System.Windows.Forms.Padding(0);
             btnUseOtherApp.Name = "btnUseOtherApp";
-            btnUseOtherApp.tbAction = new quameVik.Components.ButtonActions();
-            btnUseOtherApp.tbActionParams = null;
-            btnUseOtherApp.tbAlertPromptCount = 0;
-            btnUseOtherApp.tbAlertPromptCoutFontSize = 6;
             btnUseOtherApp.tbBadgeNumber = 0;
-            btnUseOtherApp.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
-            btnUseOtherApp.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
-            btnUseOtherApp.tbBadgeNumberForeColor = System.Drawing.Color.White;
             btnUseOtherApp.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
-            btnUseOtherApp.tbBadgeNumberRecHeight = 16;
-            btnUseOtherApp.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
-            btnUseOtherApp.tbGroupFlag = "";
-            btnUseOtherApp.tbImage = null;
-            btnUseOtherApp.tbImageBackground = null;
-            btnUseOtherApp.tbImageIndex = -1;
-            btnUseOtherApp.tbImageList = null;
-            btnUseOtherApp.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
-            btnUseOtherApp.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
-            btnUseOtherApp.tbPath = null;
             btnUseOtherApp.tbShadow = false;
             btnUseOtherApp.tbShadowColor = System.Drawing.Color.Empty;
-            btnUseOtherApp.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
-            btnUseOtherApp.tbShadowIntensity = 0;
             btnUseOtherApp.tbShadowOffset = new System.Drawing.Point(0, 0);
-            btnUseOtherApp.tbShowToolTip = false;
             btnUseOtherApp.tbSplit = null;
-            btnUseOtherApp.tbTag = null;
             btnUseOtherApp.tbToolTip = null;
             btnUseOtherApp.Text = "另存为/自定义应用";
-            btnUseOtherApp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            btnUseOtherApp.UseVisualStyleBackColor = true;
+            btnUseOtherApp.tbTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // btnGoUp
             // 
             btnGoUp.Font = new System.Drawing.Font("微软雅黑", 9.0f);
             btnGoUp.ForeColor = System.Drawing.Color.FromArgb(65, 65, 65);
-            btnGoUp.Image = quameVik.My.Resources.Resources.btn_goup_normal;
+            btnGoUp.tbIconImage = quameVik.My.Resources.Resources.btn_goup_normal;
             btnGoUp.Location = new System.Drawing.Point(53, 3);
             btnGoUp.Name = "btnGoUp";
-            btnGoUp.tbAction = new quameVik.Components.ButtonActions();
-            btnGoUp.tbActionParams = null;
-            btnGoUp.tbAlertPromptCount = 0;
-            btnGoUp.tbAlertPromptCoutFontSize = 6;
             btnGoUp.tbBadgeNumber = 0;
-            btnGoUp.tbBadgeNumberBackgroundColor = System.Drawing.Color.Red;
-            btnGoUp.tbBadgeNumberBorderColor = System.Drawing.Color.Transparent;
-            btnGoUp.tbBadgeNumberForeColor = System.Drawing.Color.White;
             btnGoUp.tbBadgeNumberOffset = new System.Drawing.Point(-5, 5);
-            btnGoUp.tbBadgeNumberRecHeight = 16;
-            btnGoUp.tbDisplayMode = quameVik.Components.tbCommon.DisplayModes.ContainText;
-            btnGoUp.tbGroupFlag = "";
-            btnGoUp.tbImage = null;
-            btnGoUp.tbImageBackground = null;
-            btnGoUp.tbImageIndex = -1;
-            btnGoUp.tbImageList = null;
-            btnGoUp.tbImageMouseDownState = quameVik.Components.ImageState.Scale;
-            btnGoUp.tbImageMouseEnterState = quameVik.Components.ImageState.Brightness;
-            btnGoUp.tbPath = null;
             btnGoUp.tbShadow = false;
             btnGoUp.tbShadowColor = System.Drawing.Color.Empty;
-            btnGoUp.tbShadowDirection = quameVik.Components.ShadowDirection.Center;
-            btnGoUp.tbShadowIntensity = 0;
             btnGoUp.tbShadowOffset = new System.Drawing.Point(0, 0);
-            btnGoUp.tbShowToolTip = false;
             btnGoUp.tbSplit = null;
-            btnGoUp.tbTag = null;
             btnGoUp.tbToolTip = null;
             btnGoUp.Text = "上一级";
-            btnGoUp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            btnGoUp.UseVisualStyleBackColor = true;
+            btnGoUp.tbTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // txtFilePath
             // 
@@ -488,7 +471,6 @@ namespace quameVik
             txtFilePath.tbAddToMyFavoriteBgImageHilight = null;
             txtFilePath.tbAddToMyFavoriteBgImageMouseDown = null;
             txtFilePath.tbAddToMyFavoriteBgImageNormal = null;
-            txtFilePath.tbAddToMyFavoriteBgImageState = quameVik.Components.ImageState.Scale;
             txtFilePath.tbAutoCompleteNotFound = false;
             txtFilePath.Font = new System.Drawing.Font("微软雅黑", 9.0f);
             txtFilePath.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
@@ -501,7 +483,6 @@ namespace quameVik
             txtFilePath.ReadOnly = false;
             txtFilePath.Size = new System.Drawing.Size(165, 20);
             txtFilePath.TabIndex = 17;
-            txtFilePath.TbControlBarDirection = quameVik.Components.tbControlBar.tbBarDirection.Top;
             txtFilePath.tbControlBarFileSize = new System.Drawing.Size(0, 0);
             txtFilePath.tbControlBarImageSize = new System.Drawing.Size(0, 0);
             txtFilePath.tbControlBarIsVisible = false;
@@ -519,14 +500,11 @@ namespace quameVik
             // txtSearchFile
             // 
             txtSearchFile.BackColor = System.Drawing.Color.Transparent;
-            txtSearchFile.FlatAppearance.BorderColor = System.Drawing.Color.Gray;
-            txtSearchFile.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             txtSearchFile.Font = new System.Drawing.Font("微软雅黑", 9.0f);
             txtSearchFile.ForeColor = System.Drawing.Color.FromArgb(51, 51, 51);
             txtSearchFile.Location = new System.Drawing.Point(408, 3);
             txtSearchFile.MaxLength = 0;
             txtSearchFile.Name = "txtSearchFile";
-            txtSearchFile.ReadOnlyText = false;
             txtSearchFile.SearchText = null;
             txtSearchFile.SearchTipText = "搜索文件(夹)";
             txtSearchFile.ShowClear = false;
@@ -542,30 +520,12 @@ namespace quameVik
             pbarShowProgress.Location = new System.Drawing.Point(574, 3);
             pbarShowProgress.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
             pbarShowProgress.Name = "pbarShowProgress";
-            pbarShowProgress.OpenBySelf = false;
             pbarShowProgress.Size = new System.Drawing.Size(13, 18);
-            pbarShowProgress.tbBtnExpandState = quameVik.Components.BtnExpandState.CenterRightExpand;
-            pbarShowProgress.tbControlAlignment = quameVik.Components.tbControlBar.tbLayoutAlignment.Center;
-            pbarShowProgress.tbControlBarFileSize = new System.Drawing.Size(0, 0);
-            pbarShowProgress.tbControlBarImageSize = new System.Drawing.Size(0, 0);
-            pbarShowProgress.TbControlState = quameVik.Components.tbControlBar.tbState.Normal;
-            pbarShowProgress.tbDirection = quameVik.Components.tbControlBar.tbBarDirection.Top;
-            pbarShowProgress.tbDotImageState = quameVik.Components.ImageState.Scale;
             pbarShowProgress.tbDotMouseDown = null;
-            pbarShowProgress.tbDotMouseEnter = null;
             pbarShowProgress.tbDotMouseLeave = null;
-            pbarShowProgress.tbDotMouseUp = null;
-            pbarShowProgress.tbHideBg = true;
-            pbarShowProgress.tbIsProgressDot = false;
-            pbarShowProgress.tbMouseDownBgImage = null;
-            pbarShowProgress.tbNormalBgImage = quameVik.My.Resources.Resources.app_progress_background;
             pbarShowProgress.tbPlayMax = 1;
             pbarShowProgress.tbPlayMin = 0;
-            pbarShowProgress.tbPlayPosition = -1;
-            pbarShowProgress.tbShowProgress = false;
             pbarShowProgress.tbShowText = false;
-            pbarShowProgress.tbTextColor = System.Drawing.Color.Blue;
-            pbarShowProgress.tbTextFont = new System.Drawing.Font("微软雅黑", 9.0f);
             // 
             // tvFileTabble
             // 
@@ -585,7 +545,7 @@ namespace quameVik
             // pnlFileList
             // 
             pnlFileList.ContextMenuStrip = munOperate;
-            pnlFileList.Controls.Add(this.lblBottomMessage);
+            pnlFileList.Controls.Add(pnlTopLoading);
             pnlFileList.Controls.Add(tlpMain);
             pnlFileList.Dock = System.Windows.Forms.DockStyle.Fill;
             pnlFileList.Location = new System.Drawing.Point(3, 3);
@@ -608,7 +568,7 @@ namespace quameVik
             // 
             // lblBottomMessage
             // 
-            lblBottomMessage.Dock = System.Windows.Forms.DockStyle.Fill;
+            lblBottomMessage.Dock = System.Windows.Forms.DockStyle.Bottom;
             lblBottomMessage.Image = null;
             lblBottomMessage.Location = new System.Drawing.Point(143, 391);
             lblBottomMessage.Name = "lblBottomMessage";
@@ -637,8 +597,8 @@ namespace quameVik
             tvwLeft.SelectedImageIndex = 0;
             tvwLeft.Size = new System.Drawing.Size(134, 360);
             tvwLeft.TabIndex = 1;
-            tvwLeft.AfterSelect += new TreeViewEventHandler(tvFiles_AfterSelect);
-            tvwLeft.AfterExpand += new TreeViewEventHandler(tvFiles_AfterExpand);
+            tvwLeft.AfterSelect += new TreeViewEventHandler(tvwLeft_AfterSelect);
+            tvwLeft.AfterExpand += new TreeViewEventHandler(tvwLeft_AfterExpand);
             // 
             // munOperate
             // 
@@ -787,23 +747,233 @@ namespace quameVik
             menuUploadFolder.Size = new System.Drawing.Size(198, 28);
             menuUploadFolder.Text = "上传文件夹";
             // 
+            // image lists
+            // 
+            imlSmall.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imlSmall.ImageSize = new System.Drawing.Size(16, 16);
+            imlMedium.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imlMedium.ImageSize = new System.Drawing.Size(32, 32);
+            imgMenu.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imgMenu.ImageSize = new System.Drawing.Size(24, 24);
+            imlImagesIcon.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
+            imlImagesIcon.ImageSize = new System.Drawing.Size(16, 16);
+            // 
+            // timerSelectDocumentNode, bgwDocument
+            // 
+            timerSelectDocumentNode.Interval = 300;
+            timerSelectDocumentNode.Tick += new System.EventHandler(timerSelectDocumentNode_Tick_FileManager);
+            bgwDocument.DoWork += new System.ComponentModel.DoWorkEventHandler(bgwDocument_DoWork);
+            bgwDocument.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(SyncForWorkerCompleted);
+            // 
+            // pnlSelectApp
+            // 
+            pnlSelectApp.Controls.Add(lblFileSharingNotify);
+            pnlSelectApp.Controls.Add(pnlFileView);
+            pnlSelectApp.Controls.Add(pnlAppList);
+            pnlSelectApp.Controls.Add(btnUseOtherApp);
+            pnlSelectApp.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlSelectApp.Margin = new System.Windows.Forms.Padding(0);
+            pnlSelectApp.Name = "pnlSelectApp";
+            lblFileSharingNotify.Dock = System.Windows.Forms.DockStyle.Fill;
+            lblFileSharingNotify.Name = "lblFileSharingNotify";
+            lblFileSharingNotify.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            lblFileSharingNotify.Visible = false;
+            pnlFileView.Visible = false;
+            pnlAppList.Visible = false;
+            btnUseOtherApp.Visible = false;
+            // 
+            // tvwLeft
+            // 
+            tvwLeft.AllowDrop = true;
+            tvwLeft.DragDrop += new DragEventHandler(tvwLeft_DragDrop);
+            tvwLeft.DragEnter += new DragEventHandler(tvwLeft_DragEnter);
+            // 
+            // Spliter1
+            // 
+            Spliter1.Cursor = System.Windows.Forms.Cursors.SizeWE;
+            Spliter1.Dock = System.Windows.Forms.DockStyle.Fill;
+            Spliter1.Margin = new System.Windows.Forms.Padding(0);
+            Spliter1.Name = "Spliter1";
+            Spliter1.MouseDown += new MouseEventHandler(Spliter1_MouseDown);
+            Spliter1.MouseMove += new MouseEventHandler(Spliter1_MouseMove);
+            Spliter1.MouseUp += new MouseEventHandler(Spliter1_MouseUp);
+            // 
+            // pnlRight, pnlControl: the toolbar, the lists and the status line, under the panels
+            // shown while file-sharing apps load
+            // 
+            pnlRight.Controls.Add(pnlShowMask);
+            pnlRight.Controls.Add(pnlControl);
+            pnlRight.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlRight.Margin = new System.Windows.Forms.Padding(0);
+            pnlRight.Name = "pnlRight";
+            pnlControl.Controls.Add(pnl_Container);
+            pnlControl.Controls.Add(lblMessage);
+            pnlControl.Controls.Add(lblBottomMessage);
+            pnlControl.Controls.Add(tlpFileOperate);
+            pnlControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlControl.Name = "pnlControl";
+            lblBottomMessage.Text = "";
+            pnlFilePath.Controls.Add(txtFilePath);
+            pnlFilePath.Margin = new System.Windows.Forms.Padding(3, 3, 3, 0);
+            pnlFilePath.Name = "pnlFilePath";
+            pnlFilePath.Size = new System.Drawing.Size(220, 22);
+            txtFilePath.Dock = System.Windows.Forms.DockStyle.Fill;
+            txtFilePath.KeyDown += new KeyEventHandler(PathTextBoxReturn);
+            txtFilePath.AddToMyFavorite += new System.EventHandler(tsmiAddToMyFavorite_Click);
+            txtSearchFile.KeyDown += new KeyEventHandler(SearchTextBoxReturn);
+            // 
+            // pnlTopLoading
+            // 
+            pnlTopLoading.BackColor = System.Drawing.Color.FromArgb(241, 242, 244);
+            pnlTopLoading.Name = "pnlTopLoading";
+            pnlTopLoading.Visible = false;
+            // 
+            // toolbar buttons
+            // 
+            btnNewFolder.Name = "btnNewFolder";
+            btnNewFolder.Size = new System.Drawing.Size(60, 22);
+            btnNewFolder.tbText = "新建文件夹";
+            btnNewFolder.Click += new System.EventHandler(btnNewFolder_Click);
+            btnViewList.Click += new System.EventHandler(btnViewList_Click);
+            btnViewLargeIcon.Appearance = System.Windows.Forms.Appearance.Button;
+            btnViewLargeIcon.Name = "btnViewLargeIcon";
+            btnViewLargeIcon.Size = new System.Drawing.Size(60, 22);
+            btnViewLargeIcon.Text = "大图标";
+            btnViewLargeIcon.Click += new System.EventHandler(btnViewLargeIcon_Click);
+            btnViewDetails.Appearance = System.Windows.Forms.Appearance.Button;
+            btnViewDetails.Name = "btnViewDetails";
+            btnViewDetails.Size = new System.Drawing.Size(22, 22);
+            btnViewDetails.Visible = false;
+            btnGoUp.Click += new System.EventHandler(btnGoUp_Click);
+            btnRefresh.Click += new System.EventHandler(btnRefresh_Click);
+            btnUpload.Click += new System.EventHandler(btnUpload_Click);
+            btnExport.Click += new System.EventHandler(tsmiExport_Click);
+            btnDelete.Click += new System.EventHandler(btnDelete_Click);
+            btnAbrot.Click += new System.EventHandler(DoCancel);
+            btnUploadMenu.Name = "btnUploadMenu";
+            btnUploadMenu.Click += new System.EventHandler(DoUpload);
+            btnImport.Name = "btnImport";
+            btnFileSharing.Name = "btnFileSharing";
+            // 
+            // pnlShowMask and the panels on it
+            // 
+            pnlShowMask.BackColor = System.Drawing.Color.White;
+            pnlShowMask.Controls.Add(pnlLoading);
+            pnlShowMask.Controls.Add(pnlDocument);
+            pnlShowMask.Controls.Add(pnlLoadAfcFailure);
+            pnlShowMask.Controls.Add(pnlFileSharing);
+            pnlShowMask.Controls.Add(pnltbTuiBackground);
+            pnlShowMask.Controls.Add(lblNoInstallAppDescription);
+            pnlShowMask.Controls.Add(picDeviceVersionIsTooLow);
+            pnlShowMask.Controls.Add(lblDeviceVersionIsTooLow);
+            pnlShowMask.Dock = System.Windows.Forms.DockStyle.Fill;
+            pnlShowMask.Name = "pnlShowMask";
+            pnlShowMask.Visible = false;
+            pnlLoading.Controls.Add(lblLoadingDocumentSharing);
+            pnlLoading.Controls.Add(lblFileSharingLoading);
+            pnlLoading.Dock = System.Windows.Forms.DockStyle.Top;
+            pnlLoading.Name = "pnlLoading";
+            pnlLoading.Visible = false;
+            lblLoadingDocumentSharing.Dock = System.Windows.Forms.DockStyle.Top;
+            lblFileSharingLoading.Dock = System.Windows.Forms.DockStyle.Top;
+            pnlDocument.Controls.Add(lblNoInstallDocumentApp);
+            pnlDocument.Controls.Add(picDocumentAppIcon);
+            pnlDocument.Controls.Add(btnDownloadApp);
+            pnlDocument.Controls.Add(lblDownloadApp);
+            pnlDocument.Controls.Add(btnReCheck);
+            pnlDocument.Dock = System.Windows.Forms.DockStyle.Top;
+            pnlDocument.Name = "pnlDocument";
+            pnlDocument.Visible = false;
+            pnlLoadAfcFailure.Controls.Add(lblLoadAfcFailure);
+            pnlLoadAfcFailure.Controls.Add(btnReloadDocFileSharing);
+            pnlLoadAfcFailure.Dock = System.Windows.Forms.DockStyle.Top;
+            pnlLoadAfcFailure.Name = "pnlLoadAfcFailure";
+            pnlLoadAfcFailure.Visible = false;
+            lblLoadAfcFailure.Dock = System.Windows.Forms.DockStyle.Top;
+            btnReloadDocFileSharing.Location = new System.Drawing.Point(10, 30);
+            btnReloadDocFileSharing.Size = new System.Drawing.Size(80, 24);
+            btnReloadDocFileSharing.Click += new System.EventHandler(DoRefresh);
+            lblNoInstallAppDescription.Dock = System.Windows.Forms.DockStyle.Top;
+            lblNoInstallAppDescription.Visible = false;
+            picDeviceVersionIsTooLow.Visible = false;
+            lblDeviceVersionIsTooLow.Dock = System.Windows.Forms.DockStyle.Top;
+            lblDeviceVersionIsTooLow.Visible = false;
+            pnlFileSharing.Controls.Add(lblFileSharingTitle);
+            pnlFileSharing.Dock = System.Windows.Forms.DockStyle.Top;
+            pnlFileSharing.Name = "pnlFileSharing";
+            lblFileSharingTitle.Dock = System.Windows.Forms.DockStyle.Top;
+            pnltbTuiBackground.Controls.Add(PictbTui);
+            pnltbTuiBackground.Controls.Add(lbltbTui);
+            pnltbTuiBackground.Controls.Add(lbltbTuiTitle);
+            pnltbTuiBackground.Controls.Add(lbltbTuiDescription);
+            pnltbTuiBackground.Controls.Add(lblTbTuiTip);
+            pnltbTuiBackground.Controls.Add(lblGettbTui);
+            pnltbTuiBackground.Controls.Add(lblGettbTuiLink);
+            pnltbTuiBackground.Controls.Add(lblGettbTuiTip);
+            pnltbTuiBackground.Controls.Add(lblGetFile);
+            pnltbTuiBackground.Controls.Add(btnGettbTui);
+            pnltbTuiBackground.Controls.Add(btnChecktbTui);
+            pnltbTuiBackground.Name = "pnltbTuiBackground";
+            pnltbTuiBackground.Visible = false;
+            lblMessage.Dock = System.Windows.Forms.DockStyle.Bottom;
+            lblMessage.Name = "lblMessage";
+            lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // menu items of the lists
+            // 
+            munOperate.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { tsmiOpen, tsmiEditPlist, tsmiExportFileList, tsmiSelectAll, tsmiInvertSelection, tsmiSelectNone, tsmiSearchFolderTop });
+            munOperate.Opening += new System.ComponentModel.CancelEventHandler(menuItem1_Popup);
+            tsmiOpen.Name = "tsmiOpen";
+            tsmiOpen.Text = "打开";
+            tsmiOpen.Click += new System.EventHandler(tsmiOpen_Click);
+            tsmiEditPlist.Name = "tsmiEditPlist";
+            tsmiEditPlist.Text = "plist浏览和编辑";
+            tsmiEditPlist.Click += new System.EventHandler(tsmiEditPlist_Click);
+            tsmiExportFileList.Name = "tsmiExportFileList";
+            tsmiExportFileList.Text = "导出文件列表";
+            tsmiExportFileList.Click += new System.EventHandler(tsmiExportFileList_Click);
+            tsmiSelectAll.Name = "tsmiSelectAll";
+            tsmiSelectAll.Text = "全选";
+            tsmiSelectAll.Click += new System.EventHandler(tsmiSelectAll_Click);
+            tsmiInvertSelection.Name = "tsmiInvertSelection";
+            tsmiInvertSelection.Text = "反选";
+            tsmiInvertSelection.Click += new System.EventHandler(tsmiInvertSelection_Click);
+            tsmiSelectNone.Name = "tsmiSelectNone";
+            tsmiSelectNone.Text = "全不选";
+            tsmiSelectNone.Click += new System.EventHandler(tsmiSelectNone_Click);
+            tsmiSearchFolderTop.CheckOnClick = true;
+            tsmiSearchFolderTop.Name = "tsmiSearchFolderTop";
+            tsmiSearchFolderTop.Text = "搜索设备";
+            tsmiSearchFolderTop.CheckedChanged += new System.EventHandler(DoChangedTab);
+            tsmiSearchFolder.CheckOnClick = true;
+            tsmiSearchFolder.CheckedChanged += new System.EventHandler(DoChangedTab);
+            tsmiSearchApp.CheckOnClick = true;
+            tsmiDownLoadToPC.Click += new System.EventHandler(tsmiExport_Click);
+            tsmiRename.Click += new System.EventHandler(重命名ToolStripMenuItem_Click);
+            tsmiNewFolder.Click += new System.EventHandler(新建目录ToolStripMenuItem_Click);
+            tsmiCopyFromPC.Click += new System.EventHandler(导入文件ToolStripMenuItem_Click);
+            tsmiUploadToPhone.Click += new System.EventHandler(uploadFromPC_Click);
+            tsmiDelete.Click += new System.EventHandler(移除文件ToolStripMenuItem1_Click);
+            tsmiRefresh.Click += new System.EventHandler(tsbtnRefresh_Click);
+            tsmiUploadDirectory.Click += new System.EventHandler(uploadTempDirFromPC_Click);
+            tsmiCopyPath.Click += new System.EventHandler(tsmiCopyPath_Click);
+            tsmiAddToMyFavorite.Click += new System.EventHandler(tsmiAddToMyFavorite_Click);
+            menuUploadFiles.Click += new System.EventHandler(uploadFromPC_Click);
+            menuUploadFolder.Click += new System.EventHandler(uploadTempDirFromPC_Click);
+            // 
             // frmFile
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(6.0f, 12.0f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(667, 509);
-            Controls.Add(tlpMain);
+            Controls.Add(pnlFileList);
             Font = new System.Drawing.Font("微软雅黑", 9.0f);
             Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.MinimumSize = new System.Drawing.Size(667, 509);
-            MinimizeOffsetX = 16;
             Name = "frmFile";
-            RoundSize = new System.Drawing.Point(10, 10);
             ShowInTaskbar = false;
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "文    件";
-            TitlePanelBackgroundColor = System.Drawing.Color.FromArgb(67, 130, 171);
-            TitlePanelFontColor = System.Drawing.Color.White;
             tlpMain.ResumeLayout(false);
             tlpMain.PerformLayout();
             tlpFileOperate.ResumeLayout(false);
@@ -825,14 +995,14 @@ namespace quameVik
         public Panel pnlAppList;
         public ImageList imlLarge;
         public ImageList imlDocumentSmall;
-        public quameVik.Components.tbListView lvFiles;
+        public Panel pnl_Container;
         public quameVik.Components.tltTableLayoutPanel tlpFileOperate;
         public quameVik.Components.tbRadioButton btnViewList;
         public Label lblCurrentFile;
         public quameVik.Components.tbButton btnUseOtherApp;
         public SimpleLabel lblBottomMessage;
         public PictureBox pic_Review;
-        public quameVik.Components.tbTreeView tvwLeft;
+        public quameVik.Components.tbTreeViewEx tvwLeft;
         public quameVik.Components.tbContextMenuStrip munOperate;
         public ToolStripSeparator tssl1;
         public ToolStripMenuItem tsmiSearchApp;
@@ -877,5 +1047,65 @@ namespace quameVik
         public Panel pnlFile;
         public Panel pnlFileView;
         public Panel pnlFileList;
+        public ImageList imlSmall;
+        public ImageList imlMedium;
+        public ImageList imgMenu;
+        public ImageList imlImagesIcon;
+        public Timer timerSelectDocumentNode;
+        public System.ComponentModel.BackgroundWorker bgwDocument;
+        public Panel pnlSelectApp;
+        public Panel Spliter1;
+        public Panel pnlRight;
+        public Panel pnlControl;
+        public Panel pnlFilePath;
+        public Panel pnlTopLoading;
+        public quameVik.Components.tbButton btnNewFolder;
+        public quameVik.Components.tbRadioButton btnViewLargeIcon;
+        public quameVik.Components.tbRadioButton btnViewDetails;
+        public quameVik.Components.tbButton btnUploadMenu;
+        public quameVik.Components.tbButton btnImport;
+        public quameVik.Components.tbButton btnFileSharing;
+        public Label lblFileSharingNotify;
+        public Label lblMessage;
+        public Panel pnlShowMask;
+        public Panel pnlLoading;
+        public Label lblLoadingDocumentSharing;
+        public Label lblFileSharingLoading;
+        public Label lblNoInstallAppDescription;
+        public Panel pnlDocument;
+        public Label lblNoInstallDocumentApp;
+        public PictureBox picDocumentAppIcon;
+        public quameVik.Components.tbButton btnDownloadApp;
+        public Label lblDownloadApp;
+        public quameVik.Components.tbButton btnReCheck;
+        public PictureBox picDeviceVersionIsTooLow;
+        public Label lblDeviceVersionIsTooLow;
+        public Panel pnlLoadAfcFailure;
+        public Label lblLoadAfcFailure;
+        public quameVik.Components.tbButton btnReloadDocFileSharing;
+        public Panel pnlFileSharing;
+        public Label lblFileSharingTitle;
+        public Label lblRefreshBottom;
+        public Panel pnltbTuiBackground;
+        public PictureBox PictbTui;
+        public Label lbltbTui;
+        public Label lbltbTuiTitle;
+        public Label lbltbTuiDescription;
+        public Label lblTbTuiTip;
+        public Label lblGettbTui;
+        public Label lblGettbTuiLink;
+        public Label lblGettbTuiTip;
+        public Label lblGetFile;
+        public quameVik.Components.tbButton btnGettbTui;
+        public quameVik.Components.tbButton btnChecktbTui;
+        public ToolStripMenuItem tsmiOpen;
+        public ToolStripMenuItem tsmiOpenFile;
+        public ToolStripMenuItem tsmiEditPlist;
+        public ToolStripMenuItem tsmiExportFileList;
+        public ToolStripMenuItem tsmiSelectAll;
+        public ToolStripMenuItem tsmiInvertSelection;
+        public ToolStripMenuItem tsmiSelectNone;
+        public ToolStripMenuItem tsmiSearchFolderTop;
+        public ToolStripMenuItem tsmiMoreFeatures;
     }
 }

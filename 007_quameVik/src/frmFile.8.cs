@@ -346,7 +346,7 @@ namespace quameVik
                 {
                     if (GetNodeByKey(tvwLeft.Nodes, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66934)) == null)
                     {
-                        node = (TreeNode)((TreeView)tvwLeft).Nodes.Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
+                        node = (TreeNode)((TreeView)tvwLeft).Nodes.Insert(0, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66958), (string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66982)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67046));
                         SetNodeSelectedImageKey(node, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67070));
                         node.Tag = TreeNodeType.FileSearch;
                     }

@@ -84,7 +84,7 @@ namespace quameVik
                 }
                 else if (fileSharingType == FileSharingType.MyPPT)
                 {
-                    qv = string.Format(GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
+                    qv = string.Format((string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyExcel)
                 {

@@ -29,7 +29,7 @@ namespace quameVik
 				// A drop inside this window's screen rectangle is treated as an internal move and
 				// downloads nothing. Only a drop outside it starts the copy to the PC.
 				if (!dropWindow.Contains (Control.MousePosition)) {//判断是否是在文件管理器窗口以外的区域Drop
-					downloadDir = (List<string>)mDataObject.GetData ("FileDrop", true);
+					downloadDir = (List<string>)mDataObject.GetData ("FileGroupDescriptorW", true);
 					lvw = GetCurrentListView ();
 					file_path = new List<string> ();//要写入mDataObject ShadowFileNames中的文件名
 					foreach (ListViewItem lvitem in lvw.SelectedItems) {
@@ -484,7 +484,7 @@ namespace quameVik
 			}
 
 			// Cancel or close uploads nothing.
-			if (openFileDialog.ShowDialog (this.mApplication) != DialogResult.OK) {
+			if (openFileDialog.ShowDialog ((IWin32Window)this.mApplication) != DialogResult.OK) {
 				return;
 			}
 

@@ -90,8 +90,47 @@ namespace quameVik
         private string PTKEB83FiN = "";
         private Form s8TEJjKQlg;
 
-        private static readonly string DEF_TAG_FILESHARING = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262);
+        private readonly string DEF_TAG_FILESHARING = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262);
         private static readonly string DEF_FLAG_DIRECTORY = ListViewItemType.Folder.ToString();
+
+        /// <summary>
+        /// The hidden strings .4.Designer reads as MyProject.Application fields (node keys, list
+        /// texts, paths); like the other hidden-string lookups of this build, each answers empty.
+        /// </summary>
+        private static class MyProject
+        {
+            internal static class Application
+            {
+                internal static readonly string Apath_Flag_iDevice_Separator = string.Empty;
+                internal static readonly string Apath_Flag_iDevice_Separator_3 = string.Empty;
+                internal static readonly string Charge_Result = string.Empty;
+                internal static readonly string Chg_Result = string.Empty;
+                internal static readonly string Culture_Branch_Flag = string.Empty;
+                internal static readonly string Culture_CHS_Branch_Flag = string.Empty;
+                internal static readonly string Culture_JP_Branch_Flag = string.Empty;
+                internal static readonly string Culture_KR_Branch_Flag = string.Empty;
+                internal static readonly string Culture_TW_Branch_Flag = string.Empty;
+                internal static readonly string DeviceRoot_Desc = string.Empty;
+                internal static readonly string DeviceRoot_Key = string.Empty;
+                internal static readonly string DeviceRoot_Name = string.Empty;
+                internal static readonly string DeviceRoot_Path = string.Empty;
+                internal static readonly string Folder4Many = string.Empty;
+                internal static readonly string Folder_Language_Folder = string.Empty;
+                internal static readonly string ImPortant_Result = string.Empty;
+                internal static readonly string JB_CN_Branch_Flag = string.Empty;
+                internal static readonly string JB_NameDotSuffix = string.Empty;
+                internal static readonly string JB_WithoutName = string.Empty;
+                internal static readonly string JB_WithoutName1 = string.Empty;
+                internal static readonly string Media_Desc = string.Empty;
+                internal static readonly string Media_Key = string.Empty;
+                internal static readonly string Media_Name = string.Empty;
+                internal static readonly string MobileInstallation1 = string.Empty;
+                internal static readonly string SystemRoot_Desc = string.Empty;
+                internal static readonly string SystemRoot_Key = string.Empty;
+                internal static readonly string SystemRoot_Name = string.Empty;
+                internal static readonly string SystemRoot_Path = string.Empty;
+            }
+        }
 
         public frmFile(IApplication application, iPhoneDevice device, FileFormType frmType) : this()
         {
@@ -119,6 +158,18 @@ namespace quameVik
             ArrangeToolButtons();
             SetApplicationEvents(true);
             StartLoadData();
+        }
+
+        /// <summary>
+        /// The repository holds no resource stream for the designer's image lists: each of their
+        /// images is a blank placeholder of the list's size.
+        /// </summary>
+        private static void AddPlaceholderImages(ImageList list, int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                list.Images.Add(new System.Drawing.Bitmap(list.ImageSize.Width, list.ImageSize.Height));
+            }
         }
 
         private void LoadData(bool reload)
@@ -468,7 +519,7 @@ namespace quameVik
             tsmiRename.Enabled = CanModifySelection();
             tsmiUploadToPhone.Enabled = btnUpload.Enabled;
             tsmiCopyFromPC.Enabled = CanPaste();
-            btnGoUpControl.Enabled = tvwLeft.SelectedNode != null && tvwLeft.SelectedNode.Parent != null;
+            btnGoUp.Enabled = tvwLeft.SelectedNode != null && tvwLeft.SelectedNode.Parent != null;
         }
 
         private void NewMessage(string path)
@@ -794,6 +845,16 @@ namespace quameVik
             return qx.TryGetValue(type, out identifier) ? identifier : productType;
         }
 
+        private PackageInfo GetPackageInfoFromLocalPackages(IApplication application, string identifier, bool latest, string version)
+        {
+            List<PackageInfo> packages;
+            if (mPackageReader == null || !mPackageReader.DictPackages.TryGetValue(identifier, out packages) || packages.Count == 0)
+            {
+                return null;
+            }
+            return latest ? packages[packages.Count - 1] : packages[0];
+        }
+
         private void SetAppParameter(PackageInfo package, string itemId)
         {
             package.ItemId = itemId;
@@ -842,7 +903,16 @@ namespace quameVik
             TreeNode node = e.Node;
             if (mfrmType == FileFormType.Document)
             {
-                tvwLDocument_AfterSelect(node);
+                if (!bgwDocument.IsBusy)
+                {
+                    bgwDocument.RunWorkerAsync(node);
+                }
+                return;
+            }
+            // An app's node opens its container first.
+            if (GetTreeNodeType(node) == TreeNodeType.FileSharing)
+            {
+                OnNodeMouseClick(sender, e);
                 return;
             }
             bool expand = node.Nodes.Count == 1 && node.Nodes[0].Text.Length == 0 && node.Nodes[0].Name.Length == 0;

@@ -11,7 +11,7 @@ namespace quameVik
             this.components = new global::System.ComponentModel.Container();
             global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(frmPlistEdit));
             this.pnlLookUp = new global::System.Windows.Forms.Panel();
-            this.txtLookUp = new tbTextBoxPath();
+            this.txtLookUp = new Components.tbTextBoxPath();
             this.cbxMatchCase = new Components.tbCheckBox();
             this.btnPrevious = new Components.tbButton();
             this.btnNext = new Components.tbButton();
@@ -701,8 +701,7 @@ namespace quameVik
             this.MinimumSize = new global::System.Drawing.Size(20, 66);
             this.Name = "frmPlistEdit";
             this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
-            this.tbBackgroundImage = global::quameVik.My.Resources.Resources.frm_bg_state;
-            this.tbisHaveBgImg = true;
+            this.tbGuiBackground = global::quameVik.My.Resources.Resources.frm_bg_state;
             this.tbSplit = "7,l7,r7,t64,b7,x119,x136,x153";
             this.tbTitleBackColor = global::System.Drawing.Color.Transparent;
             this.Text = "plist浏览和编辑";

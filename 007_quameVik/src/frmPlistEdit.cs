@@ -13,7 +13,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)] private void LoadPlist(string path)
         {
             string strPath = "";
-            if (this.PJF8xhZa4.ToLower().EndsWith(".plist") || Operators.CompareString(Path.GetExtension(this.PJF8xhZa4).ToLower(), ".xml", false) == 0 || dvsZfY2PGXJQPRcn9Td(this, path))
+            if (this.PJF8xhZa4.ToLower().EndsWith(".plist") || Operators.CompareString(Path.GetExtension(this.PJF8xhZa4).ToLower(), ".xml", false) == 0 || InvokeStringPredicate(this, path))
             {
                 strPath = quameVik.Device.CoreFoundation.ReadPlist(path);
             }

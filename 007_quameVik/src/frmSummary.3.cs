@@ -180,7 +180,7 @@ namespace quameVik
                 {
                     // A leading byte order mark is removed before parsing, because the JSON parser
                     // would otherwise see it as content.
-                    if (text5.StartsWith("\ufeff"))
+                    if (text5.StartsWith("\ufeff", StringComparison.Ordinal))
                     {
                         text5 = text5.Substring("\ufeff".Length, text5.Length - "\ufeff".Length);
                     }

@@ -587,7 +587,7 @@ namespace quameVik
             this.txtNameValue.Tag = null;
             this.txtNameValue.tbAutoTab = quameVik.Components.tbTextBox.AutoTabType.EnterUpDown;
             this.txtNameValue.tbReadOnly = quameVik.Components.tbTextBox.ReadOnlyType.Normal;
-            this.txtNameValue.tbSelectMark = true;
+            this.txtNameValue.tbSelMark = true;
             this.txtNameValue.tbTextBind = "";
             this.txtNameValue.Text = "-";
             this.txtNameValue.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;

@@ -54,7 +54,13 @@ namespace quameVik
         InstallSucceed,
         InstallUnSucceed,
         FileNotExist,
-        Nomal
+        Nomal,
+        PingItems,
+        PingedItems,
+        NoNetwork,
+        FailedWithNoNetwokr,
+        Pause,
+        DownloadFinish
     }
     public enum FileFormType
     {
@@ -62,7 +68,8 @@ namespace quameVik
         UDisk,
         Document,
         FileSharing,
-        Video
+        Video,
+        Music
     }
 
     public enum FileOperate
@@ -135,7 +142,12 @@ namespace quameVik
         UpdateDatabase,
         Completed,
         Delete,
-        DownloadApp
+        DownloadApp,
+        START,
+        TRANSFERRING,
+        MESSAGE,
+        PACKING,
+        PACKED
     }
 
     public enum ProgressStyle
@@ -174,6 +186,12 @@ namespace quameVik
         Document,
         Video,
         Common,
-        FileSystem
+        FileSystem,
+        iDevice,
+        Disk,
+        Install,
+        DEVELOPER,
+        DCIM,
+        RingTone
     }
 }

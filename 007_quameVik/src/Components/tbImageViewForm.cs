@@ -40,7 +40,10 @@ namespace quameVik.Components
             mListView.SelectedIndexChanged += new EventHandler(ListView_SelectedIndexChanged);
             mToolBar = new tbToolBarPanel { Dock = DockStyle.Bottom, Height = 32 };
 
-            foreach (ToolBarButtonType type in new ToolBarButtonType[] { ToolBarButtonType.Prev, ToolBarButtonType.Next, ToolBarButtonType.RotateLeft, ToolBarButtonType.RotateRight, ToolBarButtonType.SuitSize, ToolBarButtonType.RealSize, ToolBarButtonType.Delete, ToolBarButtonType.WeiBo })
+            // Prev and Next share their values with Path and Size, so the names are given here.
+            AddToolBarButton(ToolBarButtonType.Prev, nameof(ToolBarButtonType.Prev));
+            AddToolBarButton(ToolBarButtonType.Next, nameof(ToolBarButtonType.Next));
+            foreach (ToolBarButtonType type in new ToolBarButtonType[] { ToolBarButtonType.RotateLeft, ToolBarButtonType.RotateRight, ToolBarButtonType.SuitSize, ToolBarButtonType.RealSize, ToolBarButtonType.Delete, ToolBarButtonType.WeiBo })
             {
                 AddToolBarButton(type);
             }
@@ -118,12 +121,17 @@ namespace quameVik.Components
 
         public void AddToolBarButton(ToolBarButtonType type)
         {
+            AddToolBarButton(type, type.ToString());
+        }
+
+        private void AddToolBarButton(ToolBarButtonType type, string text)
+        {
             if (mButtons.ContainsKey(type))
             {
                 return;
             }
             tbToolBarButton button = new tbToolBarButton();
-            button.tbText = type.ToString();
+            button.tbText = text;
             button.Size = new Size(TextRenderer.MeasureText(button.tbText, button.Font).Width + 12, 24);
             button.Click += new EventHandler(ToolBarButton_Click);
             mButtons.Add(type, button);

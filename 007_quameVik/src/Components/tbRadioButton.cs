@@ -61,6 +61,22 @@ namespace quameVik.Components
 
 		public event EventHandler MoreClick;
 
+		private bool mShowNew;
+
+		/// <summary>是否在右上角显示“新”标记</summary>
+		public bool tbShowNew
+		{
+			get
+			{
+				return this.mShowNew;
+			}
+			set
+			{
+				this.mShowNew = value;
+				this.Invalidate();
+			}
+		}
+
 		public tbRadioButton()
 		{
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
@@ -1168,6 +1184,10 @@ namespace quameVik.Components
 			// Checked controls use ForeColor_Checked for the text colour.
 			Color textColor = this.Checked ? this.ForeColor_Checked : this.ForeColor;
 			GuiHelper.DrawText(graphics, this.Text, this.Font, textRect, textColor, Color.Transparent, this.TextAlign, enable);
+			if (this.mShowNew)
+			{
+				graphics.FillEllipse(GuiHelper.GetCacheBrush(Color.FromArgb(230, 60, 40)), new Rectangle(this.Width - 8, 1, 6, 6));
+			}
 		}
 	}
 }

@@ -21,6 +21,24 @@ namespace quameVik.CoreFoundation
 
         tbTui = 128,
 
-        UserVideo=256
+        UserVideo=256,
+
+        Picture = 512,
+
+        MyMusic = 1024,
+
+        Archives = 2048,
+
+        iPhone = 4096,
+
+        iPod = 8192,
+
+        iPhone4 = 16384,
+
+        iPod4 = 32768,
+
+        iPhone5 = 65536,
+
+        iPad = 131072
     }
 }
