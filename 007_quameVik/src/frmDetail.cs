@@ -31,7 +31,7 @@ namespace quameVik
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "frmDetail";
             this.ShowInTaskbar = false;
-            this.Text = this.Language.GetString("详细信息");
+            this.Text = "详细信息";
         }
     }
 }

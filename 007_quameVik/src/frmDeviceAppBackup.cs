@@ -38,20 +38,20 @@ namespace quameVik
             this.btnBrowse.Location = new Point(320, 42);
             this.btnBrowse.Name = "btnBrowse";
             this.btnBrowse.Size = new Size(75, 23);
-            this.btnBrowse.Text = this.Language.GetString("浏览...");
+            this.btnBrowse.Text = "浏览...";
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
             this.ckbBackAllRecord.AutoSize = true;
             this.ckbBackAllRecord.Location = new Point(15, 75);
             this.ckbBackAllRecord.Name = "ckbBackAllRecord";
-            this.ckbBackAllRecord.Text = this.Language.GetString("同时备份应用的文档和数据");
+            this.ckbBackAllRecord.Text = "同时备份应用的文档和数据";
             this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(239, 110);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Text = this.Language.GetString("确定");
+            this.btnOK.Text = "确定";
             this.btnCancel.DialogResult = DialogResult.Cancel;
             this.btnCancel.Location = new Point(320, 110);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Text = this.Language.GetString("取消");
+            this.btnCancel.Text = "取消";
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(410, 145);
@@ -60,7 +60,7 @@ namespace quameVik
             this.Name = "frmDeviceAppBackup";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = this.Language.GetString("备份应用");
+            this.Text = "备份应用";
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace quameVik
         /// </summary>
         public void LoadData(FileSharingPackageInfo info, int count, bool isBatch, iPhoneDevice device)
         {
-            this.lblInfo.Text = isBatch ? string.Format(this.Language.GetString("备份 {0} 个应用到："), count) : string.Format(this.Language.GetString("备份 {0} 到："), info.Name);
+            this.lblInfo.Text = isBatch ? string.Format("备份 {0} 个应用到：", count) : string.Format("备份 {0} 到：", info.Name);
             if (this.txtPath.Text.Length == 0)
             {
                 this.txtPath.Text = Folder.BackupFolder;

@@ -138,7 +138,8 @@ namespace quameVik
             this.mDevice = device;
             this.Language = application.Language;
             this.mfrmType = frmType;
-            this.XKfEMMeUCc = (string)GetTempFolder();
+            this.XKfEMMeUCc = (string)ConcatStrings(GetTempFolder(), "\\");
+            CheckFolder(this.XKfEMMeUCc);
             this.r35EWdL2kZ = (MusicDB)GetMusicDB();
             AttachControlQueryContinueDrag(this, new QueryContinueDragEventHandler(this.mListView_QueryContinueDrag));
             AttachControlKeyDown(this, new KeyEventHandler(this.frmFile_KeyDown));

@@ -70,7 +70,7 @@ namespace quameVik
             this.mLocalPath = localPath;
             if (CompareStrings(this.mLocalPath, "", false) == 0)
             {
-                this.mLocalPath = (string)ConcatStrings(GetTempFolder(), GetFileName(path));
+                this.mLocalPath = (string)ConcatStrings(GetTempFolder(), ConcatStrings("\\", GetFileName(path)));
                 device.DownFromPhone(afcHandle, path, this.mLocalPath);
             }
             SetFormText(this, GetFileName(path));
@@ -148,7 +148,7 @@ namespace quameVik
         /// </summary>
         private string Q42wP8CZX(string path)
         {
-            return (string)ConcatStrings(GetTempFolder(), GetFileName(path));
+            return (string)ConcatStrings(GetTempFolder(), ConcatStrings("\\", GetFileName(path)));
         }
     }
 }

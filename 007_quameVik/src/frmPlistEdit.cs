@@ -90,7 +90,12 @@ namespace quameVik
             // Starting at 0 when the caret is at the very start lets the first match at offset 0
             // be found; otherwise the search skips past the current selection's length so the same
             // match is not found again.
-            this.rtbShowFile.Find(this.txtLookUp.Text, this.rtbShowFile.SelectionStart == 0 ? 0 : checked(this.rtbShowFile.SelectionStart + this.txtLookUp.Text.Length), this.ns8F8gQ0P);
+            int found = this.rtbShowFile.Find(this.txtLookUp.Text, this.rtbShowFile.SelectionStart == 0 ? 0 : checked(this.rtbShowFile.SelectionStart + this.txtLookUp.Text.Length), this.ns8F8gQ0P);
+            // Mono's Find returns the match without selecting it.
+            if (found >= 0)
+            {
+                this.rtbShowFile.Select(found, this.txtLookUp.Text.Length);
+            }
         }
         [MethodImpl(MethodImplOptions.NoInlining)] private void btnPrevious_Click(object sender, EventArgs e)
         {
@@ -120,7 +125,12 @@ namespace quameVik
                 {
                     // Find is limited to start at the found index and end at the old caret, so it
                     // selects that match rather than a later one.
-                    this.rtbShowFile.Find(this.txtLookUp.Text, num2, selectionStart, this.ns8F8gQ0P);
+                    int found = this.rtbShowFile.Find(this.txtLookUp.Text, num2, selectionStart, this.ns8F8gQ0P);
+                    // Mono's Find returns the match without selecting it.
+                    if (found >= 0)
+                    {
+                        this.rtbShowFile.Select(found, this.txtLookUp.Text.Length);
+                    }
                 }
             }
         }

@@ -32,7 +32,7 @@ namespace quameVik
             this.lblLoading.Location = new Point(10, 500);
             this.lblLoading.Name = "lblLoading";
             this.lblLoading.Size = new Size(320, 20);
-            this.lblLoading.Text = this.Language.GetString("正在截屏，请稍候...");
+            this.lblLoading.Text = "正在截屏，请稍候...";
             this.lblLoading.Visible = false;
             this.lblMessage.Location = new Point(10, 500);
             this.lblMessage.Name = "lblMessage";
@@ -40,14 +40,14 @@ namespace quameVik
             this.btnReGet.Location = new Point(250, 505);
             this.btnReGet.Name = "btnReGet";
             this.btnReGet.Size = new Size(80, 25);
-            this.btnReGet.Text = this.Language.GetString("重新截屏");
+            this.btnReGet.Text = "重新截屏";
             this.btnReGet.Click += new EventHandler(this.btnReGet_Click);
             this.ClientSize = new Size(340, 545);
             this.Controls.AddRange(new Control[] { this.pbScreenshot, this.lblLoading, this.lblMessage, this.btnReGet });
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "frmPreview";
             this.ShowInTaskbar = false;
-            this.Text = this.Language.GetString("截屏");
+            this.Text = "截屏";
         }
 
         public Image Screenshot
@@ -75,7 +75,7 @@ namespace quameVik
             }
             else
             {
-                this.lblMessage.Text = this.Language.GetString(is_iPhone ? "截屏失败，请解锁 iPhone 后重试" : "截屏失败，请重试");
+                this.lblMessage.Text = is_iPhone ? "截屏失败，请解锁 iPhone 后重试" : "截屏失败，请重试";
             }
         }
 

@@ -32,7 +32,7 @@ namespace quameVik
             // The bar counts in megabytes so that large disks stay within int.
             bar.tbPlayMax = (int)(total / 1048576);
             bar.tbPlayValue = (int)((total - available) / 1048576);
-            label.Text = string.Format("{0} {1}/{2}", Language.GetString(title), Utility.FormatFileSize(total - available), Utility.FormatFileSize(total));
+            label.Text = string.Format("{0} {1}/{2}", title, Utility.FormatFileSize(total - available), Utility.FormatFileSize(total));
         }
 
         private string GetProductName(string productType)
