@@ -247,6 +247,8 @@ namespace quameVik
         {
             base.InitControls();
             SetCanResize(this, true);
+            // A tray icon shows only with an image: the window's own.
+            this.mNotifyIcon.Icon = this.Icon;
             // The function buttons, one per screen, in the title area above the container.
             FunctionKey[] keys = new FunctionKey[] { FunctionKey.Welcome, FunctionKey.DeviceApp, FunctionKey.FileSystem, FunctionKey.UDisk, FunctionKey.Document, FunctionKey.FileSharing };
             for (int i = 0; i < keys.Length; i++)

@@ -5,11 +5,11 @@ namespace Helper
     /// makes but whose class the first commit does not hold. This build carries no obfuscator
     /// runtime, so there is nothing to start.
     /// </summary>
-    internal static class EnvironmentSetup
+    public static class EnvironmentSetup
     {
-        internal static class Bootstrap
+        public static class Bootstrap
         {
-            internal static void CusV631z4o0ca()
+            public static void CusV631z4o0ca()
             {
             }
         }
