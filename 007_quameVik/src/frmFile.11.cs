@@ -97,7 +97,7 @@ namespace quameVik
             // The count is taken before the items go to the list view, so it is the number built
             // here.
             int count = items.Count;
-            this.mListView.Items.Clear();
+            this.ClearListView(this.mListView);
             this.AddListViewItem(this.mListView, items);
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
@@ -146,7 +146,7 @@ namespace quameVik
             items.Add(item);
 
             int count = items.Count;
-            this.mListView.Items.Clear();
+            this.ClearListView(this.mListView);
             this.AddListViewItem(this.mListView, items);
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();

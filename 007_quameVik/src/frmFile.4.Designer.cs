@@ -205,7 +205,7 @@ namespace quameVik
                     if (para.LoadList)
                     {
                         listView.SuspendLayout();
-                        listView.Items.Clear();
+                        this.ClearListView(listView);
                         this.AddListViewItem(listView, folderItems);
                         this.AddListViewItem(listView, fileItems);
                         listView.ResumeLayout();
@@ -398,7 +398,7 @@ namespace quameVik
             }, MyProject.Application.JB_WithoutName1);
             list.Add(item);
             int num = list.Count;
-            this.mListView.Items.Clear();
+            this.ClearListView(this.mListView);
             this.AddListViewItem(this.mListView, list);
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
@@ -435,7 +435,7 @@ namespace quameVik
             }, this.mDevice.iPath.DocumentsFolder);
             list.Add(item);
             int num = list.Count;
-            this.mListView.Items.Clear();
+            this.ClearListView(this.mListView);
             this.AddListViewItem(this.mListView, list);
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();

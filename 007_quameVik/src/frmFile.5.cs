@@ -15,7 +15,7 @@ namespace quameVik
 {
 	public partial class frmFile : frmFileBase
 	{
-		private tbListView InitListViewForm(TreeNodeType FileType, ImageList LargeList, ImageList SmallImage, tbListView ExistsListView = null, bool CanDrop = true)
+		private tbListView InitListViewForm(TreeNodeType FileType, ImageList SmallImage, ImageList LargeList, tbListView ExistsListView = null, bool CanDrop = true)
 		{
 			if (ExistsListView == null) {
 				ExistsListView = new tbListView();
@@ -46,6 +46,9 @@ namespace quameVik
             ExistsListView.BorderStyle = BorderStyle.None;
 
             ExistsListView.AllowDrop = true;
+            ExistsListView.ContextMenuStrip = munOperate;
+            ExistsListView.KeyDown -= new KeyEventHandler(this.lvwFile_KeyDown);
+            ExistsListView.KeyDown += new KeyEventHandler(this.lvwFile_KeyDown);
             ((ListView)ExistsListView).BackColor = Color.FromArgb(242, 244, 247);
 
             ExistsListView.Columns.Add("文件名", Language.GetString("lvwDocument.filename"), w, HorizontalAlignment.Left, -1);

@@ -143,11 +143,12 @@ namespace quameVik
             this.r35EWdL2kZ = (MusicDB)GetMusicDB();
             AttachControlQueryContinueDrag(this, new QueryContinueDragEventHandler(this.mListView_QueryContinueDrag));
             AttachControlKeyDown(this, new KeyEventHandler(this.frmFile_KeyDown));
+            AttachFormShown(this, new EventHandler(this.frmFile_Shown));
             this.KeyPreview = true;
         }
 
         /// <summary>
-        /// The images are filled, the lists built and the load started once the form is shown.
+        /// The images are filled and the lists built before the form is shown.
         /// </summary>
         protected override void BeforeFormShow()
         {
@@ -158,6 +159,14 @@ namespace quameVik
             InitListViews();
             ArrangeToolButtons();
             SetApplicationEvents(true);
+        }
+
+        /// <summary>
+        /// The device is read once the form is shown; the loading thread hands its work back to
+        /// the form's thread.
+        /// </summary>
+        private void frmFile_Shown(object sender, EventArgs e)
+        {
             StartLoadData();
         }
 
@@ -305,6 +314,19 @@ namespace quameVik
             return item;
         }
 
+        /// <summary>
+        /// Empties a list; called from the loading threads as well.
+        /// </summary>
+        private void ClearListView(ListView lvw)
+        {
+            if (lvw.InvokeRequired)
+            {
+                lvw.Invoke(new Action<ListView>(ClearListView), lvw);
+                return;
+            }
+            lvw.Items.Clear();
+        }
+
         private void AddSearchItem(ListViewItem item)
         {
             AddListViewItem(mSearchListView, new List<ListViewItem> { item });
@@ -397,23 +419,30 @@ namespace quameVik
         /// </summary>
         private void LoadPathThread(object state)
         {
-            ThreadPara para = (ThreadPara)state;
-            IntPtr afcHandle = GetAfcHandle();
-            List<ListViewItem> folderItems = new List<ListViewItem>();
-            List<ListViewItem> fileItems = new List<ListViewItem>();
-            ListView listView = GetCurrentListView();
-            foreach (string file in mDevice.GetFiles(afcHandle, para.Path, true))
+            try
             {
-                string path = para.Path.TrimEnd('/') + "/" + file;
-                iPhoneFileInfo info = null;
-                mDevice.IsDirectory(afcHandle, path, ref info);
-                ListViewItem item = CreateListviewItem(path, info, listView.View == View.LargeIcon, false, false, "");
-                (info != null && info.isDirectory ? folderItems : fileItems).Add(item);
+                ThreadPara para = (ThreadPara)state;
+                IntPtr afcHandle = GetAfcHandle();
+                List<ListViewItem> folderItems = new List<ListViewItem>();
+                List<ListViewItem> fileItems = new List<ListViewItem>();
+                ListView listView = GetCurrentListView();
+                foreach (string file in mDevice.GetFiles(afcHandle, para.Path, true))
+                {
+                    string path = para.Path.TrimEnd('/') + "/" + file;
+                    iPhoneFileInfo info = null;
+                    mDevice.IsDirectory(afcHandle, path, ref info);
+                    ListViewItem item = CreateListviewItem(path, info, listView.View == View.LargeIcon, false, false, "");
+                    (info != null && info.isDirectory ? folderItems : fileItems).Add(item);
+                }
+                ClearListView(listView);
+                AddListViewItem(listView, folderItems);
+                AddListViewItem(listView, fileItems);
+                UpdateListViewItemCount(folderItems.Count + fileItems.Count);
             }
-            listView.Invoke(new MethodInvoker(listView.Items.Clear));
-            AddListViewItem(listView, folderItems);
-            AddListViewItem(listView, fileItems);
-            UpdateListViewItemCount(folderItems.Count + fileItems.Count);
+            catch (Exception ex)
+            {
+                Common.LogException(ex.ToString());
+            }
         }
 
         /// <summary>
@@ -675,24 +704,32 @@ namespace quameVik
         /// </summary>
         private void UploadToPhone(object state)
         {
-            object[] args = (object[])state;
-            string folder = (string)args[0];
-            IntPtr afcHandle = (IntPtr)args[2];
-            mIsUpload = true;
-            mCancel = false;
-            UpdateTranslateStatus(false);
-            foreach (string file in (List<string>)args[1])
+            try
             {
-                if (mCancel)
+                object[] args = (object[])state;
+                string folder = (string)args[0];
+                IntPtr afcHandle = (IntPtr)args[2];
+                mIsUpload = true;
+                mCancel = false;
+                UpdateTranslateStatus(false);
+                foreach (string file in (List<string>)args[1])
                 {
-                    break;
+                    if (mCancel)
+                    {
+                        break;
+                    }
+                    UploadPath(afcHandle, file, folder.TrimEnd('/') + "/" + Path.GetFileName(file));
                 }
-                UploadPath(afcHandle, file, folder.TrimEnd('/') + "/" + Path.GetFileName(file));
+                ShowProgress(Language.GetString("label.completed"), 1L, 1L, ProgressAction.Completed);
+                UpdateTranslateStatus(true);
+                Invoke(new MethodInvoker(RefreshSelectedNode));
+                mIsUpload = false;
             }
-            mIsUpload = false;
-            ShowProgress(Language.GetString("label.completed"), 1L, 1L, ProgressAction.Completed);
-            UpdateTranslateStatus(true);
-            Invoke(new MethodInvoker(RefreshSelectedNode));
+            catch (Exception ex)
+            {
+                // The screen may close while files are still being copied.
+                Common.LogException(ex.ToString());
+            }
         }
 
         private void UploadPath(IntPtr afcHandle, string file, string pathOnPhone)

@@ -9,6 +9,8 @@
  *   Media/           the file system served over AFC; Containers/<bundle id>/ the app folders
  *                    served through house arrest.
  *   screenshot.png, wallpaper.png   what the screenshot and springboard services answer.
+ * AFC and house-arrest paths resolve inside their folder: one that would leave it (through ".."
+ * or a link to outside) is answered as a missing object, as a device does.
  * Service sockets are socketpairs speaking 4-byte big-endian length-prefixed property lists.
  * Entry points no job needs answer a plain "not supported" error.
  */
@@ -519,13 +521,60 @@ static plist_t folder_info(const char *path)
     return info;
 }
 
+/* The path (relative to root; leading slashes, "." and ".." as a device reads them) inside the
+ * folder root, or NULL when it would leave it: through ".." above the root, or through a link
+ * whose target lies outside. A device answers such a path as a missing object. */
+static char *inside(const char *root, const char *path)
+{
+    char *full = NULL, *real_root = root ? realpath(root, NULL) : NULL, *copy = strdup(path ? path : "");
+    char *rest = copy, *part;
+    size_t base = root ? strlen(root) : 0, length = base, depth = 0;
+    bool ok = real_root && copy && (full = malloc(base + strlen(copy) + 2));
+    if (ok)
+        memcpy(full, root, base + 1);
+    while (ok && (part = strsep(&rest, "/"))) {
+        if (!*part || strcmp(part, ".") == 0)
+            continue;
+        if (strcmp(part, "..") == 0) {
+            ok = depth-- > 0;
+            while (ok && full[--length] != '/')
+                ;
+            if (ok)
+                full[length] = 0;
+        } else {
+            length += sprintf(full + length, "/%s", part);
+            depth++;
+        }
+    }
+    /* The deepest part that exists must lie inside the root once its links are followed. */
+    struct stat st;
+    char *probe = ok ? strdup(full) : NULL, *real = NULL;
+    while (probe && lstat(probe, &st) != 0 && strlen(probe) > base)
+        *strrchr(probe, '/') = 0;
+    if (probe && (real = realpath(probe, NULL))) {
+        size_t n = strlen(real_root);
+        ok = strncmp(real, real_root, n) == 0 && (real[n] == 0 || real[n] == '/');
+    } else {
+        ok = false;
+    }
+    free(real);
+    free(probe);
+    free(copy);
+    free(real_root);
+    if (!ok) {
+        free(full);
+        full = NULL;
+    }
+    return full;
+}
+
 static char *media_path(const char *path)
 {
     char *media = device_path("Media"), *full = NULL;
-    while (path && *path == '/')
-        path++;
-    if (media && asprintf(&full, "%s/%s", media, path ? path : "") < 0)
-        full = NULL;
+    if (media) {
+        make_dirs(media);
+        full = inside(media, path);
+    }
     free(media);
     return full;
 }
@@ -842,18 +891,23 @@ static void answer_command(int fd, int host_socket, plist_t message)
             plist_dict_set_item(reply, "Error", plist_new_string(result == AMD_NOT_FOUND ? "APIInternalError" : "InvalidArgument"));
         free(argument);
     } else if (strcmp(command, "VendContainer") == 0 || strcmp(command, "VendDocuments") == 0) {
-        char *identifier = dict_string(message, "Identifier"), *root = NULL;
+        char *identifier = dict_string(message, "Identifier"), *root = NULL, *name = NULL, *folder = NULL;
         plist_t apps = apps_of_type(NULL);
-        if (identifier && plist_dict_get_item(apps, identifier) && (root = device_path("Containers"))) {
-            char *folder = NULL;
-            if (asprintf(&folder, "%s/%s%s", root, identifier, command[4] == 'D' ? "/Documents" : "") >= 0) {
-                make_dirs(folder);
-                set_afc_root(host_socket, folder);
-            }
+        /* An app's folder is Containers/<identifier>, which must lie inside Containers. */
+        if (identifier && plist_dict_get_item(apps, identifier) && (root = device_path("Containers"))
+            && asprintf(&name, "%s%s", identifier, command[4] == 'D' ? "/Documents" : "") >= 0) {
+            make_dirs(root);
+            folder = inside(root, name);
+        }
+        if (folder && strlen(folder) > strlen(root)) {
+            make_dirs(folder);
+            set_afc_root(host_socket, folder);
             plist_dict_set_item(reply, "Status", plist_new_string("Complete"));
         } else {
             plist_dict_set_item(reply, "Error", plist_new_string("ApplicationLookupFailed"));
+            free(folder);
         }
+        free(name);
         free(root);
         free(identifier);
         plist_free(apps);
@@ -983,14 +1037,22 @@ static int afc_error(void)
     }
 }
 
+/* The path inside the connection's folder, or NULL when it would leave it (see inside). */
 static char *afc_path(afc_connection *connection, const char *path)
 {
-    char *full = NULL;
-    while (path && *path == '/')
-        path++;
-    if (!connection || !path || asprintf(&full, "%s/%s", connection->root, path) < 0)
-        return NULL;
-    return full;
+    return connection && path ? inside(connection->root, path) : NULL;
+}
+
+/* The answer for a path afc_path gave no folder path for: leaving the folder reads as missing. */
+static int afc_refused(afc_connection *connection, const char *path)
+{
+    return connection && path ? AFC_OBJECT_NOT_FOUND : AFC_INVALID_ARG;
+}
+
+/* The folder itself is not removed or renamed. */
+static bool is_root(afc_connection *connection, const char *full)
+{
+    return strcmp(full, connection->root) == 0;
 }
 
 static void add_value(afc_dictionary *dict, const char *key, const char *format, ...)
@@ -1052,7 +1114,7 @@ EXPORT int AFCDirectoryOpen(afc_connection *connection, const char *path, afc_di
 {
     char *full = afc_path(connection, path);
     DIR *dir = full ? opendir(full) : NULL;
-    int result = dir ? 0 : full ? afc_error() : AFC_INVALID_ARG;
+    int result = dir ? 0 : full ? afc_error() : afc_refused(connection, path);
     free(full);
     if (dir) {
         *directory = calloc(1, sizeof **directory);
@@ -1083,7 +1145,7 @@ EXPORT int AFCDirectoryCreate(afc_connection *connection, const char *path)
     char *full = afc_path(connection, path);
     struct stat st;
     if (!full)
-        return AFC_INVALID_ARG;
+        return afc_refused(connection, path);
     make_dirs(full);
     int result = stat(full, &st) == 0 && S_ISDIR(st.st_mode) ? 0 : afc_error();
     free(full);
@@ -1093,7 +1155,7 @@ EXPORT int AFCDirectoryCreate(afc_connection *connection, const char *path)
 EXPORT int AFCRemovePath(afc_connection *connection, const char *path)
 {
     char *full = afc_path(connection, path);
-    int result = !full ? AFC_INVALID_ARG : remove(full) == 0 ? 0 : afc_error();
+    int result = !full ? afc_refused(connection, path) : is_root(connection, full) ? AFC_PERM_DENIED : remove(full) == 0 ? 0 : afc_error();
     free(full);
     return result;
 }
@@ -1101,7 +1163,8 @@ EXPORT int AFCRemovePath(afc_connection *connection, const char *path)
 EXPORT int AFCRenamePath(afc_connection *connection, const char *oldPath, const char *newPath)
 {
     char *from = afc_path(connection, oldPath), *to = afc_path(connection, newPath);
-    int result = !from || !to ? AFC_INVALID_ARG : rename(from, to) == 0 ? 0 : afc_error();
+    int result = !from ? afc_refused(connection, oldPath) : !to ? afc_refused(connection, newPath)
+        : is_root(connection, from) || is_root(connection, to) ? AFC_PERM_DENIED : rename(from, to) == 0 ? 0 : afc_error();
     free(from);
     free(to);
     return result;
@@ -1112,7 +1175,7 @@ static int file_info(afc_connection *connection, const char *path, afc_dictionar
     char *full = afc_path(connection, path), target[4096];
     struct stat st;
     if (!full)
-        return AFC_INVALID_ARG;
+        return afc_refused(connection, path);
     if (lstat(full, &st) != 0) {
         free(full);
         return afc_error();
@@ -1193,7 +1256,7 @@ EXPORT int AFCFileRefOpen(afc_connection *connection, const char *path, int mode
         return AFC_INVALID_ARG;
     char *full = afc_path(connection, path);
     int fd = full ? open(full, flags[mode], 0644) : -1;
-    int result = fd >= 0 ? 0 : full ? afc_error() : AFC_INVALID_ARG;
+    int result = fd >= 0 ? 0 : full ? afc_error() : afc_refused(connection, path);
     free(full);
     if (fd >= 0)
         *handle = fd;

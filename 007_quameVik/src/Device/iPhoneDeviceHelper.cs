@@ -94,6 +94,34 @@ namespace quameVik.Device
 		}
 
 		/// <summary>
+		/// 卸载 PXL 程序包：删除设备 PXL 安装目录中标识相同的记录（*.pxl，与 frmDeviceApp 读取的
+		/// 一样）及其图标（*_icon.png）
+		/// </summary>
+		public static bool UnInstallPxl(string identifier, iPhoneDevice device)
+		{
+			bool removed = false;
+			string folder = device.iPath.PxlInstallFolder;
+			foreach (string name in device.GetFiles(folder))
+			{
+				string fileOnPhone = folder + "/" + name;
+				string fileOnPC = Path.Combine(Folder.TempFolder, name);
+				if (!name.EndsWith(".pxl") || !device.DownFromPhone(fileOnPhone, fileOnPC))
+				{
+					continue;
+				}
+				PackageInfo info = new PackageInfo();
+				PackageInfoReader.ReadPackageInfo(ref info, fileOnPC);
+				if (info.Identifier == identifier)
+				{
+					device.DeleteFile(fileOnPhone);
+					device.DeleteFile(fileOnPhone.Replace(".pxl", "_icon.png"));
+					removed = true;
+				}
+			}
+			return removed;
+		}
+
+		/// <summary>
 		/// 设备能给出该应用的图标即视为已安装
 		/// </summary>
 		public static bool CheckSoftInstalledByPNGData(iPhoneDevice device, string identifier)

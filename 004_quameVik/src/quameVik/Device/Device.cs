@@ -546,5 +546,10 @@ namespace quameVik.Device
             }
         }
 
+        public string Status
+        {
+            get { return m_Status; }
+        }
+
     }
 }
