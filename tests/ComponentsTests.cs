@@ -173,4 +173,37 @@ namespace Tests
             }
         }
     }
+
+    [Collection("WinForms")]
+    public class ListViewScrollTests
+    {
+        private class MessageListView : tbListView
+        {
+            public void Send(int msg)
+            {
+                Message m = Message.Create(this.Handle, msg, new IntPtr(1), IntPtr.Zero);
+                this.WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void ScrollingTheListRaisesScrollBarForTheThumbnailLoader()
+        {
+            using (Form form = new Form())
+            {
+                MessageListView list = new MessageListView();
+                list.View = View.Details;
+                list.Columns.Add("Name");
+                for (int i = 0; i < 100; i++)
+                {
+                    list.Items.Add("item " + i);
+                }
+                form.Controls.Add(list);
+                form.Show();
+                Assert.False(list.ScrollBar);
+                list.Send(0x0115); // WM_VSCROLL, SB_LINEDOWN
+                Assert.True(list.ScrollBar);
+            }
+        }
+    }
 }

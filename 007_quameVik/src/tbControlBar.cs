@@ -430,13 +430,15 @@ namespace quameVik.Components
 				return;
 			}
 
-			Components.GuiHelper.DrawImage(g, mBarRect, mSplit, mBackgroundImage);
-			if (mDownloadRect.Width > 0) {
+			if (!mHideBg) {
+				Components.GuiHelper.DrawImage(g, mBarRect, mSplit, mIsDragging && mMouseDownBgImage != null ? mMouseDownBgImage : mBackgroundImage);
+			}
+			if (mShowProgress && mDownloadRect.Width > 0) {
 				Components.GuiHelper.DrawImage(g, mDownloadRect, mSplit, mDownloadImage);
 			}
 			// The play bar is drawn while dragging even at the minimum; when idle it is drawn only
 			// when the value is above the minimum and the play rectangle has width.
-			if (!(!mIsDragging && checked(mPlayValue - mPlayMin) <= 0 || mPlayRect.Width <= 0)) {
+			if (mShowProgress && !(!mIsDragging && checked(mPlayValue - mPlayMin) <= 0 || mPlayRect.Width <= 0)) {
 				Components.GuiHelper.DrawImage(g, mPlayRect, mSplit, mPlayImage);
 			}
 
@@ -466,7 +468,13 @@ namespace quameVik.Components
 
 			if (mShowText) {
 				int num = checked((int)System.Math.Round((double)tbPlayValue / (double)(tbPlayMax - tbPlayMin) * 100d));
-				Components.GuiHelper.DrawString(g, string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(35576), num), Font, mBarRect, System.Drawing.Color.Black, System.Drawing.ContentAlignment.MiddleCenter);
+				string text = mText.Length > 0 ? mText : string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(35576), num);
+				if (mShadow) {
+					System.Drawing.Rectangle shadowRect = mBarRect;
+					shadowRect.Offset(1, 1);
+					Components.GuiHelper.DrawString(g, text, Font, shadowRect, System.Drawing.Color.White, System.Drawing.ContentAlignment.MiddleCenter);
+				}
+				Components.GuiHelper.DrawString(g, text, Font, mBarRect, mTextColor, System.Drawing.ContentAlignment.MiddleCenter);
 			}
 		}
 

@@ -115,6 +115,23 @@ namespace quameVik.Components
             }
         }
 
+        /// <summary>背景图是否平铺（平铺时不按 SizeMode 绘制）</summary>
+        private bool m_bRepeat;
+
+        /// <summary>
+        /// 获取、设置背景图是否平铺
+        /// </summary>
+        [Description("背景图是否平铺")]
+        public bool tbRepeat
+        {
+            get { return m_bRepeat; }
+            set
+            {
+                m_bRepeat = value;
+                Invalidate();
+            }
+        }
+
         /// <summary>
         /// 获取、设置是否在窗口中绘制水印
         /// </summary>
@@ -220,7 +237,14 @@ namespace quameVik.Components
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             if (m_imgBackImage != null)
             {
-                if (SizeMode == tbSizeMode.Normal)//按原始大小显示
+                if (m_bRepeat)//平铺
+                {
+                    using (TextureBrush brush = new TextureBrush(m_imgBackImage))
+                    {
+                        g.FillRectangle(brush, ClientRectangle);
+                    }
+                }
+                else if (SizeMode == tbSizeMode.Normal)//按原始大小显示
                 {
                     // The width and height are given explicitly so the image is drawn at its pixel
                     // size rather than scaled by its resolution.

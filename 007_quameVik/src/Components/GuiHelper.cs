@@ -98,6 +98,29 @@ namespace quameVik.Components
 			return result;
 		}
 
+		//创建变亮的图片，按钮的悬停效果（ImageState.Brightness）
+        private static Dictionary<Image, Image> brightImageCache = new Dictionary<Image, Image>();
+		/// <summary>
+		/// A copy of the image with each colour channel raised by a fifth of full scale (alpha kept),
+		/// cached per Image instance like GetCachemageDisabled.
+		/// </summary>
+		public static Image GetCacheImageBrightness(Image srcImage)
+		{
+			Image result;
+			if (!brightImageCache.TryGetValue(srcImage, out result))
+			{
+				result = new Bitmap(srcImage.Width, srcImage.Height, PixelFormat.Format32bppArgb);
+				using (Graphics g = Graphics.FromImage(result))
+				using (ImageAttributes attributes = new ImageAttributes())
+				{
+					attributes.SetColorMatrix(new ColorMatrix(new float[][] { new float[] { 1, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0 }, new float[] { 0, 0, 1, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0.2f, 0.2f, 0.2f, 0, 1 } }));
+					g.DrawImage(srcImage, new Rectangle(0, 0, srcImage.Width, srcImage.Height), 0, 0, srcImage.Width, srcImage.Height, GraphicsUnit.Pixel, attributes);
+				}
+				brightImageCache.Add(srcImage, result);
+			}
+			return result;
+		}
+
 		//按照资源文档的方式，绘制图片，除边框之外不进行任何拉伸
         public static void DrawImage(Graphics g, Rectangle clientRect, tbSplitStructure split, Image bgImage)
         {

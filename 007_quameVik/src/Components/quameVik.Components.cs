@@ -143,7 +143,7 @@ namespace quameVik.Components
         public delegate void PackageRemovedEventHandler(List<PackageInfo> lstPackages);
     }
 
-    public interface IApplication : IServiceContainer
+    public interface IApplication : IServiceContainer, IWin32Window
     {
         GotoItemAction Action { get; set; }
 
@@ -343,7 +343,11 @@ namespace quameVik.Components
         FiveState,
         SixState,
         SevenState,
-        EightState
+        EightState,
+        /// <summary>鼠标状态的图片效果：按下时图片略缩小</summary>
+        Scale,
+        /// <summary>鼠标状态的图片效果：悬停时图片变亮</summary>
+        Brightness
     }
 
     public enum IntelligenceBackupStatus

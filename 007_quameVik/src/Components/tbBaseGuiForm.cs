@@ -31,6 +31,7 @@ namespace quameVik.Components
         private System.Drawing.Point m_TitleLocation;
 
         private bool m_bTitleMark = true;
+        private bool m_bHaveBgImg = true;
         private bool m_bTitleWatermark = false;
 
         private quameVik.CoreFoundation.FunctionKey m_key;
@@ -81,6 +82,21 @@ namespace quameVik.Components
             set
             {
                 this.m_TitleLocation = value;
+                this.Invalidate();
+            }
+        }
+
+        [Description("是否绘制窗体图形背景 tbGuiBackground")]
+        public bool tbisHaveBgImg
+        {
+            get
+            {
+                return this.m_bHaveBgImg;
+            }
+
+            set
+            {
+                this.m_bHaveBgImg = value;
                 this.Invalidate();
             }
         }
@@ -422,7 +438,7 @@ namespace quameVik.Components
             // manually.
             this.OnPaintBackground(new PaintEventArgs(e.Graphics, this.ClientRectangle));
 
-            if (this._BACKGROUND != null)
+            if (this.m_bHaveBgImg && this._BACKGROUND != null)
             {
                 // Stretches the background over the whole client area using the nine-slice margins
                 // held in _SPLIT.

@@ -98,6 +98,11 @@ namespace quameVik.Components
                 m_DrawImage = m_ImageIconMouseLeave;
                 iconState = ImageState.OneState;
             }
+            if (m_DrawImage == null && m_ImageList != null && m_ImageIndex >= 0 && m_ImageIndex < m_ImageList.Images.Count)
+            {
+                m_DrawImage = m_ImageList.Images[m_ImageIndex];
+                iconState = ImageState.OneState;
+            }
             if (m_ReadOnly && m_IconReadOnly != null)
             {
                 m_DrawImage = m_IconReadOnly;
@@ -113,7 +118,17 @@ namespace quameVik.Components
                     iconLocation = new PointF(iconLocation.X - 1f, iconLocation.Y - 1f);
                 }
                 m_RectIcon = new Rectangle((int)Math.Round(iconLocation.X), (int)Math.Round(iconLocation.Y), iconSize.Width, iconSize.Height);
-                GuiHelper.DrawImage(g, m_RectIcon, tbSplitStructure.Empty, m_DrawImage, enable, m_MouseState, iconState);
+                Rectangle iconRect = m_RectIcon;
+                Image icon = m_DrawImage;
+                if (m_MouseState == MouseStates.MouseDown && this.tbImageMouseDownState == ImageState.Scale)
+                {
+                    iconRect.Inflate(-1, -1);
+                }
+                else if (m_MouseState == MouseStates.MouseHover && this.tbImageMouseEnterState == ImageState.Brightness)
+                {
+                    icon = GuiHelper.GetCacheImageBrightness(icon);
+                }
+                GuiHelper.DrawImage(g, iconRect, tbSplitStructure.Empty, icon, enable, m_MouseState, iconState);
                 if (m_IconHoldPlace)
                 {
                     switch (m_IconImageAlign)
@@ -195,14 +210,19 @@ namespace quameVik.Components
             if (m_tbBadgeNumber > 0)
             {
                 string number = m_tbBadgeNumber.ToString();
-                using (Font badgeFont = new Font(this.Font.FontFamily, 7f, FontStyle.Bold))
+                using (Font badgeFont = new Font(this.Font.FontFamily, m_BadgeFontSize, FontStyle.Bold))
                 {
                     Size numberSize = TextRenderer.MeasureText(number, badgeFont);
-                    int badgeWidth = Math.Max(numberSize.Width + 4, numberSize.Height);
-                    Rectangle badgeRect = new Rectangle(this.Width - badgeWidth - 1 + m_tbBadgeNumberOffset.X, 1 + m_tbBadgeNumberOffset.Y, badgeWidth, numberSize.Height);
+                    int badgeHeight = m_BadgeRecHeight > 0 ? m_BadgeRecHeight : numberSize.Height;
+                    int badgeWidth = Math.Max(numberSize.Width + 4, badgeHeight);
+                    Rectangle badgeRect = new Rectangle(this.Width - badgeWidth - 1 + m_tbBadgeNumberOffset.X, 1 + m_tbBadgeNumberOffset.Y, badgeWidth, badgeHeight);
                     g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                    g.FillEllipse(GuiHelper.GetCacheBrush(Color.FromArgb(230, 60, 40)), badgeRect);
-                    GuiHelper.DrawText(g, number, badgeFont, badgeRect, Color.White, Color.Transparent, ContentAlignment.MiddleCenter);
+                    g.FillEllipse(GuiHelper.GetCacheBrush(m_BadgeBackColor), badgeRect);
+                    if (m_BadgeBorderColor.A > 0)
+                    {
+                        g.DrawEllipse(GuiHelper.GetCachePen(m_BadgeBorderColor), badgeRect);
+                    }
+                    GuiHelper.DrawText(g, number, badgeFont, badgeRect, m_BadgeForeColor, Color.Transparent, ContentAlignment.MiddleCenter);
                 }
             }
         }

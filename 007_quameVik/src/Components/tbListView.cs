@@ -52,6 +52,29 @@ namespace quameVik.Components
             set { mRowLineColorCombined = value; Invalidate(); }
         }
 
+        /// <summary>
+        /// 列表滚动过（滚动条或滚轮）时置为 true；缩略图加载据此从可见项重新开始，并自行清除
+        /// </summary>
+        public bool ScrollBar { get; set; }
+
+        /// <summary>
+        /// 加载序号：每次开始加载加 1，进行中的加载发现序号变了就停止
+        /// </summary>
+        public int ResponseIndex { get; set; }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            switch (m.Msg)
+            {
+                case 0x0114: //WM_HSCROLL
+                case 0x0115: //WM_VSCROLL
+                case 0x020A: //WM_MOUSEWHEEL
+                    this.ScrollBar = true;
+                    break;
+            }
+        }
+
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
         {
             e.DrawDefault = true;

@@ -637,7 +637,7 @@ namespace quameVik.Components
 				this.mToolTip = new ToolTip();
 				this.mToolTip.InitialDelay = 300;
 				this.mToolTip.ReshowDelay = 0;
-				this.mToolTip.Active = false;
+				this.mToolTip.Active = this.mShowToolTip;
 			}
 			this.mToolTip.SetToolTip(this, this.mToolTipText);
 		}
@@ -1046,7 +1046,7 @@ namespace quameVik.Components
 			}
 
 			Size textSize = TextRenderer.MeasureText(this.Text, this.Font);
-			if (!iconSize.IsEmpty)
+			if (!iconSize.IsEmpty && !this.mHideImage)
 			{
 				PointF iconLocation = GuiHelper.CalculateLocation(this.ClientRectangle, iconSize, this.mIconImageAlign, this.Padding, textSize, this.mIconPlaceText);
 				if (this.mMouseState == MouseStates.MouseHover && this.mAdriftIconWhenHover)
@@ -1056,49 +1056,53 @@ namespace quameVik.Components
 					iconLocation.Y = iconLocation.Y - 1f;
 				}
 				Rectangle iconRect = checked(new Rectangle((int)Math.Round((double)iconLocation.X), (int)Math.Round((double)iconLocation.Y), iconSize.Width, iconSize.Height));
+				if (this.mMouseState == MouseStates.MouseDown && this.tbImageMouseDownState == ImageState.Scale)
+				{
+					iconRect.Inflate(-1, -1);
+				}
 
 				if (this.mReadOnly)
 				{
 					// A read-only control always uses the read-only icon strip, whatever its check
 					// state.
-					GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconReadOnly, enable, this.mMouseState, this.mIconReadOnlyState);
+					GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconReadOnly), enable, this.mMouseState, this.mIconReadOnlyState);
 				}
 				else if (this.Checked)
 				{
 					if (this.mMouseState == MouseStates.MouseLeave && this.mIconCheckedMouseLeave != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconCheckedMouseLeave, enable, MouseStates.MouseLeave, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconCheckedMouseLeave), enable, MouseStates.MouseLeave, ImageState.OneState);
 					}
 					else if (this.mMouseState == MouseStates.MouseHover && this.mIconCheckedMouseHover != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconCheckedMouseHover, enable, MouseStates.MouseHover, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconCheckedMouseHover), enable, MouseStates.MouseHover, ImageState.OneState);
 					}
 					else if (this.mMouseState == MouseStates.MouseDown && this.mIconCheckedMouseDown != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconCheckedMouseDown, enable, MouseStates.MouseDown, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconCheckedMouseDown), enable, MouseStates.MouseDown, ImageState.OneState);
 					}
 					else if (this.mIconImage != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconImage, enable, this.mMouseState, this.mIconImageState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconImage), enable, this.mMouseState, this.mIconImageState);
 					}
 				}
 				else
 				{
 					if (this.mMouseState == MouseStates.MouseLeave && this.mIconUnCheckedMouseLeave != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconUnCheckedMouseLeave, enable, MouseStates.MouseLeave, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconUnCheckedMouseLeave), enable, MouseStates.MouseLeave, ImageState.OneState);
 					}
 					else if (this.mMouseState == MouseStates.MouseHover && this.mIconUnCheckedMouseHover != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconUnCheckedMouseHover, enable, MouseStates.MouseHover, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconUnCheckedMouseHover), enable, MouseStates.MouseHover, ImageState.OneState);
 					}
 					else if (this.mMouseState == MouseStates.MouseDown && this.mIconUnCheckedMouseDown != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconUnCheckedMouseDown, enable, MouseStates.MouseDown, ImageState.OneState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconUnCheckedMouseDown), enable, MouseStates.MouseDown, ImageState.OneState);
 					}
 					else if (this.mIconImage != null)
 					{
-						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.mIconImage, enable, this.mMouseState, this.mIconImageState);
+						GuiHelper.DrawImage(graphics, iconRect, tbSplitStructure.Empty, this.GetStateIcon(this.mIconImage), enable, this.mMouseState, this.mIconImageState);
 					}
 				}
 
@@ -1126,7 +1130,7 @@ namespace quameVik.Components
 					// The number is centred in the badge minus its bottom 7 pixels, so it sits
 					// above the lower edge of the badge image.
 					Rectangle numberRect = new Rectangle(badgeLeft, badgeTop, badgeWidth, checked(badgeHeight - 7));
-					GuiHelper.DrawString(graphics, this.tbBadgeNumber.ToString(), this.mBadgeFont, (RectangleF)numberRect, Color.White, ContentAlignment.MiddleCenter, enable);
+					GuiHelper.DrawString(graphics, this.tbBadgeNumber.ToString(), this.mBadgeFont, (RectangleF)numberRect, this.mBadgeNumberForeColor, ContentAlignment.MiddleCenter, enable);
 				}
 
 				// Holding the place keeps the text out of the icon's area. Left and right

@@ -6,6 +6,24 @@ namespace quameVik.Components
 {
 	public partial class tbSearch
 	{
+		private tbFlatButtonAppearance mFlatAppearance = new tbFlatButtonAppearance();
+		private FlatStyle mFlatStyle = FlatStyle.Standard;
+
+		/// <summary>FlatStyle 为 Flat 时边框的颜色</summary>
+		public tbFlatButtonAppearance FlatAppearance
+		{
+			get { return this.mFlatAppearance; }
+		}
+
+		/// <summary>Flat 时边框总用 FlatAppearance.BorderColor，不随焦点和鼠标变化</summary>
+		public FlatStyle FlatStyle
+		{
+			get { return this.mFlatStyle; }
+			set { this.mFlatStyle = value; this.Invalidate(); }
+		}
+
+		public bool ReadOnlyText { get; set; }
+
 		public tbSearch()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
@@ -89,6 +107,10 @@ namespace quameVik.Components
 			Rectangle rect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
 			g.FillRectangle(GuiHelper.GetCacheBrush(this.mySearch.BackColor), rect);
 			Color border = this.mySearch.Focused ? Color.FromArgb(86, 148, 220) : (this.currentState == MouseStates.MouseLeave ? Color.FromArgb(170, 170, 170) : Color.FromArgb(120, 120, 120));
+			if (this.mFlatStyle == FlatStyle.Flat)
+			{
+				border = this.mFlatAppearance.BorderColor;
+			}
 			g.DrawRectangle(GuiHelper.GetCachePen(border), rect);
 			if (this.IsSearchButtonVisible && this.searchImage != null)
 			{

@@ -117,44 +117,36 @@ namespace quameVik.CoreFoundation
 			public IntPtr paDetails;
 		}
 
-		[StructLayout(LayoutKind.Explicit)]
+		[StructLayout(LayoutKind.Sequential, Pack = 1)]
 		private struct MIXERCONTROL
 		{
-			[FieldOffset(0)]
 			public int cbStruct;
 
-			[FieldOffset(4)]
 			public int dwControlID;
 
-			[FieldOffset(8)]
 			public int dwControlType;
 
-			[FieldOffset(12)]
 			public int fdwControl;
 
-			[FieldOffset(16)]
 			public int cMultipleItems;
 
-			[FieldOffset(20)]
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
 			public string szShortName;
 
-			[FieldOffset(36)]
 			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
 			public string szName;
 
-			[FieldOffset(100)]
 			public int lMinimum;
 
-			[FieldOffset(104)]
 			public int lMaximum;
 
-			[FieldOffset(108)]
 			[MarshalAs(UnmanagedType.ByValArray, ArraySubType = UnmanagedType.AsAny, SizeConst = 11)]
 			public int[] reserved;
 		}
 
 		private const int MMSYSERR_NOERROR = 0;
+
+		private const int MMSYSERR_NODRIVER = 6;
 
 		private const int MAXPNAMELEN = 32;
 
@@ -212,20 +204,39 @@ namespace quameVik.CoreFoundation
 		[DllImport("winmm.dll", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true, EntryPoint = "mixerClose")]
 		private static extern int mixerClose(int hmx);
 
+		/// <summary>
+		/// winmm is absent under Mono: there is no mixer, which is answered like a mixer that has
+		/// no driver.
+		/// </summary>
+		private static int OpenMixer(ref int hmixer)
+		{
+			try
+			{
+				return mixerOpen(ref hmixer, 0, 0, 0, 0);
+			}
+			catch (DllNotFoundException)
+			{
+				return MMSYSERR_NODRIVER;
+			}
+		}
+
 		public static int GetVolume()
 		{
 			int currentVol = 0;
 			int hmixer = 0;
 			MIXERCONTROL volCtrl = default(MIXERCONTROL);
 			int ctrlType = MIXERCONTROL_CONTROLTYPE_VOLUME;
-			// The result code is not checked here, so a failed open leaves hmixer at 0 and the
-			// query still runs against that handle.
-			mixerOpen(ref hmixer, 0, 0, 0, 0);
+			// Other failed opens are not checked here: they leave hmixer at 0 and the query still
+			// runs against that handle. Without a mixer driver (or winmm) the volume reads 0.
+			if (OpenMixer(ref hmixer) == MMSYSERR_NODRIVER)
+			{
+				return 0;
+			}
 			GetVolumeControl(hmixer, MIXERLINE_COMPONENTTYPE_DST_SPEAKERS, ctrlType, ref volCtrl, ref currentVol);
 			mixerClose(hmixer);
 			// Maps the raw level onto 0..100 assuming a full scale of 65535, not the control's
 			// lMaximum. Example: a raw value of 32768 gives 100/(65535/32768) = 50.0, so 50. A raw
-			// value of 0 divides by zero into infinity, which fails the checked conversion.
+			// value of 0 gives 100/infinity, so 0.
 			return checked((int)Math.Round(100.0 / (65535.0 / (double)currentVol)));
 		}
 
@@ -233,7 +244,7 @@ namespace quameVik.CoreFoundation
 		{
 			int hmixer = 0;
 			MIXERCONTROL volCtrl = default(MIXERCONTROL);
-			int rc = mixerOpen(ref hmixer, 0, 0, 0, 0);
+			int rc = OpenMixer(ref hmixer);
 			if (rc != MMSYSERR_NOERROR)
 			{
 				return;
@@ -254,7 +265,7 @@ namespace quameVik.CoreFoundation
 		{
 			int hmixer = 0;
 			MIXERCONTROL muteCtrl = default(MIXERCONTROL);
-			int rc = mixerOpen(ref hmixer, 0, 0, 0, 0);
+			int rc = OpenMixer(ref hmixer);
 			if (rc != MMSYSERR_NOERROR)
 			{
 				return;
@@ -298,7 +309,7 @@ namespace quameVik.CoreFoundation
 			{
 				return false;
 			}
-			// This matches the explicit layout above: 108 bytes of fixed fields plus 11 reserved
+			// This matches the packed layout above: 108 bytes of fixed fields plus 11 reserved
 			// ints of 4 bytes each, 108 + 44 = 152.
 			int sizeofMixerControl = 152;
 			mxlc.pamxctrl = Marshal.AllocCoTaskMem(sizeofMixerControl);
