@@ -395,7 +395,10 @@ namespace quameVik
                 frm.BringToFront();
             }
             string text;
-            this.eqmLIjTFF(this.mGuiUpdate.TryGetValue(key, out text) ? text : "");
+            if (this.mGuiUpdate.TryGetValue(key, out text))
+            {
+                this.eqmLIjTFF(text);
+            }
         }
 
         /// <summary>
@@ -403,6 +406,11 @@ namespace quameVik
         /// </summary>
         private tbBaseGuiForm CreateFunctionForm(FunctionKey key)
         {
+            switch (key)
+            {
+                case FunctionKey.DeviceApp:
+                    return new frmDeviceApp(this, this.mDevice);
+            }
             return null;
         }
 

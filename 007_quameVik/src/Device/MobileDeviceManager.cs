@@ -213,6 +213,19 @@ namespace quameVik.Device
 			return result;
 		}
 
+		/// <summary>
+		/// The picture of a device by its product type: the iPad picture for iPad types, the
+		/// iPhone picture for all others. The program holds one picture per family, none per colour.
+		/// </summary>
+		public System.Drawing.Image GetDeviceImage(string productType, string deviceColor)
+		{
+			if (!string.IsNullOrEmpty(productType) && productType.ToLower().StartsWith("ipad"))
+			{
+				return global::quameVik.My.Resources.Resources.file_icon_ipad;
+			}
+			return global::quameVik.My.Resources.Resources.file_icon_iphone;
+		}
+
 		public iPhoneDevice DeviceWithIdentifier(string identifier)
 		{
 			iPhoneDevice result = null;

@@ -177,6 +177,21 @@ namespace quameVik.Device
 		}
 
 		/// <summary>
+		/// The named folder of this device's own cache on the computer (one folder per device
+		/// identifier); with blnCreate it is created when missing.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public DirectoryInfo GetCacheFolder(string folderName, bool blnCreate)
+		{
+			DirectoryInfo dir = new DirectoryInfo(Path.Combine(Path.Combine(Folder.CacheFolder, Common.ReplaceWinIllegalName(this.Identifier)), folderName));
+			if (blnCreate && !dir.Exists)
+			{
+				dir.Create();
+			}
+			return dir;
+		}
+
+		/// <summary>
 		/// Deletes from the app container each path listed, one per line, in the local file.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -118,6 +118,10 @@ namespace quameVik.Device
         /// </summary>
         public string FilePath
         {
+            get
+            {
+                return mFilePath;
+            }
             set
             {
                 mFilePath = value;
@@ -445,7 +449,6 @@ namespace quameVik.Device
         /// <param name="item"></param>
         public InstallApplicationCompletedEventArgs(bool blnResult, string identifier, quameVik.CoreFoundation.FileSharingPackageInfo item)
         {
-            // Info and UDID are assigned through their write-only properties.
             mResult = blnResult;
             this.UDID = identifier;
             this.Info = item;
@@ -458,6 +461,10 @@ namespace quameVik.Device
         /// </summary>
         public quameVik.CoreFoundation.FileSharingPackageInfo Info
         {
+            get
+            {
+                return mInfo;
+            }
             set
             {
                 mInfo = value;
@@ -468,6 +475,10 @@ namespace quameVik.Device
         /// </summary>
         public string UDID
         {
+            get
+            {
+                return mUDID;
+            }
             set
             {
                 mUDID = value;
