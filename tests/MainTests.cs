@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using quameVik;
@@ -93,6 +94,28 @@ namespace Tests
                 // The tray's exit closes without asking.
                 TrayItem(form, "tsmiExist").PerformClick();
                 Assert.True(form.IsDisposed);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AFunctionOpensItsScreenInTheContainerAndShowsItAgainLater()
+        {
+            MainForm form = NewMainForm();
+            try
+            {
+                Control container = form.Controls["pnlFormContainer"];
+                form.GotoItem("DeviceApp");
+                frmDeviceApp app = Assert.IsType<frmDeviceApp>(Assert.Single(container.Controls.Cast<Control>()));
+                form.GotoItem("Welcome");
+                Assert.IsType<frmSummary>(container.Controls[0]);
+
+                form.GotoItem("DeviceApp");
+                Assert.Equal(2, container.Controls.Count);
+                Assert.Same(app, container.Controls[0]);
             }
             finally
             {

@@ -408,6 +408,8 @@ namespace quameVik
         {
             switch (key)
             {
+                case FunctionKey.Welcome:
+                    return new frmSummary(this, this.mDevice);
                 case FunctionKey.DeviceApp:
                     return new frmDeviceApp(this, this.mDevice);
             }

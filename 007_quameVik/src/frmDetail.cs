@@ -12,6 +12,7 @@ namespace quameVik
     public class frmDetail : tbBaseGuiForm
     {
         private DataGridView dgvDetail;
+        private Button btnOK;
 
         public frmDetail(IApplication application, DataTable table)
         {
@@ -26,8 +27,16 @@ namespace quameVik
             this.dgvDetail.ReadOnly = true;
             this.dgvDetail.RowHeadersVisible = false;
             this.dgvDetail.DataSource = table;
+            this.btnOK = new Button();
+            this.btnOK.DialogResult = DialogResult.OK;
+            this.btnOK.Dock = DockStyle.Bottom;
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Text = "确定";
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnOK;
             this.ClientSize = new Size(460, 520);
             this.Controls.Add(this.dgvDetail);
+            this.Controls.Add(this.btnOK);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "frmDetail";
             this.ShowInTaskbar = false;

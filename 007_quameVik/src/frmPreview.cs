@@ -15,6 +15,7 @@ namespace quameVik
         private Label lblMessage;
         private Label lblLoading;
         private Button btnReGet;
+        private Button btnClose;
 
         public event EventHandler ReGetScreenshot;
 
@@ -42,8 +43,14 @@ namespace quameVik
             this.btnReGet.Size = new Size(80, 25);
             this.btnReGet.Text = "重新截屏";
             this.btnReGet.Click += new EventHandler(this.btnReGet_Click);
-            this.ClientSize = new Size(340, 545);
-            this.Controls.AddRange(new Control[] { this.pbScreenshot, this.lblLoading, this.lblMessage, this.btnReGet });
+            this.btnClose = new Button();
+            this.btnClose.Location = new Point(250, 535);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new Size(80, 25);
+            this.btnClose.Text = "关闭";
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            this.ClientSize = new Size(340, 570);
+            this.Controls.AddRange(new Control[] { this.pbScreenshot, this.lblLoading, this.lblMessage, this.btnReGet, this.btnClose });
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.Name = "frmPreview";
             this.ShowInTaskbar = false;
@@ -77,6 +84,11 @@ namespace quameVik
             {
                 this.lblMessage.Text = is_iPhone ? "截屏失败，请解锁 iPhone 后重试" : "截屏失败，请重试";
             }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.Close();
         }
 
         private void btnReGet_Click(object sender, EventArgs e)
