@@ -7,7 +7,7 @@ packages="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //
 export MONO_IOMAP=all
 out="${BuildRoot:-./}"
 status=0
-xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$out"bin/tests/Tests.dll -xml "$out"bin/tests/results.xml "$@" || status=$?
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" "$out"bin/tests/Tests.dll -xml "$out"bin/tests/results.xml -parallel none "$@" || status=$?
 python3 - "$out"bin/tests/results.xml <<'PY'
 import sys, xml.etree.ElementTree as E
 a = E.parse(sys.argv[1]).getroot().find("assembly")

@@ -32,6 +32,7 @@ namespace quameVik
             base.Load += this.MainForm_Load;
             base.FormClosing += this.MainForm_FormClosing;
             this.InitializeComponent();
+            this.InitUpdateJobs();
         }
 
         #region "Controls"

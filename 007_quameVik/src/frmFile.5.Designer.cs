@@ -314,7 +314,7 @@ namespace quameVik
             {
                 LoadFileSharingPackages(node, false, true);
                 UpdateListViewItemCount(mSharingListView.Items.Count);
-                mSharingListView.ShowFolderPath((string)node.Text);
+                SetPathBoxText(txtFilePath, node.Text);
                 return;
             }
 

@@ -127,6 +127,17 @@ namespace quameVik.CoreFoundation
         }
 
         /// <summary>
+        /// The cache lives in Folder.CrashLogDeviceInfo; its upload-time row takes the key the
+        /// version cache (tbVersionInfoCache) gives its own.
+        /// </summary>
+        private tbDeviceInfoCache()
+        {
+            _appdataPath = Folder.CrashLogDeviceInfo;
+            UPLOADTIMEKEY = "WODETELEPHONE";
+            Init();
+        }
+
+        /// <summary>
         /// Init
         /// </summary>
         private void Init()

@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Helper;
+using quameVik;
+using quameVik.CoreFoundation;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The main window's update check and usage statistics, against small servers on 127.0.0.1
+    /// that the setting ([Url] Server in config.ini) points at.
+    /// </summary>
+    [Collection("WinForms")]
+    public class UpdateTests
+    {
+        private static MainForm NewMainForm()
+        {
+            GC.KeepAlive(ManagedDevice.Device);
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>
+        /// Under Mono a NotifyIcon made with a container does not join it, so the window's
+        /// Dispose leaves its tray icon; a tray balloon still up when the test domain unloads then
+        /// breaks the icon's finalizer. The icon goes with the window here.
+        /// </summary>
+        private static void Dispose(MainForm form)
+        {
+            Screen.Get<NotifyIcon>(form, "_mNotifyIcon").Dispose();
+            form.Dispose();
+        }
+
+        private static void CheckUpdateFromTheTray(MainForm form)
+        {
+            Screen.Get<ContextMenuStrip>(form, "_mMenu").Items["tsmiCheckUpdate"].PerformClick();
+            Assert.True(Screen.WaitFor(() => Screen.Get<bool>(form, "isCheckedUpdate")));
+        }
+
+        [Fact]
+        public void TheTrayCheckFindsANewerVersionAndShowsTheUpdateWindowWithIt()
+        {
+            using (LocalServer server = new LocalServer())
+            using (Screen.Server(server.Url))
+            {
+                server.Add("/update.ini", Encoding.ASCII.GetBytes("1=9.9.9.9|" + server.Url + "pkg.zip"));
+                MainForm form = NewMainForm();
+                LiveUpdateForm update = null;
+                try
+                {
+                    CheckUpdateFromTheTray(form);
+                    update = Assert.IsType<LiveUpdateForm>(Common.CheckFormExist(typeof(LiveUpdateForm)));
+                    Assert.True(update.Visible);
+                    Assert.Equal("9.9.9.9", Screen.Get<string>(update, "_strUpdateVersion"));
+                    Assert.Equal(server.Url + "pkg.zip", Screen.Get<string>(update, "_strUrl"));
+                }
+                finally
+                {
+                    if (update != null) update.Dispose();
+                    Dispose(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnAnswerWithTheProgramsOwnVersionOpensNoUpdateWindow()
+        {
+            using (LocalServer server = new LocalServer())
+            using (Screen.Server(server.Url))
+            {
+                server.Add("/update.ini", Encoding.ASCII.GetBytes("1=" + Common.GetSoftVersion() + "|" + server.Url + "pkg.zip"));
+                MainForm form = NewMainForm();
+                try
+                {
+                    CheckUpdateFromTheTray(form);
+                    Assert.Null(Common.CheckFormExist(typeof(LiveUpdateForm)));
+                }
+                finally
+                {
+                    Dispose(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheStatisticsUploadPostsTheCachedRecordsAndPurgesTheCaches()
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            tbVersionInfoCache versions = tbVersionInfoCache.GetInstanse();
+            versions.AddCacheData(new tbVersionInfo { Key = "ran" + tag, mac = "ran" + tag, runTimes = 5, startTime = DateTime.Now });
+            versions.AddCacheData(new tbVersionInfo { Key = "today" + tag, mac = "today" + tag, startTime = DateTime.Now });
+            versions.AddCacheData(new tbVersionInfo { Key = "old" + tag, mac = "old" + tag, startTime = DateTime.Now.AddDays(-2) });
+            versions.AddUploadTime(DateTime.Now.AddDays(-1));
+            tbDeviceInfoCache devices = tbDeviceInfoCache.GetInstanse();
+            devices.AddCacheData(new tbDeviceInfo { Key = "dev" + tag, SerialNumber = "dev" + tag, startTime = DateTime.Now });
+
+            using (PostListener listener = new PostListener())
+            using (Screen.Server(listener.Url))
+            {
+                MainForm form = NewMainForm();
+                try
+                {
+                    // The purge (CheckALLDownLoaed) sends every usage record, then drops the ones
+                    // with a run time and the ones from an earlier day.
+                    Assert.True(Screen.WaitFor(() => !versions.Datas.Any(v => v.Key == "old" + tag)));
+                    string[] keys = versions.Datas.Select(v => v.Key).ToArray();
+                    Assert.Contains("today" + tag, keys);
+                    Assert.DoesNotContain("ran" + tag, keys);
+                    Assert.Equal(DateTime.Today, versions.GetUploadTime().Date);
+                    Assert.DoesNotContain("dev" + tag, devices.Datas.Select(d => d.Key));
+
+                    string[] posts = listener.Posts;
+                    foreach (string name in new[] { "ran", "today", "old" })
+                    {
+                        Assert.Contains(posts, p => p.StartsWith("/pcverinfo ") && p.Contains("&key=" + name + tag + "&"));
+                    }
+                    Assert.Contains(posts, p => p.StartsWith("/deviceinfo ") && p.Contains("&serialNumber=dev" + tag + "&"));
+                }
+                finally
+                {
+                    Dispose(form);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Takes form posts on 127.0.0.1 and keeps each as "path body".
+    /// </summary>
+    internal sealed class PostListener : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        private readonly List<string> posts = new List<string>();
+        public readonly string Url;
+
+        public PostListener()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            listener.Prefixes.Add(Url);
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public string[] Posts
+        {
+            get { lock (posts) return posts.ToArray(); }
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                lock (posts)
+                    posts.Add(context.Request.Url.AbsolutePath + " " + body);
+                context.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+}
