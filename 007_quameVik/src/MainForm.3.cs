@@ -403,7 +403,7 @@ namespace quameVik
         }
 
         /// <summary>
-        /// The screen of each function, as its screen joins the build.
+        /// The screen of each function.
         /// </summary>
         private tbBaseGuiForm CreateFunctionForm(FunctionKey key)
         {
@@ -413,6 +413,14 @@ namespace quameVik
                     return new frmSummary(this, this.mDevice);
                 case FunctionKey.DeviceApp:
                     return new frmDeviceApp(this, this.mDevice);
+                case FunctionKey.FileSystem:
+                    return new frmFile(this, this.mDevice, FileFormType.FileSystem);
+                case FunctionKey.UDisk:
+                    return new frmFile(this, this.mDevice, FileFormType.UDisk);
+                case FunctionKey.Document:
+                    return new frmFile(this, this.mDevice, FileFormType.Document);
+                case FunctionKey.FileSharing:
+                    return new frmFile(this, this.mDevice, FileFormType.FileSharing);
             }
             return null;
         }

@@ -8,10 +8,4 @@ namespace quameVik
     public class frmFileAppList : quameVik.Components.tbBaseGuiForm
     {
     }
-
-    // My.Forms names the file screen, whose parts (frmFile*.cs) are partial and join this
-    // declaration; it lets My.Forms build before they do.
-    public partial class frmFile : frmFileBase
-    {
-    }
 }
