@@ -19,7 +19,7 @@ namespace quameVik.Components
 		public tbContextMenuStripRenderer()
 			: base()
 		{
-			
+			itemNormalFont = quameVik.CoreFoundation.Common.CreateFont("宋体", 9f, FontStyle.Regular);
 		}
 		#endregion
 
