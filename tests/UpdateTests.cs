@@ -111,12 +111,11 @@ namespace Tests
                 {
                     // The purge (CheckALLDownLoaed) sends every usage record, then drops the ones
                     // with a run time and the ones from an earlier day.
-                    Assert.True(Screen.WaitFor(() => !versions.Datas.Any(v => v.Key == "old" + tag)));
+                    Assert.True(Screen.WaitFor(() => !versions.Datas.Any(v => v.Key == "old" + tag) && !devices.Datas.Any(d => d.Key == "dev" + tag)));
                     string[] keys = versions.Datas.Select(v => v.Key).ToArray();
                     Assert.Contains("today" + tag, keys);
                     Assert.DoesNotContain("ran" + tag, keys);
                     Assert.Equal(DateTime.Today, versions.GetUploadTime().Date);
-                    Assert.DoesNotContain("dev" + tag, devices.Datas.Select(d => d.Key));
 
                     string[] posts = listener.Posts;
                     foreach (string name in new[] { "ran", "today", "old" })
