@@ -201,6 +201,7 @@ namespace Tests
             Assert.Equal(5L, device.GetFileInfo(afc, "/Library/prefs.txt").st_size);
             Assert.Equal("Library/prefs.txt", device.GetFileInfo(afc, "/PrefsLink").LinkTarget);
             Assert.Equal(5L, device.FileSize(afc, "/Library/prefs.txt"));
+            Assert.InRange(device.GetFileInfo(afc, "/Library/prefs.txt").st_mtime, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow.AddMinutes(5));
         }
 
         [Fact]

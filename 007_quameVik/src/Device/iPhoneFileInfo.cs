@@ -76,16 +76,14 @@ namespace quameVik.Device
 
         public System.DateTime st_mtime {
             get {
-                // _MTime is divided by 1E+09, so it is read as nanoseconds and added as seconds to
-                // the fixed epoch parsed below. For example, 1500000000000000000 becomes 1.5e9
-                // seconds.
-                return DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Second, (this._MTime / 1E+09), Conversions.ToDate("1/1/2001 00:00:00"));
+                // _MTime is nanoseconds since the Unix epoch, as the device reports it.
+                return DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Second, (this._MTime / 1E+09), Conversions.ToDate("1/1/1970 00:00:00"));
             }
         }
 
         public System.DateTime st_birthtime {
             get {
-                return DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Second, (this._BirthTime / 1E+09), Conversions.ToDate("1/1/2001 00:00:00"));
+                return DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Second, (this._BirthTime / 1E+09), Conversions.ToDate("1/1/1970 00:00:00"));
             }
         }
     }
