@@ -21,14 +21,15 @@ namespace Tests
     }
 
     /// <summary>
-    /// A small HTTP server on 127.0.0.1 for the tests: each path answers the bytes given for it.
+    /// A small HTTP server on 127.0.0.1 for the tests: each path answers the bytes given for it,
+    /// any other 404; every request is kept as its path, followed by " " and its body if it has one.
     /// </summary>
     internal sealed class LocalServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+        private readonly List<string> asked = new List<string>();
         public readonly string Url;
-        public int Requests;
 
         public LocalServer()
         {
@@ -56,6 +57,11 @@ namespace Tests
                 files[path] = data;
         }
 
+        public string[] Asked
+        {
+            get { lock (asked) return asked.ToArray(); }
+        }
+
         private void Serve()
         {
             while (listener.IsListening)
@@ -69,7 +75,9 @@ namespace Tests
                 {
                     return;
                 }
-                Interlocked.Increment(ref Requests);
+                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                lock (asked)
+                    asked.Add(context.Request.Url.AbsolutePath + (body.Length > 0 ? " " + body : ""));
                 byte[] data;
                 lock (files)
                     files.TryGetValue(context.Request.Url.AbsolutePath, out data);

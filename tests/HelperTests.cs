@@ -50,7 +50,7 @@ namespace Tests
             File.WriteAllText(mainExe, "");
             byte[] package = HelperRun.Zip(("configCurrent.ini", Encoding.ASCII.GetBytes("[upgrade]\r\n")));
 
-            using (var server = new HelperHttpServer())
+            using (var server = new LocalServer())
             {
                 server.Add("/info", Encoding.ASCII.GetBytes("1=1.2.3.4|" + server.Url + "pkg.zip"));
                 server.Add("/log", Encoding.UTF8.GetBytes("v1.2.3.4: the upgrade's history"));
@@ -77,7 +77,7 @@ namespace Tests
             string dir = HelperRun.NewFolder();
             string mainExe = Path.Combine(dir, "Welmero.exe");
             File.WriteAllText(mainExe, "");
-            using (var server = new HelperHttpServer())
+            using (var server = new LocalServer())
             {
                 server.Add("/info", Encoding.ASCII.GetBytes("0"));
                 using (var display = new HelperDisplay())
@@ -307,70 +307,6 @@ namespace Tests
                 }
             }
             return stream.ToArray();
-        }
-    }
-
-    /// <summary>Small answers served over HTTP on 127.0.0.1.</summary>
-    internal sealed class HelperHttpServer : IDisposable
-    {
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly System.Collections.Concurrent.ConcurrentDictionary<string, byte[]> _answers = new System.Collections.Concurrent.ConcurrentDictionary<string, byte[]>();
-
-        public string Url { get; }
-
-        /// <summary>The paths asked for, in order.</summary>
-        public System.Collections.Generic.List<string> Asked { get; } = new System.Collections.Generic.List<string>();
-
-        public HelperHttpServer()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
-            _listener.Prefixes.Add(Url);
-            _listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public void Add(string path, byte[] answer)
-        {
-            _answers[path] = answer;
-        }
-
-        private void Serve()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = _listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                lock (Asked)
-                {
-                    Asked.Add(context.Request.Url.AbsolutePath);
-                }
-                if (_answers.TryGetValue(context.Request.Url.AbsolutePath, out byte[] answer))
-                {
-                    context.Response.ContentLength64 = answer.Length;
-                    context.Response.OutputStream.Write(answer, 0, answer.Length);
-                }
-                else
-                {
-                    context.Response.StatusCode = 404;
-                }
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            _listener.Close();
         }
     }
 

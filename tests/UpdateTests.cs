@@ -103,9 +103,11 @@ namespace Tests
             tbDeviceInfoCache devices = tbDeviceInfoCache.GetInstanse();
             devices.AddCacheData(new tbDeviceInfo { Key = "dev" + tag, SerialNumber = "dev" + tag, startTime = DateTime.Now });
 
-            using (PostListener listener = new PostListener())
-            using (Screen.Server(listener.Url))
+            using (LocalServer server = new LocalServer())
+            using (Screen.Server(server.Url))
             {
+                server.Add("/pcverinfo", new byte[0]);
+                server.Add("/deviceinfo", new byte[0]);
                 MainForm form = NewMainForm();
                 try
                 {
@@ -117,7 +119,7 @@ namespace Tests
                     Assert.DoesNotContain("ran" + tag, keys);
                     Assert.Equal(DateTime.Today, versions.GetUploadTime().Date);
 
-                    string[] posts = listener.Posts;
+                    string[] posts = server.Asked;
                     foreach (string name in new[] { "ran", "today", "old" })
                     {
                         Assert.Contains(posts, p => p.StartsWith("/pcverinfo ") && p.Contains("&key=" + name + tag + "&"));
@@ -129,57 +131,6 @@ namespace Tests
                     Dispose(form);
                 }
             }
-        }
-    }
-
-    /// <summary>
-    /// Takes form posts on 127.0.0.1 and keeps each as "path body".
-    /// </summary>
-    internal sealed class PostListener : IDisposable
-    {
-        private readonly HttpListener listener = new HttpListener();
-        private readonly List<string> posts = new List<string>();
-        public readonly string Url;
-
-        public PostListener()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            listener.Prefixes.Add(Url);
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        public string[] Posts
-        {
-            get { lock (posts) return posts.ToArray(); }
-        }
-
-        private void Serve()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                lock (posts)
-                    posts.Add(context.Request.Url.AbsolutePath + " " + body);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }
