@@ -16,7 +16,7 @@ namespace Tests
     [Collection("WinForms")]
     public class MainFormTests
     {
-        private static MainForm NewMainForm()
+        internal static MainForm NewMainForm()
         {
             GC.KeepAlive(ManagedDevice.Device);
             MainForm form = new MainForm();

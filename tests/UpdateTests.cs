@@ -20,15 +20,6 @@ namespace Tests
     [Collection("WinForms")]
     public class UpdateTests
     {
-        private static MainForm NewMainForm()
-        {
-            GC.KeepAlive(ManagedDevice.Device);
-            MainForm form = new MainForm();
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
         /// <summary>
         /// Under Mono a NotifyIcon made with a container does not join it, so the window's
         /// Dispose leaves its tray icon; a tray balloon still up when the test domain unloads then
@@ -53,7 +44,7 @@ namespace Tests
             using (Screen.Server(server.Url))
             {
                 server.Add("/update.ini", Encoding.ASCII.GetBytes("1=9.9.9.9|" + server.Url + "pkg.zip"));
-                MainForm form = NewMainForm();
+                MainForm form = MainFormTests.NewMainForm();
                 LiveUpdateForm update = null;
                 try
                 {
@@ -78,7 +69,7 @@ namespace Tests
             using (Screen.Server(server.Url))
             {
                 server.Add("/update.ini", Encoding.ASCII.GetBytes("1=" + Common.GetSoftVersion() + "|" + server.Url + "pkg.zip"));
-                MainForm form = NewMainForm();
+                MainForm form = MainFormTests.NewMainForm();
                 try
                 {
                     CheckUpdateFromTheTray(form);
@@ -108,7 +99,7 @@ namespace Tests
             {
                 server.Add("/pcverinfo", new byte[0]);
                 server.Add("/deviceinfo", new byte[0]);
-                MainForm form = NewMainForm();
+                MainForm form = MainFormTests.NewMainForm();
                 try
                 {
                     // The purge (CheckALLDownLoaed) sends every usage record, then drops the ones
