@@ -239,7 +239,11 @@ namespace Tests
 
                 Assert.Equal("hello 你好", Utility.GetContentStringFromUrl(server.Url + "text.txt", Encoding.UTF8));
                 Http http = new Http();
-                Assert.Equal(20000L, http.GetDownloadFileSize(server.Url + "data.bin"));
+                for (int i = 0; i < 3; i++)
+                {
+                    // An unclosed probe keeps one of the host's two connections, so the third would wait.
+                    Assert.Equal(20000L, http.GetDownloadFileSize(server.Url + "data.bin"));
+                }
                 long received = 0;
                 http.ProgressChanged += (sender, e) => received = e.ReceiveLength;
                 string file = Path.Combine(TempDir.Make(), "data.bin");

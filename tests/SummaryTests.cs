@@ -160,24 +160,42 @@ namespace Tests
                 {
                     string country = new RegionInfo("US").DisplayName;
                     Assert.True(Screen.WaitFor(() => summary.lblSale.Text == country));
-                    Assert.Equal("2022-03-04", summary.lblPurchase.Text);
+                    Assert.Equal("2021-03-05", summary.lblPurchase.Text);
+                    Assert.Equal("2022-03-04", summary.lblProtect.Text);
                     Assert.Equal(3, Screen.Get<DataTable>(summary, "HtTxHp02Qe").Rows.Count);
-                    Assert.Equal("US", IniSetting.GetSalesInfo(ManagedDevice.Device.Identifier).PurchCountry);
+                    // The answer is kept after the labels are shown.
+                    Assert.True(Screen.WaitFor(() => IniSetting.GetSalesInfo(ManagedDevice.Device.Identifier)?.PurchCountry == "US"));
                 }
             }
         }
 
         /// <summary>
-        /// The screenshot service's name is hidden, so the device never starts it and no
-        /// screenshot window opens.
+        /// The screenshot service's name is hidden, so the device never starts it: the package the
+        /// server's mounter ini names for the device's version is queued into the plug-in folder,
+        /// and no screenshot window opens.
         /// </summary>
         [Fact]
-        public void ScreenshotServiceDoesNotStart()
+        public void ScreenshotQueuesThePackageWhenTheServiceDoesNotStart()
         {
+            using (LocalServer server = new LocalServer())
+            using (Screen.Server(server.Url.TrimEnd('/')))
             using (MainForm main = new MainForm())
             using (frmSummary summary = Open(main))
             {
+                string name = "shot-" + Guid.NewGuid().ToString("N") + ".zip";
+                MultiThreadDownloadItemInfo info = new MultiThreadDownloadItemInfo { Url = server.Url + name };
+                server.Add("/" + name, new byte[1000]);
+                server.Add("/infopage/mounter.aspx", Encoding.ASCII.GetBytes("[" + ManagedDevice.Device.ProductVersion + "]\r\nFileName=" + name
+                    + "\r\nFilePath=" + Utility.EncryptDES(info.Url, "KEY_HERE", "KEY_HERE") + "\r\n"));
+                File.Delete(Path.Combine(Folder.Plugins, "mounter.ini"));
+
                 Screen.Click(summary.btnScreenshot);
+                Assert.True(Screen.WaitFor(() => Array.IndexOf(server.Asked, "/" + name) >= 0));
+                MultiThreadDownloadItemInfo task = MultiThreadDownloadDB.GetInstance().Get_Task(info, "");
+                Assert.Equal(Path.Combine(Folder.Plugins, name), task.FilePath);
+                Assert.Equal(ResourceType.pScreenShot, task.Type);
+                Assert.Contains("/infopage/mounter.aspx", server.Asked);
+                MultiThreadDownload.Instance().Delete(MultiThreadDownload.Instance().GetItems(ResourceClass.Plugins, ResourceType.pScreenShot, TaskState.All).Find(item => item.ItemInfo.Url == info.Url));
                 Assert.False(ManagedDevice.Device.StartScreenshot());
                 foreach (Form form in Application.OpenForms)
                 {

@@ -81,7 +81,7 @@ namespace quameVik
                 else
                 {
                     this.lblPurchase.Text = Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(salesInfo.PurchaseDate), "(未知)", salesInfo.PurchaseDate));
-                    this.lblPurchase.Text = Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(salesInfo.CovEndDate), Interaction.IIf(string.IsNullOrEmpty(salesInfo.PurchaseDate), "(未知)", "(不再保固)"), salesInfo.CovEndDate));
+                    this.lblProtect.Text = Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(salesInfo.CovEndDate), Interaction.IIf(string.IsNullOrEmpty(salesInfo.PurchaseDate), "(未知)", "(不再保固)"), salesInfo.CovEndDate));
                     // An empty country shows the unknown marker instead of a blank label.
                     this.lblSale.Text = Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(country), "(未知)", country));
                     ((Label)this.Controls["lblLastUnbrickDate"]).Text = Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(salesInfo.LastUnbrickDate), "(未知)", salesInfo.LastUnbrickDate));

@@ -150,11 +150,12 @@ public partial class frmSummary : frmDeviceBase
 			return;
 		}
 		string fileName = (string)GetFileNameForVersion(ScreenshotHelper.GetInstance(), mDevice.ProductVersion);
-		string packagePath = (string)GetPluginsFolder() + fileName;
-		// Without the package on disk there is nothing to mount, so the thread ends silently and
-		// the pending action is left set.
+		string packagePath = Path.Combine((string)GetPluginsFolder(), fileName);
+		// Without the package on disk it is queued for download and the thread ends; the pending
+		// action stays set until OnDownloadItemCompleted starts this thread again.
 		if (!File.Exists(packagePath))
 		{
+			DownloadScreenshotPackage(fileName);
 			return;
 		}
 		SetDownloadProgress(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112790)));
@@ -170,6 +171,35 @@ public partial class frmSummary : frmDeviceBase
 		RunPendingScreenshotAction();
 		Utility.WaitSeconds(3.0);
 		SetDownloadProgress("");
+	}
+
+	/// <summary>
+	/// Queues the screenshot package named for the device's version into the plug-in folder, with
+	/// this form's progress and completion handlers attached; nothing is queued when the mounter
+	/// ini names no package for the version.
+	/// </summary>
+	private void DownloadScreenshotPackage(string fileName)
+	{
+		string url = (string)GetScreenshotPluginDownloadUrl(GetScreenshotHelper(), mDevice.ProductVersion);
+		if (IsNullOrEmpty(url) || IsNullOrEmpty(fileName))
+		{
+			return;
+		}
+		MultiThreadDownloadItemInfo info = new MultiThreadDownloadItemInfo();
+		info.Class = ResourceClass.Plugins;
+		info.Type = ResourceType.pScreenShot;
+		info.Url = url;
+		info.SavePath = (string)GetPluginsFolder();
+		SetDownloadName(info, fileName);
+		if (rVrxP6UQmX == null)
+		{
+			rVrxP6UQmX = MultiThreadDownload.Instance();
+		}
+		RemoveDownloadItemCallBack(rVrxP6UQmX, new MultiThreadDownloadHandler(OnDownloadItemCallBack));
+		rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
+		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
+		AddDownloadItemCompleted(rVrxP6UQmX, new MultiThreadDownloadCompletedHandler(OnDownloadItemCompleted));
+		NewDownloadTask(rVrxP6UQmX, info);
 	}
 
 	/// <summary>

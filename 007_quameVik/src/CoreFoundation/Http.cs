@@ -325,8 +325,8 @@ namespace quameVik.CoreFoundation
 
         /// <summary>
         /// Issues a full GET rather than HEAD and returns ContentLength, which is -1 when the
-        /// server does not send it. The response is not closed here, and failures propagate to the
-        /// caller.
+        /// server does not send it. The response is closed before returning, and failures propagate
+        /// to the caller.
         /// </summary>
         public long GetDownloadFileSize(string URL)
         {
@@ -338,9 +338,10 @@ namespace quameVik.CoreFoundation
 
             objWebRequest.Referer = "http://" + new Uri(URL).Host;
 
-            System.Net.HttpWebResponse objWebResponse;
-            objWebResponse = ((System.Net.HttpWebResponse)(objWebRequest.GetResponse()));
-            return objWebResponse.ContentLength;
+            using (System.Net.HttpWebResponse objWebResponse = ((System.Net.HttpWebResponse)(objWebRequest.GetResponse())))
+            {
+                return objWebResponse.ContentLength;
+            }
         }
     }
 }
