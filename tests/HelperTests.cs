@@ -53,14 +53,17 @@ namespace Tests
             using (var server = new LocalServer())
             {
                 server.Add("/info", Encoding.ASCII.GetBytes("1=1.2.3.4|" + server.Url + "pkg.zip"));
-                server.Add("/log", Encoding.UTF8.GetBytes("v1.2.3.4: the upgrade's history"));
+                server.Add("/log", Encoding.UTF8.GetBytes("http://127.0.0.1/help/v1234 the upgrade's history"));
                 server.Add("/pkg.zip", package);
+                string opened = HelperRun.FakeOpener(dir);
                 using (var display = new HelperDisplay())
                 {
-                    Process helper = HelperRun.Start(dir, "--UpdateHelper ModeSilent \"" + mainExe + "\" TestApp " + server.Url + "info " + server.Url + "log", null, display.Name);
+                    Process helper = HelperRun.Start(dir, "--UpdateHelper ModeSilent \"" + mainExe + "\" TestApp " + server.Url + "info " + server.Url + "log", opened, display.Name);
                     IntPtr window = HelperX11.FindWindow(display.Name, "TestApp", 30000);
                     Assert.NotEqual(IntPtr.Zero, window);
                     Assert.Equal(new[] { "/info", "/log" }, server.Asked);
+                    HelperX11.Click(display.Name, window, 40, 137);   // on the link that starts the history
+                    Assert.Contains("http://127.0.0.1/help/v1234", HelperRun.WaitForText(opened + ".log"));
                     HelperX11.Click(display.Name, window, 262 + 45, 294 + 13);   // btnDownload
 
                     // The package is unzipped by Utility.unzip(zip, folder), whose path separators
@@ -96,7 +99,7 @@ namespace Tests
             string dir = HelperRun.NewFolder();
             string mainExe = Path.Combine(dir, "Welmero.exe");
             File.Copy(HelperRun.Recorder, mainExe);
-            Process running = HelperRun.StartQuiet(new ProcessStartInfo("mono", "\"" + mainExe + "\""));
+            Process running = HelperRun.StartQuiet(new ProcessStartInfo("mono", "Welmero.exe") { WorkingDirectory = dir });
             HelperRun.WaitForText(mainExe + ".log");
 
             Assert.True(HelperRun.Start(dir, "--RestartWelmero", null, null).WaitForExit(30000));

@@ -227,10 +227,13 @@ namespace Helper
             }
         }
 
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
         /// <summary>
         /// The file a process was started from. Under Mono a program runs inside the mono
         /// executable, which MainModule names; its own .exe is then the first one on its command
-        /// line.
+        /// line, taken from that process's working folder when it is relative.
         /// </summary>
         private static string GetProcessFileName(Process process)
         {
@@ -241,7 +244,9 @@ namespace Helper
                 {
                     if (strArg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                     {
-                        return strArg;
+                        byte[] buffer = new byte[4096];
+                        int length = readlink("/proc/" + process.Id + "/cwd", buffer, buffer.Length);
+                        return Path.IsPathRooted(strArg) || length <= 0 ? strArg : Path.GetFullPath(Path.Combine(System.Text.Encoding.UTF8.GetString(buffer, 0, length), strArg));
                     }
                 }
             }

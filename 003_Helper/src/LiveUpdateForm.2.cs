@@ -321,6 +321,13 @@ namespace Helper
 		{
 			if (Strings.Len(e.LinkText) > 0)
 			{
+				// Mono's shell opens no URL, so there the desktop's opener (xdg-open) is asked, as
+				// ReadMeForm does.
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					System.Diagnostics.Process.Start("xdg-open", "\"" + e.LinkText + "\"");
+					return;
+				}
 				System.Diagnostics.Process.Start(e.LinkText);
 			}
 		}
