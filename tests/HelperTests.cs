@@ -185,15 +185,20 @@ namespace Tests
             _recorder = null;
         }
 
-        /// <summary>A folder holding Helper.exe and the assemblies it loads.</summary>
+        /// <summary>A copy of the build output without the tests: Helper.exe, the program and what they load.</summary>
         public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "helpertest-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Folders.Add(dir);
-            foreach (string file in Directory.GetFiles(BinDir).Where(f => f.EndsWith(".exe") || f.EndsWith(".dll") || f.EndsWith(".config")))
+            foreach (string path in Directory.GetFileSystemEntries(BinDir, "*", SearchOption.AllDirectories).Where(p => !p.Substring(BinDir.Length + 1).StartsWith("tests")))
             {
-                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+                string target = Path.Combine(dir, path.Substring(BinDir.Length + 1));
+                Directory.CreateDirectory(Directory.Exists(path) ? target : Path.GetDirectoryName(target));
+                if (File.Exists(path))
+                {
+                    File.Copy(path, target);
+                }
             }
             return dir;
         }

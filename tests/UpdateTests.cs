@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -121,6 +122,49 @@ namespace Tests
                 {
                     Dispose(form);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The program keeps its records in its own folder (ValroTra beside it, made by the build),
+        /// so the device record that Welcome makes in one run is posted at the next start.
+        /// </summary>
+        [Fact]
+        public void TheDeviceRecordOfOneRunIsSentAtTheNextStart()
+        {
+            string dir = HelperRun.NewFolder();
+            string home = Path.Combine(dir, "home");
+            try
+            {
+                using (LocalServer server = new LocalServer())
+                using (HelperDisplay display = new HelperDisplay())
+                {
+                    Directory.CreateDirectory(Path.Combine(home, "ValroTra"));
+                    File.WriteAllText(Path.Combine(home, "ValroTra", "config.ini"), "[Url]\r\nServer=" + server.Url.TrimEnd('/') + "\r\n");
+                    Func<Process> start = () =>
+                    {
+                        ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "quameVik.exe") + "\"");
+                        info.EnvironmentVariables["HOME"] = home;
+                        info.EnvironmentVariables["DISPLAY"] = display.Name;
+                        info.EnvironmentVariables["QUAMEVIK_DEVICE_DIR"] = NativeDeviceFolder.Path;
+                        return HelperRun.StartQuiet(info);
+                    };
+                    Process first = start();
+                    IntPtr window = HelperX11.FindWindow(display.Name, "quameVik", 30000);
+                    Assert.NotEqual(IntPtr.Zero, window);
+                    HelperX11.Click(display.Name, window, 36, 59);   // Welcome
+                    Assert.True(Screen.WaitFor(() => File.Exists(Path.Combine(dir, "ValroTra", "runDevice.err"))));
+                    first.Kill();
+                    first.WaitForExit();
+                    Assert.DoesNotContain(server.Asked, p => p.StartsWith("/deviceinfo "));
+
+                    start();
+                    Assert.True(Screen.WaitFor(() => server.Asked.Any(p => p.StartsWith("/deviceinfo "))));
+                }
+            }
+            finally
+            {
+                HelperRun.CleanUp();
             }
         }
     }
