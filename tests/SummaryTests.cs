@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
@@ -195,7 +196,11 @@ namespace Tests
                 Assert.Equal(Path.Combine(Folder.Plugins, name), task.FilePath);
                 Assert.Equal(ResourceType.pScreenShot, task.Type);
                 Assert.Contains("/infopage/mounter.aspx", server.Asked);
-                MultiThreadDownload.Instance().Delete(MultiThreadDownload.Instance().GetItems(ResourceClass.Plugins, ResourceType.pScreenShot, TaskState.All).Find(item => item.ItemInfo.Url == info.Url));
+                // The data request fails on its hidden header names and keeps retrying: the task is
+                // dropped, and the form takes the cancel (on this thread) that frees the host.
+                MultiThreadDownload queue = MultiThreadDownload.Instance();
+                queue.Delete(queue.GetItems(ResourceClass.Plugins, ResourceType.pScreenShot, TaskState.All).Find(item => item.ItemInfo.Url == info.Url));
+                Assert.True(Screen.WaitFor(() => !Screen.Get<List<string>>(queue, "listSpeedCheckHost").Contains("127.0.0.1")));
                 Assert.False(ManagedDevice.Device.StartScreenshot());
                 foreach (Form form in Application.OpenForms)
                 {
