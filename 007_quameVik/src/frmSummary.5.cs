@@ -30,16 +30,23 @@ public partial class frmSummary : frmDeviceBase
 			if (Operators.CompareString((string)GetDownloadUrl(item.ItemInfo), version, false) == 0)
 			{
 				result = true;
-				// Removing before adding keeps exactly one subscription of each handler, so
-				// repeated calls never make progress or completion fire twice.
-				rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
-				rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
-				rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
-				rVrxP6UQmX.DownloadItemCompleted += OnDownloadItemCompleted;
+				AttachDownloadHandlers();
 				break;
 			}
 		}
 		return result;
+	}
+
+	/// <summary>
+	/// Removing before adding keeps exactly one subscription of each handler, so repeated calls
+	/// never make progress or completion fire twice.
+	/// </summary>
+	private void AttachDownloadHandlers()
+	{
+		rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
+		rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
+		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
+		rVrxP6UQmX.DownloadItemCompleted += OnDownloadItemCompleted;
 	}
 
 	private void OnDownloadItemCallBack(object sender, MultiThreadDownloadEventArgs e)
@@ -195,10 +202,7 @@ public partial class frmSummary : frmDeviceBase
 		{
 			rVrxP6UQmX = MultiThreadDownload.Instance();
 		}
-		RemoveDownloadItemCallBack(rVrxP6UQmX, new MultiThreadDownloadHandler(OnDownloadItemCallBack));
-		rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
-		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
-		AddDownloadItemCompleted(rVrxP6UQmX, new MultiThreadDownloadCompletedHandler(OnDownloadItemCompleted));
+		AttachDownloadHandlers();
 		NewDownloadTask(rVrxP6UQmX, info);
 	}
 
