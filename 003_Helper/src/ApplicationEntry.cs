@@ -244,9 +244,13 @@ namespace Helper
                 {
                     if (strArg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                     {
+                        if (Path.IsPathRooted(strArg))
+                        {
+                            return strArg;
+                        }
                         byte[] buffer = new byte[4096];
                         int length = readlink("/proc/" + process.Id + "/cwd", buffer, buffer.Length);
-                        return Path.IsPathRooted(strArg) || length <= 0 ? strArg : Path.GetFullPath(Path.Combine(System.Text.Encoding.UTF8.GetString(buffer, 0, length), strArg));
+                        return length <= 0 ? strArg : Path.GetFullPath(Path.Combine(System.Text.Encoding.UTF8.GetString(buffer, 0, length), strArg));
                     }
                 }
             }
