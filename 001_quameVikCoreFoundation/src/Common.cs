@@ -149,7 +149,8 @@ namespace quameVik.CoreFoundation
 			NSData data = GetContentStringFromUrlWithNSData(url, encoding, iTime, ref strError);
 			if (data != null) {
 				NSString strContent = NSString.FromData (data, encoding);
-				strData = strContent.ToString ();
+				if (strContent != null)
+					strData = strContent.ToString ();
 			}
 			
 			return strData;
@@ -355,8 +356,9 @@ namespace quameVik.CoreFoundation
 						while (reader.Read()){
 							for (int i = 0; i < iFieldCount; i++){
 								if(reader.IsDBNull(i))
-									continue;
-								values[i] = reader[i];
+									values[i] = DBNull.Value;
+								else
+									values[i] = reader[i];
 							}
 							dt.Rows.Add(values);
 						}
