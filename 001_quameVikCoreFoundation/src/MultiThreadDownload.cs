@@ -164,7 +164,7 @@ namespace quameVik.CoreFoundation
 				//----------------------------------------------
 				//判断任务的状态，包括同步下载
 				if (!isUpdate){
-					UpdateNotloadingItem (item, dbItemInfo);
+					item = UpdateNotloadingItem (CreateDownloadItem (dbItemInfo), dbItemInfo);
 				}
 			}
 			return item;
@@ -203,7 +203,7 @@ namespace quameVik.CoreFoundation
 		}
 		//删除下载项（包括下载列表中的条目和已下载的文件）
 		public void Delete(MultiThreadDownloadItem item){ 
-			if (_downloadingQueue.Contains (item)) {
+			if (_downloadingQueue.Contains (item) || _pauseloadingQueue.Contains (item)) {
 				item.downloadingItemInfo.isDelete = true;
 				item.downloadingItemInfo.Cancel = true;
 				item.Delete (item.downloadingItemInfo);
