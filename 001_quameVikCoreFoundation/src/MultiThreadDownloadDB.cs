@@ -354,8 +354,8 @@ namespace quameVik.CoreFoundation
         }
 
 		/// <summary>
-		/// Matches on url. With saveFile, SQL precedence groups the condition as (url AND name) OR
-		/// a save_path match, so any row in the same folder can match. The folder is tried with and
+		/// Matches on url. With saveFile, the name and the save_path must match as well. The
+		/// folder is tried with and
 		/// without a trailing '/'. Only the first row is returned, or null if none matches. source
 		/// and isCheckAccount are not used here.
 		/// </summary>
@@ -369,7 +369,7 @@ namespace quameVik.CoreFoundation
 
                 if (!String.IsNullOrEmpty(saveFile))
                 {
-                    sbSQL.AppendFormat(" AND name='{0}' OR (save_path='{1}' OR save_path='{2}')", Sqlite3Class.FormateSqlString(System.IO.Path.GetFileName(saveFile)),
+                    sbSQL.AppendFormat(" AND name='{0}' AND (save_path='{1}' OR save_path='{2}')", Sqlite3Class.FormateSqlString(System.IO.Path.GetFileName(saveFile)),
                         Sqlite3Class.FormateSqlString(System.IO.Path.GetDirectoryName(saveFile)),
                         Sqlite3Class.FormateSqlString(System.IO.Path.GetDirectoryName(saveFile).TrimEnd(new char[] { '/' }) + "/"));
                 }
