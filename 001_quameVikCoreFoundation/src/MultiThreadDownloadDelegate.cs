@@ -68,7 +68,7 @@ namespace quameVik.CoreFoundation
                 _loadingItem.loadingStatus = NSDownloadStatus.kReceivingData;
                 _loadingItem.elapsedSecond = (DateTime.Now.TimeOfDay.TotalSeconds - _loadingItem.startSecond);
                 // Data is kept only for 200 or 206 answers. Otherwise listeners still get
-                // notified, but the fields from the previous chunk are left unchanged.
+                // notified, with zero bytes written.
                 if (_loadingItem.statusCode == 200 || _loadingItem.statusCode == 206)
                 {
                     try
@@ -84,6 +84,10 @@ namespace quameVik.CoreFoundation
                         _loadingItem.loadingStatus = NSDownloadStatus.kFailedWithError;
                         _loadingItem.errorMsg = ex.ToString();
                     }
+                }
+                else
+                {
+                    _loadingItem.bytesWritten = 0;
                 }
             }
             else
