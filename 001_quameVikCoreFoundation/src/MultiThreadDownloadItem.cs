@@ -637,21 +637,12 @@ namespace quameVik.CoreFoundation
                             // Only ranges that are not yet complete are kept for the next GET
                             // requests. Completed ranges are counted in receivingBytes but not
                             // re-requested.
-                            if (st.receivingBytes == 0 || (st.toPosition + 1 > itemInfo.receivingBytes))
+                            if (st.receivingBytes == 0 || (st.fromPosition + st.receivingBytes <= st.toPosition))
                             {
-                                if (st.receivingBytes != 0)
-                                {
-                                    if (st.receivingBytes > st.fromPosition && st.receivingBytes < st.toPosition)
-                                    {
-                                        st.fromPosition = st.receivingBytes;
-                                    }
+                                long resumeFrom = st.fromPosition + st.receivingBytes;
 
-                                    itemInfo.receivingBytes += st.receivingBytes;
-                                    st.receivingBytes = 0;
-                                }
-
-                                st.rangeKey = string.Format("bytes {0}-{1}", st.fromPosition, st.toPosition);
-                                string range = string.Format("bytes={0}-{1}", st.fromPosition, st.toPosition);
+                                st.rangeKey = string.Format("bytes {0}-{1}", resumeFrom, st.toPosition);
+                                string range = string.Format("bytes={0}-{1}", resumeFrom, st.toPosition);
                                 st.headers = NSDictionary.FromObjectAndKey(new NSString(range), new NSString("Range"));
 
                                 itemInfo.segmentList.Add(st);
@@ -699,6 +690,7 @@ namespace quameVik.CoreFoundation
             {
                 if (itemInfo != null && OpenStream(itemInfo))
                 {
+                    itemInfo.indexSeg = 0;
                     if (ReadStream(itemInfo))
                     {
                         Downloading(itemInfo, "GET");
