@@ -198,13 +198,8 @@ namespace quameVik.CoreFoundation
         #region Method
         public int CompareTo(MultiThreadDownloadItemInfo other)
         {
-            // Returns 0 whenever this sort is greater than or equal to the other's, and otherwise
-            // 1. It never returns a negative value.
-            if (this.sort >= other.sort)
-            {
-                return 0;
-            }
-            return 1;
+            // Orders by sort, highest first.
+            return other.sort.CompareTo(this.sort);
         }
         public override bool Equals(object obj)
         {
