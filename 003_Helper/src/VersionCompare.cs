@@ -93,7 +93,7 @@ namespace Helper
                         // int.MaxValue has ten digits, so runs of nine digits or fewer always fit
                         // in int; longer runs go through long and throw on more than nineteen
                         // digits.
-                        if (s1[i].Length < (int.MaxValue).ToString().Length)
+                        if (s1[i].Length < (int.MaxValue).ToString().Length && s2[i].Length < (int.MaxValue).ToString().Length)
                         {
                             if ((int.Parse(s1[i]) > int.Parse(s2[i]))) { return ((ver1)); }
                             if ((int.Parse(s1[i]) < int.Parse(s2[i]))) { return ((ver2)); }
