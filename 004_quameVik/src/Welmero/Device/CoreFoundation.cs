@@ -418,16 +418,16 @@ namespace Welmero.Device
 			}
 			tValues = new object[iArryCount];
 			
-		    // Space for the element pointers is sized at 4 bytes each, and each one is read back
-		    // at offset i * 4. Both sizes must change together. For example, 3 elements take 12
-		    // bytes and are read at 0, 4 and 8.
-		    IntPtr values = Marshal.AllocCoTaskMem (iArryCount * 4);
+		    // Space for the element pointers is sized at IntPtr.Size bytes each, and each one is read
+		    // back at offset i * IntPtr.Size. Both sizes must change together. For example, with
+		    // 8-byte pointers 3 elements take 24 bytes and are read at 0, 8 and 16.
+		    IntPtr values = Marshal.AllocCoTaskMem (iArryCount * IntPtr.Size);
 		    CFArray.GetArrayValues (srcRef, 
 		        new CFRange (0, iArryCount), 
 		        ref values);
 		
 		    for (int i = 0; i < iArryCount; i++) {
-		        IntPtr refPtr = Marshal.ReadIntPtr (values, i * 4);
+		        IntPtr refPtr = Marshal.ReadIntPtr (values, i * IntPtr.Size);
 		        tValues[i] = ManagedTypeFromCFType (ref refPtr);
 			}
 		    return (tValues);
@@ -540,15 +540,15 @@ namespace Welmero.Device
 				return (null);
 			}
 			
-		    // Keys and values each get their own buffer of iArryCount * 4 bytes. Entry i of one
-		    // buffer pairs with entry i of the other, so both are read at the same offset i * 4.
-		    IntPtr keys = Marshal.AllocCoTaskMem (iArryCount * 4);
-		    IntPtr values = Marshal.AllocCoTaskMem (iArryCount * 4);
+		    // Keys and values each get their own buffer of iArryCount * IntPtr.Size bytes. Entry i of one
+		    // buffer pairs with entry i of the other, so both are read at the same offset i * IntPtr.Size.
+		    IntPtr keys = Marshal.AllocCoTaskMem (iArryCount * IntPtr.Size);
+		    IntPtr values = Marshal.AllocCoTaskMem (iArryCount * IntPtr.Size);
 		    CFDictionary.GetKeysAndValues (srcRef, keys, ref values);
 		    Dictionary<Object, Object> tValues = new Dictionary<Object, Object>();
 		    for (int i = 0; i < iArryCount; i++) {
-		        IntPtr keysAtIndxPtr = Marshal.ReadIntPtr (keys, (i * 4));
-		        IntPtr valsAtIndxPtr = Marshal.ReadIntPtr (values, (i * 4));
+		        IntPtr keysAtIndxPtr = Marshal.ReadIntPtr (keys, (i * IntPtr.Size));
+		        IntPtr valsAtIndxPtr = Marshal.ReadIntPtr (values, (i * IntPtr.Size));
 		        Object keyObj = ManagedTypeFromCFType (ref keysAtIndxPtr);
 		        Object valueObj = ManagedTypeFromCFType (ref valsAtIndxPtr);
 		        // Dictionary.Add throws on a repeated key. Two native keys that convert to equal
@@ -587,8 +587,10 @@ namespace Welmero.Device
 				byte[] tempValues = Encoding.UTF8.GetBytes(values);
 		        int length = tempValues.Length;
 				IntPtr data = CFDataCreateMutable (IntPtr.Zero, ((uint)length));
+				GCHandle pinned = GCHandle.Alloc(tempValues, GCHandleType.Pinned);
 				IntPtr ptrDest = Marshal.UnsafeAddrOfPinnedArrayElement(tempValues,0);;
 				CFDataAppendBytes(data, ptrDest, (uint)length);
+				pinned.Free();
 				returnValue = CFStringCreateFromExternalRepresentation (IntPtr.Zero, 
 		                                                                   data, 
 		                                                                   CFStringEncoding.kCFStringEncodingUTF8);
@@ -768,11 +770,11 @@ namespace Welmero.Device
 			
 			IntPtr fileUrlObj = IntPtr.Zero;
 			try {
-				// The path is given with the Windows path style and marked as not being a
+				// The path is given with the POSIX path style and marked as not being a
 				// directory.
 				fileUrlObj = CoreFoundation.CFURLCreateWithFileSystemPath(kCFAllocatorDefault, //  use default allocator 
 				                                                          StringToCFString (fileOnPC),
-				                                                          CFURLPathStyle.kCFURLWindowsPathStyle,
+				                                                          CFURLPathStyle.kCFURLPOSIXPathStyle,
 				                                                          false); // path is not a directory
 				if (fileUrlObj != IntPtr.Zero) {
 					int errcode = 0;
