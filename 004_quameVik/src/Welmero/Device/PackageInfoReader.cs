@@ -224,6 +224,8 @@ namespace Welmero.Device
 				if(data.ContainsKey("UIDeviceFamily"))
 				{
 					Array arrayValues = data["UIDeviceFamily"] as Array;			
+					if(arrayValues == null)
+						arrayValues = new object[] { data["UIDeviceFamily"] };
 					if(arrayValues.Length > 0)
 						packageInfo.OnlyforiPad = (Convert.ToInt32(arrayValues.GetValue(0)) == 2 && arrayValues.Length == 1);
 				}
@@ -232,6 +234,8 @@ namespace Welmero.Device
 				{
 					System.Array arrayValues = data["UIDeviceFamily"] as System.Array;			
 
+					if(arrayValues == null)
+						arrayValues = new object[] { data["UIDeviceFamily"] };
 					if(arrayValues.Length == 2) 
 					{
 						packageInfo.UIDeviceFamily = UIDeviceFamily.IphoneAndIpad;
