@@ -77,7 +77,7 @@ namespace Welmero.Device
 
 			do{
 				len = recvValue((uint)sock, ref blen, 4, 0);
-			}while( len < 0 );
+			}while( len < 0 && (Marshal.GetLastWin32Error() == 4 /* EINTR */ || Marshal.GetLastWin32Error() == 35 /* EAGAIN */) );
 		
 			if (len != 4) 
 				return null;
