@@ -263,16 +263,16 @@ namespace Welmero.Device
             if (mProductVersion.Length > 0)
             {
                 // The version string becomes a single integer by dropping the dots and
-                // right-padding to at least three digits. For example, "9.0" becomes "90" and then
+                // right-padding to two digits more than the major version has. For example, "9.0" becomes "90" and then
                 // "900", "8.4.1" becomes "841", and "10.3.3" becomes "1033". Short versions
                 // therefore compare on the same scale as three-part ones, but a two-digit major
                 // version gives a longer number.
-                mVersionNumber = TypeConverterHelper.Str2Int(ProductVersion.Replace(".", string.Empty).PadRight(3, '0'));
+                mVersionNumber = TypeConverterHelper.Str2Int(ProductVersion.Replace(".", string.Empty).PadRight(ProductVersion.Split('.')[0].Length + 2, '0'));
             }
 
             bool isIpad = false;
-            // Only a ProductType that equals "ipad" ignoring case selects the iPad path layout.
-            if (mProductType.Length > 0 && string.Compare(ProductType, "ipad", true) == 0)
+            // Only a ProductType that starts with "ipad" ignoring case selects the iPad path layout.
+            if (mProductType.Length > 0 && ProductType.StartsWith("ipad", StringComparison.OrdinalIgnoreCase))
             {
                 isIpad = !isIpad;
             }
@@ -568,13 +568,13 @@ namespace Welmero.Device
                     kAMDError err = MobileDevice.AFCKeyValueRead(ptrInfoHandle, ref hKey, ref hValue);
                     if (err != kAMDError.kAMDSuccess)
                     {
-                        continue;
+                        break;
                     }
                     string strKey = Marshal.PtrToStringAnsi(hKey);
                     string strValue = Marshal.PtrToStringAnsi(hValue);
                     if (string.IsNullOrEmpty(strKey))
                     {
-                        // An empty key marks the end of the key/value list. Read failures do not
+                        // An empty key marks the end of the key/value list. Read failures also
                         // end the loop.
                         break;
                     }
@@ -1158,7 +1158,7 @@ namespace Welmero.Device
 
         public string[] GetFiles(string path, bool includeDir)
         {
-            return GetFiles(_afcHandle, path, includeDir);
+            return GetFiles(mHandleAfc2, path, includeDir);
         }
 
         public string[] GetFiles(IntPtr afcHandle, string path, bool includeDir)
@@ -1196,10 +1196,9 @@ namespace Welmero.Device
 
             MobileDevice.AFCDirectoryClose(afcHandle, handle);
 
-            // The directory handle is also released here after AFCDirectoryClose.
+            // AFCDirectoryClose has already released the directory handle; only the local reference is cleared.
             if (handle != IntPtr.Zero)
             {
-                CoreFoundation.Realease(handle);
                 handle = IntPtr.Zero;
             }
 
@@ -1268,7 +1267,7 @@ namespace Welmero.Device
 
         public bool IsDirectory(string path, ref iPhoneFileInfo fInfo)
         {
-            return IsDirectory(_afcHandle, path, ref fInfo);
+            return IsDirectory(mHandleAfc2, path, ref fInfo);
         }
 
         public bool IsDirectory(IntPtr afcHandle, string path, ref iPhoneFileInfo fInfo)
@@ -1364,7 +1363,7 @@ namespace Welmero.Device
 
         public bool CreateDirectory(string path)
         {
-            return this.CreateDirectory(_afcHandle, path);
+            return this.CreateDirectory(mHandleAfc2, path);
         }
 
         public bool CreateDirectory(IntPtr afcHandle, string path)
@@ -1643,14 +1642,18 @@ namespace Welmero.Device
                             mIsSessionActive = true;
                             break;
                         // A rejected host identity triggers unpair, pair and one more session
-                        // attempt. A success on that retry is returned, but mIsSessionActive is
-                        // not set here.
+                        // attempt. A success on that retry is returned and also sets
+                        // mIsSessionActive.
                         case kAMDError.kAMDInvalidHostIDError:
                             if (MobileDevice.AMDeviceUnpair(mDeviceRef) == kAMDError.kAMDSuccess)
                             {
                                 if (MobileDevice.AMDevicePair(mDeviceRef) == kAMDError.kAMDSuccess)
                                 {
                                     ret = MobileDevice.AMDeviceStartSession(mDeviceRef);
+                                    if (ret == kAMDError.kAMDSuccess)
+                                    {
+                                        mIsSessionActive = true;
+                                    }
                                 }
                             }
                             break;
@@ -1784,7 +1787,7 @@ namespace Welmero.Device
         public bool CopyToPhoneByAFC(string strPathOnPC, string strPathOnPhone, DataTransferEventHandler progressCallback, ref List<string> succeedListFile, ref bool blnCancel, ref ErrorType errType)
         {
             bool blnRes = false;
-            if (this.CopyToPhone(mHandleAfc, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile))
+            if (this.CopyToPhone(mHandleAfc, strPathOnPC, strPathOnPhone, progressCallback, ref succeedListFile, ref blnCancel))
             {
                 blnRes = true;
             }
@@ -1847,7 +1850,7 @@ namespace Welmero.Device
 
             // This takes the file name after the last '/' of the local path. It is appended when
             // the phone path is a directory ending in '/'.
-            string strFileName = Strings.Mid(fileOnPC, Strings.InstrRev(fileOnPC, "/", -1) + 1, 0);
+            string strFileName = fileOnPC.Substring(Strings.InstrRev(fileOnPC, "/", -1));
             if (fileOnPhone.EndsWith("/"))
             {
                 fileOnPhone += strFileName;
