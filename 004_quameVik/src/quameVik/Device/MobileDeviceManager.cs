@@ -132,11 +132,14 @@ namespace quameVik.Device
                     // failed one is still passed on in the result.
                     if (lhDevice.IsConnected && lhDevice.ConnectSuccessed)
                     {
-                        mDeviceConnections.Add(lhDevice);
-                        foreach (iPhoneDevice dev in mDeviceConnections)
+                        lock (mObjectLock)
                         {
-                            if (dev.Jailbreaked || dev.InstallCydia)
-                                break;
+                            mDeviceConnections.Add(lhDevice);
+                            foreach (iPhoneDevice dev in mDeviceConnections)
+                            {
+                                if (dev.Jailbreaked || dev.InstallCydia)
+                                    break;
+                            }
                         }
                     }
                     // If anything above throws, the exception is swallowed and Result stays null,
@@ -183,7 +186,10 @@ namespace quameVik.Device
 		{
 			if (device != null)
 			{
-				ConnectedDevices.Remove(device);
+				lock (mObjectLock)
+				{
+					ConnectedDevices.Remove(device);
+				}
 				if (ConnectionChanged != null)
 				{
 					ConnectionChanged(this, new ConnectionChangedEventArgs(device, notificationId, DeviceAction.kDisConnected));
@@ -234,11 +240,14 @@ namespace quameVik.Device
         private static bool mHasStartListen = false; 
         public iPhoneDevice DeviceWithDeviceRef(IntPtr deviceRef)
         {
-            foreach (iPhoneDevice dev in this.ConnectedDevices)
+            lock (mObjectLock)
             {
-                if (dev.DeviceRef == deviceRef)
-                    return dev;
-            }                
+                foreach (iPhoneDevice dev in this.ConnectedDevices)
+                {
+                    if (dev.DeviceRef == deviceRef)
+                        return dev;
+                }
+            }
             return null;
         }
         
@@ -320,11 +329,7 @@ namespace quameVik.Device
                 // callbacks would throw.
                 mDeviceConnections = null;
 			}            
-            mDeviceDFUConnectedDelegate = null;
-            mDeviceDFUDisConnectedDelegate = null;
             mDeviceNotificationDelegate = null;
-            mDeviceRecoveryConnectedDelegate = null;
-            mDeviceRecoveryDisConnectedDelegate = null;
 		}
 
 		private static bool MatchAll(iPhoneDevice match)
