@@ -324,7 +324,7 @@ namespace quameVik.Device
                 // A lone 2 marks iPad only. An empty array leaves OnlyforiPad unchanged.
                 if (mDict.ContainsKey("UIDeviceFamily"))
                 {
-                    System.Array mArray = (mDict["UIDeviceFamily"] as System.Array);
+                    System.Array mArray = (mDict["UIDeviceFamily"] as System.Array) ?? new object[] { mDict["UIDeviceFamily"] };
                     if (mArray.Length > 0)
                     {
                         pack.OnlyforiPad = (Convert.ToInt32(mArray.GetValue(0)) == 2 && mArray.Length == 1);
@@ -336,7 +336,7 @@ namespace quameVik.Device
                 // else, including a lone 1 or an empty array, counts as iPhone.
                 if (mDict.ContainsKey("UIDeviceFamily"))
                 {
-                    System.Array mArray = (mDict["UIDeviceFamily"] as System.Array);
+                    System.Array mArray = (mDict["UIDeviceFamily"] as System.Array) ?? new object[] { mDict["UIDeviceFamily"] };
                     if (mArray.Length == 2)
                     {
                         pack.UIDeviceFamily = quameVik.CoreFoundation.UIDeviceFamily.Both;
