@@ -50,8 +50,16 @@ namespace Welmero.CoreFoundation
                 // The body is written to a ".tmp" file first and then moved, so the target path
                 // only appears once the full data is saved. The save error is ignored; a missing
                 // temp file simply leaves the status unchanged.
-                this._datas.Save(path, NSDataWritingOptions.FileProtectionComplete, out error2);
-                if (File.Exists(path))
+                if (this._statusCode == 200)
+                {
+                    this._datas.Save(path, NSDataWritingOptions.FileProtectionComplete, out error2);
+                }
+                else
+                {
+                    this._httpArgs.ErrorMsg = "HTTP status " + this._statusCode;
+                    this._httpArgs.DownloadStatus = NSHttpDownloadStatus.kFailedWithError;
+                }
+                if (this._statusCode == 200 && File.Exists(path))
                 {
                     // File.Move throws if the target already exists; the catch then reports
                     // kFailedWithError.
