@@ -85,7 +85,7 @@ namespace Welmero.CoreFoundation
     public static float Str2Float(string str, float defValue)
     {
       // Text longer than 10 characters returns defValue. The regex allows "\w" after the dot, so
-      // "1.ab" passes it, fails TryParse, and then Convert.ToSingle throws.
+      // "1.ab" passes it, fails TryParse, and then returns defValue.
       if (string.IsNullOrEmpty(str) || (str.Trim()).Length > 10 || !(Regex.IsMatch(str.Trim(), @"^([-]|[0-9])[0-9]*(\.\w*)?$")))
       {
         return defValue;
@@ -99,7 +99,7 @@ namespace Welmero.CoreFoundation
         }
         else
         {
-          return Convert.ToSingle(str);
+          return defValue;
         }
       }
     }
