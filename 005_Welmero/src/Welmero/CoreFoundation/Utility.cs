@@ -296,16 +296,16 @@ namespace Welmero.CoreFoundation
     #endregion
 
     /// <summary>
-    /// Busy-waits in 50 ms steps. Because Timer resets at midnight, a wait that crosses midnight
-    /// ends early.
+    /// Busy-waits in 50 ms steps. Elapsed time is measured from the UTC clock, so a wait that
+    /// crosses midnight lasts the requested time.
     /// </summary>
     public static void WaitSeconds(double timer)
     {
-      double g=DateAndTime.Timer;
+      DateTime g=DateTime.UtcNow;
       do
       {
         System.Threading.Thread.Sleep(50); //50ms
-      } while (DateAndTime.Timer - g <= timer);
+      } while ((DateTime.UtcNow - g).TotalSeconds <= timer);
     }
   }
 }
