@@ -750,20 +750,20 @@ namespace quameVik.CoreFoundation
         }
         /// <summary>
         /// Blocks the calling thread in 50 ms steps until more than timer seconds have passed by
-        /// the time-of-day clock. A run that crosses midnight resets that clock, which lengthens
-        /// the wait.
+        /// the UTC clock. A run that crosses midnight does not reset the measured time.
         /// </summary>
         public static void WaitSeconds(double timer)
         {
-            double pauseTime, start;
+            double pauseTime;
+            DateTime start;
 
             pauseTime = timer;               // Set duration.
-            start = DateAndTime.Timer;              // Set start time.
+            start = DateTime.UtcNow;              // Set start time.
             do
             {
                 System.Threading.Thread.Sleep(50);
                 // Yield during delay.
-            } while (!((DateAndTime.Timer - start) > pauseTime));
+            } while (!((DateTime.UtcNow - start).TotalSeconds > pauseTime));
         }
     }
     /// <summary>
@@ -1007,6 +1007,10 @@ namespace quameVik.CoreFoundation
         {
             try
             {
+                if (_statusCode != 200)
+                {
+                    throw new InvalidOperationException("HTTP status " + _statusCode);
+                }
                 // Saves to fname + ".tmp" first, then renames, so fname only appears once the
                 // whole file has been written.
                 string fTmp = _fname + ".tmp";
