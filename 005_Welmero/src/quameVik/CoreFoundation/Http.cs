@@ -19,6 +19,7 @@ namespace quameVik.CoreFoundation
         /// </summary>
         private ulong totalDownloadedByte = 0;
         NSHttpDelegate _delegateDownload;
+        NSUrlConnection _connDownload;
 
 
         #region Private methods
@@ -38,9 +39,13 @@ namespace quameVik.CoreFoundation
                 {
                     ProgressChanged(this, e2);
                 }
-                // The return only leaves this handler; it does not stop the connection.
+                // A cancel request stops the running connection before leaving this handler.
                 if (e2.Cancel == true)
                 {
+                    if (_connDownload != null)
+                    {
+                        _connDownload.Cancel();
+                    }
                     return;
                 }
             }
@@ -83,7 +88,7 @@ namespace quameVik.CoreFoundation
                     
 					// The third argument starts the connection at once, and Start is called again
 					// after it.
-					NSUrlConnection _conn = new NSUrlConnection(_request, _delegateDownload, true);
+					NSUrlConnection _conn = _connDownload = new NSUrlConnection(_request, _delegateDownload, true);
 					_conn.Start();
 				}                
 
@@ -160,8 +165,12 @@ namespace quameVik.CoreFoundation
         {
             get
             { 
-                // No setter is shown, so this stays false unless the field is changed elsewhere.
+                // Stays false unless a progress handler sets it.
                 return m_Cancel;
+            }
+            set
+            {
+                m_Cancel = value;
             }
         }
 
