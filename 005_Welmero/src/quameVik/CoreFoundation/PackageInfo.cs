@@ -262,9 +262,9 @@ namespace quameVik.CoreFoundation
 
         public override int GetHashCode()
         {
-            // The hash uses VersionId, but Equals can match by Identifier with Version, or by
-            // PackagePath, so equal packages that carry different VersionIds get different hashes.
-            return m_VersionId;
+            // The hash uses Identifier, or PackagePath when Identifier is empty, ignoring case as
+            // Equals does, so packages that Equals matches get the same hash.
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.Identifier.Length > 0 ? this.Identifier : this.PackagePath);
         }
 
         public override bool Equals(object obj)
