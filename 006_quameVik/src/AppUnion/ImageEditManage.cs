@@ -149,6 +149,7 @@ namespace quameVik.AppUnion
                         new Rectangle(0, 0, srcWidth, srcHeight),
                         GraphicsUnit.Pixel);
                     g.Dispose();
+                    img.Dispose();
 
                     SaveImage = bitmap;
                 }
