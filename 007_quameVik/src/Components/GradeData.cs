@@ -13,15 +13,15 @@ namespace quameVik.Components
 		public int CrownCount;
 
 		/// <summary>
-		/// Example: score 85 gives a level of 2.54, so 3 crowns. Progress is 0.5, which scales to
+		/// Example: score 85 gives a level of 2.54, so 2 crowns. Progress is 0.5, which scales to
 		/// 5, giving 2 stars, 1 moon and 0 suns.
 		/// </summary>
 		public GradeData(int curGrade)
 		{
 			double num = GradeHelper.CacGrade(curGrade);
-			// Rounds, unlike the floor used for the level bounds, so a fractional level of .5 or
-			// above already adds a crown.
-			this.CrownCount = (int)Math.Round(num);
+			// Uses the same floor as the level bounds, so only whole levels add a crown and the
+			// fractional part shows as stars, moons and suns.
+			this.CrownCount = (int)Math.Floor(num);
 			double num3 = (double)curGrade;
 			int num4 = GradeHelper.GetScore((int)num);
 			int num5 = GradeHelper.GetScore((int)(num + 1.0));
