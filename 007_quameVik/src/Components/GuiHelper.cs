@@ -223,12 +223,12 @@ namespace quameVik.Components
 				if (clientRect.Height < split.HeightTop)
 				{
 					//绘制的大小小于子图上边的数据
-					g.DrawImage(image, new Rectangle(clientRect.X, clientRect.Y, clientRect.Width, clientRect.Height), new Rectangle(offsetX, offsetY, offsetY + imgWidth, clientRect.Height), GraphicsUnit.Pixel);
+					g.DrawImage(image, new Rectangle(clientRect.X, clientRect.Y, clientRect.Width, clientRect.Height), new Rectangle(offsetX, offsetY, imgWidth, clientRect.Height), GraphicsUnit.Pixel);
 				}
 				else
 				{
 					//绘制区域画的上部分
-					g.DrawImage(image, new Rectangle(clientRect.X, clientRect.Y, clientRect.Width, split.HeightTop), new Rectangle(offsetX, offsetY, offsetY + imgWidth, split.HeightTop), GraphicsUnit.Pixel);
+					g.DrawImage(image, new Rectangle(clientRect.X, clientRect.Y, clientRect.Width, split.HeightTop), new Rectangle(offsetX, offsetY, imgWidth, split.HeightTop), GraphicsUnit.Pixel);
 				}
 				// The middle and bottom bands are drawn only when the client is at least
 				// HeightVertical tall. Otherwise only what fits under the top band is drawn.
