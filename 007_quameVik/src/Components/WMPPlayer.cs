@@ -422,7 +422,7 @@ namespace quameVik.Components
 					EventHandler<MediaOpenStateChangedEventArgs> openHandler = this.OpenStateChange;
 					if (openHandler != null)
 					{
-						openHandler(this.lastOpenState, (MediaOpenStateChangedEventArgs)NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117302), new object[0], null, null, null));
+						openHandler(this, new MediaOpenStateChangedEventArgs { OldOpenState = this.lastOpenState, NewOpenState = (WMPOpenState)Conversions.ToInteger(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117302), new object[0], null, null, null)) });
 					}
 					this.lastOpenState = (WMPOpenState)Conversions.ToInteger(NewLateBinding.LateGet(this.player, null, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(117324), new object[0], null, null, null));
 				}
