@@ -467,7 +467,7 @@ namespace quameVik.Components
             Rectangle scBounds;
 
             IntPtr i = m.LParam;
-            int intParam = i.ToInt32();
+            int intParam = unchecked((int)i.ToInt64());
             // LParam packs the screen coordinates into its low and high words.
             pt = new Point(Conversions.ToInteger(NativeMethods.GetLOWORD(intParam)), Conversions.ToInteger(NativeMethods.GetHIWORD(intParam)));
             scBounds = Screen.FromControl(this).Bounds;
