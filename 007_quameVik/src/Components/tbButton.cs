@@ -736,7 +736,7 @@ namespace quameVik.Components
             // When the tooltip is drawn on the button, the content is stacked text over tooltip:
             // width is the wider of the two and height is both heights plus m_ToolTipDistance, for
             // example 60x14 text and 80x12 tooltip with a distance of 4 give 80x30.
-            if (m_ShowToolTipOnButton && m_ToolTip.Length > 0)
+            if (m_ShowToolTipOnButton && !string.IsNullOrEmpty(m_ToolTip))
             {
                 int contentWidth = textSize.Width > toolTipSize.Width ? textSize.Width : toolTipSize.Width;
                 contentSize = new Size(contentWidth, textSize.Height + m_ToolTipDistance + toolTipSize.Height);
@@ -795,8 +795,8 @@ namespace quameVik.Components
             }
 
             // This adds tooltip height whenever tbToolTip is non-empty, even when the stacked case
-            // above already counted it; tbToolTip must not be null here.
-            if (this.tbToolTip.Length > 0)
+            // above already counted it.
+            if (!string.IsNullOrEmpty(this.tbToolTip))
             {
                 height += m_ToolTipDistance + TextRenderer.MeasureText(m_ToolTip, m_ToolTipFont).Height;
             }
@@ -867,7 +867,7 @@ namespace quameVik.Components
             base.OnTextChanged(e);
             // Routing through tbText keeps m_Text in step and re-runs sizing and repaint whenever
             // the base Text changes.
-            this.tbText = this.Text;
+            this.tbText = base.Text;
         }
         /// <summary>
         /// 获取字体发生改变的响应事件
@@ -929,7 +929,7 @@ namespace quameVik.Components
                 }
                 // A tooltip not drawn on the button shows 15 pixels below the control; otherwise
                 // the button text shows at its right edge.
-                if (m_ToolTip.Length > 0 && !m_ShowToolTipOnButton)
+                if (!string.IsNullOrEmpty(m_ToolTip) && !m_ShowToolTipOnButton)
                 {
                     m_TextToolTip.Show(m_ToolTip, this, 0, this.Height + 15);
                 }
