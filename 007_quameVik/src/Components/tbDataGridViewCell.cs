@@ -538,7 +538,10 @@ namespace quameVik.Components
             cell.ErrorText = ErrorText;
             cell.ToolTipText = ToolTipText;
             cell.ContextMenuStrip = ContextMenuStrip;
-            cell.Selected = this.Selected;
+            if (cell.DataGridView != null)
+            {
+                cell.Selected = this.Selected;
+            }
             cell.Tag = Tag;
             cell.Value = this.Value;
         }
