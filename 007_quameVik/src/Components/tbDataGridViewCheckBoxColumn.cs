@@ -76,7 +76,7 @@ namespace quameVik.Components
 			Image img = null;
 			// A null or false value draws the unchecked frame. Convert.ToBoolean throws on a value
 			// it cannot convert, such as a string other than "True" or "False".
-			if (Convert.ToBoolean(value))
+			if (!(value is DBNull) && Convert.ToBoolean(value))
 			{
 				img = quameVik.Components.My.Resources.Resources.chk_4_true;
 			}
