@@ -28,10 +28,9 @@ namespace quameVik.Components
         /// <param name="column">要复制属性和值的列</param>
         protected void tbClone(tbDataGridViewColumn column)
         {
-            // The header cell object itself is shared with the clone, not copied, so both columns
-            // point at the same header cell.
-            column.HeaderCell = this.HeaderCell;
-            column.HeaderCellCore = this.HeaderCellCore;
+            // The header cell is copied for the clone, so each column owns its own header cell.
+            column.HeaderCell = (DataGridViewColumnHeaderCell)this.HeaderCell.Clone();
+            column.HeaderCellCore = (DataGridViewHeaderCell)this.HeaderCellCore.Clone();
             column.HeaderText = this.HeaderText;
             column.MinimumWidth = this.MinimumWidth;
             column.Name = this.Name;
