@@ -567,11 +567,11 @@ namespace quameVik.Components
 				// The shadow rectangle is moved by minus tbShadowOffset, so an offset of (1,1)
 				// puts the shadow one pixel up and to the left of the text.
 				Rectangle s = new Rectangle(o.Location - new Size(tbShadowOffset), o.Size);
-				// Both text passes draw the cell Value, not buttonText, using the cell style's
+				// Both text passes draw the value passed to Paint, not buttonText, using the cell style's
 				// font.
-				GuiHelper.DrawText(g, Conversions.ToString(Value), cellStyle.Font, s, tbShadowColor, Color.Transparent, tbTextAlign, Enabled);
+				GuiHelper.DrawText(g, Conversions.ToString(value), cellStyle.Font, s, tbShadowColor, Color.Transparent, tbTextAlign, Enabled);
 			}
-			GuiHelper.DrawText(g, Conversions.ToString(Value), cellStyle.Font, o, tbTextColor, Color.Transparent, tbTextAlign, Enabled);
+			GuiHelper.DrawText(g, Conversions.ToString(value), cellStyle.Font, o, tbTextColor, Color.Transparent, tbTextAlign, Enabled);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

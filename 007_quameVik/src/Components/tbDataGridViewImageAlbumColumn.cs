@@ -70,9 +70,9 @@ namespace quameVik.Components
 				DataGridViewPaintParts paintParts)
 		{
 			base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-			// This reads the cell's Value property rather than the value parameter passed to
-			// Paint. Null converts to false, so no marker is drawn.
-			bool flag = Convert.ToBoolean(Value);
+			// This reads the value parameter passed to Paint rather than the cell's Value
+			// property. Null converts to false, so no marker is drawn.
+			bool flag = Convert.ToBoolean(value);
 			Image img = null;
 			if (flag)
 			{
