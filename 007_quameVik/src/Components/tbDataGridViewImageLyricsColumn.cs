@@ -70,7 +70,7 @@ namespace quameVik.Components
 			Image Img = null;
 			// The stored value is converted through its integer form, so an int or a LyricsState
 			// both work. Null converts to 0, which is None.
-			LyricsState lrcstate = (LyricsState)Convert.ToInt32(Value);
+			LyricsState lrcstate = (LyricsState)Convert.ToInt32(value);
 			switch (lrcstate)
 			{
 				case LyricsState.None:
