@@ -543,7 +543,11 @@ namespace quameVik.Components
                 cell.Selected = this.Selected;
             }
             cell.Tag = Tag;
-            cell.Value = this.Value;
+            // A shared row's cell in a grid (RowIndex -1) has no value of its own to copy.
+            if (DataGridView == null || RowIndex >= 0)
+            {
+                cell.Value = this.Value;
+            }
         }
         /// <summary>
         /// Does nothing while the cell is not attached to a grid.

@@ -50,7 +50,10 @@ namespace quameVik.Components
 		{
 			tbDataGridViewImagePlayCell cell = new tbDataGridViewImagePlayCell();
 			// Copies the value onto the clone so the copy keeps the same play state.
-			cell.Value = RuntimeHelpers.GetObjectValue(Value);
+			if (DataGridView == null || RowIndex >= 0)
+			{
+				cell.Value = RuntimeHelpers.GetObjectValue(Value);
+			}
 			tbClone(cell);
 			return cell;
 		}
