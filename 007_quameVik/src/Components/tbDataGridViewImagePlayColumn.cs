@@ -22,12 +22,12 @@ namespace quameVik.Components
             }
         }
         /// <summary>
-        /// Unlike the other columns, this clone does not call tbClone, so nothing is copied from
-        /// the source column, including its cell template.
+        /// Like the other columns, this clone copies the column settings through tbClone.
         /// </summary>
         public override object Clone()
 		{
 			var col = new tbDataGridViewImagePlayColumn();
+			tbClone(col);
 			return col;
 		}
 	}
