@@ -57,8 +57,8 @@ namespace quameVik.Components
         }
 
         /// <summary>
-        /// The setter calls InvalidateCell on DataGridView, so the cell must already belong to a
-        /// grid when the icon is set.
+        /// The setter calls InvalidateCell on DataGridView when the cell already belongs to a
+        /// grid.
         /// </summary>
         public Image tbIcon
         {
@@ -68,7 +68,10 @@ namespace quameVik.Components
             set
             {
                 mIcon = value;
-                this.DataGridView.InvalidateCell(this);
+                if (this.DataGridView != null)
+                {
+                    this.DataGridView.InvalidateCell(this);
+                }
             }
         }
         /// <summary>
@@ -82,7 +85,10 @@ namespace quameVik.Components
             set
             {
                 mIconPlaceText = value;
-                this.DataGridView.InvalidateCell(this);
+                if (this.DataGridView != null)
+                {
+                    this.DataGridView.InvalidateCell(this);
+                }
             }
         }
 
