@@ -41,7 +41,7 @@ namespace quameVik.Components
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             { 
-            return HeaderCell.Value.ToString(); 
+            return Convert.ToString(HeaderCell.Value); 
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
