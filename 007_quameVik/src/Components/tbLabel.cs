@@ -36,7 +36,12 @@ namespace quameVik.Components
                 if (_ShowScrolling)
                     mTimer.Start();
                 else
+                {
                     mTimer.Stop();
+                    _RunPosition = 0;
+                    _MarqueeText = this.Text;
+                    this.Invalidate();
+                }
             }
         }
 
@@ -116,6 +121,7 @@ namespace quameVik.Components
             set
             {
                 _IconImage = value;
+                AdjustSizeToContent();
                 // Setting null keeps the previous AnimateImage, but painting checks _IconImage
                 // first, so the old icon is not drawn.
                 if (value != null)
@@ -537,13 +543,13 @@ namespace quameVik.Components
                 // _AllMarqueeText is the text joined to itself, so Substring shows the tail of the
                 // first copy followed by the start of the second, which makes the text appear to
                 // wrap around.
-                _MarqueeText = _AllMarqueeText.Substring(_RunPosition);
+                _MarqueeText = _AllMarqueeText.Substring(Math.Min(_RunPosition, _AllMarqueeText.Length));
                 this.Invalidate();
 
-                // The position returns to zero only when it equals Text.Length + 4; the Substring
-                // call above runs before this check, so it must stay within the length of
-                // _AllMarqueeText.
-                if (_RunPosition == (this.Text.Length + 4))
+                // The position returns to zero when it reaches Text.Length + 4 or the length of
+                // _AllMarqueeText, whichever is smaller; the Substring call above runs before this
+                // check, so it must stay within the length of _AllMarqueeText.
+                if (_RunPosition >= Math.Min(this.Text.Length + 4, _AllMarqueeText.Length))
                 {
                     _RunPosition = 0;
                 }
