@@ -467,7 +467,7 @@ namespace quameVik.Components
 			}
 
 			if (mShowText) {
-				int num = checked((int)System.Math.Round((double)tbPlayValue / (double)(tbPlayMax - tbPlayMin) * 100d));
+				int num = checked((int)System.Math.Round((double)(tbPlayValue - tbPlayMin) / (double)(tbPlayMax - tbPlayMin) * 100d));
 				string text = mText.Length > 0 ? mText : string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(35576), num);
 				if (mShadow) {
 					System.Drawing.Rectangle shadowRect = mBarRect;

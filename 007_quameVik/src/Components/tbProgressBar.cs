@@ -388,9 +388,8 @@ namespace quameVik.Components
         private void OnWaitTimerElapsed(object a, System.Timers.ElapsedEventArgs b)
         {
             this.waitFrame = checked((this.waitFrame + 1));
-            // The frame goes back to 1 after 10 only while Value is 0 or less. With a positive
-            // Value the counter keeps rising.
-            if (this.waitFrame > 10 && this.Value <= 0L)
+            // The frame goes back to 1 after 10, so the animation loops over frames 1 to 10.
+            if (this.waitFrame > 10)
             {
                 this.waitFrame = 1;
             }
@@ -441,9 +440,9 @@ namespace quameVik.Components
             long range = checked(this.Maximum - this.Minimum);
             if ((range > 0L))
             {
-                // The fill width is Value divided by the range, times the control width. With
+                // The fill width is Value minus Minimum divided by the range, times the control width. With
                 // Value 50, Minimum 0, Maximum 100 and Width 200, the bar is 100 px wide.
-                rect.Width = checked(((int)(Math.Round((double)(this.Value * 1f / range * this.Width)))));
+                rect.Width = checked(((int)(Math.Round((double)((this.Value - this.Minimum) * 1f / range * this.Width)))));
             }
             else
             {
@@ -481,7 +480,7 @@ namespace quameVik.Components
             Rectangle rightRect = new Rectangle(checked((this.Width - 3)), 2, 15, checked((this.Height - 3)));
             if ((range > 0L))
             {
-                rightRect.X = checked(((int)(Math.Round((double)(this.Value * 1f / range * this.Width))) - 14));
+                rightRect.X = checked(((int)(Math.Round((double)((this.Value - this.Minimum) * 1f / range * this.Width))) - 14));
             }
             else
             {
@@ -562,9 +561,9 @@ namespace quameVik.Components
             {
                 if ((range > 0L))
                 {
-                    // Value is divided by Maximum minus Minimum and rounded. With Value 25,
+                    // Value minus Minimum is divided by Maximum minus Minimum and rounded. With Value 25,
                     // Minimum 0 and Maximum 100 this gives "25%".
-                    text = (Conversions.ToString(checked(((int)(Math.Round((double)this.Value / (double)(this.Maximum - this.Minimum) * 100d))))) + "%");
+                    text = (Conversions.ToString(checked(((int)(Math.Round((double)(this.Value - this.Minimum) / (double)(this.Maximum - this.Minimum) * 100d))))) + "%");
                 }
                 else
                 {
