@@ -707,7 +707,7 @@ namespace quameVik.Components
 				// For example, a 90-pixel-wide strip with three states gives one icon 30 pixels
 				// wide.
 				double iconWidth = (double)this.mIconImage.Width / (double)(int)this.mIconImageState;
-				if (align == ContentAlignment.TopCenter || align == ContentAlignment.BottomRight || align == ContentAlignment.BottomCenter)
+				if (align == ContentAlignment.TopCenter || align == ContentAlignment.BottomCenter)
 				{
 					if (iconWidth > textSize.Width)
 					{
@@ -1006,7 +1006,7 @@ namespace quameVik.Components
 			{
 				if (this.mImageUnCheckedMouseDown != null)
 				{
-					GuiHelper.DrawImage(graphics, this.ClientRectangle, this.mSplit, this.mImageCheckedMouseDown, enable, MouseStates.MouseDown, ImageState.OneState);
+					GuiHelper.DrawImage(graphics, this.ClientRectangle, this.mSplit, this.mImageUnCheckedMouseDown, enable, MouseStates.MouseDown, ImageState.OneState);
 				}
 				else
 				{
