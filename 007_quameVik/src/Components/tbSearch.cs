@@ -90,7 +90,7 @@ namespace quameVik.Components
 				IsClearButtonVisible = value;
 				// Visibility follows the current text here; later edits recheck
 				// IsClearButtonVisible in DrawTextBox.
-				if (this.mySearch.Text.Length > 0 && this.mySearch.Text != this.TipText)
+				if (value && this.mySearch.Text.Length > 0 && this.mySearch.Text != this.TipText)
 				{
 					this.clear.Visible = true;
 				}
