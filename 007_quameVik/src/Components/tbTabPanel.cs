@@ -109,9 +109,8 @@ namespace quameVik.Components
         {
             get
             {
-                // -1 means no page is selected; any other value is used as an index into Pages
-                // without a range check.
-                if (mSelectedIndex == -1)
+                // -1 means no page is selected; an index outside Pages also yields no page.
+                if (mSelectedIndex < 0 || mSelectedIndex >= Pages.Count)
                 {
                     return null;
                 }
