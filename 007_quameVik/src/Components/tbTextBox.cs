@@ -111,7 +111,7 @@ namespace quameVik.Components
 			int start = SelectionStart;
 			if (mSelMark)
 			{
-				Select(false, Text.Length != 0);
+				SelectAll();
 				return;
 			}
 			if (Multiline)
