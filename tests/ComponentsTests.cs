@@ -108,6 +108,8 @@ namespace Tests
 
                 Assert.Equal(new Control[] { music, songs, apps }, new Control[] { tree.Controls[0], tree.Controls[1], tree.Controls[2] });
                 Assert.Same(music, songs.Parent);
+                // A node not yet in a tree has no tree view.
+                Assert.Null(new tbTreeNode("new", "New").TreeView);
                 Assert.Equal("Music\\Songs", songs.FullPath);
                 Assert.Same(songs, tree.Nodes["SONGS"]);
                 Assert.False(songs.Visible);

@@ -415,6 +415,7 @@ namespace quameVik.Components
             this.mSyncTimer = new System.Timers.Timer();
             this.mSyncTimer.Enabled = false;
             this.mSyncTimer.Interval = 200.0;
+            this.mSyncTimer.SynchronizingObject = this;
             this.mSyncTimer.Elapsed -= new System.Timers.ElapsedEventHandler(this.SyncTimer_Elapsed);
             this.mSyncTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.SyncTimer_Elapsed);
 
@@ -437,6 +438,10 @@ namespace quameVik.Components
             if (this.mToolTip != null)
             {
                 this.mToolTip.Dispose();
+            }
+            if (this.mSyncTimer != null)
+            {
+                this.mSyncTimer.Dispose();
             }
         }
         #endregion
@@ -1763,7 +1768,7 @@ namespace quameVik.Components
         /// <remarks></remarks>
         private void SyncTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            // The timer fires on a thread pool thread and calls Invalidate from there. It does
+            // The timer raises this through the node as its synchronizing object. It does
             // nothing in the designer.
             if (this.DesignMode)
             {
@@ -1950,15 +1955,14 @@ namespace quameVik.Components
         /// </summary>
         internal tbTreeView FindTreeView()
         {
-            // Walks up mParent to the root and asks the root for its TreeView. For the root itself
-            // the getter calls back here while mTreeView is still null, so the lookup only ends
-            // when some node on the path already has mTreeView set.
+            // Walks up mParent to the root and returns the root's cached tree view, which is null
+            // when the root has none set.
             tbTreeNode root = this;
             while (root.mParent != null)
             {
                 root = root.mParent;
             }
-            return root.TreeView;
+            return root.mTreeView;
         }
         #endregion
     }
