@@ -221,7 +221,7 @@ namespace quameVik.Components
             lastNode = mOwner;
             // Descends to the deepest last descendant of the child at the given index. The new
             // control then takes that descendant's slot in the flat collection.
-            if (ownerIndex > -1 && index >= 0 && index <= mOwner.TreeView.Controls.Count - 1)
+            if (ownerIndex > -1 && index >= 0 && index <= mOwner.ChildNodes.Count - 1)
             {
                 lastNode = mOwner.ChildNodes[index];
                 while (lastNode.ChildNodes.Count > 0)
