@@ -41,7 +41,7 @@ namespace quameVik.CoreFoundation
 			{
 				// Trailing backslashes are trimmed first, so the result is the same whether or not
 				// BaseDirectory ends with one.
-				return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(new char[]{'\\'}) + "ValroTra";
+				return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(new char[]{'\\'}) + "\\ValroTra";
 			}
 		}
 		public static string DocumentFolder
