@@ -116,12 +116,12 @@ namespace quameVik.CoreFoundation
 
         public HttpUpload(string pcPath, string postUrl, HttpUploadProgressHandler callBackProgress, HttpUploadCompletedHandler callBackCompleted, string phonePath, object tag)
         {
-            mPcPath = pcPath;
+            PcPath = pcPath;
             mPostUrl = postUrl;
             mCallBackProgress = callBackProgress;
             mCallBackCompleted = callBackCompleted;
-            mPhonePath = phonePath;
-            mTag = tag;
+            iPath = phonePath;
+            Tag = tag;
         }
 
         public string StartUpload()
