@@ -136,7 +136,7 @@ namespace quameVik.CoreFoundation
             {
                 indent = indent + "    ";
             }
-            format = indent + "    ";
+            format = indent + "    {0} : {1}";
             AddLog(indent + "object");
             AddLog(indent + "{");
             foreach (var item in obj)
@@ -186,7 +186,7 @@ namespace quameVik.CoreFoundation
             {
                 indent = indent + "    ";
             }
-            format = indent + "    ";
+            format = indent + "    {0}";
             AddLog(indent + "array");
             AddLog(indent + '[');
             foreach (var item in array)
