@@ -90,9 +90,9 @@ namespace quameVik.CoreFoundation
 		{
 			// Folder path gets "\Languages" appended after trailing slashes are trimmed, so
 			// "C:\App\" and "C:\App" both give "C:\App\Languages". The initial language below is
-			// built from the unappended folder, unlike LoadLang.
+			// built from the same appended folder as LoadLang.
 			_languagesFolder = LangFolder.TrimEnd('\\', '/') + "\\Languages";
-			_currentLanguage = new LangInfo(LangFolder, Language);
+			_currentLanguage = new LangInfo(_languagesFolder, Language);
 		}
 
 		public LangInfo CurrentLanguage
