@@ -204,7 +204,7 @@ namespace Tests
             LanguageInterface lang = LanguageInterface.Instance();
             string folder = Folder.LangFolder.Replace('\\', '/') + "/Languages";
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "fr-FR.ini"), "; comment\n[lang]\nHello = Bonjour\nhello=second\n", Encoding.UTF8);
+            File.WriteAllText(Path.Combine(folder, "fr-FR.ini"), "; comment\n[lang]\nHello = Bonjour\nhello=second\nTwo = one\\ntwo\n", Encoding.UTF8);
             bool changed = false;
             LanguageInterface.DisplayLanguageChangedEventHandler handler = () => changed = true;
             lang.DisplayLanguageChanged += handler;
@@ -221,6 +221,8 @@ namespace Tests
             // Keys ignore case and the first of two equal keys wins.
             Assert.Equal("Bonjour", lang.GetString("HELLO"));
             Assert.Equal("", lang.GetString("missing"));
+            // An escaped line break in the file becomes a plain one.
+            Assert.Equal("one" + Environment.NewLine + "two", lang.GetString("two"));
         }
     }
 

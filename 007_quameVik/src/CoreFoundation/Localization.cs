@@ -246,9 +246,13 @@ namespace quameVik.CoreFoundation
         /// <returns></returns>
         public bool Contains(string Key)
         {
-            // Unlike GetString, this neither loads the file nor lower-cases the key, so it throws
-            // while m_Langs is null and misses mixed-case keys.
-            return m_Langs.Contains(Key);
+            // Like GetString, this loads the file on first use and lower-cases the key.
+            if (m_Langs == null)
+            {
+                string err = "";
+                LangLoad(m_LangFile, ref err);
+            }
+            return m_Langs.Contains(Key.ToLower());
         }
 
 
@@ -292,16 +296,15 @@ namespace quameVik.CoreFoundation
                             i = Strings.InStr(ln, "=", Microsoft.VisualBasic.CompareMethod.Binary);
                             if (i > 0)
                             {
-                                // Keys are stored lower-cased and trimmed; GetString lower-cases
-                                // its argument to match, but Contains does not.
+                                // Keys are stored lower-cased and trimmed; GetString and Contains
+                                // lower-case their argument to match.
                                 lk = Strings.Left(ln, i - 1).ToLower().Trim();
 
                                 lv = Strings.LTrim(Strings.Mid(ln, i + 1));
-                                // These replacements double backslashes, so a stored "\n" becomes
-                                // "\\n" and the "\n" expansion in GetString leaves a visible
-                                // backslash in front of the new line.
+                                // A stored "\n" is kept as is, so the "\n" expansion in GetString
+                                // turns it into a plain new line.
                                 lv = lv.Replace("\\\\", "\\\\\\\\");
-                                lv = lv.Replace("\\n", "\\\\n");
+                                lv = lv.Replace("\\\\n", "\\n");
                                 lv = lv.Replace(@"""""", @"""");
 
                                 // The first occurrence of a key wins; later duplicates are
