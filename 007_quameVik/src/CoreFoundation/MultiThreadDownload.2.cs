@@ -192,10 +192,10 @@ namespace quameVik.CoreFoundation
             {
                 MultiThreadDownloadSubThreadInfo m = new MultiThreadDownloadSubThreadInfo(this);
                 m.From = From;
-                // Indexing urls[i] assumes len never exceeds urls.Count; with several addresses
-                // len is at most urls.Count.
-                m.Url = urls[i].Key;
-                m.ReferenceUrl = urls[i].Value;
+                // With several addresses len is at most urls.Count, so each range gets its own
+                // address; with one address every range reuses it.
+                m.Url = urls[i % urls.Count].Key;
+                m.ReferenceUrl = urls[i % urls.Count].Value;
                 m.LastReceiveLength = m.ReceiveLength;
                 m.StartTime = DateTime.Now;
                 // The last range always ends at ResourceSize - 1, so it absorbs the division
