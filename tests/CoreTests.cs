@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using quameVik.CoreFoundation;
@@ -343,6 +345,43 @@ namespace Tests
                 queue.Delete(resumed);
                 Assert.Null(db.Get_Task(info, ""));
             }
+        }
+
+        [Fact]
+        public void AWaitingTaskWhoseHostIsBusyDoesNotHoldBackTheTaskBehindIt()
+        {
+            // A server that takes connections and never answers, so a started task keeps its host.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+            MultiThreadDownload queue = MultiThreadDownload.Instance();
+            List<MultiThreadDownloadItem> items = new List<MultiThreadDownloadItem>();
+            try
+            {
+                // New tasks go to the head of the queue, so the last one, waiting for 127.0.0.1,
+                // stands before the one on another host.
+                foreach (string host in new[] { "127.0.0.1", "localhost", "127.0.0.1" })
+                {
+                    MultiThreadDownloadItemInfo info = new MultiThreadDownloadItemInfo();
+                    info.Url = "http://" + host + ":" + port + "/host-" + Guid.NewGuid().ToString("N") + ".bin";
+                    info.SavePath = TempDir.Make();
+                    info.Name = "file.bin";
+                    info.Class = ResourceClass.Software;
+                    info.Type = ResourceType.IAP;
+                    items.Add(queue.NewTask(info));
+                    if (items.Count == 1)
+                        Assert.True(WaitFor(() => queue.DownloadingList.Contains(items[0])));
+                }
+                Assert.True(WaitFor(() => !queue.WaitingList.Contains(items[1])));
+                Assert.Contains(items[2], queue.WaitingList);
+            }
+            finally
+            {
+                items.ForEach(queue.Delete);
+                silent.Stop();
+            }
+            List<string> hosts = (List<string>)typeof(MultiThreadDownload).GetField("listSpeedCheckHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(queue);
+            Assert.True(WaitFor(() => hosts.Count == 0));
         }
     }
 }

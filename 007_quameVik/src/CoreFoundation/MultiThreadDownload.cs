@@ -243,9 +243,9 @@ namespace quameVik.CoreFoundation
 		private void timer_Elapsed(object sender, ElapsedEventArgs e)
 		{
 			// Timer callbacks can overlap on pool threads, so this lock keeps two ticks from
-			// promoting items at the same time. It is a different lock from the one Start, Stop
+			// promoting items at the same time. It is the same lock that Start, Stop
 			// and Delete take.
-			lock (this.elapsedSyncObj)
+			lock (this.syncobj)
 			{
 				// Leaves early when every slot is taken or nothing is queued. For example, with a
 				// limit of 3 and 3 running, the tick does nothing.
@@ -257,11 +257,11 @@ namespace quameVik.CoreFoundation
 				{
 					for (int i = this.m_ListWaiting.Count - 1; i >= 0; i--)
 					{
-						// Always takes the item at the head of the queue; the index only bounds
-						// how many passes are tried. If the head's host already has a running
-						// download, every remaining pass skips that same head, so nothing behind
-						// it starts on this tick.
-						MultiThreadDownloadItem multiThreadDownloadItem = this.m_ListWaiting[0];
+						// Walks the queue from the head; the index counts down as passes are
+						// tried. If an item's host already has a running download, that item
+						// is skipped and the next item behind it is tried on the next pass,
+						// so one blocked item does not hold up the rest.
+						MultiThreadDownloadItem multiThreadDownloadItem = this.m_ListWaiting[this.m_ListWaiting.Count - 1 - i];
 						// At most one running download per host: adding the host succeeds only if
 						// it is not already present. An empty Url always passes, and a Url that
 						// fails to parse as a Uri never passes.
@@ -389,9 +389,12 @@ namespace quameVik.CoreFoundation
 				multiThreadDownloadItem.ItemInfo.ReceiveSize = e.ReceiveSize;
 			}
 			this.m_db.Update_Task(multiThreadDownloadItem.ItemInfo);
-			if (this.m_ListDownloading.Contains(multiThreadDownloadItem))
+			lock (this.syncobj)
 			{
-				this.m_ListDownloading.Remove(multiThreadDownloadItem);
+				if (this.m_ListDownloading.Contains(multiThreadDownloadItem))
+				{
+					this.m_ListDownloading.Remove(multiThreadDownloadItem);
+				}
 			}
 			if (this.DownloadItemCompleted_Event != null)
 			{
@@ -399,7 +402,10 @@ namespace quameVik.CoreFoundation
 			}
 			// Releases this item's host so the next tick can start another download from the same
 			// host.
-			this.update_speedcheck(false, multiThreadDownloadItem.ItemInfo.Url);
+			lock (this.syncobj)
+			{
+				this.update_speedcheck(false, multiThreadDownloadItem.ItemInfo.Url);
+			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void item_IconDownloaded(MultiThreadDownloadItem item)
@@ -493,9 +499,9 @@ namespace quameVik.CoreFoundation
 			{
 				task.UrlId = newInfo.UrlId;
 				task.LoadId = newInfo.LoadId;
-				// DeviceId must not be null here and at the later device checks, because its
-				// Length is read directly.
-				if (newInfo.DeviceId.Length > 0)
+				// A null or empty DeviceId leaves the stored value untouched here and skips
+				// the later device checks.
+				if (!string.IsNullOrEmpty(newInfo.DeviceId))
 				{
 					task.DeviceId = newInfo.DeviceId;
 				}
@@ -519,7 +525,7 @@ namespace quameVik.CoreFoundation
 					if (File.Exists(task.FilePath))
 					{
 						result.ItemInfo.Status = TaskState.Completed;
-						if (newInfo.DeviceId.Length > 0)
+						if (!string.IsNullOrEmpty(newInfo.DeviceId))
 						{
 							this.m_db.Insert_InstallTask(task.FilePath, newInfo.DeviceId);
 						}
@@ -603,7 +609,7 @@ namespace quameVik.CoreFoundation
 					this.TaskAdd_Event(result);
 				}
 			}
-			if (newInfo.DeviceId.Length > 0)
+			if (!string.IsNullOrEmpty(newInfo.DeviceId))
 			{
 				this.m_db.Insert_InstallTask(task.FilePath, newInfo.DeviceId);
 			}
