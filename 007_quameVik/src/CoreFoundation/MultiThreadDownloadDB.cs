@@ -232,7 +232,7 @@ namespace quameVik.CoreFoundation
             bool result = false;
             try
             {
-                string sql = "SELECT * FROM TASK WHERE 1=1 AND FILE_CREATE='True' AND TASK_NAME = '{0}' AND SAVE_PATH LIKE  '{1}' AND Type like" + "'" + "{2}" + "'";
+                string sql = "SELECT * FROM TASK WHERE 1=1 AND FILE_CREATE=1 AND TASK_NAME = '{0}' AND (SAVE_PATH LIKE  '{1}' OR SAVE_PATH LIKE" + "'" + "{2}" + "')";
 
                 // The path is split into file name and directory because TASK stores them in
                 // separate columns, TASK_NAME and SAVE_PATH.
@@ -264,7 +264,7 @@ namespace quameVik.CoreFoundation
             List<MultiThreadDownloadItemInfo> list = new List<MultiThreadDownloadItemInfo>();
             DateTime now = DateTime.Now;
             DateTime value = now.AddDays((double)(-(double)this._overDueDays));
-            string arg_1C_0 = value.ToString("yyyy-MM-dd HH:mm:ss");
+            string arg_1C_0 = this.DateTimeToSecond(value).ToString();
             string sql = "SELECT * FROM TASK WHERE FILE_CREATE=0 AND CREATE_TIME<='" + arg_1C_0 + "'";
             DataTable dataTable = SQLiteClass.ExecuteSQL(sql, this._sqlitePathConnnect);
             if (dataTable != null && dataTable.Rows.Count > 0)
@@ -290,15 +290,14 @@ namespace quameVik.CoreFoundation
             string sql;
             // ORDER BY TASK_ID DESC LIMIT 0,1 keeps only the newest matching row, because TASK_ID
             // grows with each insert.
-            sql = @"SELECT * FROM TASK WHERE SAVE_PATH like '{0}'  AND  LoadId ='{1}' AND Type like '{2}'  ORDER BY TASK_ID DESC LIMIT 0,1";
+            sql = @"SELECT * FROM TASK WHERE (SAVE_PATH like '{0}'  OR  SAVE_PATH like '{1}') AND TASK_NAME like '{2}'  ORDER BY TASK_ID DESC LIMIT 0,1";
             sql = string.Format(sql, SQLiteClass.ReplaceSqlStr(System.IO.Path.GetDirectoryName(saveFile)), SQLiteClass.ReplaceSqlStr(System.IO.Path.GetDirectoryName(saveFile).TrimEnd('\\')) + "\\loadID\\%", SQLiteClass.ReplaceSqlStr(System.IO.Path.GetFileName(saveFile)));
             DataTable dataTable = SQLiteClass.ExecuteSQL(sql, this._sqlitePathConnnect);
             if (dataTable != null && dataTable.Rows.Count > 0)
             {
                 DataRow dr = dataTable.Rows[0];
-                // Column 0 of SELECT * on TASK is TASK_ID, the first column in the table
-                // definition.
-                loadid = Common.GetValue<string>(dr[0], "");
+                // LOADID is read by its column name from the SELECT * row.
+                loadid = Common.GetValue<string>(dr["LOADID"], "");
             }
             return loadid;
         }
@@ -508,7 +507,7 @@ namespace quameVik.CoreFoundation
         {
             DateTime now = DateTime.Now;
             DateTime dateTime = now.AddDays((double)(-(double)this._overDueDays));
-            string arg_1D_0 = dateTime.ToString("yyyy-MM-dd HH:mm:ss");
+            string arg_1D_0 = this.DateTimeToSecond(dateTime).ToString();
             string cmdText = "DELETE FROM TASK WHERE FILE_CREATE=0 AND CREATE_TIME<='" + arg_1D_0 + "'";
 
             string error = string.Empty;
