@@ -200,12 +200,15 @@ namespace quameVik.CoreFoundation
                 try
                 {
                     bool allStopped = true;
-                    foreach (Thread same in this.dicThread.Values)
+                    lock (this.dicThread)
                     {
-                        if (same.ThreadState != System.Threading.ThreadState.Stopped)
+                        foreach (Thread same in this.dicThread.Values)
                         {
-                            allStopped = false;
-                            break;
+                            if (same.ThreadState != System.Threading.ThreadState.Stopped)
+                            {
+                                allStopped = false;
+                                break;
+                            }
                         }
                     }
                     if (allStopped && (this.threadMainDownload.ThreadState == System.Threading.ThreadState.Stopped))
@@ -669,9 +672,12 @@ namespace quameVik.CoreFoundation
                     Thread.Sleep(200);
                 }
                 // Removing itself from dicThread is what lets IsStop report completion.
-                if (this.dicThread.ContainsKey(index))
+                lock (this.dicThread)
                 {
-                    this.dicThread.Remove(index);
+                    if (this.dicThread.ContainsKey(index))
+                    {
+                        this.dicThread.Remove(index);
+                    }
                 }
             }
             catch (Exception exception)
@@ -767,9 +773,13 @@ namespace quameVik.CoreFoundation
                         continue;
                     }
                     Common.Log(StringResource.GetMessage(185364) + source.Url + StringResource.GetMessage(185390) + target.Url);
-                    if (this.dicThread.ContainsKey(item.Key))
+                    Thread same = null;
+                    lock (this.dicThread)
                     {
-                        Thread same = this.dicThread[item.Key];
+                        this.dicThread.TryGetValue(item.Key, out same);
+                    }
+                    if (same != null)
+                    {
                         Common.Log(string.Format(StringResource.GetMessage(185414), item.Key));
                         try
                         {
@@ -797,16 +807,25 @@ namespace quameVik.CoreFoundation
                         {
                             Common.Log(string.Format(StringResource.GetMessage(185436), item.Key));
                         }
-                        this.dicThread.Remove(item.Key);
+                        lock (this.dicThread)
+                        {
+                            this.dicThread.Remove(item.Key);
+                        }
                     }
                     target.Url = source.Url;
                     target.ReferenceUrl = source.ReferenceUrl;
                     // The new URL is written to the config before the thread restarts, so a resume
                     // after this point uses the faster mirror.
-                    this.mainInfo.WriteConfig(this.fsPatchFile);
+                    lock (this.syncObj)
+                    {
+                        this.mainInfo.WriteConfig(this.fsPatchFile);
+                    }
                     Thread thread = new Thread(new ParameterizedThreadStart(this.DownloadFile));
                     thread.IsBackground = true;
-                    this.dicThread.Add(item.Key, thread);
+                    lock (this.dicThread)
+                    {
+                        this.dicThread.Add(item.Key, thread);
+                    }
                     Common.Log(string.Format(StringResource.GetMessage(185458), item.Key));
                     thread.Start(item.Key);
                 }
