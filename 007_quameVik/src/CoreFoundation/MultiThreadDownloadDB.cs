@@ -1134,7 +1134,7 @@ namespace quameVik.CoreFoundation
                 return dictionary;
             }
             string[] array3 = null;
-            char[] separator1 = new char[] { '\u00A0' };
+            char[] separator1 = new char[] { '=' };
             for (int i = 0; i <= array2.Length - 1; i++)
             {
                 array3 = array2[i].Split(separator1, StringSplitOptions.RemoveEmptyEntries);

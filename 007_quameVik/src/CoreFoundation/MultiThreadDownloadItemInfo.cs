@@ -491,7 +491,7 @@ namespace quameVik.CoreFoundation
         private string CookiesParser(Dictionary<string, string> dictCookies)
         {
             StringBuilder sb = new StringBuilder();
-            char Separator = '\u00A0';
+            char Separator = ';';
             // Each pair is written as key=value followed by the separator, in dictionary
             // enumeration order. A null dictionary throws here.
             foreach(string key in dictCookies.Keys)
@@ -638,14 +638,9 @@ namespace quameVik.CoreFoundation
         /// <returns></returns>
         public int CompareTo(MultiThreadDownloadItemInfo other)
         {
-            // This returns 1 only when this item's Sort is smaller than the other's. Any equal or
-            // greater Sort returns 0.
-            if (Sort >= other.Sort)
-            {
-                return 0;
-            }
-
-            return 1;
+            // This orders items by descending Sort: a smaller Sort sorts after a greater one, and
+            // equal Sort values compare equal.
+            return other.Sort.CompareTo(Sort);
         }
 
         /// <summary>
