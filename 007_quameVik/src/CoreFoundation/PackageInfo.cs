@@ -59,13 +59,13 @@ namespace quameVik.CoreFoundation
 
 		/// <summary>
 		/// Builds the small icon from the file at AppIconUrl. It returns without a change when an
-		/// original icon is already held, when the path is empty or missing, or when the file
-		/// cannot be read as an image.
+		/// original icon or a small icon is already held, when the path is empty or missing, or
+		/// when the file cannot be read as an image.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadImage(bool isDeivceSize = false)
 		{
-			if (_appIconOriginal != null)
+			if (_appIconOriginal != null || _appIcon != null)
 			{
 				return;
 			}
@@ -469,8 +469,8 @@ namespace quameVik.CoreFoundation
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				// This reads the field directly, not the Price getter.
-				bool flag = _price.Length == 0 || string.Compare(_price, "0", StringComparison.Ordinal) == 0;
+				// This reads the Price getter, not the field directly.
+				bool flag = Price.Length == 0 || string.Compare(Price, "0", StringComparison.Ordinal) == 0;
 				if (flag)
 				{
 					return true;
