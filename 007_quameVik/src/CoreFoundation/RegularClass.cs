@@ -367,9 +367,9 @@ namespace quameVik.CoreFoundation
                             }
                         case "AllowAnalyse115Page":
                             {
-                                if (string.Compare(i.Value, "false", true) == 0)
+                                if (string.Compare(i.Value, "true", true) == 0 || string.Compare(i.Value, "false", true) == 0)
                                 {
-                                    RegularClass.GetInstance().AllowAnalyse115Page = false;
+                                    RegularClass.GetInstance().AllowAnalyse115Page = string.Compare(i.Value, "true", true) == 0;
                                 }
                                 break;
                             }
@@ -385,14 +385,14 @@ namespace quameVik.CoreFoundation
                             }
                         case "Register115Url":
                             {
-                                RegularClass.GetInstance().Register115Url = i.Value;
+                                RegularClass.GetInstance().Register115Url = Utility.DecryptDES(i.Value, mStrCacheDir, mStrCacheDir);
                                 break;
                             }
                         case "GotoAnalyse":
                             {
-                                if (string.Compare(i.Value, "false", true) == 0)
+                                if (string.Compare(i.Value, "true", true) == 0 || string.Compare(i.Value, "false", true) == 0)
                                 {
-                                    RegularClass.GetInstance().GotoAnalyse = false;
+                                    RegularClass.GetInstance().GotoAnalyse = string.Compare(i.Value, "true", true) == 0;
                                 }
                                 break;
                             }
@@ -674,7 +674,7 @@ namespace quameVik.CoreFoundation
                             break;
                         }
                     }
-                    if (new System.Version(cache) > new System.Version(RegularClass.GetInstance().Version))
+                    if (RegularClass.GetInstance().Version == null || new System.Version(cache) > new System.Version(RegularClass.GetInstance().Version))
                     {
                         ret = true;
                     }
@@ -706,6 +706,10 @@ namespace quameVik.CoreFoundation
         private string getSitesByList(List<string> lstAddress)
         {
             string ret = "";
+            if (lstAddress == null)
+            {
+                return ret;
+            }
             foreach (var i in lstAddress)
             {
                 ret = ret + i + ";";
