@@ -55,7 +55,7 @@ namespace quameVik.CoreFoundation {
 
             // FileMode.Open throws if the file does not exist. The stream is disposed once the
             // check returns.
-            fileReader = new FileStream(file, FileMode.Open);
+            fileReader = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             try {
                 return CheckIsUTF8(fileReader);
             }
@@ -206,7 +206,7 @@ namespace quameVik.CoreFoundation {
             try {
                 // FileMode.Open requires an existing file. A missing file or an open failure
                 // yields Encoding.Default instead of an exception.
-                using (FileStream enc = new FileStream(file, System.IO.FileMode.Open)) {
+                using (FileStream enc = new FileStream(file, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
                     enc1 = CheckFileEncoding(enc);
                 }
             } catch (Exception ex) {
@@ -363,13 +363,17 @@ namespace quameVik.CoreFoundation {
         /// <remarks></remarks>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CreateThumbnail(string sourceImageFile, string outputFile, Size desSize, bool iPhoneThumbnail, bool doNotZoomOut) {
+            Image sourceImage = null;
+            Image scaledImage = null;
+            Image originalImage = null;
             try {
                 // The source file is loaded with Image.FromFile. Any failure while loading,
                 // scaling or saving makes the method return false instead of throwing.
-                Image sourceImage = Image.FromFile(sourceImageFile);
+                sourceImage = Image.FromFile(sourceImageFile);
                 // doNotZoomOut is passed in the fourth position of GetThumbnail, the
                 // returnDestineSizeImage slot.
-                Image originalImage = GetThumbnail(sourceImage, desSize, iPhoneThumbnail, doNotZoomOut);
+                originalImage = GetThumbnail(sourceImage, desSize, iPhoneThumbnail, doNotZoomOut);
+                scaledImage = originalImage;
                 if (!(originalImage == null)) {
                     originalImage = AdjustImage(originalImage);
                 }
@@ -381,6 +385,11 @@ namespace quameVik.CoreFoundation {
                 Exception errMsg = ex;
                 ProjectData.ClearProjectError();
                 return false;
+            }
+            finally {
+                if (originalImage != null) originalImage.Dispose();
+                if (scaledImage != null) scaledImage.Dispose();
+                if (sourceImage != null) sourceImage.Dispose();
             }
             return true;
         }
