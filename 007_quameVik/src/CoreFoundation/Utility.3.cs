@@ -396,6 +396,10 @@ namespace quameVik.CoreFoundation
 							if (keepExistingPath)
 							{
 								text2 = unzipTo + zipEntry.Name.Replace("/", "\\");
+								if (!Path.GetFullPath(text2.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(Path.GetFullPath(unzipTo.Replace('\\', Path.DirectorySeparatorChar)), StringComparison.OrdinalIgnoreCase))
+								{
+									continue;
+								}
 							}
 							else
 							{
@@ -416,6 +420,14 @@ namespace quameVik.CoreFoundation
 									AddressofUnzipEvent(unzipEventArgs);
 									flag = unzipEventArgs.MustUnzip;
 									cancelUnzip = unzipEventArgs.CancelUnzip;
+									if (!flag)
+									{
+										if (cancelUnzip)
+										{
+											break;
+										}
+										continue;
+									}
 								}
 								try
 								{
