@@ -152,6 +152,14 @@ namespace quameVik.CoreFoundation
                             AddressofUnzipEvent(unzipEventArgs);
                             mustUnzip = unzipEventArgs.MustUnzip;
                             cancelUnzip = unzipEventArgs.CancelUnzip;
+                            if (!mustUnzip)
+                            {
+                                if (cancelUnzip)
+                                {
+                                    break;
+                                }
+                                continue;
+                            }
                         }
                         try
                         {
