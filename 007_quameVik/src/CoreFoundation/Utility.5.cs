@@ -36,7 +36,12 @@ namespace quameVik.CoreFoundation
                         {
                             continue;
                         }
-                        str = Path.GetFileNameWithoutExtension(name.TrimEnd(new char[] { '/' }));
+                        string appDir = name.Substring(str3.Length).Split(new char[] { '/' })[0];
+                        if (appDir.Length == 0)
+                        {
+                            continue;
+                        }
+                        str = Path.GetFileNameWithoutExtension(appDir);
                         break;
                     }
                 }
