@@ -198,9 +198,8 @@ namespace quameVik.CoreFoundation
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void WaitSeconds(double timer)
         {
-            // DateAndTime.Timer counts seconds since midnight, so a wait that crosses midnight
-            // sees the difference go negative and keeps looping.
-            double TimerStarted = DateAndTime.Timer;
+            // The elapsed time is measured from a UTC timestamp, so a wait may cross midnight.
+            DateTime TimerStarted = DateTime.UtcNow;
             do
             {
                 // Pumping messages every 50 ms keeps the window responsive; the loop body runs at
@@ -208,7 +207,7 @@ namespace quameVik.CoreFoundation
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
-            while (!(DateAndTime.Timer - TimerStarted > timer));
+            while (!((DateTime.UtcNow - TimerStarted).TotalSeconds > timer));
         }
 
 
@@ -281,21 +280,20 @@ namespace quameVik.CoreFoundation
             tagStart = Strings.InStr(xmlText, xmlKey, CompareMethod.Binary);
             if (tagStart > 0)
             {
-                // The search for the closing tag starts at the key match itself, so it finds the
-                // first "</" at or after the key.
-                tagEnd = Strings.InStr(tagStart, xmlText, "</", CompareMethod.Binary);
+                // The search for the closing tag starts after the key match, so it finds the
+                // first "</" after the key.
+                tagEnd = Strings.InStr(checked(tagStart + xmlKey.Length), xmlText, "</", CompareMethod.Binary);
                 if (tagEnd > tagStart)
                 {
-                    tagEnd = checked(tagEnd + "</".Length);
-                    // After stepping past "</", the next ">" bounds the closing tag. For
-                    // "<a>1</a>" with key "a", the text taken is "a", the name inside the closing
-                    // tag, not the element content.
-                    tagStart = Strings.InStr(tagEnd, xmlText, ">", CompareMethod.Binary);
-                    if (tagStart > tagEnd)
+                    // The first ">" after the key ends the opening tag. For "<a>1</a>" with key
+                    // "a", the text taken is "1", the element content; for
+                    // "<key>k</key><string>v</string>" with key "<key>k</key>", it is "v".
+                    tagStart = Strings.InStr(checked(tagStart + xmlKey.Length), xmlText, ">", CompareMethod.Binary);
+                    if (tagStart > 0 && tagStart < tagEnd)
                     {
                         // InStr and Mid are 1-based here; a missing key, missing "</" or missing
                         // ">" leaves the result as an empty string.
-                        kv = Strings.Mid(xmlText, tagEnd, checked(tagStart - tagEnd));
+                        kv = Strings.Mid(xmlText, checked(tagStart + 1), checked(tagEnd - tagStart - 1));
                     }
                 }
             }
