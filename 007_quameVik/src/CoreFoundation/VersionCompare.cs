@@ -66,7 +66,7 @@ namespace quameVik.CoreFoundation
                                 // Ten or more digits may not fit in an int, so these are parsed as
                                 // long. For example, "9999999999" has 10 digits, which is the
                                 // length of int.MaxValue as text.
-                                if (v1[i].Length >= int.MaxValue.ToString().Length)
+                                if (v1[i].Length >= int.MaxValue.ToString().Length || v2[i].Length >= int.MaxValue.ToString().Length)
                                 {
                                     if (long.Parse(v1[i]) > long.Parse(v2[i]))
                                     {
