@@ -36,8 +36,8 @@ namespace quameVik.CoreFoundation
                     nVerSize = arrVers.Length; // 版本字节数
                     if (nVerSize >= 1) // 主版本
                     {
-                        // Only the digits of each part are used. A part with no digits gives an
-                        // empty string, the conversion throws, and the catch path is taken.
+                        // Only the digits of each part are used. A part with no digits counts
+                        // as zero.
                         nVersion = checked((long) Math.Round(
                             nVersion + Conversions.ToDouble(Prefix(arrVers[0])) * VER_FORMAT_MAXVER));
                     }
@@ -93,7 +93,7 @@ namespace quameVik.CoreFoundation
                     resStr.Append(chr);
                 }
             }
-            return resStr.ToString();
+            return resStr.Length == 0 ? "0" : resStr.ToString();
         }
     }
 }
