@@ -208,22 +208,35 @@ namespace quameVik.CoreFoundation
             SetChunkCrc(i, 396263525u);
             e.Insert(0, i);
 
+            int idatLeft = 0;
+            bool idatFirst = true;
+            foreach (PngChunk c in e)
+            {
+                if (Operators.CompareString(c.ChunkType(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(214148), false) == 0)
+                {
+                    idatLeft = checked(idatLeft + 1);
+                }
+            }
             y = e.GetEnumerator();
             try
             {
                 while (y.MoveNext())
                 {
                     s = y.Current;
-                    // For the chunks matched here, 2 leading bytes and 4 trailing bytes are
-                    // dropped. Example: 100 bytes of data become bytes 2 to 97, 94 in all. Data
-                    // shorter than 6 bytes makes the checked size arithmetic throw. The stored CRC
-                    // is left as it was.
+                    // For the chunks matched here, the first drops 2 leading bytes and the last
+                    // drops 4 trailing bytes; chunks in between are kept whole. Example: a single
+                    // chunk of 100 bytes becomes bytes 2 to 97, 94 in all. Data too short for the
+                    // dropped bytes makes the array allocation throw. The stored CRC is left as it
+                    // was.
                     if (Operators.CompareString(s.ChunkType(), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(214148), false) == 0)
                     {
+                        idatLeft = checked(idatLeft - 1);
                         x = s.Data();
-                        // x.Length - 7 + 1 is x.Length - 6.
-                        t = new byte[checked(unchecked(x.Length) - 7 + 1)];
-                        Array.Copy(x, 2, t, 0, checked(unchecked(x.Length) - 6));
+                        int head = idatFirst ? 2 : 0;
+                        int tail = idatLeft == 0 ? 4 : 0;
+                        idatFirst = false;
+                        t = new byte[checked(unchecked(x.Length) - head - tail)];
+                        Array.Copy(x, head, t, 0, t.Length);
                         SetChunkData(s, t);
                     }
                 }
@@ -340,14 +353,14 @@ namespace quameVik.CoreFoundation
             RemoveChunkAt(a, 0);
             WriteChunks(a.ToArray(), e);
             o.Seek(0L, SeekOrigin.Begin);
-            m = new Bitmap(o);
+            m = new Bitmap(new MemoryStream(o.ToArray()));
             e.Close();
             o.Close();
 
             // Channels are swapped back only for 8-bit color images; gray, palette and 16-bit
             // images are left as decoded. g is dereferenced here, so a file without a header chunk
             // throws.
-            if (HeaderHasColor(g) && g.BitDepth() == 8)
+            if (HeaderHasColor(g) && !g.HasPalette() && g.BitDepth() == 8)
             {
                 // HasAlpha selects a 4-byte or 3-byte pixel step, matching 32-bit or 24-bit
                 // decoding.
