@@ -154,15 +154,18 @@ public class tbVersionInfoCache
     public DateTime GetUploadTime()
     {
         DateTime result = DateTime.MinValue;
-        // Reads without taking objLock, so it can run while another thread changes the rows.
-        foreach (DataRow dataRow in this.dtDatas.Rows)
+        // Reads under objLock, so the rows cannot change while they are enumerated.
+        lock (objLock)
         {
-            if (Common.GetValue<string>(dataRow["Key"], "") == UPLOADTIMEKEY)
+            foreach (DataRow dataRow in this.dtDatas.Rows)
             {
-                // Returns DateTime.MinValue when no upload-time row exists, which AddUploadTime
-                // uses as its "not yet added" signal.
-                result = Common.GetValue<DateTime>(dataRow["startTime"], DateTime.MinValue);
-                break;
+                if (Common.GetValue<string>(dataRow["Key"], "") == UPLOADTIMEKEY)
+                {
+                    // Returns DateTime.MinValue when no upload-time row exists, which AddUploadTime
+                    // uses as its "not yet added" signal.
+                    result = Common.GetValue<DateTime>(dataRow["startTime"], DateTime.MinValue);
+                    break;
+                }
             }
         }
         return result;
@@ -212,13 +215,16 @@ public class tbVersionInfoCache
     /// </summary>
     public void GetLastSoftUseState(ref int runTime, ref string functionMapping)
     {
-        foreach (DataRow dataRow in this.dtDatas.Rows)
+        lock (objLock)
         {
-            if (Common.GetValue<string>(dataRow["Key"], "") == this.SOFTUSESTATEKEY)
+            foreach (DataRow dataRow in this.dtDatas.Rows)
             {
-                runTime = Common.GetValue<int>(dataRow["runTimes"], -1);
-                functionMapping = Common.GetValue<string>(dataRow["FunctionMapping"], "");
-                break;
+                if (Common.GetValue<string>(dataRow["Key"], "") == this.SOFTUSESTATEKEY)
+                {
+                    runTime = Common.GetValue<int>(dataRow["runTimes"], -1);
+                    functionMapping = Common.GetValue<string>(dataRow["FunctionMapping"], "");
+                    break;
+                }
             }
         }
     }
