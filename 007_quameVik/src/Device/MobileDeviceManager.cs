@@ -176,7 +176,7 @@ namespace quameVik.Device
 		{
 			// The watcher also fires for other events on the same name, so the full path is
 			// compared, ignoring case, before reloading.
-			if (string.Compare(e.FullPath, GetCredentialFilePath(), true) == 0)
+			if (string.Compare(e.FullPath, Path.Combine(GetCredentialFolder(), Path.GetFileName(GetCredentialFilePath())), true) == 0)
 			{
 				LoadCredential();
 			}
