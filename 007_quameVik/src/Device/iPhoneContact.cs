@@ -1457,7 +1457,7 @@ namespace quameVik.Device
 			try {
 				if (File.Exists(strFile)) {
 					byte[] buffer;
-					using (FileStream fs = new FileStream(strFile, FileMode.OpenOrCreate)) {
+					using (FileStream fs = new FileStream(strFile, FileMode.OpenOrCreate, FileAccess.Read)) {
 						buffer = new byte[(int)(fs.Length - 1) + 1];
 						fs.Read(buffer, 0, buffer.Length);
 					}

@@ -164,7 +164,7 @@ namespace quameVik.Device {
 				return false;
 			}
 			returnBool = false;
-			stream = new FileStream(strImageSignature, FileMode.Open);
+			stream = new FileStream(strImageSignature, FileMode.Open, FileAccess.Read);
 			try {
 				// The checked cast throws OverflowException for a signature file longer than
 				// int.MaxValue bytes; (length - 1) + 1 is just the length, so a 128-byte file
