@@ -164,6 +164,11 @@ namespace Tests
 
                 Assert.True(device.DownFromPhone(afc, "/Docs/a.txt", back));
                 Assert.Equal("a note for the phone", File.ReadAllText(back));
+                // Into a folder, the copy replaces a longer file of the same name whole.
+                string folder = TempDir.Make();
+                File.WriteAllText(Path.Combine(folder, "a.txt"), "an older and much longer note on the computer");
+                Assert.True(device.DownFromPhone(afc, "/Docs/a.txt", folder + "/"));
+                Assert.Equal("a note for the phone", File.ReadAllText(Path.Combine(folder, "a.txt")));
 
                 Assert.True(device.Rename(afc, "/Docs/a.txt", "/Docs/b.txt"));
                 Assert.True(File.Exists(Path.Combine(container, "Docs", "b.txt")));

@@ -109,7 +109,7 @@ namespace quameVik.Device
                         FilePath = GetDirectoryName(FilePath) + "/" + sFileInfo.LinkTarget;
                     }
                 }
-                using (FileStream fileStream = File.OpenWrite(DestinationFilePath))
+                using (FileStream fileStream = File.Create(DestinationFilePath))
                 {
                     iPhoneFile phoneFile = iPhoneFile.OpenRead(this, afcHandle, FilePath);
                     int count = phoneFile.Read(data, 0, data.Length);
