@@ -42,15 +42,15 @@ namespace quameVik.Device
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static global::System.DateTime ConvertTimeToPhone(global::System.DateTime dtPc)
 		{
-			// Only the whole-hour part of the offset is applied and minutes are dropped. With an
-			// offset of +5:30, a PC time of 12:00 becomes 07:00, not 06:30.
-			return dtPc.AddHours((double)checked(-mTimeZone.Hours));
+			// The whole offset, minutes included, is applied. With an
+			// offset of +5:30, a PC time of 12:00 becomes 06:30.
+			return dtPc.Subtract(mTimeZone);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static global::System.DateTime ConvertTimeToPc(global::System.DateTime dtPhone)
 		{
-			return dtPhone.AddHours((double)mTimeZone.Hours);
+			return dtPhone.Add(mTimeZone);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
