@@ -61,10 +61,10 @@ namespace quameVik.Device
 			if (iPath.StartsWith("UNREADABLE_PREFIX_CHECK"))
 				return iPath;
 
-			// The prefix is joined by plain concatenation, so no separator is inserted. For
+			// A separator is inserted unless the path already starts with one. For
 			// example, "PhotoData" reaching this line comes out as
-			// "/private/var/root/MediaPhotoData".
-			iPath = "/private/var/root/Media" + iPath;
+			// "/private/var/root/Media/PhotoData".
+			iPath = "/private/var/root/Media" + (iPath.StartsWith("/", StringComparison.Ordinal) ? "" : "/") + iPath;
 			return iPath;
 		}
 
