@@ -17,8 +17,8 @@ namespace ValroTra
 			Version value = Environment.OSVersion.Version;
 			OsVersion.isNt6OrLater = (value.Major > 5);
 			OsVersion.isNt7OrLater = (value.Major > 6);
-			// Both parts must hold, so 7.2 gives true but 10.0 gives false because its minor is 0.
-			OsVersion.isNt7Minor2OrLater = (value.Major > 6 && value.Minor > 1);
+			// A later major counts whatever its minor, so 7.2 and 10.0 both give true.
+			OsVersion.isNt7Minor2OrLater = (value.Major > 7 || (value.Major == 7 && value.Minor > 1));
 		}
 
 		public static bool IsNt6OrLater()
