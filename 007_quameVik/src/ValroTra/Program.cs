@@ -120,6 +120,7 @@ namespace ValroTra
             {
                 Process.Start(request.Url.ToString());
             }
+            WebPolicyDelegate.DecideIgnore(decisionToken);
         }
 
         public override void DecidePolicyForNavigation(WebView webView, NSDictionary actionInformation, NSUrlRequest request, WebFrame frame, NSObject decisionToken)
@@ -127,6 +128,11 @@ namespace ValroTra
             if (webView.MainFrameUrl + "#" != request.Url.ToString() && IsWebUrl(request.Url))
             {
                 Process.Start(request.Url.ToString());
+                WebPolicyDelegate.DecideIgnore(decisionToken);
+            }
+            else
+            {
+                WebPolicyDelegate.DecideUse(decisionToken);
             }
         }
 
