@@ -122,7 +122,7 @@ namespace quameVik
 			{
 				mIsWriteReady = false;
 				ReadFromServerThread();
-				while (!mIsWriteReady)
+				while (!mIsWriteReady && mTdReadFromServer.IsAlive)
 				{
 					Thread.Sleep(200);
 				}

@@ -141,7 +141,7 @@ namespace ValroTra
 			if (strDownloadUrl.Length == 0) {
                 mIsWriteReady = false;
                 ReadFromServerThread();
-                while (!mIsWriteReady)
+                while (!mIsWriteReady && mTdReadFromServer.IsAlive)
                 {
                     Thread.Sleep(200);
                 }
@@ -163,7 +163,7 @@ namespace ValroTra
 			if (strFileName.Length == 0) {
                 mIsWriteReady = false;
                 ReadFromServerThread();
-                while (!mIsWriteReady)
+                while (!mIsWriteReady && mTdReadFromServer.IsAlive)
                 {
                     Thread.Sleep(200);
                 }
