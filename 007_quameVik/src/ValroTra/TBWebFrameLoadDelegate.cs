@@ -31,7 +31,7 @@ namespace ValroTra
                 if (OnDownload != null) {
                     OnDownload (url);
                 }
-            } else if (!url.StartsWith (this.OrignalUrl) && !url.StartsWith ("http://downloads.example/down.aspx")) {
+            } else if (!url.StartsWith (this.OrignalUrl.ToLowerInvariant ()) && !url.StartsWith ("http://downloads.example/down.aspx")) {
                 Common.OpenExplorer (url);
                 sender.MainFrameUrl = this.MainFrameUrl;
             }
