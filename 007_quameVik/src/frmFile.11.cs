@@ -185,7 +185,7 @@ namespace quameVik
                     // it is shown.
                     if (this.IsJailbroken(this.mDevice) && !pair.Value)
                     {
-                        path = "/" + path.TrimStart(new char[] { '/' });
+                        path = Constants.ApplicationMediaPath + "/" + path.TrimStart(new char[] { '/' });
                     }
                     else if (!this.IsJailbroken(this.mDevice) && pair.Value)
                     {
@@ -338,7 +338,7 @@ namespace quameVik
                             // Running this twice in large-icon view appends the suffix again.
                             listViewItem.ImageKey = (listViewItem.ImageKey + "Thumbnail");
                         }
-                        else if (listViewItem.ImageKey.EndsWith(".app"))
+                        else if (listViewItem.ImageKey.EndsWith("Thumbnail"))
                         {
                             listViewItem.ImageKey = listViewItem.ImageKey.Replace("Thumbnail", "");
                         }
