@@ -118,6 +118,10 @@ namespace quameVik
                 }
                 this.llblPopMenuHost.BackColor = SystemColors.Control;
             }
+            else
+            {
+                this.tsmiActionShowSearchText.Checked = false;
+            }
             // Compensates the panel for any change in the list view's bottom edge caused by adding
             // or removing the search host item. If the bottom moved down by 20 pixels, the panel
             // shrinks by 20; if it moved up, the panel grows by the same amount.
