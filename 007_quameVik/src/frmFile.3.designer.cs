@@ -118,7 +118,7 @@ namespace quameVik
 							{
 								if (Operators.CompareString(node.Text, appName, false) != 0)
 								{
-									renamed.Add(node, appName);
+									renamed[node] = appName;
 								}
 								if (para.LoadDetail && ItemsContainKey(mListView.Items, node.Name))
 								{
