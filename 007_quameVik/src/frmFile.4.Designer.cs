@@ -192,7 +192,7 @@ namespace quameVik
                         while (storeIndex < storeFiles.Length)
                         {
                             string storeFile = storeFiles[storeIndex];
-                            string fileName = storePath.TrimEnd('/') + "/PhotoData/Thumbnails256/" + storeFile;
+                            string fileName = storePath.TrimEnd('/') + "/" + storeFile;
                             iPhoneFileInfo storeInfo = null;
                             if (!this.mDevice.IsDirectory(afcHandle, fileName, ref storeInfo))
                             {
