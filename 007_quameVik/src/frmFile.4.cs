@@ -204,12 +204,20 @@ namespace quameVik
                         break;
                 }
 
-                // The loading panel is hidden only when the loader returns without throwing.
+                // The loading panel is hidden when the loader returns, and also when it throws.
                 pnlTopLoading.Visible = false;
                 pnlTopLoading.SendToBack();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A form closed during the load has no one left to tell.
+                if (IsDisposed || Disposing)
+                {
+                    return;
+                }
+                pnlTopLoading.Visible = false;
+                pnlTopLoading.SendToBack();
+                MessageBox.Show(this, ex.Message);
             }
         }
 
