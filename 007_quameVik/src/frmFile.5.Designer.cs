@@ -113,6 +113,7 @@ namespace quameVik
                             var itemImage = (Image)Common.ReduceImageSize((Image)image, (System.Drawing.Size)itemSize, false, false);
                             if (iLV.View == View.Details)
                             {
+                                image.Dispose();
                                 return;
                             }
 
@@ -257,6 +258,7 @@ namespace quameVik
                             var itemImage = (Image)Common.ReduceImageSize((Image)image, (System.Drawing.Size)size, false, false);
                             if (iLV.View == View.Details)
                             {
+                                image.Dispose();
                                 return;
                             }
 
@@ -265,6 +267,8 @@ namespace quameVik
 
                             itemImage.Dispose();
                             itemImage = null;
+                            image.Dispose();
+                            image = null;
                             Application.DoEvents();
                         }
                     }
