@@ -26,9 +26,9 @@ namespace quameVik
 			lvwTemp = (ListView)sender;
 			lvwThis = lvwTemp.Items[e.Item];
 
-			// A label of only spaces is rejected before any device call; a null label means the
-			// edit was abandoned and falls through.
-			if ((e.Label != null) && string.Equals(e.Label.Trim(), string.Empty))
+			// A label of only spaces is rejected before any device call unless a new folder is
+			// being named; a null label means the edit was abandoned and falls through.
+			if ((e.Label != null) && string.Equals(e.Label.Trim(), string.Empty) && jmUEZ82Rte != CreateItemType.NewFolder)
 			{
 				e.CancelEdit = true;
 				return;
@@ -230,7 +230,7 @@ namespace quameVik
 				return;
 			}
 
-			if ((e.Data.GetDataPresent("FileGroupDescriptorW") == true) || (e.Data.GetDataPresent("FileGroupDescriptor") == true))
+			if ((e.Data.GetDataPresent("FileGroupDescriptorW") == true) || (e.Data.GetDataPresent("FileGroupDescriptor") == true) || (e.Data.GetDataPresent(DataFormats.FileDrop) == true))
 			{
 				e.Effect = DragDropEffects.Copy;
 			}
