@@ -480,7 +480,7 @@ namespace quameVik
 			if (mfrmType == FileFormType.Video) {
 				openFileDialog.Filter = "Movies files(*.mp4;.avi)|*.mp4;*.avi|" + Language.GetString ("iTongform.msg_AllFile");
 			} else {
-				openFileDialog.Filter = Language.GetString ("iTongform.msg_AllFile") + "Mp4 files(*.mp4)|*.mp4|";
+				openFileDialog.Filter = Language.GetString ("iTongform.msg_AllFile") + "|Mp4 files(*.mp4)|*.mp4";
 			}
 
 			// Cancel or close uploads nothing.
