@@ -188,8 +188,13 @@ namespace quameVik
                     {
                         text5 = text5.TrimEnd(new char[]
                         {
+                            ';',
                             ')'
                         });
+                        if (!text5.StartsWith("{"))
+                        {
+                            text5 = text5.Substring(text5.IndexOf('(') + 1);
+                        }
                     }
                     // The cast throws if the reply is not a JSON object. The catch below turns
                     // that into a null result.
