@@ -254,6 +254,7 @@ namespace quameVik.Components
 					if (mWaitingTimer == null) {
 						mWaitingTimer = new System.Timers.Timer();
 						mWaitingTimer.Interval = 100d;
+						mWaitingTimer.SynchronizingObject = this;
 						mWaitingTimer.Elapsed -= OnWaitingTimerElapsed;
 						mWaitingTimer.Elapsed += OnWaitingTimerElapsed;
 					}
@@ -347,6 +348,10 @@ namespace quameVik.Components
 		protected override void OnMouseLeave(System.EventArgs e)
 		{
 			base.OnMouseLeave(e);
+			if (!mIsDragging && mIsDotHover) {
+				mIsDotHover = false;
+				Invalidate();
+			}
 			if (mMouseState != Components.MouseStates.MouseLeave) {
 				mMouseState = Components.MouseStates.MouseLeave;
 				Invalidate();
@@ -394,9 +399,13 @@ namespace quameVik.Components
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
-			// Once the pointer has been over the knob, every move recomputes the drag value and
-			// moves the knob, but ProgressChanging is raised only during a press.
-			if (mIsDotHover) {
+			// While the pointer is over the knob, or a press continues after it was, every move
+			// recomputes the drag value and moves the knob, but ProgressChanging is raised only during a press.
+			if (mIsDotHover && !mIsDragging && !mDotRect.Contains(e.Location)) {
+				mIsDotHover = false;
+				Invalidate();
+			}
+			else if (mIsDotHover) {
 				CalculateDragValue(e);
 				UpdateDotBounds();
 				Invalidate();

@@ -324,6 +324,7 @@ namespace quameVik.Components
                     {
                         this.waitTimer = new System.Timers.Timer();
                         this.waitTimer.Interval = 100;
+                        this.waitTimer.SynchronizingObject = this;
                         // Detaching before attaching keeps exactly one subscription, so the
                         // handler never runs twice per tick.
                         this.waitTimer.Elapsed -= new ElapsedEventHandler(this.OnWaitTimerElapsed);
