@@ -501,7 +501,7 @@ namespace quameVik.Device
 
             if (dictionary2.ContainsKey("UIDeviceFamily"))
             {
-                Array array = (Array)dictionary2["UIDeviceFamily"];
+                Array array = dictionary2["UIDeviceFamily"] as Array ?? new object[] { dictionary2["UIDeviceFamily"] };
                 // Two entries map to both families. A single entry equal to 2 maps to iPad. Any
                 // other value, including an empty array, maps to iPhone.
                 if (array.Length == 2)
