@@ -229,13 +229,18 @@ namespace quameVik.Device
 		public iPhoneDevice DeviceWithIdentifier(string identifier)
 		{
 			iPhoneDevice result = null;
-			foreach (var a in this.ConnectedDevices)
+			// Devices are added on a worker thread and removed on the notification thread, so
+			// the list is only read and changed under its own lock.
+			lock (this.ConnectedDevices)
 			{
-				// Identifiers are compared case-insensitively.
-				if (Operators.CompareString(a.Identifier.ToLower(), identifier.ToLower(), false) == 0)
+				foreach (var a in this.ConnectedDevices)
 				{
-					result = a;
-					break;
+					// Identifiers are compared case-insensitively.
+					if (Operators.CompareString(a.Identifier.ToLower(), identifier.ToLower(), false) == 0)
+					{
+						result = a;
+						break;
+					}
 				}
 			}
 
@@ -245,12 +250,15 @@ namespace quameVik.Device
 		public iPhoneDevice DeviceWithDeviceRef(IntPtr deviceRef)
 		{
 			iPhoneDevice result = null;
-			foreach (var a in this.ConnectedDevices)
+			lock (this.ConnectedDevices)
 			{
-				if (a.GetDeviceHandle() == deviceRef)
+				foreach (var a in this.ConnectedDevices)
 				{
-					result = a;
-					break;
+					if (a.GetDeviceHandle() == deviceRef)
+					{
+						result = a;
+						break;
+					}
 				}
 			}
 
@@ -264,7 +272,10 @@ namespace quameVik.Device
 			if (a != null)
 			{
 				result = a.CloseConnections();
-				this.ConnectedDevices.Remove(a);
+				lock (this.ConnectedDevices)
+				{
+					this.ConnectedDevices.Remove(a);
+				}
 			}
 
 			return result;
@@ -277,7 +288,10 @@ namespace quameVik.Device
 			if (a != null)
 			{
 				result = a.CloseConnections();
-				this.ConnectedDevices.Remove(a);
+				lock (this.ConnectedDevices)
+				{
+					this.ConnectedDevices.Remove(a);
+				}
 			}
 
 			return result;
@@ -290,9 +304,12 @@ namespace quameVik.Device
 			{
 				// Disconnect is called even when the instance is not in the connected list.
 				result = deviceInstance.CloseConnections();
-				if (this.ConnectedDevices.Contains(deviceInstance))
+				lock (this.ConnectedDevices)
 				{
-					this.ConnectedDevices.Remove(deviceInstance);
+					if (this.ConnectedDevices.Contains(deviceInstance))
+					{
+						this.ConnectedDevices.Remove(deviceInstance);
+					}
 				}
 			}
 
@@ -386,19 +403,21 @@ namespace quameVik.Device
 				// successful connect; otherwise it is just handed on to the completion handler.
 				if (device.IsConnected && device.ConnectSuccessed)
 				{
-					ConnectedDevices.Add(device);
-
 					// The ini key reflects every connected device, not only the new one. It is
 					// written as "True" when any device is jailbroken or has Cydia installed, and
 					// deleted otherwise.
 					bool hasJailbreak = false;
-					int lastIndex = ConnectedDevices.Count - 1;
-					for (int index = 0; index <= lastIndex; index++)
+					lock (ConnectedDevices)
 					{
-						if (ConnectedDevices[index].Jailbreaked || ConnectedDevices[index].InstallCydia)
+						ConnectedDevices.Add(device);
+						int lastIndex = ConnectedDevices.Count - 1;
+						for (int index = 0; index <= lastIndex; index++)
 						{
-							hasJailbreak = true;
-							break;
+							if (ConnectedDevices[index].Jailbreaked || ConnectedDevices[index].InstallCydia)
+							{
+								hasJailbreak = true;
+								break;
+							}
 						}
 					}
 
@@ -460,7 +479,10 @@ namespace quameVik.Device
 		{
 			if (device != null)
 			{
-				ConnectedDevices.Remove(device);
+				lock (ConnectedDevices)
+				{
+					ConnectedDevices.Remove(device);
+				}
 				// ConnectionChanged is raised before Disconnect, so handlers still see the device
 				// in its connected state.
 				var ev = this.ConnectionChanged;
