@@ -189,12 +189,13 @@ namespace quameVik.Device
             {
                 if (mVersionNumber == 0)
                 {
-                    // Separators are stripped and the result right-padded to three digits, so
-                    // "7.1" becomes 710 and "7" becomes 700. A version with a third part such as
+                    // Separators are stripped and the result right-padded to two digits more than
+                    // the major version has, so "7.1" becomes 710, "7" becomes 700 and "10.0"
+                    // becomes 1000. A version with a third part such as
                     // "7.1.2" gives 712, which is not padded the same way. Zero marks "not yet
                     // computed", so a value that parses to 0 is fetched again on every call.
                     // int.Parse throws on an empty or non-numeric version.
-                    mVersionNumber = int.Parse(ProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234470), "").PadRight(3, '0'));
+                    mVersionNumber = int.Parse(ProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234470), "").PadRight(ProductVersion.Split('.')[0].Length + 2, '0'));
                 }
 
                 return mVersionNumber;

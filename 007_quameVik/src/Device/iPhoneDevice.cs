@@ -206,8 +206,10 @@ namespace quameVik.Device
             if (Microsoft.VisualBasic.Strings.Len(mProductVersion) > 0)
             {
                 // After one substring is removed, the text is padded on the right with '0' to at
-                // least 3 characters and its first 3 are taken before conversion.
-                mVersionNumber = CallToInteger(mProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233874), "").PadRight(3, '0').Substring(0, 3));
+                // least two characters more than the major version has, and that many are taken
+                // before conversion, so "10.0" gives 1000, above "9.3" (930).
+                int digits = mProductVersion.Split('.')[0].Length + 2;
+                mVersionNumber = CallToInteger(mProductVersion.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233874), "").PadRight(digits, '0').Substring(0, digits));
             }
             if (Microsoft.VisualBasic.Strings.Len(mProductType) > 0)
             {
