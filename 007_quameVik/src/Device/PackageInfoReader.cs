@@ -14,14 +14,14 @@ namespace quameVik.Device
     /// </summary>
     public class PackageInfoReader
     {
-        private static int TimeZoneHours;
+        private static double TimeZoneHours;
 
         static PackageInfoReader()
         {
             // The offset is read once, when the type is first used, so a daylight-saving change
-            // while the program runs is not picked up. Only whole hours are kept, so an offset of
-            // +5:30 is stored as 5.
-            PackageInfoReader.TimeZoneHours = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours;
+            // while the program runs is not picked up. Minutes are kept as part of an hour, so an
+            // offset of +5:30 is stored as 5.5.
+            PackageInfoReader.TimeZoneHours = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).TotalHours;
         }
 
         /// <summary>
