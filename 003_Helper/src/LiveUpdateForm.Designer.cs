@@ -3,7 +3,7 @@ namespace Helper
     public partial class LiveUpdateForm : quameVik.Components.tbBaseGuiForm
     {
         // Written from the controls the other parts name (their fields, properties and the setters
-        // in LiveUpdateForm.3.Designer.cs); the first commit holds no InitializeComponent.
+        // in LiveUpdateForm.ControlHelpers.cs); the first commit holds no InitializeComponent.
         [System.Diagnostics.DebuggerStepThrough()]
         private void InitializeComponent()
         {
