@@ -67,7 +67,7 @@ namespace Tests
             var info = new FileSharingPackageInfo();
             info.Identifier = AppId;
             info.Name = "Files";
-            Get<Dictionary<string, FileSharingPackageInfo>>("aEyE3kn99I")[AppId] = info;
+            Get<Dictionary<string, FileSharingPackageInfo>>("mFileSharingPackages")[AppId] = info;
             Call("AddFileSharingNode", info);
             Form.tvwLeft.SelectedNode = Form.tvwLeft.Nodes[AppId];
             Pump(() => Form.tvwLeft.Nodes.Find("/Documents", true).Length > 0);
@@ -195,7 +195,7 @@ namespace Tests
                 Assert.Equal("/Documents/photo.png", viewer.SelectItemName);
                 viewer.Close();
 
-                string copy = screen.Get<string>("XKfEMMeUCc") + "readme.txt";
+                string copy = screen.Get<string>("mTempFolder") + "readme.txt";
                 File.Delete(copy);
                 screen.Select("/Documents/readme.txt");
                 screen.Call("OpenSelectedItem", screen.List);

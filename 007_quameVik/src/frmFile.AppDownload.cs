@@ -56,7 +56,7 @@ namespace quameVik
         {
             if (item.ItemInfo.Class == ResourceClass.Software)
             {
-                if (Operators.CompareString(this.PTKEB83FiN, item.ItemInfo.ItemId, false) == 0)
+                if (Operators.CompareString(this.mLatestItemId, item.ItemInfo.ItemId, false) == 0)
                 {
                     this.DownloadLatestItemSteps(status, item, progress);
                 }
@@ -69,7 +69,7 @@ namespace quameVik
             {
                 // Only events for the tracked item are shown; the comparison is binary, so ids
                 // must match exactly, including case.
-                if (Operators.CompareString(this.PTKEB83FiN, args.PackageInfo.ItemId, false) == 0)
+                if (Operators.CompareString(this.mLatestItemId, args.PackageInfo.ItemId, false) == 0)
                 {
                     // Cancelling marks the event as cancelled, but the switch below still updates
                     // the progress display for the same event.
@@ -106,7 +106,7 @@ namespace quameVik
                         case InstallState.Succeed:
                             this.pbarShowProgress.tbIsWaiting = false;
                             this.ShowProgress(Language.GetString("Install finished!"), 100L, 100L, ProgressAction.DownloadApp);
-                            this.PTKEB83FiN = "";
+                            this.mLatestItemId = "";
                             this.UpdateTranslateStatus(true);
                             this.ReloadNode();
                             break;
@@ -127,7 +127,7 @@ namespace quameVik
                         case InstallState.AllInstallCompleted:
                             pbarShowProgress.tbIsWaiting = false;
                             ShowProgress(Language.GetString("Done"), 100L, 100L, ProgressAction.DownloadApp);
-                            this.PTKEB83FiN = "";
+                            this.mLatestItemId = "";
                             this.UpdateTranslateStatus(true);
                             break;
                     }
@@ -165,7 +165,7 @@ namespace quameVik
             packageInfo = new PackageInfo();
             packageInfo.ItemId = "103";
             packageInfo.DeviceId = this.mDevice.Identifier;
-            switch (this.yHiEI68OSS)
+            switch (this.mFileSharingType)
             {
                 case FileSharingType.iPhone:
                 case FileSharingType.iPod:
@@ -193,13 +193,13 @@ namespace quameVik
             }
             // The chosen id is tracked first, so install events for this package are matched in
             // UpdateInstallStepsFromLatestItemInfo.
-            this.PTKEB83FiN = packageInfo.ItemId;
+            this.mLatestItemId = packageInfo.ItemId;
             // The lookup passes true first and retries with false only when nothing is found; if
             // both return null, nothing is installed and the tracked id stays set.
-            PackageInfo _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), true, "");
+            PackageInfo _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.mFileSharingType, this.mDevice.ProductType), true, "");
             if (_GetPackageInfoFromLocalPackages == null)
             {
-                _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.yHiEI68OSS, this.mDevice.ProductType), false, "");
+                _GetPackageInfoFromLocalPackages = this.GetPackageInfoFromLocalPackages(this.mApplication, this.GetDefaultIdentify(this.mFileSharingType, this.mDevice.ProductType), false, "");
             }
             if (_GetPackageInfoFromLocalPackages == null)
             {
@@ -228,8 +228,8 @@ namespace quameVik
             // the file sharing handle under the sharing type's name.
             if (this.mfrmType == FileFormType.Document || this.mTreeNodeType == TreeNodeType.Document)
             {
-                this.WGSE6Km539 = this.miTunesFileSharingAfc;
-                this.wIQEyTDDk1 = this.yHiEI68OSS.ToString();
+                this.mSearchAfcHandle = this.miTunesFileSharingAfc;
+                this.mSearchRootPath = this.mFileSharingType.ToString();
             }
             else if (this.mfrmType == FileFormType.FileSharing || this.mfrmType == FileFormType.Video || this.mTreeNodeType == TreeNodeType.FileSharing)
             {
@@ -238,22 +238,22 @@ namespace quameVik
                 {
                     return;
                 }
-                this.WGSE6Km539 = this.miTunesFileSharingAfc;
-                this.wIQEyTDDk1 = this.FmvEsNIaQX;
+                this.mSearchAfcHandle = this.miTunesFileSharingAfc;
+                this.mSearchRootPath = this.mSelectedSharingAppId;
             }
             else if (this.mfrmType == FileFormType.UDisk)
             {
-                this.WGSE6Km539 = this.mDevice.DefaultAfcHandle;
-                this.wIQEyTDDk1 = this.mDevice.iPath.DocumentsFolder;
+                this.mSearchAfcHandle = this.mDevice.DefaultAfcHandle;
+                this.mSearchRootPath = this.mDevice.iPath.DocumentsFolder;
             }
             else
             {
                 // Any other form type searches the whole device from the root.
-                this.WGSE6Km539 = this.mDevice.DefaultAfcHandle;
-                this.wIQEyTDDk1 = "/";
+                this.mSearchAfcHandle = this.mDevice.DefaultAfcHandle;
+                this.mSearchRootPath = "/";
             }
-            this.Y7PEPbxgU5 = true;
-            this.tQVEDhQdfE = this.txtSearchFile.Text;
+            this.mSearchStarted = true;
+            this.mSearchText = this.txtSearchFile.Text;
             this.StartSearch();
         }
 
@@ -268,7 +268,7 @@ namespace quameVik
         private void DoRefresh(Object sender, System.EventArgs e)
         {
             this.LoadFileSharingTree(true);
-            this.RefreshFileList(this.MtsEwRbA3w);
+            this.RefreshFileList(this.mFileSharingNodeText);
         }
 
         private void DoUpload(Object sender, System.EventArgs e)
@@ -303,7 +303,7 @@ namespace quameVik
         private void DoSearchFile(object sender, System.EventArgs e)
         {
             this.StopSearch();
-            this.Y7PEPbxgU5 = false;
+            this.mSearchStarted = false;
         }
 
         private void OnNodeMouseClick(object sender, System.EventArgs e)
@@ -342,9 +342,9 @@ namespace quameVik
                 return;
             }
             // Cached state is reset before the selected node is reloaded as a document node.
-            this.dNwETkhOwb = false;
-            this.rp4EnNvRcK = true;
-            this.aEyE3kn99I.Clear();
+            this.mSharingAppsLoaded = false;
+            this.mSharingAppsChanged = true;
+            this.mFileSharingPackages.Clear();
             selectedNode = this.tvwLeft.SelectedNode;
             // With no selected node, only the reset above takes effect.
             if (selectedNode != null)

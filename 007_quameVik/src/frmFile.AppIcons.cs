@@ -21,7 +21,7 @@ namespace quameVik
 
 		private void LoadAppIcon(ListViewItem item, string appPath, string iconName)
 		{
-			string cacheFile = XKfEMMeUCc + (string)GetFileName(appPath) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69324);
+			string cacheFile = mTempFolder + (string)GetFileName(appPath) + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69324);
 			if (!mDevice.DownFromPhone(appPath + f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69336) + iconName, cacheFile)
 				&& !mDevice.DownFromPhone(appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69342), (object)mDevice.ImagePathEx), cacheFile)
 				&& !mDevice.DownFromPhone(appPath + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(69370), (object)mDevice.ImagePathEx), cacheFile))

@@ -45,11 +45,11 @@ namespace quameVik
 		{
 			get
 			{
-				return this.s8TEJjKQlg;
+				return this.mParentForm;
 			}
 			set
 			{
-				this.s8TEJjKQlg = value;
+				this.mParentForm = value;
 			}
 		}
 
@@ -95,9 +95,9 @@ namespace quameVik
 		public override void OnDisconnect(iPhoneDevice device)
 		{
 			SetApplicationEvents(false);
-			if (this.aEyE3kn99I != null && aEyE3kn99I.Count > 0)
+			if (this.mFileSharingPackages != null && mFileSharingPackages.Count > 0)
 			{
-				foreach (FileSharingPackageInfo current in this.aEyE3kn99I.Values)
+				foreach (FileSharingPackageInfo current in this.mFileSharingPackages.Values)
 				{
 					SetAppIconOriginal(current, null);
 				}
@@ -132,15 +132,15 @@ namespace quameVik
 			{
 				return;
 			}
-			if (this.aEyE3kn99I.ContainsKey(e.UDID))
+			if (this.mFileSharingPackages.ContainsKey(e.UDID))
 			{
 				return;
 			}
-			if (this.aEyE3kn99I.ContainsKey(e.Info.Identifier))
+			if (this.mFileSharingPackages.ContainsKey(e.Info.Identifier))
 			{
 				return;
 			}
-			this.aEyE3kn99I.Add(e.Info.Identifier, e.Info);
+			this.mFileSharingPackages.Add(e.Info.Identifier, e.Info);
 			try
 			{
 				switch (this.mfrmType)
@@ -150,7 +150,7 @@ namespace quameVik
 					case FileFormType.FileSharing:
 						if (this.tvwLeft.SelectedNode != null)
 						{
-							this.rp4EnNvRcK = true;
+							this.mSharingAppsChanged = true;
 							tbTreeViewEx tv = this.tvwLeft;
 							TreeNode tn = tv.SelectedNode;
 							this.ShowFileSharingNode(TreeNodeType.FileSharing, ref tn);
@@ -179,11 +179,11 @@ namespace quameVik
 			}
 			// Only apps previously recorded are handled; unknown identifiers leave the tree
 			// untouched.
-			if (!this.aEyE3kn99I.ContainsKey(e.Identifier))
+			if (!this.mFileSharingPackages.ContainsKey(e.Identifier))
 			{
 				return;
 			}
-			this.aEyE3kn99I.Remove(e.Identifier);
+			this.mFileSharingPackages.Remove(e.Identifier);
 			// If the removed app is the one selected while a transfer runs, that transfer handler
 			// is called before the node goes away.
 			if (this.tvwLeft.SelectedNode != null
@@ -199,7 +199,7 @@ namespace quameVik
 					case FileFormType.FileSharing:
 						if (tvwLeft.SelectedNode != null)
 						{
-							rp4EnNvRcK = true;
+							mSharingAppsChanged = true;
 							tbTreeViewEx tv = this.tvwLeft;
 							TreeNode tn = tv.SelectedNode;
 							this.ShowFileSharingNode(TreeNodeType.FileSharing, ref tn);
@@ -246,7 +246,7 @@ namespace quameVik
 				node.ImageKey = node.Name;
 				return;
 			}
-			FileSharingPackageInfo current = this.aEyE3kn99I[node.Name];
+			FileSharingPackageInfo current = this.mFileSharingPackages[node.Name];
 			Image devicePNGData = iPhoneDeviceHelper.GetDevicePNGData(this.mDevice, current.Identifier, current.Version);
 			if (devicePNGData == null)
 			{
@@ -280,9 +280,9 @@ namespace quameVik
 
 		private void RemoveFileSharingNode(string identifier)
 		{
-			if (this.aEyE3kn99I.ContainsKey(identifier))
+			if (this.mFileSharingPackages.ContainsKey(identifier))
 			{
-				this.aEyE3kn99I.Remove(identifier);
+				this.mFileSharingPackages.Remove(identifier);
 			}
 			// The list view is captured before removal so it can be refreshed if removal leaves no
 			// node selected.

@@ -71,7 +71,7 @@ namespace quameVik
             // The sharing-app list is fetched from the device only once per form: the flag is set
             // only when the device returned at least one app, so an empty result is retried on the
             // next selection.
-            if (!dNwETkhOwb && aEyE3kn99I.Count == 0)
+            if (!mSharingAppsLoaded && mFileSharingPackages.Count == 0)
             {
                 SetDocumentLoading(false, treeNode);
 
@@ -82,13 +82,13 @@ namespace quameVik
                     {
                         // Duplicate identifiers in the device list are skipped, since adding the
                         // same key twice to the dictionary would throw.
-                        if (aEyE3kn99I.ContainsKey(fsp.Identifier))
+                        if (mFileSharingPackages.ContainsKey(fsp.Identifier))
                             continue;
                         else
-                            aEyE3kn99I.Add(fsp.Identifier, fsp);
+                            mFileSharingPackages.Add(fsp.Identifier, fsp);
                     }
 
-                    dNwETkhOwb = true;
+                    mSharingAppsLoaded = true;
                 }
 
                 SetDocumentLoading(true, treeNode);
@@ -108,16 +108,16 @@ namespace quameVik
 
             if (Operators.CompareString(trNode.Name, FileSharingType.MyTXT.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyTXT;
+                mFileSharingType = FileSharingType.MyTXT;
 
             }
             else if (Operators.CompareString(trNodeTemp.Name, FileSharingType.MyVideo.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyVideo;
+                mFileSharingType = FileSharingType.MyVideo;
             }
             else if (Operators.CompareString(trNode.Name, FileSharingType.MyWord.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyWord;
+                mFileSharingType = FileSharingType.MyWord;
             }
             else if (trNode.Parent != null && trNode.Name.StartsWith("Application://"))
             {
@@ -127,19 +127,19 @@ namespace quameVik
             }
             else if (Operators.CompareString(trNode.Name, FileSharingType.MyExcel.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyExcel;
+                mFileSharingType = FileSharingType.MyExcel;
             }
             else if (Operators.CompareString(trNode.Name, FileSharingType.tbTui.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.tbTui;
+                mFileSharingType = FileSharingType.tbTui;
             }
             else if (Operators.CompareString(trNodeTemp.Name, FileSharingType.MyPDF.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyPDF;
+                mFileSharingType = FileSharingType.MyPDF;
             }
             else if (Operators.CompareString(trNode.Name, FileSharingType.MyPPT.ToString(), false) == 0)
             {
-                yHiEI68OSS = FileSharingType.MyPPT;
+                mFileSharingType = FileSharingType.MyPPT;
             }
         }
 
@@ -151,27 +151,27 @@ namespace quameVik
             // A type is given a default app only when its current mapping is not one of the apps
             // on the device, so an existing valid choice is never replaced. When several matching
             // apps are present, the first one enumerated wins.
-            foreach (FileSharingPackageInfo package in aEyE3kn99I.Values)
+            foreach (FileSharingPackageInfo package in mFileSharingPackages.Values)
             {
                 if (Operators.CompareString(package.Identifier, "com.microsoft.Office.Word", false) == 0
                     || Operators.CompareString(package.Identifier, "com.microsoft.Office.Excel", false) == 0)
                 {
-                    if (!ContainsSharingApp(qx[FileSharingType.MyWord]))
-                        qx[FileSharingType.MyWord] = package.Identifier;
-                    if (!ContainsSharingApp(qx[FileSharingType.MyPDF]))
-                        qx[FileSharingType.MyPDF] = package.Identifier;
-                    if (!ContainsSharingApp(qx[FileSharingType.MyTXT]))
-                        qx[FileSharingType.MyTXT] = package.Identifier;
-                    if (!ContainsSharingApp(qx[FileSharingType.MyPPT]))
-                        qx[FileSharingType.MyPPT] = package.Identifier;
-                    if (!ContainsSharingApp(qx[FileSharingType.MyExcel]))
-                        qx[FileSharingType.MyExcel] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyWord]))
+                        mSharingAppByType[FileSharingType.MyWord] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyPDF]))
+                        mSharingAppByType[FileSharingType.MyPDF] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyTXT]))
+                        mSharingAppByType[FileSharingType.MyTXT] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyPPT]))
+                        mSharingAppByType[FileSharingType.MyPPT] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyExcel]))
+                        mSharingAppByType[FileSharingType.MyExcel] = package.Identifier;
                 }
                 else if (Operators.CompareString(package.Identifier, "fm.last.lastfm", false) == 0
                     || Operators.CompareString(package.Identifier, "com.apple.iBooks", false) == 0)
                 {
-                    if (!ContainsSharingApp(qx[FileSharingType.MyVideo]))
-                        qx[FileSharingType.MyVideo] = package.Identifier;
+                    if (!ContainsSharingApp(mSharingAppByType[FileSharingType.MyVideo]))
+                        mSharingAppByType[FileSharingType.MyVideo] = package.Identifier;
                 }
             }
 
@@ -180,7 +180,7 @@ namespace quameVik
 
         private bool ContainsSharingApp(string identifier)
         {
-            return aEyE3kn99I.ContainsKey(identifier);
+            return mFileSharingPackages.ContainsKey(identifier);
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace quameVik
         void setSelectedNodeIcon(TreeNode trNode)
         {
             // The option to use another app is hidden for tbTui nodes only.
-            if (yHiEI68OSS == FileSharingType.tbTui)
+            if (mFileSharingType == FileSharingType.tbTui)
                 btnUseOtherApp.Visible = false;
             else
                 btnUseOtherApp.Visible = true;
@@ -222,7 +222,7 @@ namespace quameVik
             if (trNode.Name.StartsWith("Application://"))
                 return;
 
-            switch (yHiEI68OSS)
+            switch (mFileSharingType)
             {
                 case FileSharingType.MyTXT:
                     SetNodeText(trNode, Language.GetString("文本文件"));
@@ -282,7 +282,7 @@ namespace quameVik
         {
             // Outside the document view, only a tbTui node continues to the connection step; every
             // other node just pushes the path label back.
-            if (mfrmType != FileFormType.Document && yHiEI68OSS != FileSharingType.tbTui)
+            if (mfrmType != FileFormType.Document && mFileSharingType != FileSharingType.tbTui)
             {
                 lblCurrentFile.SendToBack();
                 return;
@@ -308,15 +308,15 @@ namespace quameVik
 
             // The file-sharing connection is reopened only when the selected app changed or no
             // handle is held, so repeated selections of the same app reuse the existing handle.
-            if (Operators.CompareString(fsp.Identifier, FmvEsNIaQX, false) != 0 || miTunesFileSharingAfc == IntPtr.Zero)
+            if (Operators.CompareString(fsp.Identifier, mSelectedSharingAppId, false) != 0 || miTunesFileSharingAfc == IntPtr.Zero)
             {
                 // The identifier is recorded before the connection attempt, so after a failed
                 // attempt the same identifier with a zero handle still forces a new attempt next
                 // time.
-                FmvEsNIaQX = fsp.Identifier;
+                mSelectedSharingAppId = fsp.Identifier;
 
                 //更改了AFC句柄就需要重新加载Document的节点树
-                this.miTunesFileSharingAfc = mDevice.GetAfcByFileSharing(fsp.Identifier, LoZEO8Ck5G);
+                this.miTunesFileSharingAfc = mDevice.GetAfcByFileSharing(fsp.Identifier, mHouseArrestType);
             }
 
             // A zero handle after the first attempt gets exactly one retry, half a second later;
@@ -324,7 +324,7 @@ namespace quameVik
             if (miTunesFileSharingAfc == IntPtr.Zero)
             {
                 Utility.WaitSeconds(0.5);
-                this.miTunesFileSharingAfc = mDevice.GetAfcByFileSharing(fsp.Identifier, LoZEO8Ck5G);
+                this.miTunesFileSharingAfc = mDevice.GetAfcByFileSharing(fsp.Identifier, mHouseArrestType);
             }
 
             if (miTunesFileSharingAfc == IntPtr.Zero)
@@ -333,7 +333,7 @@ namespace quameVik
                 return;
             }
 
-            LargeIconListView_RetryLoadDataFileForUsing(FmvEsNIaQX, FmvEsNIaQX);
+            LargeIconListView_RetryLoadDataFileForUsing(mSelectedSharingAppId, mSelectedSharingAppId);
             RefreshDataFile_DocumentAgain(oldSelectNode);
 
             bool needExpand = false;

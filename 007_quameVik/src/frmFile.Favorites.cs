@@ -23,7 +23,7 @@ namespace quameVik
 				if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(path, DEF_TAG_FILESHARING, false) == 0) return;
 				if (IsFavoritePathExist(path)) return;
 
-				if (r35EWdL2kZ.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, path))
+				if (mMusicDB.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, path))
 				{
 					strPaths = string.Format("{0}{1},", strPaths, path);
 					count++;
@@ -42,7 +42,7 @@ namespace quameVik
 					bHaveFavorites = true;
 					if (IsFavoritePathExist(item.Name)) continue;
 
-					if (r35EWdL2kZ.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, quameVik.CoreFoundation.Utility.GetPath(item)))
+					if (mMusicDB.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, quameVik.CoreFoundation.Utility.GetPath(item)))
 					{
 						iPhoneFileInfo info = null;
 						mDevice.IsDirectory(item.Name, ref info);
@@ -58,7 +58,7 @@ namespace quameVik
 					string f = tvwLeft.SelectedNode.Name;
 					if (f == "FavoritePath:") return;
 
-					if (r35EWdL2kZ.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, f))
+					if (mMusicDB.Insert_FavoritePath(mDevice.Identifier, mDevice.Jailbreaked, f))
 					{
 						strPaths = string.Concat(strPaths, f, ",");
 						count++;
@@ -102,7 +102,7 @@ namespace quameVik
 				p.Add("/User_Written" + path);
 			}
 
-			if (r35EWdL2kZ.CheckPathExist(p))
+			if (mMusicDB.CheckPathExist(p))
 			{
 				b = true;
 			}
@@ -116,16 +116,16 @@ namespace quameVik
 		{
 			if (mfrmType == FileFormType.Document || mfrmType == FileFormType.FileSharing || mfrmType == FileFormType.Video)
 			{
-				if (Y7PEPbxgU5)
+				if (mSearchStarted)
 				{
 					StopSearch();
-					Y7PEPbxgU5 = false;
+					mSearchStarted = false;
 				}
 
 				if (GetTreeNodeType(tvwLeft.SelectedNode) == TreeNodeType.FileSearch)
 				{
-					string path = qu;
-					if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(qu, DEF_TAG_FILESHARING, false) == 0) path = wIQEyTDDk1;
+					string path = mSearchStartPath;
+					if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(mSearchStartPath, DEF_TAG_FILESHARING, false) == 0) path = mSearchRootPath;
 					TreeNode[] array = tvwLeft.Nodes.Find(path, true);
 					if (array != null && array.Length > 0)
 					{
@@ -194,7 +194,7 @@ namespace quameVik
 			string path = quameVik.CoreFoundation.Utility.GetPath(item);
 			IntPtr handle = GetAfcHandle();
 			frmPlistEdit frm = new frmPlistEdit(mApplication);
-			if (mTreeNodeType == TreeNodeType.FileSearch) handle = WGSE6Km539;
+			if (mTreeNodeType == TreeNodeType.FileSearch) handle = mSearchAfcHandle;
 
 			iPhoneFileInfo info = null;
 			if (mDevice.IsDirectory(handle, item.Name, ref info)) return;
@@ -204,8 +204,8 @@ namespace quameVik
 			{
 				List<string> files = new List<string>();
 				files.Add(path);
-				localPath = Path.Combine(XKfEMMeUCc, Path.GetFileName(item.Name));
-				DownLoadToPC(XKfEMMeUCc, ref files, string.Empty, false, true, null);
+				localPath = Path.Combine(mTempFolder, Path.GetFileName(item.Name));
+				DownLoadToPC(mTempFolder, ref files, string.Empty, false, true, null);
 			}
 			frm.Show(this, path, mDevice, handle, localPath);
 		}

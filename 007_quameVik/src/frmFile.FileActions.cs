@@ -75,9 +75,9 @@ namespace quameVik
 			// rather than refreshed in place.
 			if (mTreeNodeType == TreeNodeType.FileSharing && treeNode != null && Operators.CompareString(treeNode.Name, DEF_TAG_FILESHARING, TextCompare: false) == 0)
 			{
-				qw = false;
-				dNwETkhOwb = false;
-				aEyE3kn99I.Clear();
+				mSharingNodesAdded = false;
+				mSharingAppsLoaded = false;
+				mFileSharingPackages.Clear();
 				tbTreeViewEx tbTreeViewEx = tvwLeft;
 				TreeNode selectedNode = tbTreeViewEx.SelectedNode;
 				ShowFileSharingNode(TreeNodeType.FileSharing, ref selectedNode);
@@ -120,7 +120,7 @@ namespace quameVik
 			listView.Items.Add(listViewItem);
 			// The edit mode is set before BeginEdit so the label-edit handler knows this edit
 			// creates a folder rather than renames one.
-			jmUEZ82Rte = CreateItemType.NewFolder;
+			mCreateItemType = CreateItemType.NewFolder;
 			listViewItem.BeginEdit();
 		}
 
@@ -136,7 +136,7 @@ namespace quameVik
 				listView.SelectedItems[0].BeginEdit();
 				// Rename mode lets the label-edit handler tell this edit apart from a new-folder
 				// edit.
-				jmUEZ82Rte = CreateItemType.Rename;
+				mCreateItemType = CreateItemType.Rename;
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace quameVik
 							list2.Add(Conversions.ToString(selectedItem.SubItems[1].Tag));
 							list.Add(selectedItem);
 						}
-						if (r35EWdL2kZ.Delete_FavoritePath(mDevice.Identifier, list2))
+						if (mMusicDB.Delete_FavoritePath(mDevice.Identifier, list2))
 						{
 							listView.BeginUpdate();
 							foreach (ListViewItem listViewItem in list)

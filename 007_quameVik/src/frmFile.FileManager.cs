@@ -141,22 +141,22 @@ namespace quameVik
 			int delta = 0;
 			int iNewWidth = 0;
 
-			if (e5qE2Qlsun && e.Button == MouseButtons.Left) {
+			if (mSplitterDragging && e.Button == MouseButtons.Left) {
 
 				// The offset is measured from the point saved when the drag began. It is added to
 				// the current column width on every move.
-				delta = (e.X - tCqEFJiWf3.X);
+				delta = (e.X - mSplitterDragStart.X);
 
 				iNewWidth = (int)Math.Round (this.tlpMain.ColumnStyles [0].Width + delta);
 
-				// Clamps the left pane to at least Cg7EShK9N3 pixels. The right side keeps the
+				// Clamps the left pane to at least mMinPaneWidth pixels. The right side keeps the
 				// same minimum after the splitter's own width is taken out. Example: a 800 px
 				// container, 6 px splitter and minimum 100 cap the width at 694.
-				if (iNewWidth < Cg7EShK9N3) {
-					iNewWidth = Cg7EShK9N3;
-				} else if (iNewWidth >= tlpMain.ClientRectangle.Width - Spliter1.ClientRectangle.Width - Cg7EShK9N3) {
+				if (iNewWidth < mMinPaneWidth) {
+					iNewWidth = mMinPaneWidth;
+				} else if (iNewWidth >= tlpMain.ClientRectangle.Width - Spliter1.ClientRectangle.Width - mMinPaneWidth) {
 					//容器宽度
-					iNewWidth = tlpMain.ClientRectangle.Width - Spliter1.ClientRectangle.Width - Cg7EShK9N3;
+					iNewWidth = tlpMain.ClientRectangle.Width - Spliter1.ClientRectangle.Width - mMinPaneWidth;
 				}
 
 				this.tlpMain.ColumnStyles [0].Width = iNewWidth;
@@ -172,7 +172,7 @@ namespace quameVik
 		private void Spliter1_MouseUp (object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left) {
-				this.e5qE2Qlsun = false;
+				this.mSplitterDragging = false;
 			}
 		}
 		#endregion
@@ -203,10 +203,10 @@ namespace quameVik
 			if (mTreeNodeType != TreeNodeType.VoiceMemo) {
 				//如判断当前选中节点，并动态修改Listview的样式
 				if (mTreeNodeType == TreeNodeType.UserApp || mTreeNodeType == TreeNodeType.SystemApp || mTreeNodeType == TreeNodeType.FileSharing) {
-					selectListView.View = EDLEb6CDRR;
+					selectListView.View = mAppViewMode;
 				} else {
 					//根据列表样式设置文件View样式
-					selectListView.View = yvREgQFCxi;
+					selectListView.View = mFileViewMode;
 				}
 
 				SwitchThumbnail (selectListView);
@@ -242,12 +242,12 @@ namespace quameVik
 			// App, file-sharing and document nodes use a separate view mode, which is not saved to
 			// the ini. All other nodes save the chosen mode as the default.
 			if (nodeType == TreeNodeType.UserApp || nodeType == TreeNodeType.SystemApp || nodeType == TreeNodeType.FileSharing || nodeType == TreeNodeType.Document) {
-				EDLEb6CDRR = View.Details;
-				yvREgQFCxi = View.Details;
+				mAppViewMode = View.Details;
+				mFileViewMode = View.Details;
 			} else {
 				//设置为默认样式
-				yvREgQFCxi = View.Details;
-				IniSetting.SetFileManagerViewMode (yvREgQFCxi);
+				mFileViewMode = View.Details;
+				IniSetting.SetFileManagerViewMode (mFileViewMode);
 			}
 
 			InitSelectedNoteType ();
@@ -264,11 +264,11 @@ namespace quameVik
 
 			TreeNodeType nodeType = GetTreeNodeType (tvwLeft.SelectedNode);
 			if (nodeType == TreeNodeType.UserApp || nodeType == TreeNodeType.SystemApp || nodeType == TreeNodeType.FileSharing || nodeType == TreeNodeType.Document) {
-				EDLEb6CDRR = View.LargeIcon;
-				yvREgQFCxi = View.LargeIcon;
+				mAppViewMode = View.LargeIcon;
+				mFileViewMode = View.LargeIcon;
 			} else {
-				yvREgQFCxi = View.LargeIcon;
-				IniSetting.SetFileManagerViewMode (yvREgQFCxi);
+				mFileViewMode = View.LargeIcon;
+				IniSetting.SetFileManagerViewMode (mFileViewMode);
 			}
 
 			InitSelectedNoteType ();
@@ -304,8 +304,8 @@ namespace quameVik
 		/// </summary>
 		void tbIserEndisable (tbButton tbItem)
 		{
-			// With jmUEZ82Rte at zero the button is left untouched.
-			if (jmUEZ82Rte == 0) {
+			// With mCreateItemType at zero the button is left untouched.
+			if (mCreateItemType == 0) {
 				return;
 			}
 

@@ -22,7 +22,7 @@ namespace quameVik
             // below are listed only when they exist on the device.
             if (!this.IsJailbroken(this.mDevice))
             {
-                item = this.CreateListviewItem(this.qy, "ApplicationFolder", new string[]
+                item = this.CreateListviewItem(this.mApplicationText, "ApplicationFolder", new string[]
                 {
                     "",
                     this.Language.GetString("File.Label.Application"),
@@ -49,7 +49,7 @@ namespace quameVik
 
                 if (this.mDevice.Exists(this.mDevice.iPath.InstallousFolder))
                 {
-                    item = this.CreateListviewItem(this.tyFEarRWpC, "InstallousFolder", new string[]
+                    item = this.CreateListviewItem(this.mInstallousText, "InstallousFolder", new string[]
                     {
                         "",
                         this.Language.GetString("File.Label.Installous"),
@@ -62,7 +62,7 @@ namespace quameVik
 
                 if (this.mDevice.Exists(this.mDevice.iPath.CydiaInstallFolder))
                 {
-                    item = this.CreateListviewItem(this.aUiEUydNxO, "CydiaInstallFolder", new string[]
+                    item = this.CreateListviewItem(this.mCydiaText, "CydiaInstallFolder", new string[]
                     {
                         "",
                         this.Language.GetString("File.Label.CydiaInstall"),
@@ -73,7 +73,7 @@ namespace quameVik
                     items.Add(item);
                 }
 
-                item = this.CreateListviewItem(this.qy, "UserAppFolder", new string[]
+                item = this.CreateListviewItem(this.mApplicationText, "UserAppFolder", new string[]
                 {
                     "",
                     this.Language.GetString("File.Label.UserApp"),
@@ -105,7 +105,7 @@ namespace quameVik
 
             // The thumbnail switch is queued with BeginInvoke, so it runs after this method
             // returns and the new items are already in the list.
-            if (this.yvREgQFCxi == View.LargeIcon)
+            if (this.mFileViewMode == View.LargeIcon)
             {
                 this.BeginInvoke(new Action<object>(this.UpdateThumbnailOther), new object[]
                 {
@@ -152,7 +152,7 @@ namespace quameVik
             this.UpdateButtonStatus();
             this.UpdateListViewItemCount(count);
 
-            if (this.yvREgQFCxi == View.LargeIcon)
+            if (this.mFileViewMode == View.LargeIcon)
             {
                 this.BeginInvoke(new Action<object>(this.UpdateThumbnailOther), new object[]
                 {
@@ -166,10 +166,10 @@ namespace quameVik
         {
             // The list is built only once unless a refresh is requested; the item count below is
             // updated on every call.
-            if (!this.aDyEiWdjqM || refresh)
+            if (!this.mFavoritesLoaded || refresh)
             {
-                this.aDyEiWdjqM = true;
-                Dictionary<string, bool> favorites = this.r35EWdL2kZ.Get_FavoritePath(this.mDevice.Identifier);
+                this.mFavoritesLoaded = true;
+                Dictionary<string, bool> favorites = this.mMusicDB.Get_FavoritePath(this.mDevice.Identifier);
                 List<string> addedPaths = new List<string>();
 
                 this.mFavoriteListView.SuspendLayout();
@@ -264,9 +264,9 @@ namespace quameVik
                     // Only the first thread for a given node name is recorded; a later load of the
                     // same node starts a new thread without replacing that entry or stopping the
                     // earlier one.
-                    if (!this.qr.ContainsKey(node.Name))
+                    if (!this.mPathLoadThreads.ContainsKey(node.Name))
                     {
-                        this.qr.Add(node.Name, thread);
+                        this.mPathLoadThreads.Add(node.Name, thread);
                     }
                     thread.Start(para);
                     break;
@@ -287,15 +287,15 @@ namespace quameVik
                     thread.IsBackground = true;
                     // Only one load per node type is kept; a thread that is still running for this
                     // type is aborted before the new one takes its place.
-                    if (this.G2HExTNl83.ContainsKey(nodeType))
+                    if (this.mNodeTypeLoadThreads.ContainsKey(nodeType))
                     {
-                        Thread runningThread = this.G2HExTNl83[nodeType];
+                        Thread runningThread = this.mNodeTypeLoadThreads[nodeType];
                         if (runningThread != null && runningThread.ThreadState != ThreadState.Stopped)
                         {
-                            this.G2HExTNl83[nodeType].Abort();
+                            this.mNodeTypeLoadThreads[nodeType].Abort();
                         }
                     }
-                    this.G2HExTNl83[nodeType] = thread;
+                    this.mNodeTypeLoadThreads[nodeType] = thread;
                     thread.Start(para);
                     break;
                 }
@@ -347,12 +347,12 @@ namespace quameVik
 
                 default:
                 {
-                    View view = this.yvREgQFCxi;
+                    View view = this.mFileViewMode;
                     // These node types use a different view setting from the one the other nodes
                     // use.
                     if (mTreeNodeType == TreeNodeType.UserApp || mTreeNodeType == TreeNodeType.SystemApp || mTreeNodeType == TreeNodeType.FileSharing)
                     {
-                        view = this.EDLEb6CDRR;
+                        view = this.mAppViewMode;
                     }
 
                     foreach (ListViewItem listViewItem2 in tbListView.Items)

@@ -107,12 +107,12 @@ namespace quameVik
                         case TreeNodeType.Install:
                         case TreeNodeType.RingTone:
                             {
-                                this.SetListViewStyle(listView, EDLEb6CDRR);
+                                this.SetListViewStyle(listView, mAppViewMode);
                                 break;
                             }
                         default:
                             {
-                                this.SetListViewStyle(listView, yvREgQFCxi);
+                                this.SetListViewStyle(listView, mFileViewMode);
                                 break;
                             }
                     }
@@ -137,7 +137,7 @@ namespace quameVik
                             {
                                 if (this.mfrmType == FileFormType.Document)
                                 {
-                                    switch (yHiEI68OSS)
+                                    switch (mFileSharingType)
                                     {
                                         case FileSharingType.Picture:
                                             if (eName.ToLower().EndsWith(".jpg") || Path.GetExtension(eName).EndsWith(".png"))
@@ -185,7 +185,7 @@ namespace quameVik
                         }
                     }
                     string storePath = "/Caches/com.apple.iTunesStore/com.apple.UnifiedAssetsStore";
-                    if (this.mfrmType == FileFormType.Document && yHiEI68OSS == FileSharingType.MyVideo && Operators.CompareString(nwPath, this.mDevice.iPath.MediaFolder, false) == 0 && this.mDevice.Exists(afcHandle, storePath))
+                    if (this.mfrmType == FileFormType.Document && mFileSharingType == FileSharingType.MyVideo && Operators.CompareString(nwPath, this.mDevice.iPath.MediaFolder, false) == 0 && this.mDevice.Exists(afcHandle, storePath))
                     {
                         string[] storeFiles = this.mDevice.GetFiles(afcHandle, storePath, true);
                         int storeIndex = 0;
@@ -222,12 +222,12 @@ namespace quameVik
                         BeginInvoke((Action<object>) this.UpdateThumbnailOther, listView);
                     }
                     this.LoadNodeCompleted(para, targetNode);
-                    if (this.qr.ContainsKey(para.Path))
+                    if (this.mPathLoadThreads.ContainsKey(para.Path))
                     {
-                        Thread thread = this.qr[para.Path];
+                        Thread thread = this.mPathLoadThreads[para.Path];
                         if (Operators.CompareString(thread.Name, para.Name, false) == 0)
                         {
-                            this.qr.Remove(para.Path);
+                            this.mPathLoadThreads.Remove(para.Path);
                         }
                     }
                     this.HideLoadingStatus();
@@ -266,13 +266,13 @@ namespace quameVik
                 Invoke (new MethodInvoker(SelectListViewItem));
                 return;
             }
-            if (!GetCurrentListView().Items.ContainsKey(xxlEA4hAhA))
+            if (!GetCurrentListView().Items.ContainsKey(mItemToSelect))
             {
                 return;
             }
             foreach (ListViewItem listViewItem in this.mListView.Items)
             {
-                if (Operators.CompareString(listViewItem.Name, xxlEA4hAhA, false) == 0)
+                if (Operators.CompareString(listViewItem.Name, mItemToSelect, false) == 0)
                 {
                     listViewItem.Selected = true;
                     listViewItem.EnsureVisible();
@@ -312,7 +312,7 @@ namespace quameVik
             list.Add(item);
             if (!this.mDevice.Jailbreaked)
             {
-                item = this.CreateListviewItem(this.qy, MyProject.Application.Apath_Flag_iDevice_Separator_3, new string[]
+                item = this.CreateListviewItem(this.mApplicationText, MyProject.Application.Apath_Flag_iDevice_Separator_3, new string[]
                 {
                     "",
                     Language.GetString(MyProject.Application.Culture_Branch_Flag) ,
@@ -338,7 +338,7 @@ namespace quameVik
                 }
                 if (this.mDevice.Exists(this.mDevice.iPath.InstallousFolder))
                 {
-                    item = this.CreateListviewItem(this.tyFEarRWpC, MyProject.Application.Folder_Language_Folder, new string[]
+                    item = this.CreateListviewItem(this.mInstallousText, MyProject.Application.Folder_Language_Folder, new string[]
                     {
                         "",
                         Language.GetString(MyProject.Application.Culture_JP_Branch_Flag),
@@ -350,7 +350,7 @@ namespace quameVik
                 }
                 if (this.mDevice.Exists(this.mDevice.iPath.UserApplictionFolder))
                 {
-                    item = this.CreateListviewItem(this.aUiEUydNxO, MyProject.Application.MobileInstallation1,  new string[]
+                    item = this.CreateListviewItem(this.mCydiaText, MyProject.Application.MobileInstallation1,  new string[]
                     {
                         "",
                         Language.GetString(MyProject.Application.Culture_KR_Branch_Flag ) ,
@@ -360,7 +360,7 @@ namespace quameVik
                     }, this.mDevice.iPath.UserApplictionFolder);
                     list.Add(item);
                 }
-                item = this.CreateListviewItem(this.qy, MyProject.Application.Apath_Flag_iDevice_Separator, new string[]
+                item = this.CreateListviewItem(this.mApplicationText, MyProject.Application.Apath_Flag_iDevice_Separator, new string[]
                 {
                     "",
                     Language.GetString(MyProject.Application.JB_CN_Branch_Flag),
@@ -403,7 +403,7 @@ namespace quameVik
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
             this.UpdateListViewItemCount(num);
-            if (this.yvREgQFCxi == View.LargeIcon)
+            if (this.mFileViewMode == View.LargeIcon)
             {
                 BeginInvoke((Action<object>) this.UpdateThumbnailOther, this.mListView);
             }
@@ -440,7 +440,7 @@ namespace quameVik
             this.UpdateShowButtonStatus("");
             this.UpdateButtonStatus();
             this.UpdateListViewItemCount(num);
-            if (this.yvREgQFCxi == View.LargeIcon)
+            if (this.mFileViewMode == View.LargeIcon)
             {
                 BeginInvoke ((Action<object>)this.UpdateThumbnailOther, this.mListView);
             }

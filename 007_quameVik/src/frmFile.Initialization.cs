@@ -94,7 +94,7 @@ namespace quameVik
 
                 case FileFormType.Document:
                     // Document mode opens in large icon view, and its button is checked to match.
-                    yvREgQFCxi = View.LargeIcon;
+                    mFileViewMode = View.LargeIcon;
                     btnViewLargeIcon.Checked = true;
                     mSearchListView = InitListViewForm(TreeNodeType.FileSearch, imlSearchSmall, imlSearchLarge, null, true);
                     mSharingListView = InitListViewForm(TreeNodeType.FileSharing, imlFileSmall, imlFileLarge, null, true);

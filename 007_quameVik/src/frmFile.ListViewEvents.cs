@@ -28,13 +28,13 @@ namespace quameVik
 
 			// A label of only spaces is rejected before any device call unless a new folder is
 			// being named; a null label means the edit was abandoned and falls through.
-			if ((e.Label != null) && string.Equals(e.Label.Trim(), string.Empty) && jmUEZ82Rte != CreateItemType.NewFolder)
+			if ((e.Label != null) && string.Equals(e.Label.Trim(), string.Empty) && mCreateItemType != CreateItemType.NewFolder)
 			{
 				e.CancelEdit = true;
 				return;
 			}
 
-			if (jmUEZ82Rte == CreateItemType.Rename)
+			if (mCreateItemType == CreateItemType.Rename)
 			{
 				if (mTreeNodeType == TreeNodeType.FileSharing && !(IsCurrentFileSharingContainsHome() == true))
 				{
@@ -73,7 +73,7 @@ namespace quameVik
 
 			if (string.IsNullOrEmpty(e.Label) || e.Label.Trim().Length == 0)
 			{
-				if (jmUEZ82Rte != CreateItemType.NewFolder)
+				if (mCreateItemType != CreateItemType.NewFolder)
 				{
 					e.CancelEdit = true;
 					return;
@@ -111,7 +111,7 @@ namespace quameVik
 				return;
 			}
 
-			if (jmUEZ82Rte == CreateItemType.NewFolder)
+			if (mCreateItemType == CreateItemType.NewFolder)
 			{
 				if (mTreeNodeType != TreeNodeType.FileSharing && mDevice.Jailbreaked
 					&& (StringContains(txtAFCEdit, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64238)) || txtAFCEdit.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(64276))))
@@ -131,11 +131,11 @@ namespace quameVik
 				// The favorites entry is rewritten only when the old path was a favorite and its
 				// deletion succeeded, so a failed delete leaves favorites unchanged.
 				mDevice.Rename(afh, txtOld, txtAFCEdit);
-				if (txwE4XSGog.Contains(txtOld) && r35EWdL2kZ.Delete_FavoritePath((string)GetDeviceIdentifier(mDevice), txtOld))
+				if (mFavoritePaths.Contains(txtOld) && mMusicDB.Delete_FavoritePath((string)GetDeviceIdentifier(mDevice), txtOld))
 				{
-					InsertFavoritePath(r35EWdL2kZ, mDevice.Identifier, mDevice.Jailbreaked, txtAFCEdit);
+					InsertFavoritePath(mMusicDB, mDevice.Identifier, mDevice.Jailbreaked, txtAFCEdit);
 					CallFormAction(this);
-					aDyEiWdjqM = false;
+					mFavoritesLoaded = false;
 				}
 
 				// Folders also need their tree nodes updated to the new path; plain files have no
@@ -151,7 +151,7 @@ namespace quameVik
 			lvwThis.Name = txtAFCEdit;
 			// Resetting the mode here means a later edit is treated as neither rename nor new
 			// folder until a caller sets it again.
-			jmUEZ82Rte = CreateItemType.Null;
+			mCreateItemType = CreateItemType.Null;
 			oFileInfo = null;
 			mDevice.IsDirectory(afh, lvwThis.Name, ref oFileInfo);
 			if ((oFileInfo == null) == false)

@@ -32,7 +32,7 @@ namespace quameVik
             // called again on the same control.
             ExistsListView.Items.Clear();
             ExistsListView.Columns.Clear();
-            ExistsListView.View = yvREgQFCxi;
+            ExistsListView.View = mFileViewMode;
             ExistsListView.UseCompatibleStateImageBehavior = false;
             ExistsListView.FullRowSelect = true;
             ExistsListView.HideSelection = false;
@@ -142,7 +142,7 @@ namespace quameVik
                 // returned by GetAfcHandle.
                 if (this.mTreeNodeType == TreeNodeType.FileSearch)
                 {
-                    afchandle = WGSE6Km539;
+                    afchandle = mSearchAfcHandle;
                 }
                 plistEditer.Show(this, plistName, mDevice, afchandle, "");
             }
@@ -217,7 +217,7 @@ namespace quameVik
                 // Files that are not plists, images or folders are opened as a copy on the PC. The
                 // copy is placed in a fixed local folder under the file's bare name, so two device
                 // files with the same name share one local path.
-                string FilePath = XKfEMMeUCc + Path.GetFileName(item.Name);
+                string FilePath = mTempFolder + Path.GetFileName(item.Name);
                 // An open local copy cannot be replaced, so the user is told and nothing is
                 // downloaded.
                 if (this.IsFileInUse(FilePath))
@@ -243,7 +243,7 @@ namespace quameVik
                 WatcherFileInfo watcherFile = new WatcherFileInfo();
                 IPath.Add(item.Name);
                 watcherFile.FileOniPhone = item.Name;
-                this.DownLoadToPC(XKfEMMeUCc, ref IPath, string.Empty, false, true, null);
+                this.DownLoadToPC(mTempFolder, ref IPath, string.Empty, false, true, null);
                 watcherFile.FileInComputer = FilePath;
                 // Explorer is shown only when the download was not cancelled.
                 if (!this.mCancel)
@@ -286,7 +286,7 @@ namespace quameVik
         private Image GetImage(string path)
         {
             Image result;
-            string text = XKfEMMeUCc + Path.GetFileName(path);
+            string text = mTempFolder + Path.GetFileName(path);
             IntPtr afchandle = GetAfcHandle();
             // An existing local copy is reused, and the image is downloaded only when no copy is
             // present. The method returns null if the download fails.

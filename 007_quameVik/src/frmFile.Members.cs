@@ -29,66 +29,66 @@ namespace quameVik
         private ImageList imlSearchLarge;
         private ImageList ilFileSharing;
         // List and large-icon modes: of the files, and of the app and file-sharing lists.
-        private View yvREgQFCxi = View.Details;
-        private View EDLEb6CDRR = View.Details;
+        private View mFileViewMode = View.Details;
+        private View mAppViewMode = View.Details;
         // The file-sharing apps by identifier, the one selected and its AFC connection.
-        private Dictionary<string, FileSharingPackageInfo> aEyE3kn99I = new Dictionary<string, FileSharingPackageInfo>();
-        private string FmvEsNIaQX = "";
+        private Dictionary<string, FileSharingPackageInfo> mFileSharingPackages = new Dictionary<string, FileSharingPackageInfo>();
+        private string mSelectedSharingAppId = "";
         private IntPtr miTunesFileSharingAfc = IntPtr.Zero;
-        private HouseArrestType LoZEO8Ck5G = HouseArrestType.Document;
-        private bool dNwETkhOwb;
-        private bool qw;
-        private bool rp4EnNvRcK;
-        private string MtsEwRbA3w = "";
+        private HouseArrestType mHouseArrestType = HouseArrestType.Document;
+        private bool mSharingAppsLoaded;
+        private bool mSharingNodesAdded;
+        private bool mSharingAppsChanged;
+        private string mFileSharingNodeText = "";
         // The document type shown and the app chosen for each type.
-        private FileSharingType yHiEI68OSS = FileSharingType.MyWord;
-        private Dictionary<FileSharingType, string> qx = new Dictionary<FileSharingType, string>();
+        private FileSharingType mFileSharingType = FileSharingType.MyWord;
+        private Dictionary<FileSharingType, string> mSharingAppByType = new Dictionary<FileSharingType, string>();
         private Dictionary<FileSharingType, string> mSharingPaths;
-        private string qv = "";
+        private string mSharingTipText = "";
         // Tree labels.
-        private string V3rEkded7q;
+        private string mDocumentsText;
         private string nIJEpS1eSg;
-        private string tyFEarRWpC;
-        private string aUiEUydNxO;
-        private string qy;
+        private string mInstallousText;
+        private string mCydiaText;
+        private string mApplicationText;
         private string UrDEupktxj;
         private string qz;
         private bool Ix8EQ0ncbS;
         // Search: its root, text, AFC connection, thread and state.
-        private string qu = "";
-        private string wIQEyTDDk1 = "";
-        private string tQVEDhQdfE = "";
-        private IntPtr WGSE6Km539 = IntPtr.Zero;
-        private Thread yQyECYgx0n;
-        private bool Y7PEPbxgU5;
-        private bool EvHErfIfJa;
+        private string mSearchStartPath = "";
+        private string mSearchRootPath = "";
+        private string mSearchText = "";
+        private IntPtr mSearchAfcHandle = IntPtr.Zero;
+        private Thread mSearchThread;
+        private bool mSearchStarted;
+        private bool mIsSearching;
         // Folder loading threads by path, and by node type.
-        private Dictionary<string, Thread> qr = new Dictionary<string, Thread>();
-        private Dictionary<TreeNodeType, Thread> G2HExTNl83 = new Dictionary<TreeNodeType, Thread>();
+        private Dictionary<string, Thread> mPathLoadThreads = new Dictionary<string, Thread>();
+        private Dictionary<TreeNodeType, Thread> mNodeTypeLoadThreads = new Dictionary<TreeNodeType, Thread>();
         // The item to select once its folder is loaded.
-        private string xxlEA4hAhA = "";
+        private string mItemToSelect = "";
         // Favourites: the database, its paths and whether the list is loaded.
-        private MusicDB r35EWdL2kZ;
-        private List<string> txwE4XSGog = new List<string>();
-        private bool aDyEiWdjqM;
-        private CreateItemType jmUEZ82Rte = CreateItemType.Null;
+        private MusicDB mMusicDB;
+        private List<string> mFavoritePaths = new List<string>();
+        private bool mFavoritesLoaded;
+        private CreateItemType mCreateItemType = CreateItemType.Null;
         // Where device files are copied to be shown on the computer.
-        private string XKfEMMeUCc;
+        private string mTempFolder;
         private bool mCancel;
         private bool mIsUpload;
         private bool mIsDownload;
         private DataObject mDataObject;
         private List<string> mDownloadFiles = new List<string>();
         // The splitter between tree and list: dragging, where it started, the narrowest column.
-        private bool e5qE2Qlsun;
-        private System.Drawing.Point tCqEFJiWf3;
-        private int Cg7EShK9N3 = 100;
+        private bool mSplitterDragging;
+        private System.Drawing.Point mSplitterDragStart;
+        private int mMinPaneWidth = 100;
         private MultiThreadDownload mDownloadManager;
         private iPhoneInstallHelper mInstallHelper;
         private IApplePackageReader mPackageReader;
         // The item id of the latest app being downloaded and installed.
-        private string PTKEB83FiN = "";
-        private Form s8TEJjKQlg;
+        private string mLatestItemId = "";
+        private Form mParentForm;
 
         private readonly string DEF_TAG_FILESHARING = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262);
         private static readonly string DEF_FLAG_DIRECTORY = ListViewItemType.Folder.ToString();
@@ -138,9 +138,9 @@ namespace quameVik
             this.mDevice = device;
             this.Language = application.Language;
             this.mfrmType = frmType;
-            this.XKfEMMeUCc = (string)ConcatStrings(GetTempFolder(), "\\");
-            CheckFolder(this.XKfEMMeUCc);
-            this.r35EWdL2kZ = (MusicDB)GetMusicDB();
+            this.mTempFolder = (string)ConcatStrings(GetTempFolder(), "\\");
+            CheckFolder(this.mTempFolder);
+            this.mMusicDB = (MusicDB)GetMusicDB();
             AttachControlQueryContinueDrag(this, new QueryContinueDragEventHandler(this.mListView_QueryContinueDrag));
             AttachControlKeyDown(this, new KeyEventHandler(this.frmFile_KeyDown));
             AttachFormShown(this, new EventHandler(this.frmFile_Shown));
@@ -230,7 +230,7 @@ namespace quameVik
         {
             if (nodeType == TreeNodeType.FileSearch)
             {
-                return WGSE6Km539;
+                return mSearchAfcHandle;
             }
             if (nodeType == TreeNodeType.FileSharing || nodeType == TreeNodeType.Document)
             {
@@ -249,7 +249,7 @@ namespace quameVik
         /// </summary>
         private string CorrectPath(string path)
         {
-            return aEyE3kn99I.ContainsKey(path.TrimEnd('/')) ? "/" : path;
+            return mFileSharingPackages.ContainsKey(path.TrimEnd('/')) ? "/" : path;
         }
 
         private bool IsImageFile(string path)
@@ -495,7 +495,7 @@ namespace quameVik
             {
                 node.Expand();
             }
-            if (xxlEA4hAhA.Length > 0)
+            if (mItemToSelect.Length > 0)
             {
                 SelectListViewItem();
             }
@@ -580,7 +580,7 @@ namespace quameVik
 
         private void RaiseRequestMyDeviceView(object sender, EventArgs e)
         {
-            aDyEiWdjqM = false;
+            mFavoritesLoaded = false;
         }
 
         private void UpdateTranslateStatus(bool stransing)
@@ -821,13 +821,13 @@ namespace quameVik
         /// </summary>
         private void ReloadFavorites()
         {
-            txwE4XSGog = new List<string>(r35EWdL2kZ.Get_FavoritePath(mDevice.Identifier).Keys);
-            aDyEiWdjqM = false;
+            mFavoritePaths = new List<string>(mMusicDB.Get_FavoritePath(mDevice.Identifier).Keys);
+            mFavoritesLoaded = false;
         }
 
         private void ChangeOpenWithComboBox()
         {
-            NewFileDataInDictAbout(qx);
+            NewFileDataInDictAbout(mSharingAppByType);
         }
 
         private void ClearAllNewUploadFileInfo_Document()
@@ -838,11 +838,11 @@ namespace quameVik
         private FileSharingPackageInfo PrepareNewIosAFC()
         {
             string key;
-            if (!qx.TryGetValue(yHiEI68OSS, out key) || !aEyE3kn99I.ContainsKey(key))
+            if (!mSharingAppByType.TryGetValue(mFileSharingType, out key) || !mFileSharingPackages.ContainsKey(key))
             {
                 return null;
             }
-            return aEyE3kn99I[key];
+            return mFileSharingPackages[key];
         }
 
         private void LoadDocumentNodes(TreeNode node)
@@ -880,7 +880,7 @@ namespace quameVik
         private string GetDefaultIdentify(FileSharingType type, string productType)
         {
             string identifier;
-            return qx.TryGetValue(type, out identifier) ? identifier : productType;
+            return mSharingAppByType.TryGetValue(type, out identifier) ? identifier : productType;
         }
 
         private PackageInfo GetPackageInfoFromLocalPackages(IApplication application, string identifier, bool latest, string version)
@@ -978,8 +978,8 @@ namespace quameVik
         {
             if (e.Button == MouseButtons.Left)
             {
-                e5qE2Qlsun = true;
-                tCqEFJiWf3 = e.Location;
+                mSplitterDragging = true;
+                mSplitterDragStart = e.Location;
             }
         }
 

@@ -208,7 +208,7 @@ namespace quameVik
                 // The lowered text is passed on to the recursive calls, so lowering it again
                 // deeper down changes nothing.
                 text = text.ToLower();
-                handle = WGSE6Km539;
+                handle = mSearchAfcHandle;
                 entries = (string[])mDevice.GetFiles(handle, path, true);
 
                 foreach (string entry in entries)
@@ -300,9 +300,9 @@ namespace quameVik
 
             try
             {
-                if (yQyECYgx0n != null && yQyECYgx0n.ThreadState != System.Threading.ThreadState.Stopped)
+                if (mSearchThread != null && mSearchThread.ThreadState != System.Threading.ThreadState.Stopped)
                 {
-                    yQyECYgx0n.Abort();
+                    mSearchThread.Abort();
                 }
             }
             catch (Exception ex)
@@ -318,15 +318,15 @@ namespace quameVik
             // node itself. This keeps a repeated search rooted in the real folder.
             if (Operators.CompareString(mCurrentSelectPath, TreeNodeType.FileSearch.ToString(), false) != 0)
             {
-                qu = mCurrentSelectPath;
-                if (mfrmType == FileFormType.UDisk && Operators.CompareString(qu, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66928), false) == 0)
+                mSearchStartPath = mCurrentSelectPath;
+                if (mfrmType == FileFormType.UDisk && Operators.CompareString(mSearchStartPath, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(66928), false) == 0)
                 {
-                    qu = mDevice.iPath.DocumentsFolder;
+                    mSearchStartPath = mDevice.iPath.DocumentsFolder;
                 }
             }
 
             selected = (TreeNode)GetSelectedNode(tvwLeft);
-            // Selecting the search node below changes mCurrentSelectPath, which is why qu was
+            // Selecting the search node below changes mCurrentSelectPath, which is why mSearchStartPath was
             // captured before this point.
             bool isSearchNode = selected != null && selected.Tag != null && GetNodeTag(selected) is TreeNodeType && Conversions.ToInteger(selected.Tag) == 1;
 
@@ -365,20 +365,20 @@ namespace quameVik
             }
 
             // A root that no longer exists on the device is swapped for a default path.
-            if (!DeviceFileExists(mDevice, WGSE6Km539, qu))
+            if (!DeviceFileExists(mDevice, mSearchAfcHandle, mSearchStartPath))
             {
-                qu = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67534);
+                mSearchStartPath = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67534);
             }
 
             // The old results are cleared before the new thread starts, so items from two runs
             // never mix.
             mSearchListView.Items.Clear();
             ReloadAlternateImageLists();
-            para = new SearchPara(qu, txtSearchFile.Text, tsmiSearchFolder.Checked, tsmiSearchFolderTop.Checked, tsmiSearchApp.Checked);
-            yQyECYgx0n = new Thread(new ParameterizedThreadStart(SearchThread));
+            para = new SearchPara(mSearchStartPath, txtSearchFile.Text, tsmiSearchFolder.Checked, tsmiSearchFolderTop.Checked, tsmiSearchApp.Checked);
+            mSearchThread = new Thread(new ParameterizedThreadStart(SearchThread));
             // As a background thread it does not keep the process alive on exit.
-            yQyECYgx0n.IsBackground = true;
-            yQyECYgx0n.Start(para);
+            mSearchThread.IsBackground = true;
+            mSearchThread.Start(para);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -386,17 +386,17 @@ namespace quameVik
         {
             try
             {
-                if (yQyECYgx0n != null)
+                if (mSearchThread != null)
                 {
-                    if (yQyECYgx0n.ThreadState != System.Threading.ThreadState.Stopped)
-                        yQyECYgx0n.Abort();
+                    if (mSearchThread.ThreadState != System.Threading.ThreadState.Stopped)
+                        mSearchThread.Abort();
                 }
 
                 Application.DoEvents();
 
                 // The busy state is reset only when the flag shows that a search was marked as
                 // running.
-                if (Y7PEPbxgU5)
+                if (mSearchStarted)
                 {
                     SetSearchState(false);
                     UpdateThumbnailAppFiles(mSearchListView);

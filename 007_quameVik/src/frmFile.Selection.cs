@@ -242,7 +242,7 @@ namespace quameVik
         {
             try
             {
-                foreach (Thread current in this.G2HExTNl83.Values)
+                foreach (Thread current in this.mNodeTypeLoadThreads.Values)
                 {
                     if (current.ThreadState != ThreadState.Stopped)
                     {
@@ -263,7 +263,7 @@ namespace quameVik
                 }
                 // Clearing after the loop keeps the dictionary from being modified while it is
                 // enumerated.
-                this.G2HExTNl83.Clear();
+                this.mNodeTypeLoadThreads.Clear();
             }
             catch (Exception ex)
             {
@@ -277,17 +277,17 @@ namespace quameVik
         {
             try
             {
-                if (this.qr.ContainsKey(this.mCurrentSelectPath))
+                if (this.mPathLoadThreads.ContainsKey(this.mCurrentSelectPath))
                 {
-                    if (this.qr[this.mCurrentSelectPath].ThreadState != ThreadState.Stopped)
+                    if (this.mPathLoadThreads[this.mCurrentSelectPath].ThreadState != ThreadState.Stopped)
                     {
-                        this.qr[this.mCurrentSelectPath].Abort();
-                        this.qr.Remove(this.mCurrentSelectPath);
+                        this.mPathLoadThreads[this.mCurrentSelectPath].Abort();
+                        this.mPathLoadThreads.Remove(this.mCurrentSelectPath);
                         // Pumps messages so UI work queued by the aborted thread can drain before
                         // continuing.
                         Application.DoEvents();
                     }
-                    this.qr.Remove(this.mCurrentSelectPath);
+                    this.mPathLoadThreads.Remove(this.mCurrentSelectPath);
                 }
             }
             catch (Exception ex)

@@ -18,7 +18,7 @@ namespace quameVik
             string b;
             // The flag is stored before the thread check, so the first call from a worker thread
             // already sets it and the marshalled call sets it again with the same value.
-            EvHErfIfJa = a;
+            mIsSearching = a;
             try
             {
                 // Label text may only be changed on the UI thread, so calls from other threads are
@@ -38,11 +38,11 @@ namespace quameVik
                 // with the same search value.
                 if (a)
                 {
-                    b = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67540)), qu);
+                    b = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67540)), mSearchStartPath);
                 }
                 else
                 {
-                    b = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67596)), qu);
+                    b = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67596)), mSearchStartPath);
                 }
                 b = b + string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67664), FormatString(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67676)), mSearchListView.Items.Count));
                 UpdateMainLableText(b);
@@ -63,46 +63,46 @@ namespace quameVik
             // is reset to a fixed localized text, which the document branch below may overwrite.
             if (CompareStrings(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67724), false) == 0)
             {
-                qv = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67748));
+                mSharingTipText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67748));
             }
             // Only document views get an app-specific tip; for any other sharing type or view the
             // tip set earlier is kept.
             if (mTreeNodeType == TreeNodeType.Document)
             {
-                FileSharingType fileSharingType = yHiEI68OSS;
+                FileSharingType fileSharingType = mFileSharingType;
                 if (fileSharingType == FileSharingType.MyWord)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67812)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67874), LoadSharingAppInfo());
+                    mSharingTipText = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67812)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67874), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyPDF)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67886)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67948), CallFormGetter(this));
+                    mSharingTipText = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67886)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67948), CallFormGetter(this));
                 }
                 else if (fileSharingType == FileSharingType.MyTXT)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67958)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68020), GetObjectValue(LoadSharingAppInfo()));
+                    mSharingTipText = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(67958)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68020), GetObjectValue(LoadSharingAppInfo()));
                 }
                 else if (fileSharingType == FileSharingType.MyPPT)
                 {
-                    qv = string.Format((string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
+                    mSharingTipText = string.Format((string)GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68030)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68092), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyExcel)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68102)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68164), LoadSharingAppInfo());
+                    mSharingTipText = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68102)), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68164), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.MyVideo)
                 {
-                    qv = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68178)), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68240)), LoadSharingAppInfo());
+                    mSharingTipText = string.Format(Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68178)), GetLanguageString(Language, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68240)), LoadSharingAppInfo());
                 }
                 else if (fileSharingType == FileSharingType.tbTui)
                 {
                     // Called only for its side effect of loading the icon into the preview box;
                     // the returned name is not used here.
                     LoadSharingAppInfo();
-                    qv = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68278));
+                    mSharingTipText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(68278));
                 }
             }
-            ((Label)GetLblFileSharingNotify(this)).Text = qv;
+            ((Label)GetLblFileSharingNotify(this)).Text = mSharingTipText;
         }
 
         /// <summary>
@@ -114,15 +114,15 @@ namespace quameVik
             string text = "";
             FileSharingPackageInfo fileSharingPackageInfo;
             // Both lookup tables must exist before the type can be mapped to a package key.
-            if (qx != null && aEyE3kn99I != null)
+            if (mSharingAppByType != null && mFileSharingPackages != null)
             {
-                string key = qx[yHiEI68OSS];
-                if (aEyE3kn99I.ContainsKey(key))
+                string key = mSharingAppByType[mFileSharingType];
+                if (mFileSharingPackages.ContainsKey(key))
                 {
-                    fileSharingPackageInfo = aEyE3kn99I[key];
+                    fileSharingPackageInfo = mFileSharingPackages[key];
                     // A sharing type value of zero is never treated as an app, so it always goes
                     // to the fallback name.
-                    if (fileSharingPackageInfo != null && yHiEI68OSS != 0)
+                    if (fileSharingPackageInfo != null && mFileSharingType != 0)
                     {
                         // The icon is fetched from the device only once per package and cached on
                         // the package info.
@@ -148,7 +148,7 @@ namespace quameVik
             // An empty name, whether found or missing, uses the fallback.
             if (text.Length == 0)
             {
-                text = yHiEI68OSS.ToString();
+                text = mFileSharingType.ToString();
             }
             return text;
         }
@@ -243,7 +243,7 @@ namespace quameVik
                 return;
             }
             // While a search is still running in the search view, the buttons are left unchanged.
-            if (mTreeNodeType == TreeNodeType.FileSearch && EvHErfIfJa)
+            if (mTreeNodeType == TreeNodeType.FileSearch && mIsSearching)
             {
                 return;
             }

@@ -84,7 +84,7 @@ namespace quameVik
                             }
 
                             string key = (string)item.Name;
-                            string localPath = (string)(XKfEMMeUCc + System.IO.Path.GetFileName(key));
+                            string localPath = (string)(mTempFolder + System.IO.Path.GetFileName(key));
 
                             if (!mDevice.DownFromPhone(afc, key, localPath))
                             {
@@ -226,9 +226,9 @@ namespace quameVik
                             }
 
                             string file = (string)item.Name;
-                            string tmpImg = (string)(XKfEMMeUCc + System.IO.Path.GetFileName(file));
+                            string tmpImg = (string)(mTempFolder + System.IO.Path.GetFileName(file));
                             var afc = mDevice.DefaultAfcHandle;
-                            if (mTreeNodeType == TreeNodeType.FileSearch && !wIQEyTDDk1.StartsWith("/private/var/mobile/Containers"))
+                            if (mTreeNodeType == TreeNodeType.FileSearch && !mSearchRootPath.StartsWith("/private/var/mobile/Containers"))
                             {
                                 afc = miTunesFileSharingAfc;
                             }
@@ -305,9 +305,9 @@ namespace quameVik
             if (nodeType != mTreeNodeType)
             {
                 mTreeNodeType = nodeType;
-                if (mSharingListView.View != EDLEb6CDRR)
+                if (mSharingListView.View != mAppViewMode)
                 {
-                    mSharingListView.View = EDLEb6CDRR;
+                    mSharingListView.View = mAppViewMode;
                 }
 
                 mSharingListView.BringToFront();
@@ -324,16 +324,16 @@ namespace quameVik
 
             // Get files
             FileSharingPackageInfo package;
-            if (aEyE3kn99I.ContainsKey((string)node.Name))
+            if (mFileSharingPackages.ContainsKey((string)node.Name))
             {
-                package = aEyE3kn99I[(string)node.Name];
-                if (package.Identifier != FmvEsNIaQX)
+                package = mFileSharingPackages[(string)node.Name];
+                if (package.Identifier != mSelectedSharingAppId)
                 {
-                    FmvEsNIaQX = package.Identifier;
-                    miTunesFileSharingAfc = mDevice.GetAfcByFileSharing((string)node.Name, LoZEO8Ck5G);
+                    mSelectedSharingAppId = package.Identifier;
+                    miTunesFileSharingAfc = mDevice.GetAfcByFileSharing((string)node.Name, mHouseArrestType);
                 }
 
-                RefreshAppFiles((string)node.Name, (string)FmvEsNIaQX);
+                RefreshAppFiles((string)node.Name, (string)mSelectedSharingAppId);
             }
 
             // Refresh afc
@@ -363,7 +363,7 @@ namespace quameVik
             mCurrentSelectPath = node.Name;
 
             // Load nodes from device via iTunes
-            if (!dNwETkhOwb && aEyE3kn99I.Count == 0)
+            if (!mSharingAppsLoaded && mFileSharingPackages.Count == 0)
             {
                 SetNodeText(node, Language.GetString(""));
                 Application.DoEvents();
@@ -372,7 +372,7 @@ namespace quameVik
             }
             else
             {
-                var ienum = aEyE3kn99I.Values.GetEnumerator();
+                var ienum = mFileSharingPackages.Values.GetEnumerator();
                 try
                 {
                     while (ienum.MoveNext())
@@ -387,13 +387,13 @@ namespace quameVik
                 }
             }
 
-            dNwETkhOwb = true;
+            mSharingAppsLoaded = true;
             bool isEmpty = lstPackages == null || lstPackages.Count == 0;
             SetAppListVisible(isEmpty);
             if (!isEmpty)
             {
                 mSharingListView.Items.Clear();
-                mSharingListView.View = EDLEb6CDRR;
+                mSharingListView.View = mAppViewMode;
 
                 mSharingListView.SuspendLayout();
                 var ienum_1 = lstPackages.GetEnumerator();
@@ -432,7 +432,7 @@ namespace quameVik
                             }
 
                             // Use large icon if list in large icon view
-                            if (EDLEb6CDRR == System.Windows.Forms.View.LargeIcon)
+                            if (mAppViewMode == System.Windows.Forms.View.LargeIcon)
                             {
                                 if (imlFileLarge.Images.ContainsKey((string)package.Identifier))
                                 {
@@ -450,16 +450,16 @@ namespace quameVik
                         }
 
                         // Store package object
-                        if (!aEyE3kn99I.ContainsKey((string)item.Name))
+                        if (!mFileSharingPackages.ContainsKey((string)item.Name))
                         {
-                            aEyE3kn99I.Add((string)item.Name, package);
+                            mFileSharingPackages.Add((string)item.Name, package);
                         }
 
                         // Add to folder's items
                         mSharingListView.Items.Add((ListViewItem)item);
 
                         // Add to filesharing node
-                        if (!bSkipNodes && !qw)
+                        if (!bSkipNodes && !mSharingNodesAdded)
                         {
                             var filesharingNode = (TreeNode)CreateTreeNode((string)package.Identifier, (string)package.Name, TreeNodeType.FileSharing);
                             if (filesharingNode != null)
@@ -476,7 +476,7 @@ namespace quameVik
                 }
 
                 EndTreeUpdate(tvwLeft);
-                qw = true;
+                mSharingNodesAdded = true;
                 mSharingListView.ResumeLayout();
             }
 
@@ -485,15 +485,15 @@ namespace quameVik
 
             if (!mDevice.IsConnected)
             {
-                MtsEwRbA3w = Language.GetString("");
+                mFileSharingNodeText = Language.GetString("");
             }
             else
             {
-                MtsEwRbA3w = Language.GetString("");
+                mFileSharingNodeText = Language.GetString("");
             }
 
             RefreshTreeChildren((string)tvwLeft.SelectedNode.Name);
-            SetNodeText(node, MtsEwRbA3w);
+            SetNodeText(node, mFileSharingNodeText);
             SwitchThumbnail(mSharingListView);
         }
     }

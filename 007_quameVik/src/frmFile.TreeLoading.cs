@@ -23,11 +23,11 @@ namespace quameVik
         {
             // The labels are read through Language on every load, so they follow the language in
             // use at that moment.
-            V3rEkded7q = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61268));
+            mDocumentsText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61268));
             nIJEpS1eSg = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61306));
-            tyFEarRWpC = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61362));
-            aUiEUydNxO = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61414));
-            qy = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61470));
+            mInstallousText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61362));
+            mCydiaText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61414));
+            mApplicationText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61470));
             UrDEupktxj = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61516));
             qz = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(61560));
 
@@ -88,7 +88,7 @@ namespace quameVik
                 // The Installous node appears only when its folder already exists on the device.
                 if (DeviceExists(mDevice, mDevice.iPath.InstallousFolder))
                 {
-                    node = commonNode.Nodes.Add(mDevice.iPath.InstallousFolder, tyFEarRWpC, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62100));
+                    node = commonNode.Nodes.Add(mDevice.iPath.InstallousFolder, mInstallousText, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62100));
                     node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62124);
                     node.Tag = TreeNodeType.Installous;
                     AddPlaceholderNode(node, true);
@@ -97,12 +97,12 @@ namespace quameVik
                 // Unlike the Installous node, the Cydia node is always added. CheckFolder runs
                 // first on its folder, before the node that points at it is created.
                 mDevice.CheckFolder(mDevice.iPath.CydiaInstallFolder);
-                node = commonNode.Nodes.Add(mDevice.iPath.CydiaInstallFolder, aUiEUydNxO, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62148));
+                node = commonNode.Nodes.Add(mDevice.iPath.CydiaInstallFolder, mCydiaText, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62148));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62162);
                 node.Tag = TreeNodeType.Cydia;
                 AddPlaceholderNode(node, true);
 
-                node = commonNode.Nodes.Add(mDevice.iPath.UserApplictionFolder, qy, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62176));
+                node = commonNode.Nodes.Add(mDevice.iPath.UserApplictionFolder, mApplicationText, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62176));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62186);
                 node.Tag = TreeNodeType.SystemApp;
                 AddPlaceholderNode(node, true);
@@ -123,7 +123,7 @@ namespace quameVik
             {
                 // Without a jailbreak, the common group holds only the file-sharing node, keyed by
                 // DEF_TAG_FILESHARING, instead of the jailbreak and app folders.
-                node = commonNode.Nodes.Add(DEF_TAG_FILESHARING, qy, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262));
+                node = commonNode.Nodes.Add(DEF_TAG_FILESHARING, mApplicationText, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62262));
                 node.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62272);
                 node.Tag = TreeNodeType.FileSharing;
                 AddPlaceholderNode(node, true);
@@ -148,7 +148,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadUDiskTree()
         {
-            V3rEkded7q = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62336));
+            mDocumentsText = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62336));
             tbTreeViewEx tree = tvwLeft;
             tree.BeginUpdate();
             tree.Nodes.Clear();
@@ -169,7 +169,7 @@ namespace quameVik
             deviceNode.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62422);
             deviceNode.Tag = TreeNodeType.Device;
 
-            TreeNode documentsNode = deviceNode.Nodes.Add(mDevice.iPath.DocumentsFolder, V3rEkded7q, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62438));
+            TreeNode documentsNode = deviceNode.Nodes.Add(mDevice.iPath.DocumentsFolder, mDocumentsText, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62438));
             documentsNode.SelectedImageKey = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(62452);
             documentsNode.Tag = TreeNodeType.UDisk;
             AddPlaceholderNode(documentsNode);
@@ -256,9 +256,9 @@ namespace quameVik
                 // The dictionary keeps the first package seen for each identifier and never
                 // replaces it, but a tree node is still added for every package in the list,
                 // duplicates included.
-                if (!aEyE3kn99I.ContainsKey(package.Identifier))
+                if (!mFileSharingPackages.ContainsKey(package.Identifier))
                 {
-                    aEyE3kn99I.Add(package.Identifier, package);
+                    mFileSharingPackages.Add(package.Identifier, package);
                 }
                 // Pumps window messages on each package so the form keeps repainting during a long
                 // load.
@@ -303,13 +303,13 @@ namespace quameVik
                 Application.DoEvents();
                 // Nodes with no package entry, or whose image is already in the list, just point
                 // their ImageKey at their own name, and no icon is fetched for them.
-                if (!aEyE3kn99I.ContainsKey(node.Name) || tvwLeft.ImageList.Images.ContainsKey(node.Name))
+                if (!mFileSharingPackages.ContainsKey(node.Name) || tvwLeft.ImageList.Images.ContainsKey(node.Name))
                 {
                     node.ImageKey = node.Name;
                     continue;
                 }
 
-                quameVik.CoreFoundation.FileSharingPackageInfo package = aEyE3kn99I[node.Name];
+                quameVik.CoreFoundation.FileSharingPackageInfo package = mFileSharingPackages[node.Name];
                 // The icon is loaded from the device per package and version; a null result leaves
                 // the node on its default image.
                 Image icon = iPhoneDeviceHelper.GetDevicePNGData(mDevice, package.Identifier, package.Version);

@@ -15,13 +15,13 @@ public partial class frmFile : frmFileBase
 			{
 				// This list is created only when view state is enabled. Otherwise it keeps
 				// whatever value it already had.
-				txwE4XSGog = new List<string>();
+				mFavoritePaths = new List<string>();
 			}
-			yvREgQFCxi = GetFileManagerViewMode();
+			mFileViewMode = GetFileManagerViewMode();
 			// List view is checked only when view state is enabled and the stored mode is not
 			// LargeIcon. In every other case, including a disabled view state, large icons are
 			// checked whatever the stored mode.
-			if (IsViewStateEnabled() && yvREgQFCxi != View.LargeIcon)
+			if (IsViewStateEnabled() && mFileViewMode != View.LargeIcon)
 			{
 				btnViewList.Checked = true;
 			}
