@@ -47,7 +47,7 @@ namespace Tests
                 Assert.Equal((int)(58000000000L / 1048576), summary.pgbData.tbPlayMax);
                 Assert.Equal((int)(38000000000L / 1048576), summary.pgbData.tbPlayValue);
                 Assert.Equal("-", summary.lblSN.Text);
-                Assert.Equal(0, Screen.Get<DataTable>(summary, "HtTxHp02Qe").Rows.Count);
+                Assert.Equal(0, Screen.Get<DataTable>(summary, "mDetailTable").Rows.Count);
             }
         }
 
@@ -60,7 +60,7 @@ namespace Tests
                 DataGridView grid = null;
                 Screen.Answer(DialogResult.OK, form => grid = (DataGridView)form.Controls["dgvDetail"]);
                 Screen.Click(summary.btnDetail);
-                Assert.Same(Screen.Get<DataTable>(summary, "HtTxHp02Qe"), grid.DataSource);
+                Assert.Same(Screen.Get<DataTable>(summary, "mDetailTable"), grid.DataSource);
             }
         }
 
@@ -163,7 +163,7 @@ namespace Tests
                     Assert.True(Screen.WaitFor(() => summary.lblSale.Text == country));
                     Assert.Equal("2021-03-05", summary.lblPurchase.Text);
                     Assert.Equal("2022-03-04", summary.lblProtect.Text);
-                    Assert.Equal(3, Screen.Get<DataTable>(summary, "HtTxHp02Qe").Rows.Count);
+                    Assert.Equal(3, Screen.Get<DataTable>(summary, "mDetailTable").Rows.Count);
                     // The answer is kept after the labels are shown.
                     Assert.True(Screen.WaitFor(() => IniSetting.GetSalesInfo(ManagedDevice.Device.Identifier)?.PurchCountry == "US"));
                 }

@@ -113,7 +113,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallFirstTextHandler(object a, object b)
         {
-            ((MainForm)a).eqmLIjTFF((string)b);
+            ((MainForm)a).SetStatusText((string)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetControlsEnumerator(object a)
@@ -194,7 +194,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSecondTextHandler(object a, object b)
         {
-            ((MainForm)a).aTxyatr3V((string)b);
+            ((MainForm)a).SelectFunction((string)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int CompareText(object a, object b, bool e)
@@ -260,7 +260,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallPaintHandler(object a, object b)
         {
-            ((MainForm)a).cw((Graphics)b);
+            ((MainForm)a).DrawFormBorder((Graphics)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void StartDeviceListen(object a)
@@ -321,7 +321,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallFirstRoutine(object a)
         {
-            ((MainForm)a).X5uul7F2M();
+            ((MainForm)a).DownloadUpdatePackage();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DeleteFile(object a)
@@ -345,7 +345,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallFlagTextHandler(object a, bool b, object e)
         {
-            ((MainForm)a).WPCCfdxOS(b, (string)e);
+            ((MainForm)a).ShowUpdateResult(b, (string)e);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int UnzipFiles(object a, object b, object e)
@@ -400,7 +400,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CallSecondRoutine(object a)
         {
-            ((MainForm)a).KvF2Ic1p1();
+            ((MainForm)a).StartUpdateCheck();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsWorkerBusy(object a)

@@ -15,11 +15,11 @@ namespace quameVik
     public partial class MainForm : tbBaseGuiForm, IApplication
     {
         /// <summary>
-        /// cn: the close comes from a shutdown or the system and is not asked about; cm: a close
+        /// mIsForcedClose: the close comes from a shutdown or the system and is not asked about; mIsCloseCancelled: a close
         /// arrived already cancelled.
         /// </summary>
-        private bool cn;
-        private bool cm;
+        private bool mIsForcedClose;
+        private bool mIsCloseCancelled;
 
         public MainForm()
         {
@@ -175,7 +175,7 @@ namespace quameVik
             this.mGuiUpdate[func] = strText;
             if (func == this.mFunctionKey)
             {
-                this.eqmLIjTFF(strText);
+                this.SetStatusText(strText);
             }
         }
 
@@ -191,11 +191,11 @@ namespace quameVik
         {
             if (this.InvokeRequired)
             {
-                BeginInvokeOn(this, new TextHandler(this.aTxyatr3V), new object[] { strName });
+                BeginInvokeOn(this, new TextHandler(this.SelectFunction), new object[] { strName });
             }
             else
             {
-                this.aTxyatr3V(strName);
+                this.SelectFunction(strName);
             }
         }
 
@@ -298,7 +298,7 @@ namespace quameVik
         /// <summary>
         /// Draws the window's frame: a line round the client area with rounded top corners.
         /// </summary>
-        private void cw(Graphics g)
+        private void DrawFormBorder(Graphics g)
         {
             Rectangle rect = new Rectangle(0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
             GraphicsPath path = new GraphicsPath();
@@ -398,7 +398,7 @@ namespace quameVik
             string text;
             if (this.mGuiUpdate.TryGetValue(key, out text))
             {
-                this.eqmLIjTFF(text);
+                this.SetStatusText(text);
             }
         }
 
@@ -428,17 +428,17 @@ namespace quameVik
         /// <summary>
         /// The status bar text; called from any thread.
         /// </summary>
-        private void eqmLIjTFF(string text)
+        private void SetStatusText(string text)
         {
             if (this.InvokeRequired)
             {
-                BeginInvokeOn(this, new TextHandler(this.eqmLIjTFF), new object[] { text });
+                BeginInvokeOn(this, new TextHandler(this.SetStatusText), new object[] { text });
                 return;
             }
             this.lblState.Text = text;
         }
 
-        private void aTxyatr3V(string strName)
+        private void SelectFunction(string strName)
         {
             foreach (tbRadioButton rdo in this.mFunctions)
             {
@@ -512,7 +512,7 @@ namespace quameVik
                 if (GetConnectionAction(e) == DeviceAction.kConnected && IsDeviceConnected(device))
                 {
                     this.mDevice = device;
-                    this.eqmLIjTFF(device.DeviceName);
+                    this.SetStatusText(device.DeviceName);
                     foreach (frmDeviceBase frm in this.GetDeviceForms())
                     {
                         NotifyConnect(frm, device);
@@ -526,7 +526,7 @@ namespace quameVik
                     }
                     this.mDevice = null;
                     ClearFunctionMap(this.mGuiUpdate);
-                    this.eqmLIjTFF("");
+                    this.SetStatusText("");
                 }
             }
             finally
@@ -578,7 +578,7 @@ namespace quameVik
         /// <summary>
         /// Starts the background update check unless one runs.
         /// </summary>
-        private void KvF2Ic1p1()
+        private void StartUpdateCheck()
         {
             if (!IsWorkerBusy(this.bgwCheckUpdate))
             {
@@ -589,7 +589,7 @@ namespace quameVik
         /// <summary>
         /// The update check's result: kept, and a new version told in the tray balloon.
         /// </summary>
-        private void WPCCfdxOS(bool hasUpdate, string info)
+        private void ShowUpdateResult(bool hasUpdate, string info)
         {
             this.isCheckedUpdate = true;
             if (hasUpdate)
@@ -603,7 +603,7 @@ namespace quameVik
         /// The update download's thread (bgwUpdateLoader): the package at mUpdateInfo into
         /// mDownloadFileDir.
         /// </summary>
-        private void X5uul7F2M()
+        private void DownloadUpdatePackage()
         {
             string file = System.IO.Path.Combine(this.mDownloadFileDir, System.IO.Path.GetFileName(this.mUpdateInfo));
             this.downloadSuccend = new Http().DownLoadFile(this.mUpdateInfo, file);

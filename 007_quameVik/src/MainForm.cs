@@ -122,14 +122,14 @@ namespace quameVik
             {
                 //本机关机
                 e.Cancel = false;
-                cn = true;
+                mIsForcedClose = true;
             }
             // e.Cancel is already true here only when a caller set it before this method ran; the
             // window is then hidden or the tray icon removed per setting, but the close stays
             // cancelled.
             if (e.Cancel)
             {
-                cm = true;
+                mIsCloseCancelled = true;
                 CloseAction mTag = frmAppExist.CheckClosingFromSetting(this);
                 if (mTag == CloseAction.Close)
                 {
@@ -141,7 +141,7 @@ namespace quameVik
                     sender.Hide();
                 }
             }
-            else if (cn)
+            else if (mIsForcedClose)
             {
                 quameVik.CoreFoundation.Folder.ClearFolder(quameVik.CoreFoundation.Folder.TempFolder);
             }

@@ -9,7 +9,7 @@ namespace quameVik
     /// </summary>
     public class ProgressEventArgs : CancelEventArgs
     {
-        private int _v;
+        private int _progressValue;
 
         private Point _position;
 
@@ -17,12 +17,12 @@ namespace quameVik
         {
             get
             {
-                return this._v;
+                return this._progressValue;
             }
 
             set
             {
-                this._v = value;
+                this._progressValue = value;
             }
         }
 
@@ -30,7 +30,7 @@ namespace quameVik
         {
             // Position starts at Point.Empty (0,0) until a handler or raiser sets it.
             this._position = Point.Empty;
-            this._v = progressValue;
+            this._progressValue = progressValue;
         }
 
         public Point Position

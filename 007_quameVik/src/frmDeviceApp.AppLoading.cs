@@ -195,16 +195,16 @@ namespace quameVik
                 {
                     string text = "";
                     string text2 = "";
-                    if (mDevice.Exists(lc))
+                    if (mDevice.Exists(mCustomPackageFolder))
                     {
-                        string[] array = (string[])GetDeviceFiles(mDevice, lc);
+                        string[] array = (string[])GetDeviceFiles(mDevice, mCustomPackageFolder);
                         if (array != null)
                         {
                             if (array.Length != 0)
                             {
                                 foreach (string text3 in array)
                                 {
-                                    text = lc.TrimEnd(new char[]
+                                    text = mCustomPackageFolder.TrimEnd(new char[]
                                     {
                                         '/'
                                     }) + "/" + text3;
@@ -236,7 +236,7 @@ namespace quameVik
                                     {
                                         continue;
                                     }
-                                    string text5 = lc.TrimEnd(new char[]
+                                    string text5 = mCustomPackageFolder.TrimEnd(new char[]
                                     {
                                         '/'
                                     }) + "/" + text3.Replace(".pxl", "_icon.png");
@@ -244,7 +244,7 @@ namespace quameVik
                                     packages.Add(fileSharingPackageInfo.Identifier, fileSharingPackageInfo);
                                     if (!readDetail)
                                     {
-                                        uTVeUGZcva++;
+                                        mCustomPackageCount++;
                                     }
                                 }
                             }

@@ -218,19 +218,19 @@ namespace quameVik
             Thread t = default(Thread);
             try
             {
-                if (((lIqeYxEPkD != null)))
+                if (((mThreadSearch != null)))
                 {
-                    if (((lIqeYxEPkD.ThreadState != ThreadState.Stopped)))
+                    if (((mThreadSearch.ThreadState != ThreadState.Stopped)))
                     {
-                        lIqeYxEPkD.Abort();
+                        mThreadSearch.Abort();
                     }
                 }
             }
             catch (Exception ex)
             {
             }
-            lIqeYxEPkD = new Thread(new ParameterizedThreadStart(SearchThread));
-            t = lIqeYxEPkD;
+            mThreadSearch = new Thread(new ParameterizedThreadStart(SearchThread));
+            t = mThreadSearch;
             t.IsBackground = true;
             t.Start(RuntimeHelpers.GetObjectValue(objSearch));
         }
@@ -367,7 +367,7 @@ namespace quameVik
                     {
                         SetButtonEnabled(this.btnRefresh, false);
                     }
-                    else if (!eaBendOwvK && !(XcUekyBgXi | mIsInstalling))
+                    else if (!mIsUninstalling && !(mIsBackingUp | mIsInstalling))
                     {
                         SetButtonEnabled(this.btnRefresh, true);
                     }

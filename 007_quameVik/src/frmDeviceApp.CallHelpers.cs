@@ -63,12 +63,12 @@ namespace quameVik
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallF7Rp4lwb3(object form)
 		{
-			((frmDeviceApp)form).f7Rp4lwb3();
+			((frmDeviceApp)form).SearchCurrentText();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallKgsyJT5QD(object form)
 		{
-			((frmDeviceApp)form).f7Rp4lwb3();
+			((frmDeviceApp)form).SearchCurrentText();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallLm(object form, object argument)

@@ -127,7 +127,7 @@ namespace quameVik
             {
                 this.Invoke(new GenericNoArgDelegate(this.UpdateRefreshButton));
             }
-            else if (eaBendOwvK || XcUekyBgXi || mIsInstalling)
+            else if (mIsUninstalling || mIsBackingUp || mIsInstalling)
             {
                 SetButtonEnabled(btnRefresh, false);
             }
@@ -180,7 +180,7 @@ namespace quameVik
                         // AllInstallCompleted.
                         mIsInstalling = true;
                         CallSsfIcaBee(this);
-                        gq4Bpeuq3(true);
+                        SetInstallingState(true);
                         break;
                     case InstallState.HaveNotInstall:
                         SetCellEnabled(cell, false);
@@ -259,7 +259,7 @@ namespace quameVik
                         mIsInstalling = false;
                         CallSsfIcaBee(this);
                         UpdateApplicationCount(-1);
-                        gq4Bpeuq3(false);
+                        SetInstallingState(false);
                         break;
                 }
             }

@@ -113,12 +113,12 @@ namespace quameVik
 
         private delegate void fdelRemoveRow(DataGridViewRow row);
 
-        private Thread lIqeYxEPkD;             // search
-        private bool gnteyFG0TF;               // the current backup was cancelled
-        private bool eaBendOwvK;               // uninstall worker running
-        private bool XcUekyBgXi;               // backup worker running
-        private int uTVeUGZcva;                // custom (.pxl) packages listed
-        private string lc = string.Empty;      // device folder of custom (.pxl) packages
+        private Thread mThreadSearch;             // search
+        private bool mIsBackupCancelled;               // the current backup was cancelled
+        private bool mIsUninstalling;               // uninstall worker running
+        private bool mIsBackingUp;               // backup worker running
+        private int mCustomPackageCount;                // custom (.pxl) packages listed
+        private string mCustomPackageFolder = string.Empty;      // device folder of custom (.pxl) packages
 
         public frmDeviceApp(IApplication application, iPhoneDevice device)
         {
@@ -165,12 +165,12 @@ namespace quameVik
             this.mFrmApp.SetLabelText(FunctionKey.DeviceApp, string.Format(Language.GetString("共 {0} 个应用"), count));
         }
 
-        private void f7Rp4lwb3()
+        private void SearchCurrentText()
         {
             this.StartSearch(this.txtSearch.Text.Trim());
         }
 
-        private void lk(bool blnShowAll)
+        private void ShowAllApps(bool blnShowAll)
         {
             if (blnShowAll)
             {
@@ -181,7 +181,7 @@ namespace quameVik
         /// <summary>
         /// While packages install, only the install queue works on the device.
         /// </summary>
-        private void gq4Bpeuq3(bool blnInstalling)
+        private void SetInstallingState(bool blnInstalling)
         {
             this.SetButtonsEnabled(!blnInstalling);
         }

@@ -16,7 +16,7 @@ namespace quameVik {
 
         private void UninstallThread() {
             try {
-                this.eaBendOwvK = true;
+                this.mIsUninstalling = true;
 
                 this.UpdateRefreshButton();
 
@@ -58,7 +58,7 @@ namespace quameVik {
                             if (ret) {
                                 // The counter is lowered only for non-iPA packages that were
                                 // removed; app uninstalls leave it unchanged.
-                                this.uTVeUGZcva -= 1;
+                                this.mCustomPackageCount -= 1;
                             }
                         }
 
@@ -78,7 +78,7 @@ namespace quameVik {
 
                 // Reached only after the queue is empty or the form is disposed; an exception
                 // outside the per-row handler skips this reset and leaves the busy flag set.
-                this.eaBendOwvK = false;
+                this.mIsUninstalling = false;
                 this.UpdateRefreshButton();
                 this.UpdateApplicationCount(-1);
             } catch (Exception) {
@@ -171,7 +171,7 @@ namespace quameVik {
 
         private void DataDeleteThread() {
             try {
-                this.XcUekyBgXi = true;
+                this.mIsBackingUp = true;
                 this.UpdateRefreshButton();
 
                 while (this.mInstallQueue.Count > 0) {
@@ -212,7 +212,7 @@ namespace quameVik {
                                     // current row by this identifier and read this cancel flag;
                                     // one worker means only one row is active at a time.
                                     this.mCurrentKey = pInfo.Identifier;
-                                    this.gnteyFG0TF = false;
+                                    this.mIsBackupCancelled = false;
                                     try {
                                         loc_PackageFile = data.PackagePath;
                                         loc_ExportArchiveFile = mDevice.GetArchiveFilePath(pInfo.Identifier);
@@ -240,7 +240,7 @@ namespace quameVik {
                                             } else {
                                                 // A false result after the cancel flag was set is
                                                 // shown as Canceled, not Failed.
-                                                if (this.gnteyFG0TF) {
+                                                if (this.mIsBackupCancelled) {
                                                     UpdateInstallProgress(InstallStatus.Canceled, row, -1, "");
                                                 } else {
                                                     UpdateInstallProgress(InstallStatus.Failed, row, -1, "");
@@ -280,7 +280,7 @@ namespace quameVik {
                     this.mCurrentKey = string.Empty;
                 }
 
-                this.XcUekyBgXi = false;
+                this.mIsBackingUp = false;
                 this.UpdateRefreshButton();
             } catch (Exception) {
             }
@@ -314,7 +314,7 @@ namespace quameVik {
                 UpdateInstallProgress(InstallStatus.Transferring, targetRow, Convert.ToInt32(args.FileSize == 0 ? 0 : ((double)(args.TransSize * 100) / args.FileSize)), "");
             }
 
-            if (this.gnteyFG0TF) {
+            if (this.mIsBackupCancelled) {
                 // Setting Break tells the transfer to stop; the callback runs during the copy, so
                 // cancelling takes effect at the next progress report.
                 args.Cancel = true;

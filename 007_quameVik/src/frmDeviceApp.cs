@@ -136,7 +136,7 @@ namespace quameVik
         {
             // Clearing the box here also raises TextChanged.
             this.txtSearch.Text = "";
-            this.lk(true);
+            this.ShowAllApps(true);
         }
 
         private void txtSearch_KeyboardEnter(object sender, EventArgs e)
@@ -242,10 +242,10 @@ namespace quameVik
                                 break;
                             }
                             // When the backup is not cancelled that way, the only effect is to set
-                            // gnteyFG0TF, and only when the package Identifier equals mCurrentKey.
+                            // mIsBackupCancelled, and only when the package Identifier equals mCurrentKey.
                             if (Operators.CompareString(this.mCurrentKey, backupPackage.Identifier, false) == 0)
                             {
-                                this.gnteyFG0TF = true;
+                                this.mIsBackupCancelled = true;
                             }
                             break;
                         }

@@ -550,7 +550,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InvokeStringPredicate(object a, object b)
         {
-            return ((frmPlistEdit)a).AYtEEptRD((string)b);
+            return ((frmPlistEdit)a).IsPlistFile((string)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsDeviceConnected(object a)
@@ -560,7 +560,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InvokeStatePredicate(object a)
         {
-            return ((frmPlistEdit)a).zs();
+            return ((frmPlistEdit)a).IsModified();
         }
         /// <summary>
         /// Returns the button the user chose. Callers must check it against the buttons offered,
@@ -612,7 +612,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvokeStringAction(object a, object b)
         {
-            ((frmPlistEdit)a).BEHS7ATHJ((string)b);
+            ((frmPlistEdit)a).FindFromStart((string)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Keys GetKeyCode(object a)
@@ -661,7 +661,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object InvokeStringFunction(object a, object b)
         {
-            return (object)((frmPlistEdit)a).Q42wP8CZX((string)b);
+            return (object)((frmPlistEdit)a).GetLocalCopyPath((string)b);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ClearProjectError()
@@ -731,7 +731,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool InvokeSecondStringPredicate(object a, object b)
         {
-            return ((frmPlistEdit)a).zt((string)b);
+            return ((frmPlistEdit)a).IsBinaryPlist((string)b);
         }
     }
 }

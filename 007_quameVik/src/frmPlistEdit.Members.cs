@@ -36,9 +36,9 @@ namespace quameVik
         private ToolStripMenuItem menuSaveToPC;
         private TableLayoutPanel tlpMain;
         // The file's path on the device, whether the text was changed, the find options.
-        private string PJF8xhZa4 = "";
-        private bool rCxvQxRyu;
-        private RichTextBoxFinds ns8F8gQ0P = RichTextBoxFinds.None;
+        private string mDevicePath = "";
+        private bool mIsModified;
+        private RichTextBoxFinds mFindOptions = RichTextBoxFinds.None;
         // Where the file was read from: the device, its AFC connection, and the copy on the computer.
         private iPhoneDevice mDevice;
         private IntPtr mAfcHandle;
@@ -64,7 +64,7 @@ namespace quameVik
         /// </summary>
         public void Show(IWin32Window owner, string path, iPhoneDevice device, IntPtr afcHandle, string localPath)
         {
-            this.PJF8xhZa4 = path;
+            this.mDevicePath = path;
             this.mDevice = device;
             this.mAfcHandle = afcHandle;
             this.mLocalPath = localPath;
@@ -90,15 +90,15 @@ namespace quameVik
 
         private void rtbShowFile_TextChanged(object sender, EventArgs e)
         {
-            this.rCxvQxRyu = true;
+            this.mIsModified = true;
         }
 
         /// <summary>
         /// A file read as a plist: a binary plist, or XML.
         /// </summary>
-        private bool AYtEEptRD(string path)
+        private bool IsPlistFile(string path)
         {
-            if (zt(path))
+            if (IsBinaryPlist(path))
             {
                 return true;
             }
@@ -112,7 +112,7 @@ namespace quameVik
         /// <summary>
         /// A binary plist: the file starts with "bplist".
         /// </summary>
-        private bool zt(string path)
+        private bool IsBinaryPlist(string path)
         {
             if (!FileExists(path))
             {
@@ -128,15 +128,15 @@ namespace quameVik
         /// <summary>
         /// Whether the text was changed since it was read.
         /// </summary>
-        private bool zs()
+        private bool IsModified()
         {
-            return this.rCxvQxRyu;
+            return this.mIsModified;
         }
 
         /// <summary>
         /// Finds text from the start of the file.
         /// </summary>
-        private void BEHS7ATHJ(string text)
+        private void FindFromStart(string text)
         {
             this.txtLookUp.Text = text;
             SetSelectionStart(this.rtbShowFile, 0);
@@ -146,7 +146,7 @@ namespace quameVik
         /// <summary>
         /// The copy on the computer of a file on the device.
         /// </summary>
-        private string Q42wP8CZX(string path)
+        private string GetLocalCopyPath(string path)
         {
             return (string)ConcatStrings(GetTempFolder(), ConcatStrings("\\", GetFileName(path)));
         }

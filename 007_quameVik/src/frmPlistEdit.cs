@@ -13,7 +13,7 @@ namespace quameVik
         [MethodImpl(MethodImplOptions.NoInlining)] private void LoadPlist(string path)
         {
             string strPath = "";
-            if (this.PJF8xhZa4.ToLower().EndsWith(".plist") || Operators.CompareString(Path.GetExtension(this.PJF8xhZa4).ToLower(), ".xml", false) == 0 || InvokeStringPredicate(this, path))
+            if (this.mDevicePath.ToLower().EndsWith(".plist") || Operators.CompareString(Path.GetExtension(this.mDevicePath).ToLower(), ".xml", false) == 0 || InvokeStringPredicate(this, path))
             {
                 strPath = quameVik.Device.CoreFoundation.ReadPlist(path);
             }
@@ -40,7 +40,7 @@ namespace quameVik
             this.rtbShowFile.SelectionStart = 0;
             // Clearing undo after loading stops Undo from removing the loaded content.
             rtbShowFile.ClearUndo();
-            this.rCxvQxRyu = false;
+            this.mIsModified = false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)] private void ShowOrHidePanel(bool boolVisible = false)
         {
@@ -90,7 +90,7 @@ namespace quameVik
             // Starting at 0 when the caret is at the very start lets the first match at offset 0
             // be found; otherwise the search skips past the current selection's length so the same
             // match is not found again.
-            int found = this.rtbShowFile.Find(this.txtLookUp.Text, this.rtbShowFile.SelectionStart == 0 ? 0 : checked(this.rtbShowFile.SelectionStart + this.txtLookUp.Text.Length), this.ns8F8gQ0P);
+            int found = this.rtbShowFile.Find(this.txtLookUp.Text, this.rtbShowFile.SelectionStart == 0 ? 0 : checked(this.rtbShowFile.SelectionStart + this.txtLookUp.Text.Length), this.mFindOptions);
             // Mono's Find returns the match without selecting it.
             if (found >= 0)
             {
@@ -110,7 +110,7 @@ namespace quameVik
                 string strStr = this.rtbShowFile.Text.Substring(0, this.rtbShowFile.SelectionStart);
                 int selectionStart = this.rtbShowFile.SelectionStart;
                 int num2;
-                if (this.ns8F8gQ0P == System.Windows.Forms.RichTextBoxFinds.MatchCase)
+                if (this.mFindOptions == System.Windows.Forms.RichTextBoxFinds.MatchCase)
                 {
                     num2 = strStr.LastIndexOf(this.txtLookUp.Text);
                 }
@@ -125,7 +125,7 @@ namespace quameVik
                 {
                     // Find is limited to start at the found index and end at the old caret, so it
                     // selects that match rather than a later one.
-                    int found = this.rtbShowFile.Find(this.txtLookUp.Text, num2, selectionStart, this.ns8F8gQ0P);
+                    int found = this.rtbShowFile.Find(this.txtLookUp.Text, num2, selectionStart, this.mFindOptions);
                     // Mono's Find returns the match without selecting it.
                     if (found >= 0)
                     {
@@ -138,11 +138,11 @@ namespace quameVik
         {
             if (this.cbxMatchCase.Checked)
             {
-                this.ns8F8gQ0P = System.Windows.Forms.RichTextBoxFinds.MatchCase;
+                this.mFindOptions = System.Windows.Forms.RichTextBoxFinds.MatchCase;
             }
             else
             {
-                this.ns8F8gQ0P = System.Windows.Forms.RichTextBoxFinds.None;
+                this.mFindOptions = System.Windows.Forms.RichTextBoxFinds.None;
             }
         }
     }

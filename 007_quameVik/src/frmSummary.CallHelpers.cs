@@ -432,7 +432,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void InvokeScreenshotAction(object form)
 		{
-			((global::quameVik.frmSummary)form).RVp1MsX2M();
+			((global::quameVik.frmSummary)form).ShowScreenshotPreview();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -444,7 +444,7 @@ namespace quameVik
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static bool InvokeScreenshotCheck(object form, object image)
 		{
-			return ((global::quameVik.frmSummary)form).CseMfjsSe((global::System.Drawing.Image)image);
+			return ((global::quameVik.frmSummary)form).SetPreviewScreenshot((global::System.Drawing.Image)image);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -48,13 +48,13 @@ namespace quameVik
                 // leaves the matching info field and label unchanged.
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(105930)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(105982)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(105930)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(105982)), value);
                     info.DeviceName = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.ProductVersion));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106024)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106084)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106024)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106084)), value);
                     info.ProductVersion = value;
                     this.lblPN.Text = value;
                 }
@@ -63,7 +63,7 @@ namespace quameVik
                 {
                     // The grid row shows a formatted string built from the product name and the
                     // raw type, while the label shows only the product name.
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106126)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106180)), string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106222), this.GetProductName(value), value));
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106126)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106180)), string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106222), this.GetProductName(value), value));
                     info.ProductType = value;
                     this.lblMode.Text = this.GetProductName(value);
                 }
@@ -72,7 +72,7 @@ namespace quameVik
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.DeviceColor));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106242)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106296)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106242)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106296)), value);
                     info.DeviceColor = value;
                     // Compares against the lower-cased value, so the case the device uses does not
                     // matter. Two known values map to their own texts, and anything else gets the
@@ -84,25 +84,25 @@ namespace quameVik
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106390), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106438)));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106456)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106502)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106456)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106502)), value);
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.PhoneNumber));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106544)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106598)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106544)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106598)), value);
                     this.lblPN.Text = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.SerialNumber));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106640)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106696)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106640)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106696)), value);
                     info.SerialNumber = value;
                     this.lblSN.Text = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.UniqueDeviceID));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106738)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106798)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106738)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106798)), value);
                     info.UniqueDeviceID = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.ModelNumber));
@@ -111,19 +111,19 @@ namespace quameVik
                     // Concatenating with "" turns a missing region value into an empty string, so
                     // the model is shown alone when there is no region.
                     string regionInfo = Conversions.ToString(Operators.ConcatenateObject(this.mDevice.GetDeviceValue(DeviceInfoKey.RegionInfo), ""));
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106840)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106894)), value + regionInfo);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106840)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106894)), value + regionInfo);
                     info.ModelNumber = value;
                     this.lblFM.Text = value + regionInfo;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.CPUArchitecture));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106936)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106998)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106936)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(106998)), value);
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.TimeZone));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107040)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107088)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107040)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107088)), value);
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.TimeZoneOffsetFromUTC));
                 if (!string.IsNullOrEmpty(value))
@@ -147,29 +147,29 @@ namespace quameVik
                         offsetText = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107136) + offsetHours.ToString();
                     }
                     string offsetDisplay = string.Format(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107142), offsetText, this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107176)));
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107212)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107264)), offsetDisplay);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107212)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107264)), offsetDisplay);
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.Uses24HourClock));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107306)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107374)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107306)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107374)), value);
                 }
                 // Also read by a string pair. It is shown only and not stored in info.
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107416), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107466)));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107486)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107534)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107486)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107534)), value);
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.WiFiAddress));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107576)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107630)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107576)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107630)), value);
                     info.WiFiAddress = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.BluetoothAddress));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107672)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107722)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107672)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107722)), value);
                     info.BluetoothAddress = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.InternationalMobileEquipmentIdentity));
@@ -177,25 +177,25 @@ namespace quameVik
                 {
                     // The label for this and the next two identifier rows is used as is, without
                     // passing through Language.GetString.
-                    this.HtTxHp02Qe.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107764), value);
+                    this.mDetailTable.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107764), value);
                     info.InternationalMobileEquipmentIdentity = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.IntegratedCircuitCardIdentity));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107778), value);
+                    this.mDetailTable.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107778), value);
                     info.IntegratedCircuitCardIdentity = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.InternationalMobileSubscriberIdentity));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107794), value);
+                    this.mDetailTable.Rows.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107794), value);
                     info.InternationalMobileSubscriberIdentity = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.ActivationState));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107808)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107870)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107808)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107870)), value);
                     info.ActivationState = value;
                     // Only the one matching value, ignoring case, selects the first label text.
                     // Every other state selects the second.
@@ -204,40 +204,40 @@ namespace quameVik
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.PasswordProtected));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107954)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108020)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(107954)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108020)), value);
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.MLBSerialNumber));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108062)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108124)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108062)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108124)), value);
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.BasebandVersion));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108166)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108228)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108166)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108228)), value);
                     info.BasebandVersion = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.FirmwareVersion));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108270)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108332)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108270)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108332)), value);
                     info.FirmwareVersion = value;
                 }
                 value = (string)RuntimeHelpers.GetObjectValue(this.mDevice.GetDeviceValue(DeviceInfoKey.HardwareModel));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108374)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108432)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108374)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108432)), value);
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.UniqueChipID));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108474)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108530)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108474)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108530)), value);
                     info.UniqueChipID = value;
                 }
                 value = Conversions.ToString(this.mDevice.GetDeviceValue(DeviceInfoKey.BasebandGoldCertId));
                 if (!string.IsNullOrEmpty(value))
                 {
-                    this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108572)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108640)), value);
+                    this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108572)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108640)), value);
                     info.BasebandGoldCertId = value;
                 }
                 // The baseband serial can arrive as raw bytes or as a string, so it is kept as an
@@ -258,7 +258,7 @@ namespace quameVik
                     }
                     if (!string.IsNullOrEmpty(value))
                     {
-                        this.HtTxHp02Qe.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108682)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108754)), value);
+                        this.mDetailTable.Rows.Add(this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108682)) + this.Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(108754)), value);
                         info.BasebandSerialNumber = value;
                     }
                 }

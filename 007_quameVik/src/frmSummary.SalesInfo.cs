@@ -37,16 +37,16 @@ namespace quameVik
         [MethodImpl((MethodImplOptions.NoInlining))]
         private void StartLoadSalesInfo()
         {
-            if (this.wT5xhVLFFK != null)
+            if (this.mThreadSalesInfo != null)
             {
                 try
                 {
                     // A previous lookup that is still running is aborted so that two threads never
                     // fill the table and labels at the same time. Any failure during the abort is
                     // swallowed, and a new thread is always started afterwards.
-                    if (this.wT5xhVLFFK.ThreadState != ThreadState.Stopped)
+                    if (this.mThreadSalesInfo.ThreadState != ThreadState.Stopped)
                     {
-                        this.wT5xhVLFFK.Abort();
+                        this.mThreadSalesInfo.Abort();
                     }
                 }
                 catch (Exception ex)
@@ -55,10 +55,10 @@ namespace quameVik
                     ProjectData.ClearProjectError();
                 }
             }
-            this.wT5xhVLFFK = new Thread(new ParameterizedThreadStart(this.LoadSalesInfo));
+            this.mThreadSalesInfo = new Thread(new ParameterizedThreadStart(this.LoadSalesInfo));
             // The boolean argument is passed through as the thread state, and LoadSalesInfo does
             // not read it.
-            this.wT5xhVLFFK.Start(true);
+            this.mThreadSalesInfo.Start(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -111,12 +111,12 @@ namespace quameVik
                 {
                     // These rows are added from the worker thread rather than through Invoke,
                     // unlike the labels, which are updated through ShowSalesInfo.
-                    this.HtTxHp02Qe.Rows.Add(new object[]
+                    this.mDetailTable.Rows.Add(new object[]
                     {
                         Language.GetString("LBL_PURCHASE") + Language.GetString("LBL_APPLE_CATEGORY"),
                         salesInfoPara.PurchaseDate
                     });
-                    this.HtTxHp02Qe.Rows.Add(new object[]
+                    this.mDetailTable.Rows.Add(new object[]
                     {
                         Language.GetString("LBL_APPLECARE") + Language.GetString("LBL_EXPIRTAION"),
                         Conversions.ToString(Interaction.IIf(string.IsNullOrEmpty(salesInfoPara.CovEndDate), Language.GetString(" - "), salesInfoPara.CovEndDate))
@@ -139,7 +139,7 @@ namespace quameVik
                         ProjectData.SetProjectError(ex);
                         ProjectData.ClearProjectError();
                     }
-                    this.HtTxHp02Qe.Rows.Add(new object[]
+                    this.mDetailTable.Rows.Add(new object[]
                     {
                         Language.GetString("LBL_PURCHASE") + Language.GetString("LBL_REGION"),
                         purchCountry
@@ -369,7 +369,7 @@ namespace quameVik
             string result = "";
             // The flag is set to true for every mode except "2", which clears it. Unknown codes
             // also leave it true.
-            this.tlIxUygsuK = true;
+            this.mCanScreenshot = true;
             string text = mode;
             if (Operators.CompareString(text, "0", false) == 0)
             {
@@ -390,7 +390,7 @@ namespace quameVik
                     else if (Operators.CompareString(text, "2", false) == 0)
                     {
                         result = Language.GetString("MODE_RECOVERY");
-                        this.tlIxUygsuK = false;
+                        this.mCanScreenshot = false;
                     }
                     else
                     {
@@ -409,7 +409,7 @@ namespace quameVik
             string result = "";
             // The conversion throws on text that is not a number. This happens before the name
             // lookup, so such input never reaches the unknown-colour branch.
-            this.wn2xDlAcJp = (PHBDeviceColorVariation)Conversions.ToInteger(colorValue);
+            this.mDeviceColor = (PHBDeviceColorVariation)Conversions.ToInteger(colorValue);
             string text = colorValue;
             // Only "1" and "2" map to named colours. Every other number gives the unknown-colour
             // label.

@@ -18,14 +18,14 @@ public partial class frmSummary : frmDeviceBase
 	private bool IsScreenshotDownloading()
 	{
 		bool result = false;
-		if (rVrxP6UQmX == null)
+		if (mDownloader == null)
 		{
-			rVrxP6UQmX = MultiThreadDownload.Instance();
+			mDownloader = MultiThreadDownload.Instance();
 		}
 		// Only a download whose item info maps to this device's product version counts; a
 		// screenshot package for another version leaves the result false and attaches no handlers.
 		string version = (string)GetScreenshotPluginDownloadUrl(GetScreenshotHelper(), mDevice.ProductVersion);
-		foreach (MultiThreadDownloadItem item in rVrxP6UQmX.DownloadingList)
+		foreach (MultiThreadDownloadItem item in mDownloader.DownloadingList)
 		{
 			if (Operators.CompareString((string)GetDownloadUrl(item.ItemInfo), version, false) == 0)
 			{
@@ -43,10 +43,10 @@ public partial class frmSummary : frmDeviceBase
 	/// </summary>
 	private void AttachDownloadHandlers()
 	{
-		rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
-		rVrxP6UQmX.DownloadItemCallBack += OnDownloadItemCallBack;
-		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
-		rVrxP6UQmX.DownloadItemCompleted += OnDownloadItemCompleted;
+		mDownloader.DownloadItemCallBack -= OnDownloadItemCallBack;
+		mDownloader.DownloadItemCallBack += OnDownloadItemCallBack;
+		mDownloader.DownloadItemCompleted -= OnDownloadItemCompleted;
+		mDownloader.DownloadItemCompleted += OnDownloadItemCompleted;
 	}
 
 	private void OnDownloadItemCallBack(object sender, MultiThreadDownloadEventArgs e)
@@ -95,8 +95,8 @@ public partial class frmSummary : frmDeviceBase
 		}
 		// Unsubscribing only after the file exists means a completion without a file does not end
 		// tracking for this form.
-		rVrxP6UQmX.DownloadItemCallBack -= OnDownloadItemCallBack;
-		rVrxP6UQmX.DownloadItemCompleted -= OnDownloadItemCompleted;
+		mDownloader.DownloadItemCallBack -= OnDownloadItemCallBack;
+		mDownloader.DownloadItemCompleted -= OnDownloadItemCompleted;
 		lblDownloadProgress.Text = Language.GetString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(112688));
 		Utility.WaitSeconds(0.5);
 		// The screenshot thread is started from the UI thread here; the short wait runs before it
@@ -129,11 +129,11 @@ public partial class frmSummary : frmDeviceBase
 	{
 		// Any earlier screenshot thread that has not stopped is passed to AbortThread first; an exception
 		// from that call is swallowed so a new thread still starts.
-		if (MeaxlVPsr3 != null && MeaxlVPsr3.ThreadState != ThreadState.Stopped)
+		if (mThreadScreenshot != null && mThreadScreenshot.ThreadState != ThreadState.Stopped)
 		{
 			try
 			{
-				AbortThread(MeaxlVPsr3);
+				AbortThread(mThreadScreenshot);
 			}
 			catch (Exception ex)
 			{
@@ -141,8 +141,8 @@ public partial class frmSummary : frmDeviceBase
 				ProjectData.ClearProjectError();
 			}
 		}
-		MeaxlVPsr3 = new Thread(ScreenshotThreadProc);
-		Thread thread = MeaxlVPsr3;
+		mThreadScreenshot = new Thread(ScreenshotThreadProc);
+		Thread thread = mThreadScreenshot;
 		// A background thread does not keep the process alive when the form's application exits.
 		thread.IsBackground = true;
 		thread.Start();
@@ -198,12 +198,12 @@ public partial class frmSummary : frmDeviceBase
 		info.Url = url;
 		info.SavePath = (string)GetPluginsFolder();
 		SetDownloadName(info, fileName);
-		if (rVrxP6UQmX == null)
+		if (mDownloader == null)
 		{
-			rVrxP6UQmX = MultiThreadDownload.Instance();
+			mDownloader = MultiThreadDownload.Instance();
 		}
 		AttachDownloadHandlers();
-		NewDownloadTask(rVrxP6UQmX, info);
+		NewDownloadTask(mDownloader, info);
 	}
 
 	/// <summary>
@@ -217,23 +217,23 @@ public partial class frmSummary : frmDeviceBase
 			Invoke(new VoidCallback(RunPendingScreenshotAction));
 			return;
 		}
-		if (O6OxtUkwsK == null)
+		if (mPendingScreenshotButton == null)
 		{
 			return;
 		}
 		// Buttons are disabled while the action runs so another screenshot request cannot start in
 		// the middle.
 		SetScreenshotButtonsEnabled(false);
-		if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshot.Name, false) == 0)
+		if (Operators.CompareString(mPendingScreenshotButton.Name, btnScreenshot.Name, false) == 0)
 		{
 			InvokeScreenshotAction(this);
 		}
-		else if (Operators.CompareString(O6OxtUkwsK.Name, btnScreenshotWeiBo.Name, false) != 0 && Operators.CompareString(O6OxtUkwsK.Name, ((tbButton)GetBtnScreenshotPlay(this)).Name, false) == 0)
+		else if (Operators.CompareString(mPendingScreenshotButton.Name, btnScreenshotWeiBo.Name, false) != 0 && Operators.CompareString(mPendingScreenshotButton.Name, ((tbButton)GetBtnScreenshotPlay(this)).Name, false) == 0)
 		{
 			ShowScreenshotForm();
 		}
 		SetScreenshotButtonsEnabled(true);
-		O6OxtUkwsK = null;
+		mPendingScreenshotButton = null;
 	}
 
 	/// <summary>
@@ -266,17 +266,17 @@ public partial class frmSummary : frmDeviceBase
 
 	private void OnResetCancelEvent(object sender, CancelEventArgs e)
 	{
-		akl(false);
+		ShowSettingMenu(false);
 	}
 
 	private void OnResetEvent(object sender, EventArgs e)
 	{
-		akl(false);
+		ShowSettingMenu(false);
 	}
 
 	private void OnResetOtherEvent(object sender, EventArgs e)
 	{
-		akl(false);
+		ShowSettingMenu(false);
 	}
 
 	private void OpenFirstFolder_Click(object sender, EventArgs e)

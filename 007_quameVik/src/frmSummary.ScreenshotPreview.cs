@@ -65,7 +65,7 @@ namespace quameVik
         private void BeginWaitCursor(bool blnWait)
         {
             this.Cursor = blnWait ? Cursors.WaitCursor : Cursors.Default;
-            if (!blnWait || this.O6OxtUkwsK == null || this.mDevice == null)
+            if (!blnWait || this.mPendingScreenshotButton == null || this.mDevice == null)
             {
                 return;
             }
@@ -83,7 +83,7 @@ namespace quameVik
         /// <summary>
         /// Takes one screenshot and shows it in the preview window, which can ask for another.
         /// </summary>
-        private void RVp1MsX2M()
+        private void ShowScreenshotPreview()
         {
             if (this.IfxPreview == null || this.IfxPreview.IsDisposed)
             {
@@ -93,21 +93,21 @@ namespace quameVik
                 this.IfxPreview.Show();
             }
             this.IfxPreview.SetPanelLoading(true);
-            bool blnStatus = this.CseMfjsSe(this.mDevice.GetScreenshotImage());
+            bool blnStatus = this.SetPreviewScreenshot(this.mDevice.GetScreenshotImage());
             this.IfxPreview.SetLabelMessageStatus(blnStatus, this.mDevice.ProductType.ToLower().StartsWith(Constants.iPhonePrefix));
             this.IfxPreview.SetPanelLoading(false);
         }
 
         private void frmPreview_ReGetScreenshot(object sender, EventArgs e)
         {
-            this.RVp1MsX2M();
+            this.ShowScreenshotPreview();
         }
 
         /// <summary>
         /// Puts the screenshot, in its shell when that setting is on, into the preview; false when
         /// the device gave no image.
         /// </summary>
-        private bool CseMfjsSe(Image image)
+        private bool SetPreviewScreenshot(Image image)
         {
             if (image == null)
             {
@@ -120,23 +120,23 @@ namespace quameVik
         /// <summary>
         /// Shows a screenshot from the fetch thread in the viewer.
         /// </summary>
-        private void FDuk1Q24S(Image photo)
+        private void ShowViewerScreenshot(Image photo)
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new ImageCallback(this.FDuk1Q24S), new object[] { photo });
+                this.Invoke(new ImageCallback(this.ShowViewerScreenshot), new object[] { photo });
                 return;
             }
-            if (this.HUdxq8YfDQ != null && !this.HUdxq8YfDQ.IsDisposed)
+            if (this.mImageView != null && !this.mImageView.IsDisposed)
             {
-                this.HUdxq8YfDQ.Image = this.AddScreenshotShell(photo);
+                this.mImageView.Image = this.AddScreenshotShell(photo);
             }
         }
 
         /// <summary>
         /// Opens the screenshot settings menu under its button; false leaves it closed.
         /// </summary>
-        private void akl(bool blnShow)
+        private void ShowSettingMenu(bool blnShow)
         {
             if (blnShow)
             {

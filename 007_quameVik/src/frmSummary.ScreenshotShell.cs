@@ -118,7 +118,7 @@ namespace quameVik
 
         public void frmImageView_FormClosed(object sender, FormClosedEventArgs e)
         {
-            EPWxdWDMZr = true;
+            mImageViewClosed = true;
         }
 
         /// <summary>
@@ -133,12 +133,12 @@ namespace quameVik
             {
                 while (true)
                 {
-                    if (this.EPWxdWDMZr) { break; }
+                    if (this.mImageViewClosed) { break; }
 
                     photo = this.mDevice.GetScreenshotImage();
                     if (photo != null)
                     {
-                        FDuk1Q24S(photo);
+                        ShowViewerScreenshot(photo);
                     }
                 }
             }
@@ -150,7 +150,7 @@ namespace quameVik
         }
         private void ShowScreenshotForm()
         {
-            if (!this.tlIxUygsuK)
+            if (!this.mCanScreenshot)
             {
                 MessageBox.Show(Language.GetString("LID_FETCHSCREENSHOTABILITY"), 
                     Language.GetString("LID_FETCHSCREENSHOTABILITY_TITLE"), 
@@ -161,36 +161,36 @@ namespace quameVik
 
             // Only one viewer is created; while it exists, a second request takes the other branch
             // and returns without starting another fetch thread.
-            if (this.HUdxq8YfDQ == null)
+            if (this.mImageView == null)
             {
-                this.HUdxq8YfDQ = new quameVik.Components.tbImageViewForm(this.mApplication);
+                this.mImageView = new quameVik.Components.tbImageViewForm(this.mApplication);
                 // Removing the handler before adding it keeps it attached exactly once.
-                this.HUdxq8YfDQ.FormClosed -= new System.Windows.Forms.FormClosedEventHandler(this.frmImageView_FormClosed);
-                this.HUdxq8YfDQ.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmImageView_FormClosed);
+                this.mImageView.FormClosed -= new System.Windows.Forms.FormClosedEventHandler(this.frmImageView_FormClosed);
+                this.mImageView.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmImageView_FormClosed);
             }
             else
             {
-                RVp1MsX2M();
+                ShowScreenshotPreview();
                 return;
             }
 
-            this.HUdxq8YfDQ.ShowInTaskbar = false;
-            this.HUdxq8YfDQ.TopMost = false;
-            this.HUdxq8YfDQ.ViewType = quameVik.Components.ViewType.Screenshot;
-            this.HUdxq8YfDQ.Message = Language.GetString("LID_FETCHING");
-            this.HUdxq8YfDQ.AddToolBarButton(quameVik.Components.ToolBarButtonType.WeiBo2);
-            this.HUdxq8YfDQ.Show();
+            this.mImageView.ShowInTaskbar = false;
+            this.mImageView.TopMost = false;
+            this.mImageView.ViewType = quameVik.Components.ViewType.Screenshot;
+            this.mImageView.Message = Language.GetString("LID_FETCHING");
+            this.mImageView.AddToolBarButton(quameVik.Components.ToolBarButtonType.WeiBo2);
+            this.mImageView.Show();
             // The flag is cleared only after the viewer is shown, and before the thread starts, so
             // the new loop does not stop at once.
-            EPWxdWDMZr = false;
+            mImageViewClosed = false;
 
             // A fetch thread left from an earlier viewer is aborted before a new one starts, so
             // two loops never feed the same viewer.
-            if (this.Gg0x8S5Rtp != null && this.Gg0x8S5Rtp.ThreadState != System.Threading.ThreadState.Stopped)
+            if (this.mThreadImageView != null && this.mThreadImageView.ThreadState != System.Threading.ThreadState.Stopped)
             {
                 try
                 {
-                    this.Gg0x8S5Rtp.Abort();
+                    this.mThreadImageView.Abort();
                 }
                 catch (Exception ex)
                 {
@@ -199,15 +199,15 @@ namespace quameVik
                 }
             }
 
-            this.Gg0x8S5Rtp = new Thread(new ThreadStart(GetScreenshotThread));
+            this.mThreadImageView = new Thread(new ThreadStart(GetScreenshotThread));
 
-            Thread screenshotThread = this.Gg0x8S5Rtp;
+            Thread screenshotThread = this.mThreadImageView;
             screenshotThread.IsBackground = true;
             screenshotThread.Start();
         }
         private void btnFirmware_Click(object sender, EventArgs e)
         {
-            this.O6OxtUkwsK = (quameVik.Components.tbButton)sender;
+            this.mPendingScreenshotButton = (quameVik.Components.tbButton)sender;
 
             // Shows the wait cursor and repaints so it appears before the cursor state changes
             // again.

@@ -12,26 +12,26 @@ namespace quameVik
 {
 	public partial class frmSummary : frmDeviceBase
 	{
-		private System.Data.DataTable HtTxHp02Qe;                       // the details shown by frmDetail
-		private tbDeviceInfo YZ8xvGxiZS;                                // this device's info for tbDeviceInfoCache
-		private frmDetail LwExSHVonc;
+		private System.Data.DataTable mDetailTable;                       // the details shown by frmDetail
+		private tbDeviceInfo mDeviceInfo;                                // this device's info for tbDeviceInfoCache
+		private frmDetail mFrmDetail;
 		private frmPreview IfxPreview;
-		private quameVik.Components.tbImageViewForm HUdxq8YfDQ;         // the live screenshot viewer
-		private MultiThreadDownload rVrxP6UQmX;
-		private System.Threading.Thread wT5xhVLFFK;                     // sales info lookup
-		private System.Threading.Thread Gg0x8S5Rtp;                     // screenshots for the viewer
-		private System.Threading.Thread MeaxlVPsr3;                     // screenshot service start
-		private quameVik.Components.tbButton O6OxtUkwsK;                // the screenshot button waiting for the service
-		private bool tlIxUygsuK = true;                                 // screenshots can be taken (not in recovery mode)
-		private bool EPWxdWDMZr;                                        // the viewer was closed
-		private bool uMoxfwbTYv;                                        // this screen shows a recovery-mode device
-		private PHBDeviceColorVariation wn2xDlAcJp;
+		private quameVik.Components.tbImageViewForm mImageView;         // the live screenshot viewer
+		private MultiThreadDownload mDownloader;
+		private System.Threading.Thread mThreadSalesInfo;                     // sales info lookup
+		private System.Threading.Thread mThreadImageView;                     // screenshots for the viewer
+		private System.Threading.Thread mThreadScreenshot;                     // screenshot service start
+		private quameVik.Components.tbButton mPendingScreenshotButton;                // the screenshot button waiting for the service
+		private bool mCanScreenshot = true;                                 // screenshots can be taken (not in recovery mode)
+		private bool mImageViewClosed;                                        // the viewer was closed
+		private bool mIsRecoveryMode;                                        // this screen shows a recovery-mode device
+		private PHBDeviceColorVariation mDeviceColor;
 		private System.Windows.Forms.Timer tmrRefreshCapacity;
 
 		public frmSummary(IApplication application, iPhoneDevice device) : base(application, device)
 		{
 			this.InitializeComponent();
-			this.YZ8xvGxiZS = new tbDeviceInfo();
+			this.mDeviceInfo = new tbDeviceInfo();
 			this.tmrRefreshCapacity = new System.Windows.Forms.Timer(this.components);
 			this.tmrRefreshCapacity.Interval = 60000;
 			this.tmrRefreshCapacity.Tick += this.tmrRefreshCapacity_Tick;
@@ -47,7 +47,7 @@ namespace quameVik
 			this.btnDisconnect.Click += this.btnRemove_Click;
 			this.btnScreenshot.Click += this.btnFirmware_Click;
 			this.btnScreenshotPlay.Click += this.btnFirmware_Click;
-			this.btnScreenshotSetUp.Click += (sender, e) => this.akl(true);
+			this.btnScreenshotSetUp.Click += (sender, e) => this.ShowSettingMenu(true);
 			this.cmsSetting.Closed += this.OnResetEvent;
 			this.tsmiScreenshot.Click += this.OpenFirstFolder_Click;
 		}
@@ -65,7 +65,7 @@ namespace quameVik
 		public override void OnConnect(iPhoneDevice device)
 		{
 			base.OnConnect(device);
-			this.uMoxfwbTYv = false;
+			this.mIsRecoveryMode = false;
 		}
 
 		public override bool CheckResponseRecovery(RecoveryConnectionChangedEventArgs e)
@@ -75,7 +75,7 @@ namespace quameVik
 				return false;
 			}
 			// In recovery mode the button asks the device to leave it.
-			this.uMoxfwbTYv = true;
+			this.mIsRecoveryMode = true;
 			this.btn_EntryRecovery.Text = Language.GetString("退出恢复模式");
 			this.btn_EntryRecovery.Enabled = true;
 			return true;
@@ -110,7 +110,7 @@ namespace quameVik
         {
             // This flag picks the branch: when set, the recovery device is told to exit recovery
             // mode instead of entering it.
-            if (this.uMoxfwbTYv)
+            if (this.mIsRecoveryMode)
             {
                 if (this.mDeviceRecovery != null)
                 {
@@ -139,15 +139,15 @@ namespace quameVik
 
             // Any earlier details window is closed and disposed first, so only one stays alive and
             // each new one gets the current table.
-            if (this.LwExSHVonc != null)
+            if (this.mFrmDetail != null)
             {
-                this.LwExSHVonc.Close();
-                this.LwExSHVonc.Dispose();
+                this.mFrmDetail.Close();
+                this.mFrmDetail.Dispose();
             }
-            this.LwExSHVonc = new frmDetail(this.mApplication, this.HtTxHp02Qe);
-            this.LwExSHVonc.StartPosition = FormStartPosition.CenterParent;
+            this.mFrmDetail = new frmDetail(this.mApplication, this.mDetailTable);
+            this.mFrmDetail.StartPosition = FormStartPosition.CenterParent;
 
-            this.LwExSHVonc.ShowDialog((IWin32Window)this.mApplication);
+            this.mFrmDetail.ShowDialog((IWin32Window)this.mApplication);
         }
         private void btnRemove_Click(object sender, EventArgs e)
         {
@@ -167,9 +167,9 @@ namespace quameVik
         {
             try
             {
-                this.YZ8xvGxiZS.mac = Common.GetMacAddress();
-                this.YZ8xvGxiZS.Key = Guid.NewGuid().ToString("N");
-                this.YZ8xvGxiZS.startTime = DateAndTime.Now;
+                this.mDeviceInfo.mac = Common.GetMacAddress();
+                this.mDeviceInfo.Key = Guid.NewGuid().ToString("N");
+                this.mDeviceInfo.startTime = DateAndTime.Now;
             }
             catch (Exception e)
             {
@@ -179,25 +179,25 @@ namespace quameVik
             // InitDataTable runs before LoadDetailTable so the table exists and holds no rows from
             // an earlier load when the details are filled in.
             this.InitDataTable();
-            this.LoadDeviceInfo(this.YZ8xvGxiZS);
+            this.LoadDeviceInfo(this.mDeviceInfo);
             this.LoadPictureAndText();
-            this.SaveDeviceInfo(this.YZ8xvGxiZS);
+            this.SaveDeviceInfo(this.mDeviceInfo);
         }
         private void InitDataTable()
         {
             System.Data.DataTable table;
             // The columns are added only when the table is first created; later calls just clear
             // the rows and return, so the columns are never added twice.
-            if (this.HtTxHp02Qe == null)
+            if (this.mDetailTable == null)
             {
-                this.HtTxHp02Qe = new System.Data.DataTable();
+                this.mDetailTable = new System.Data.DataTable();
             }
             else
             {
-                this.HtTxHp02Qe.Rows.Clear();
+                this.mDetailTable.Rows.Clear();
                 return;
             }
-            table = this.HtTxHp02Qe;
+            table = this.mDetailTable;
             table.Columns.Add("项", typeof(string));
             table.Columns.Add("值", typeof(string));
         }
@@ -207,9 +207,9 @@ namespace quameVik
             // edit box is kept in step with the label.
             if (this.mDevice == null)
             {
-                this.lblNameValue.Text = this.YZ8xvGxiZS.DeviceName;
+                this.lblNameValue.Text = this.mDeviceInfo.DeviceName;
                 this.txtNameValue.Text = this.lblNameValue.Text;
-                this.pbDevice.Image = quameVik.Device.MobileDeviceManager.Instance().GetDeviceImage(this.YZ8xvGxiZS.ProductType, Conversions.ToString(this.YZ8xvGxiZS.DeviceColor));
+                this.pbDevice.Image = quameVik.Device.MobileDeviceManager.Instance().GetDeviceImage(this.mDeviceInfo.ProductType, Conversions.ToString(this.mDeviceInfo.DeviceColor));
             }else
             {
                 this.lblNameValue.Text = this.mDevice.DeviceName;

@@ -300,7 +300,7 @@ return a;
             }
             
             // The obfuscator's form of the base (object) constructor call: nothing more to do.
-            private static void uV9BUAsgSDAfEIS1do(object a) {
+            private static void CallBaseConstructor(object a) {
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -315,7 +315,7 @@ a = (T)(null);
             [System.Diagnostics.DebuggerHidden()]
             public MyForms() {
 InitializeRuntime();
-uV9BUAsgSDAfEIS1do(this);
+CallBaseConstructor(this);
             }
             
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
