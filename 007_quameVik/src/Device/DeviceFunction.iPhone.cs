@@ -21,10 +21,10 @@ namespace quameVik.Device
             String key = "";
             String output = "";
             Int32 status;
-            // mInitFlag picks between the key/value reader API and the flat buffer returned by
+            // mIsDriverV8 picks between the key/value reader API and the flat buffer returned by
             // AFCGetFileInfo; both paths return -1 when the open call fails and 0 when no st_size
             // entry is present.
-            if (mInitFlag)
+            if (mIsDriverV8)
             {
                 IntPtr fileptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
                 status = iPhoneAFC.AFCFileInfoOpen(afcHandle, fileptr, ref pList);
@@ -370,7 +370,7 @@ namespace quameVik.Device
                 // Existence is judged only by whether the info call succeeds, so any failure reads
                 // as "does not exist".
                 ptr2 = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-                if (this.mInitFlag)
+                if (this.mIsDriverV8)
                 {
                     if (iPhoneAFC.AFCFileInfoOpen(afcHandle, ptr2, ref pList) == 0)
                     {

@@ -26,13 +26,13 @@ namespace quameVik.Device
 			Dictionary<string, FileSharingPackageInfo> dictionary = new Dictionary<string, FileSharingPackageInfo>();
 			try
 			{
-				object syncRoot = mObjectA;
+				object syncRoot = mAppDetailLock;
 				Monitor.Enter(syncRoot);
 				try
 				{
-					if (!mFlagC)
+					if (!mIsDiskUsageLoaded)
 					{
-						mFlagC = true;
+						mIsDiskUsageLoaded = true;
 						Dictionary<object, object> details = GetSystemApps(true);
 						UpdateDiskUsage(details, mFileSharingPackages);
 					}
@@ -93,7 +93,7 @@ namespace quameVik.Device
 			Dictionary<string, FileSharingPackageInfo> dictionary = new Dictionary<string, FileSharingPackageInfo>();
 			try
 			{
-				object syncRoot = mObjectB;
+				object syncRoot = mAppListLock;
 				Monitor.Enter(syncRoot);
 				try
 				{
@@ -105,7 +105,7 @@ namespace quameVik.Device
 						}
 						Dictionary<object, object> applications = GetSystemApps(false);
 						mFileSharingPackages = ParseFileSharingPackageInfo(applications);
-						mFlagC = false;
+						mIsDiskUsageLoaded = false;
 					}
 				}
 				finally

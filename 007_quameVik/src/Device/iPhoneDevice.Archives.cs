@@ -338,7 +338,7 @@ namespace quameVik.Device
             // Reuses the service handle opened by StartSpringboardservices when it is positive.
             // Only a handle started here is stopped at the end, so a shared handle stays open for
             // its owner.
-            int lockdown = this.mSocketB;
+            int lockdown = this.mSpringboardSocket;
             if (lockdown <= 0)
             {
                 if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(243946), ref lockdown, false))
@@ -444,7 +444,7 @@ namespace quameVik.Device
         {
             // Stores the handle in the shared field, so the icon and layout calls reuse one
             // connection instead of each opening and closing their own.
-            return StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(243884), ref mSocketB, false);
+            return StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(243884), ref mSpringboardSocket, false);
         }
 
 
@@ -455,7 +455,7 @@ namespace quameVik.Device
         public void CloseSpringboardservices()
         {
             // Stops the shared handle opened by StartSpringboardservices.
-            StopService(ref mSocketB);
+            StopService(ref mSpringboardSocket);
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace quameVik.Device
             bool isStarted = false;
             // Same ownership rule as GetIconPNGData: a positive shared handle is used as it stands
             // and left open.
-            int lockdown = this.mSocketB;
+            int lockdown = this.mSpringboardSocket;
             if (lockdown <= 0)
             {
                 if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(244114), ref lockdown, false))
@@ -508,7 +508,7 @@ namespace quameVik.Device
             object obj = null;
             bool isStarted = false;
             // Same handle ownership rule as GetSpringboardData.
-            int lockdown = this.mSocketB;
+            int lockdown = this.mSpringboardSocket;
             if (lockdown <= 0)
             {
                 if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(244258), ref lockdown, false))

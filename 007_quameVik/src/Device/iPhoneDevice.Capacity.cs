@@ -16,11 +16,11 @@ namespace quameVik.Device
         {
             add
             {
-                mOtherEvent = (EventHandler)Delegate.Combine(mOtherEvent, value);
+                SyncCancelledEvent = (EventHandler)Delegate.Combine(SyncCancelledEvent, value);
             }
             remove
             {
-                mOtherEvent = (EventHandler)Delegate.Remove(mOtherEvent, value);
+                SyncCancelledEvent = (EventHandler)Delegate.Remove(SyncCancelledEvent, value);
             }
         }
 
@@ -36,7 +36,7 @@ namespace quameVik.Device
 
                 // The delegate is copied to a local so that a handler removed after the null check
                 // cannot make the call fail.
-                EventHandler handler = mOtherEvent;
+                EventHandler handler = SyncCancelledEvent;
 
                 if (handler != null)
                 {
@@ -124,14 +124,14 @@ namespace quameVik.Device
 
                 // If no session is open, one is opened just for this call and closed again below.
                 // An already open session is left as it is.
-                if (!mStateFlag)
+                if (!mIsSessionStarted)
                 {
                     Connect();
                     StartSession(false);
                     blnRefresh = true;
                 }
 
-                if (mStateFlag)
+                if (mIsSessionStarted)
                 {
                     capacityObj = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, devKey.ToString());
                     // A missing or empty value gives 0. Any exception also gives 0, so 0 alone
@@ -168,14 +168,14 @@ namespace quameVik.Device
             try
             {
                 bool blnStartSession = false;
-                if (!mStateFlag)
+                if (!mIsSessionStarted)
                 {
                     Connect();
                     StartSession(false);
                     blnStartSession = true;
                 }
 
-                if (mStateFlag)
+                if (mIsSessionStarted)
                 {
                     // The refresh key is requested first and the result is discarded. The
                     // half-second wait comes before the whole domain is read.

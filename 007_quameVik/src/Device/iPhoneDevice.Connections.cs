@@ -45,10 +45,10 @@ namespace quameVik.Device
                         mFileSharingPackages = null;
                     }
 
-                    StopService(ref mIndexA);
+                    StopService(ref mMobileSyncSocket);
                     StopService(ref mNotificationSocket);
-                    StopService(ref mSocketB);
-                    StopService(ref mIndexB);
+                    StopService(ref mSpringboardSocket);
+                    StopService(ref mScreenshotSocket);
                     StopSession();
                     Disconnect();
                     // Both worker threads are aborted only if they are not already stopped, and
@@ -149,7 +149,7 @@ namespace quameVik.Device
                 bool connected = false;
                 bool sessionStarted = false;
                 kAMDError error = kAMDError.kAMDSuccess;
-                bool needConnect = !mFlagA;
+                bool needConnect = !mIsConnected;
                 bool ready = false;
 
                 // Runs at most twice. If the session fails to start, it disconnects, reconnects
@@ -164,8 +164,8 @@ namespace quameVik.Device
                         connected = true;
                     }
 
-                    // When mStateFlag is set, no new session is started, and so none is ended below.
-                    if (mStateFlag)
+                    // When mIsSessionStarted is set, no new session is started, and so none is ended below.
+                    if (mIsSessionStarted)
                     {
                         ready = true;
                         break;
@@ -193,7 +193,7 @@ namespace quameVik.Device
                     // On the first path, the new handle is recorded in mSocketInfos only for
                     // non-temporary starts, so temporary probes are not closed again on
                     // disconnect.
-                    if (mInitOption &&
+                    if (mIsDriverV89 &&
                         pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceSecureStartService(mDeviceHandle, CoreFoundation.StringToCFString(serviceName),
                             IntPtr.Zero, ref connection) == 0)
                     {

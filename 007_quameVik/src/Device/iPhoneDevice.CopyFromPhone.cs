@@ -355,12 +355,12 @@ namespace quameVik.Device
             kAMDError connectResult = kAMDError.kAMDSuccess;
             try
             {
-                if (!this.mFlagA)
+                if (!this.mIsConnected)
                 {
                     connectResult = (kAMDError)MobileDeviceApi.AMDeviceConnect(this.mDeviceHandle);
                     if (connectResult == kAMDError.kAMDSuccess)
                     {
-                        this.mFlagA = true;
+                        this.mIsConnected = true;
                     }
                 }
             }
@@ -376,7 +376,7 @@ namespace quameVik.Device
             kAMDError result = kAMDError.kAMDSuccess;
             // The flag is cleared before the native call, so the object counts as disconnected
             // even if that call fails or throws.
-            this.mFlagA = false;
+            this.mIsConnected = false;
             try
             {
                 result = (kAMDError)MobileDeviceApi.AMDeviceDisconnect(this.mDeviceHandle);
@@ -394,7 +394,7 @@ namespace quameVik.Device
             kAMDError kAMDError = kAMDError.kAMDSuccess;
             try
             {
-                if (!this.mStateFlag)
+                if (!this.mIsSessionStarted)
                 {
                     kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
                     result = kAMDError;
@@ -408,13 +408,13 @@ namespace quameVik.Device
                             kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
                             if (kAMDError == kAMDError.kAMDSuccess)
                             {
-                                this.mStateFlag = true;
+                                this.mIsSessionStarted = true;
                             }
                         }
                     }
                     else if (result == kAMDError.kAMDSuccess)
                     {
-                        this.mStateFlag = true;
+                        this.mIsSessionStarted = true;
                     }
                 }
             }
@@ -430,7 +430,7 @@ namespace quameVik.Device
             kAMDError empty = kAMDError.kAMDSuccess;
             // As with Disconnect, the session flag is cleared whether or not the native stop
             // succeeds.
-            this.mStateFlag = false;
+            this.mIsSessionStarted = false;
             try
             {
                 empty = (kAMDError)MobileDeviceApi.AMDeviceStopSession(this.mDeviceHandle);
@@ -456,7 +456,7 @@ namespace quameVik.Device
                 bool flag2 = false;
                 bool flag3 = false;
                 kAMDError = kAMDError.kAMDSuccess;
-                if (!this.mFlagA)
+                if (!this.mIsConnected)
                 {
                     kAMDError = this.Connect();
                     if (kAMDError != kAMDError.kAMDSuccess)
@@ -466,7 +466,7 @@ namespace quameVik.Device
                     flag2 = true;
                 }
                 bool canEnter = true;
-                if (!this.mStateFlag)
+                if (!this.mIsSessionStarted)
                 {
                     kAMDError = this.StartSession(false);
                     if (kAMDError == kAMDError.kAMDSuccess)

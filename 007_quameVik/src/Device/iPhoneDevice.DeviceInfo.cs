@@ -16,9 +16,9 @@ namespace quameVik.Device
             {
                 // Computed once per instance: after the first call the field holds a string,
                 // possibly empty, so the model checks never run again.
-                if (mTextA == null)
+                if (mImagePathEx == null)
                 {
-                    mTextA = string.Empty;
+                    mImagePathEx = string.Empty;
                     var str = ProductType;
                     if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234342)))
                     {
@@ -30,7 +30,7 @@ namespace quameVik.Device
                         // get an empty string rather than null.
                         if (_ver >= 31)
                         {
-                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234380);
+                            mImagePathEx = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234380);
                         }
                     }
                     else if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234390)))
@@ -38,7 +38,7 @@ namespace quameVik.Device
                         int _ver = (int)Math.Round(Conversion.Val(str.Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234402), "").Replace(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234414), "")));
                         if (_ver >= 31)
                         {
-                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234420);
+                            mImagePathEx = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234420);
                         }
                     }
                     else if (str.StartsWith(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234430)))
@@ -47,12 +47,12 @@ namespace quameVik.Device
                         // This family uses a higher cut-off (41) than the other two (31).
                         if (_ver >= 41)
                         {
-                            mTextA = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234460);
+                            mImagePathEx = f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234460);
                         }
                     }
                 }
 
-                return mTextA;
+                return mImagePathEx;
             }
         }
 
@@ -70,7 +70,7 @@ namespace quameVik.Device
         {
             get
             {
-                return mInitFlag;
+                return mIsDriverV8;
             }
         }
 
@@ -485,7 +485,7 @@ namespace quameVik.Device
                 bool bIsStartSession = false;
                 kAMDError kAMDErr = kAMDError.kAMDSuccess;
                 // If Connect fails, nothing is opened and the method returns null straight away.
-                if (!mFlagA)
+                if (!mIsConnected)
                 {
                     kAMDErr = Connect();
                     if (kAMDErr != kAMDError.kAMDSuccess)
@@ -496,7 +496,7 @@ namespace quameVik.Device
                     bIsConnected = true;
                 }
 
-                if (!mStateFlag)
+                if (!mIsSessionStarted)
                 {
                     // If StartSession fails without an existing session, the query is skipped. A
                     // connection opened above is still closed.
@@ -507,7 +507,7 @@ namespace quameVik.Device
                     }
                 }
 
-                if (mStateFlag || bIsStartSession)
+                if (mIsSessionStarted || bIsStartSession)
                 {
                     objValue = MobileDeviceNative.CopyDeviceValue(mDeviceHandle, domain, key);
                     if (bIsStartSession)
@@ -551,7 +551,7 @@ namespace quameVik.Device
                 bool bIsConnected = false;
                 bool bIsStartSession = false;
                 kAMDErr = kAMDError.kAMDSuccess;
-                if (!mFlagA)
+                if (!mIsConnected)
                 {
                     kAMDErr = Connect();
                     if (kAMDErr != kAMDError.kAMDSuccess)
@@ -562,7 +562,7 @@ namespace quameVik.Device
                     bIsConnected = true;
                 }
 
-                if (!mStateFlag)
+                if (!mIsSessionStarted)
                 {
                     kAMDErr = StartSession(false);
                     if (kAMDErr == kAMDError.kAMDSuccess)
@@ -571,7 +571,7 @@ namespace quameVik.Device
                     }
                 }
 
-                if (mStateFlag || bIsStartSession)
+                if (mIsSessionStarted || bIsStartSession)
                 {
                     Result = CallAMDeviceSetValue(mDeviceHandle, strDomain, strKey, objValue);
                     if (bIsStartSession)

@@ -37,7 +37,7 @@ namespace quameVik.Device
 			string value = "";
 			IntPtr data = IntPtr.Zero;
 
-			if (this.mInitFlag)
+			if (this.mIsDriverV8)
 			{
 				kAMDError result = (kAMDError)ModuleDeclares.AFCFileInfoOpen(afcHandle, pathPtr, ref data);
 				if (result == kAMDError.kAMDSuccess)

@@ -36,11 +36,11 @@ namespace quameVik.Device
 			mHouseArrestClients = new Dictionary<HouseArrestType, AfcInfo>();
 			mATHostMessage = new ATHostMessage();
 			mSyncObject = new object();
-			mObjectA = new object();
-			mObjectB = new object();
-			mObjectC = new object();
-			mStaticInitFlagA = new StaticLocalInitFlag();
-			mStaticInitFlagB = new StaticLocalInitFlag();
+			mAppDetailLock = new object();
+			mAppListLock = new object();
+			mScreenshotLock = new object();
+			mCurrentGroupNameInit = new StaticLocalInitFlag();
+			mCurrentPageInit = new StaticLocalInitFlag();
 			// -1 marks the Cydia state as not yet probed; OpenServiceConnection probes it once.
 			mServiceState = -1;
 			// Transfers read and write 0x1FFFFF + 1 bytes (2 MiB) at a time.
@@ -55,7 +55,7 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void BeginDisconnect()
 		{
-			mFlagD = true;
+			mIsDisconnecting = true;
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace quameVik.Device
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CheckQuitState()
 		{
-			if (mFlagD)
+			if (mIsDisconnecting)
 			{
 				throw new OperationCanceledException();
 			}

@@ -19,7 +19,7 @@ namespace quameVik.Device
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return mIndexA;
+				return mMobileSyncSocket;
 			}
 		}
 

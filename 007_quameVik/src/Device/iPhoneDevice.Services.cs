@@ -43,28 +43,28 @@ namespace quameVik.Device {
 			bool flag;
 			// Any positive handle counts as an open service, so repeated calls do not open a
 			// second connection.
-			if (this.mIndexB > 0) {
+			if (this.mScreenshotSocket > 0) {
 				return true;
 			}
-			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245546), ref this.mIndexB, false);
+			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245546), ref this.mScreenshotSocket, false);
 			if (flag) {
 				// The first message the service sends is read and dropped before the version
 				// exchange, which would otherwise read it as its reply.
-				RuntimeHelpers.GetObjectValue(receive_message(this.mIndexB));
-				this.ExchangeVersion(this.mIndexB, 100);
+				RuntimeHelpers.GetObjectValue(receive_message(this.mScreenshotSocket));
+				this.ExchangeVersion(this.mScreenshotSocket, 100);
 			}
 			return flag;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CloseScreenshot() {
-			if (this.mIndexB > 0) {
-				SendDisconnect(this.mIndexB, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245606));
-				StopService(ref this.mIndexB);
+			if (this.mScreenshotSocket > 0) {
+				SendDisconnect(this.mScreenshotSocket, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245606));
+				StopService(ref this.mScreenshotSocket);
 			}
 			// Reset even when the handle was not positive, so a negative value never survives and
 			// the next Start reconnects.
-			this.mIndexB = 0;
+			this.mScreenshotSocket = 0;
 			return true;
 		}
 		
@@ -73,7 +73,7 @@ namespace quameVik.Device {
 			Image image = null;
 			// The lock makes one screenshot request and its reply a single exchange, so two
 			// callers cannot read each other's replies.
-			object syncRoot = this.mObjectC;
+			object syncRoot = this.mScreenshotLock;
 			ObjectFlowControl.CheckForSyncLockOnValueType(syncRoot);
 			Monitor.Enter(syncRoot);
 			try {
@@ -85,8 +85,8 @@ namespace quameVik.Device {
 					command = new List<object>();
 					command.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245726));
 					command.Add(dictionary);
-					if (CallSendMessage(this, this.mIndexB, command)) {
-						object data = RuntimeHelpers.GetObjectValue(receive_message(this.mIndexB));
+					if (CallSendMessage(this, this.mScreenshotSocket, command)) {
+						object data = RuntimeHelpers.GetObjectValue(receive_message(this.mScreenshotSocket));
 						try {
 							if (data != null) {
 								byte[] bytes;
@@ -118,22 +118,22 @@ namespace quameVik.Device {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool StartImageMounter() {
 			// A positive value means the mounter connection is already open.
-			if (this.mIndexC > 0) {
+			if (this.mImageMounterSocket > 0) {
 				return true;
 			}
-			return StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245820), ref this.mIndexC, false);
+			return StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245820), ref this.mImageMounterSocket, false);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool CloseImageMounter() {
 			Dictionary<object, object> dictionary;
-			if (this.mIndexC > 0) {
+			if (this.mImageMounterSocket > 0) {
 				dictionary = new Dictionary<object, object>();
 				dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245898), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(245916));
-				CallSendMessage(this, this.mIndexC, dictionary);
-				StopService(ref this.mIndexC);
+				CallSendMessage(this, this.mImageMounterSocket, dictionary);
+				StopService(ref this.mImageMounterSocket);
 			}
-			this.mIndexC = 0;
+			this.mImageMounterSocket = 0;
 			return true;
 		}
 		
@@ -182,8 +182,8 @@ namespace quameVik.Device {
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246078), signaturePath);
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246100), destinationArray);
 			dictionary.Add(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246132), f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246154));
-			if (send_message_managed(this.mIndexC, dictionary)) {
-				object objectValue = RuntimeHelpers.GetObjectValue(CallReceiveMessage(this, this.mIndexC));
+			if (send_message_managed(this.mImageMounterSocket, dictionary)) {
+				object objectValue = RuntimeHelpers.GetObjectValue(CallReceiveMessage(this, this.mImageMounterSocket));
 				try {
 					Dictionary<object, object> info6;
 					info6 = (Dictionary<object, object>) objectValue;
@@ -247,24 +247,24 @@ namespace quameVik.Device {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool StartMobileSync(int verminor = 100) {
 			bool flag;
-			if (this.mIndexA > 0) {
+			if (this.mMobileSyncSocket > 0) {
 				return true;
 			}
-			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246560), ref this.mIndexA, false);
+			flag = StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246560), ref this.mMobileSyncSocket, false);
 			if (flag) {
-				RuntimeHelpers.GetObjectValue(receive_message(this.mIndexA));
-				this.ExchangeVersion(this.mIndexA, verminor);
+				RuntimeHelpers.GetObjectValue(receive_message(this.mMobileSyncSocket));
+				this.ExchangeVersion(this.mMobileSyncSocket, verminor);
 			}
 			return flag;
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool CloseMobileSync() {
-			if (this.mIndexA > 0) {
-				SendDisconnect(this.mIndexA, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246604));
-				StopService(ref this.mIndexA);
+			if (this.mMobileSyncSocket > 0) {
+				SendDisconnect(this.mMobileSyncSocket, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(246604));
+				StopService(ref this.mMobileSyncSocket);
 			}
-			this.mIndexA = 0;
+			this.mMobileSyncSocket = 0;
 			return true;
 		}
 		

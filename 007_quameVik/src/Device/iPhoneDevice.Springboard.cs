@@ -24,7 +24,7 @@ namespace quameVik.Device
             bool flag = false;
             int fd = 0;
             int result = -1;
-            fd = mSocketB;
+            fd = mSpringboardSocket;
             if (fd <= 0)
             {
                 if (StartService("com.apple.springboardservices", ref fd, false))
@@ -66,7 +66,7 @@ namespace quameVik.Device
         public Image GetHomeScreenWallpaper()
         {
             bool flag = false;
-            int fd = mSocketB;
+            int fd = mSpringboardSocket;
             Dictionary<object, object> dict = null;
             Image result = default(Image);
             IDictionary<object, object> response;
@@ -272,42 +272,42 @@ namespace quameVik.Device
             // One-time initialisation of the group name and page trackers. A state of 2 seen on
             // entry means initialisation was interrupted, and an exception is thrown instead of
             // running with half-set fields.
-            Monitor.Enter(mStaticInitFlagA);
+            Monitor.Enter(mCurrentGroupNameInit);
             try
             {
-                if (mStaticInitFlagA.State == 0)
+                if (mCurrentGroupNameInit.State == 0)
                 {
-                    mStaticInitFlagA.State = 2;
-                    mStaticTextA = "";
+                    mCurrentGroupNameInit.State = 2;
+                    mCurrentGroupName = "";
                 }
-                else if (mStaticInitFlagA.State == 2)
+                else if (mCurrentGroupNameInit.State == 2)
                 {
                     throw new IncompleteInitialization();
                 }
             }
             finally
             {
-                mStaticInitFlagA.State = 1;
-                Monitor.Exit(mStaticInitFlagA);
+                mCurrentGroupNameInit.State = 1;
+                Monitor.Exit(mCurrentGroupNameInit);
             }
 
-            Monitor.Enter(mStaticInitFlagB);
+            Monitor.Enter(mCurrentPageInit);
             try
             {
-                if (mStaticInitFlagB.State == 0)
+                if (mCurrentPageInit.State == 0)
                 {
-                    mStaticInitFlagB.State = 2;
-                    mStaticTextB = "";
+                    mCurrentPageInit.State = 2;
+                    mCurrentPage = "";
                 }
-                else if (mStaticInitFlagB.State == 2)
+                else if (mCurrentPageInit.State == 2)
                 {
                     throw new IncompleteInitialization();
                 }
             }
             finally
             {
-                mStaticInitFlagB.State = 1;
-                Monitor.Exit(mStaticInitFlagB);
+                mCurrentPageInit.State = 1;
+                Monitor.Exit(mCurrentPageInit);
             }
 
             absArrListitems = new List<object>();
@@ -321,18 +321,18 @@ namespace quameVik.Device
                 eachIconObj = new Dictionary<object, object>();
                 tmpIconItem = eachIcon;
                 // The first icon starts the first page.
-                if (Operators.CompareString(mStaticTextB, "", false) == 0)
+                if (Operators.CompareString(mCurrentPage, "", false) == 0)
                 {
-                    mStaticTextB = tmpIconItem.Page;
+                    mCurrentPage = tmpIconItem.Page;
                 }
 
                 // The page has changed: any open folder is closed first, then the finished page is
                 // added before collecting the new one.
-                if (Operators.CompareString(mStaticTextB, "", false) != 0 && Operators.CompareString(mStaticTextB, tmpIconItem.Page, false) != 0)
+                if (Operators.CompareString(mCurrentPage, "", false) != 0 && Operators.CompareString(mCurrentPage, tmpIconItem.Page, false) != 0)
                 {
-                    if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
+                    if (Operators.CompareString(mCurrentGroupName, "", false) != 0 && subiconListElementItems.Count > 0)
                     {
-                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
+                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mCurrentGroupName);
                         eachIconListElementObj = new Dictionary<object, object>();
                         subiconListElementItems = new List<object>();
                     }
@@ -340,22 +340,22 @@ namespace quameVik.Device
                     objListItems.Add(CallObjectListToArray(absArrListitems));
                     objIconListElementItems = new List<object>();
                     absArrListitems = new List<object>();
-                    mStaticTextB = tmpIconItem.Page;
+                    mCurrentPage = tmpIconItem.Page;
                 }
 
                 if (tmpIconItem.customerGroup.iconLists.value)
                 {
                     // A different folder name means a new folder starts, so the previous one is
                     // flushed only if it has members.
-                    if (Operators.CompareString(mStaticTextA, tmpIconItem.customerGroup.displayName.value, false) != 0)
+                    if (Operators.CompareString(mCurrentGroupName, tmpIconItem.customerGroup.displayName.value, false) != 0)
                     {
-                        if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
+                        if (Operators.CompareString(mCurrentGroupName, "", false) != 0 && subiconListElementItems.Count > 0)
                         {
-                            GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
+                            GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mCurrentGroupName);
                             eachIconListElementObj = new Dictionary<object, object>();
                             subiconListElementItems = new List<object>();
                         }
-                        mStaticTextA = tmpIconItem.customerGroup.displayName.value;
+                        mCurrentGroupName = tmpIconItem.customerGroup.displayName.value;
                     }
                     subiconListElementItems.Add(tmpIconItem.displayIdentifier.value);
                 }
@@ -363,9 +363,9 @@ namespace quameVik.Device
                 {
                     // A plain icon ends any open folder, so the folder keeps its place ahead of
                     // this icon on the page.
-                    if (subiconListElementItems.Count > 0 && Operators.CompareString(mStaticTextA, "", false) != 0)
+                    if (subiconListElementItems.Count > 0 && Operators.CompareString(mCurrentGroupName, "", false) != 0)
                     {
-                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mStaticTextA);
+                        GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, eachIcon, mCurrentGroupName);
                         eachIconListElementObj = new Dictionary<object, object>();
                         subiconListElementItems = new List<object>();
                     }
@@ -374,17 +374,17 @@ namespace quameVik.Device
                 }
             }
 
-            // Flushes the last page and any open folder after the loop. mStaticTextB is cleared so the next
+            // Flushes the last page and any open folder after the loop. mCurrentPage is cleared so the next
             // call starts from the first icon's page.
-            if (Operators.CompareString(mStaticTextB, tmpIconItem.Page, false) == 0)
+            if (Operators.CompareString(mCurrentPage, tmpIconItem.Page, false) == 0)
             {
-                if (Operators.CompareString(mStaticTextA, "", false) != 0 && subiconListElementItems.Count > 0)
+                if (Operators.CompareString(mCurrentGroupName, "", false) != 0 && subiconListElementItems.Count > 0)
                 {
-                    GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, tmpIconItem, mStaticTextA);
+                    GetIconListElement(ref objIconListElementItems, ref eachIconListElementObj, ref subiconListElementItems, tmpIconItem, mCurrentGroupName);
                 }
                 absArrListitems.Add(objIconListElementItems.ToArray());
                 objListItems.Add(absArrListitems.ToArray());
-                mStaticTextB = "";
+                mCurrentPage = "";
             }
             SendSpringboardData(objListItems.ToArray());
         }

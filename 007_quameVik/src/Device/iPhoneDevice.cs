@@ -13,13 +13,13 @@ namespace quameVik.Device
 {
     public partial class iPhoneDevice : DeviceFunction
     {
-        internal bool mInitFlag;
+        internal bool mIsDriverV8;
 
         private IntPtr mDeviceHandle;
 
-        private bool mFlagA;
+        private bool mIsConnected;
 
-        private bool mStateFlag;
+        private bool mIsSessionStarted;
 
         private bool mIsInfoLoaded;
 
@@ -35,7 +35,7 @@ namespace quameVik.Device
 
         private int mBufferSize;
 
-        private int mSocketB;
+        private int mSpringboardSocket;
 
         private int mNotificationSocket;
 
@@ -43,11 +43,11 @@ namespace quameVik.Device
 
         private int mServiceSocket;
 
-        internal int mIndexA;
+        internal int mMobileSyncSocket;
 
-        internal int mIndexB;
+        internal int mScreenshotSocket;
 
-        internal int mIndexC;
+        internal int mImageMounterSocket;
 
         private IntPtr mAfcHandle;
 
@@ -57,11 +57,11 @@ namespace quameVik.Device
 
         private ConnectMode mConnectMode;
 
-        private string mTextA;
+        private string mImagePathEx;
 
         private Thread mWorkerThread;
 
-        private bool mFlagC;
+        private bool mIsDiskUsageLoaded;
 
         private ATHostMessage mATHostMessage;
 
@@ -73,7 +73,7 @@ namespace quameVik.Device
 
         private Dictionary<HouseArrestType, AfcInfo> mHouseArrestClients;
 
-        private bool mFlagD;
+        private bool mIsDisconnecting;
 
         private string mDeviceName;
 
@@ -97,7 +97,7 @@ namespace quameVik.Device
 
         private iPhonePath mPath;
 
-        private bool mInitOption;
+        private bool mIsDriverV89;
 
         private bool mConnectSuccessed;
 
@@ -107,25 +107,25 @@ namespace quameVik.Device
 
         private EventHandler<UninstallApplicationCompletedEventArgs> UninstallApplicationSucceedEvent;
 
-        private EventHandler mOtherEvent;
+        private EventHandler SyncCancelledEvent;
 
-        private object mObjectA;
+        private object mAppDetailLock;
 
-        private object mObjectB;
+        private object mAppListLock;
 
-        private object mObjectC;
-
-        [SpecialName]
-        private StaticLocalInitFlag mStaticInitFlagA;
+        private object mScreenshotLock;
 
         [SpecialName]
-        private StaticLocalInitFlag mStaticInitFlagB;
+        private StaticLocalInitFlag mCurrentGroupNameInit;
 
         [SpecialName]
-        private string mStaticTextA;
+        private StaticLocalInitFlag mCurrentPageInit;
 
         [SpecialName]
-        private string mStaticTextB;
+        private string mCurrentGroupName;
+
+        [SpecialName]
+        private string mCurrentPage;
 
         public event EventHandler DeviceNameChanged
         {
@@ -181,11 +181,11 @@ namespace quameVik.Device
             // State is stored before ConnectDevice runs because the connect sequence reads the
             // handle and connection mode.
             mDeviceHandle = deviceHandle;
-            mStateFlag = false;
-            mInitFlag = initFlag;
-            mInitOption = initOption;
+            mIsSessionStarted = false;
+            mIsDriverV8 = initFlag;
+            mIsDriverV89 = initOption;
             mConnectMode = mode;
-            mFlagD = false;
+            mIsDisconnecting = false;
             pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceRetain(mDeviceHandle);
             ConnectDevice();
         }

@@ -13,11 +13,11 @@ namespace quameVik.Device
 		public iPhoneHelper()
 		{
 			global::Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
-			lmlVqGxp978J5890DU76(this);
+			CallBaseConstructor(this);
 		}
 
 		// The obfuscator's form of the base (object) constructor call: nothing more to do.
-		private static void lmlVqGxp978J5890DU76(object a)
+		private static void CallBaseConstructor(object a)
 		{
 		}
 
