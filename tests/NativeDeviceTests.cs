@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
-using pqwb0P001Fwl729qeRA;
+using quameVik.Device.Native;
 using quameVik.Device;
 using Xunit;
 

@@ -4,7 +4,7 @@ using System.Text;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic.CompilerServices;
-using iPhoneAFC = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using iPhoneAFC = quameVik.Device.Native.MobileDeviceNative;
 using StringLookup;
 
 namespace quameVik.Device

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using quameVik.CoreFoundation;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MobileDevice = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using MobileDevice = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

@@ -40,7 +40,7 @@ namespace quameVik.Device
         internal static bool CallAMDeviceSetValue(IntPtr a, object b, object e, object g)
         {
             // b and e must be strings, while g is passed on uncast as the value.
-            return pqwb0P001Fwl729qeRA.MobileDeviceNative.SetDeviceValue(a, (string)b, (string)e, g);
+            return quameVik.Device.Native.MobileDeviceNative.SetDeviceValue(a, (string)b, (string)e, g);
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,7 +67,7 @@ namespace quameVik.Device
     	[MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CallAMDeviceCopyValue(IntPtr a, object b, object e)
         {
-            return pqwb0P001Fwl729qeRA.MobileDeviceNative.CopyDeviceValue(a, (string)b, (string)e);
+            return quameVik.Device.Native.MobileDeviceNative.CopyDeviceValue(a, (string)b, (string)e);
         }
 
     	[MethodImpl(MethodImplOptions.NoInlining)]

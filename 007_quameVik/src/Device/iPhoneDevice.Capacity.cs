@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
-using AMDevicePTR = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using AMDevicePTR = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

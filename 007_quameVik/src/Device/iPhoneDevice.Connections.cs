@@ -94,7 +94,7 @@ namespace quameVik.Device
                     }
 
                     if (mDeviceHandle != IntPtr.Zero)
-                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceRelease(mDeviceHandle);
+                        quameVik.Device.Native.MobileDeviceNative.AMDeviceRelease(mDeviceHandle);
                     mIsInfoLoaded = false;
                 }
 
@@ -194,17 +194,17 @@ namespace quameVik.Device
                     // non-temporary starts, so temporary probes are not closed again on
                     // disconnect.
                     if (mIsDriverV89 &&
-                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceSecureStartService(mDeviceHandle, CoreFoundation.StringToCFString(serviceName),
+                        quameVik.Device.Native.MobileDeviceNative.AMDeviceSecureStartService(mDeviceHandle, CoreFoundation.StringToCFString(serviceName),
                             IntPtr.Zero, ref connection) == 0)
                     {
-                        handle = pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDServiceConnectionGetSocket(connection);
+                        handle = quameVik.Device.Native.MobileDeviceNative.AMDServiceConnectionGetSocket(connection);
                         if (handle > 0)
                         {
                             if (!isTemporary)
                             {
                                 var info = new ServiceInfo();
                                 info.hService = connection;
-                                info.SecureIOContext = pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDServiceConnectionGetSecureIOContext(connection);
+                                info.SecureIOContext = quameVik.Device.Native.MobileDeviceNative.AMDServiceConnectionGetSecureIOContext(connection);
                                 mSocketInfos[handle] = info;
                             }
 
@@ -213,7 +213,7 @@ namespace quameVik.Device
                     }
                     else
                     {
-                        error = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceStartService(mDeviceHandle,
+                        error = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AMDeviceStartService(mDeviceHandle,
                             CoreFoundation.StringToCFString(serviceName), ref handle, IntPtr.Zero);
                         if (error == kAMDError.kAMDSuccess)
                             result = true;
@@ -255,7 +255,7 @@ namespace quameVik.Device
                     // last result is returned.
                     try
                     {
-                        result = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.closesocket(handle);
+                        result = (kAMDError)quameVik.Device.Native.MobileDeviceNative.closesocket(handle);
                         if (mSocketInfos.ContainsKey(handle))
                             mSocketInfos.Remove(handle);
                     }
@@ -283,7 +283,7 @@ namespace quameVik.Device
             nint afcDirectory = default(nint);
             kAMDError errorCode = kAMDError.kAMDSuccess;
             nint pathPointer = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-            errorCode = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCDirectoryOpen(afcHandle, pathPointer, ref afcDirectory);
+            errorCode = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AFCDirectoryOpen(afcHandle, pathPointer, ref afcDirectory);
             // The native copy of the path is freed right after the open call, on success or
             // failure, before any early return.
             Marshal.FreeHGlobal(pathPointer);
@@ -309,7 +309,7 @@ namespace quameVik.Device
                 CheckQuitState();
                 // The loop ends when the read returns null; null and the skipped names go through
                 // continue, which still re-tests the while condition.
-                pqwb0P001Fwl729qeRA.MobileDeviceNative.ReadDirectoryEntry(afcHandle, afcDirectory, ref text);
+                quameVik.Device.Native.MobileDeviceNative.ReadDirectoryEntry(afcHandle, afcDirectory, ref text);
                 if (text == null ||
                     Operators.CompareString(text, ".", false) == 0 ||
                     Operators.CompareString(text, f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234230), false) == 0)
@@ -339,7 +339,7 @@ namespace quameVik.Device
                 }
             } while (text != null);
 
-            pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCDirectoryClose(afcHandle, afcDirectory);
+            quameVik.Device.Native.MobileDeviceNative.AFCDirectoryClose(afcHandle, afcDirectory);
 
             // Files go first, then subfolders recursively, then the folder itself, so each folder
             // is empty when it is deleted. A cancel leaves whatever has not yet been reached in

@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MobileDeviceApi = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using MobileDeviceApi = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

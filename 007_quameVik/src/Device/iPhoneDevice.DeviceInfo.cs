@@ -1,4 +1,4 @@
-using pqwb0P001Fwl729qeRA;
+using quameVik.Device.Native;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using ModuleDeclares = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using ModuleDeclares = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

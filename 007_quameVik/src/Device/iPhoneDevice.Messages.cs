@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.FileIO;
-using socket = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using socket = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

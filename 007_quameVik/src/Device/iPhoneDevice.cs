@@ -186,7 +186,7 @@ namespace quameVik.Device
             mIsDriverV89 = initOption;
             mConnectMode = mode;
             mIsDisconnecting = false;
-            pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceRetain(mDeviceHandle);
+            quameVik.Device.Native.MobileDeviceNative.AMDeviceRetain(mDeviceHandle);
             ConnectDevice();
         }
 
@@ -246,7 +246,7 @@ namespace quameVik.Device
             }
             try
             {
-                pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionClose(afcHandle);
+                quameVik.Device.Native.MobileDeviceNative.AFCConnectionClose(afcHandle);
                 if (blnInclude)
                 {
                     int num = 0;
@@ -286,7 +286,7 @@ namespace quameVik.Device
             IntPtr intPtr = IntPtr.Zero;
             try
             {
-                kAMDError kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionOpen(inSocket, 0u, ref intPtr);
+                kAMDError kAMDError = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AFCConnectionOpen(inSocket, 0u, ref intPtr);
                 if (kAMDError == quameVik.Device.kAMDError.kAMDSuccess)
                 {
                     if (mConnectMode == quameVik.Device.ConnectMode.WIFI)
@@ -294,7 +294,7 @@ namespace quameVik.Device
                         // Over wireless the new channel gets extra setup from the socket's stored
                         // info; this throws if the socket was never added to mSocketInfos, and the
                         // catch then returns the handle already obtained without recording it.
-                        int num = pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionSetSecureContext(intPtr, new IntPtr(mSocketInfos[inSocket].SecureIOContext));
+                        int num = quameVik.Device.Native.MobileDeviceNative.AFCConnectionSetSecureContext(intPtr, new IntPtr(mSocketInfos[inSocket].SecureIOContext));
                     }
                     if (blnInclude)
                     {
@@ -385,19 +385,19 @@ namespace quameVik.Device
                     {
                         return result;
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceIsPaired(mDeviceHandle);
+                    kAMDError = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AMDeviceIsPaired(mDeviceHandle);
                     // The follow-up call runs only when this check succeeds; a non-success here is
                     // not treated as a failure and the flow goes on to the next step.
                     if (kAMDError == kAMDError.kAMDSuccess)
                     {
-                        kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDevicePair(mDeviceHandle);
+                        kAMDError = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AMDevicePair(mDeviceHandle);
                         if (kAMDError != kAMDError.kAMDSuccess)
                         {
                             mConnectSuccessed = false;
                             break;
                         }
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceValidatePairing(mDeviceHandle);
+                    kAMDError = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AMDeviceValidatePairing(mDeviceHandle);
                     if (kAMDError != kAMDError.kAMDSuccess)
                     {
                         mConnectSuccessed = false;
@@ -431,11 +431,11 @@ namespace quameVik.Device
                     LoadDeviceInfo();
                     if (StartService(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(233990), ref mNotificationSocket, false))
                     {
-                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDObserveNotification(mNotificationSocket, CoreFoundation.StringToCFString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234064)));
+                        quameVik.Device.Native.MobileDeviceNative.AMDObserveNotification(mNotificationSocket, CoreFoundation.StringToCFString(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(234064)));
                         mNotificationCallback = new DeviceEventSink(RaiseOnSyncCancelEvent);
-                        pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDListenForNotifications(mNotificationSocket, mNotificationCallback, IntPtr.Zero);
+                        quameVik.Device.Native.MobileDeviceNative.AMDListenForNotifications(mNotificationSocket, mNotificationCallback, IntPtr.Zero);
                     }
-                    kAMDError = (kAMDError)pqwb0P001Fwl729qeRA.MobileDeviceNative.AMSInitialize();
+                    kAMDError = (kAMDError)quameVik.Device.Native.MobileDeviceNative.AMSInitialize();
                     mIsInfoLoaded = true;
                     mConnectSuccessed = true;
                     result = true;

@@ -178,7 +178,7 @@ namespace quameVik.Device
                     }
                     return false;
                 }
-                if (pqwb0P001Fwl729qeRA.MobileDeviceNative.AFCConnectionOpen(connection, 0u, ref inAFC) != 0)
+                if (quameVik.Device.Native.MobileDeviceNative.AFCConnectionOpen(connection, 0u, ref inAFC) != 0)
                 {
                     if (installCallback != null)
                     {
@@ -282,7 +282,7 @@ namespace quameVik.Device
                 }
                 try
                 {
-                    error = (kAMDError) pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceInstallApplication(installConnection, CallStringToCFString(CallGetFileName(remotePath)), requestOptionsRef, IntPtr.Zero, IntPtr.Zero);
+                    error = (kAMDError) quameVik.Device.Native.MobileDeviceNative.AMDeviceInstallApplication(installConnection, CallStringToCFString(CallGetFileName(remotePath)), requestOptionsRef, IntPtr.Zero, IntPtr.Zero);
                     // The options object is released only after the install call returns normally.
                     // If the call throws, it is not released.
                     if (requestOptionsRef != IntPtr.Zero)
@@ -367,7 +367,7 @@ namespace quameVik.Device
             try
             {
                 // The same null pointer is passed for all three optional arguments.
-                error = (kAMDError) pqwb0P001Fwl729qeRA.MobileDeviceNative.AMDeviceUninstallApplication(connection, CoreFoundation.StringToCFString(inBundleIdentifier), options, options, options);
+                error = (kAMDError) quameVik.Device.Native.MobileDeviceNative.AMDeviceUninstallApplication(connection, CoreFoundation.StringToCFString(inBundleIdentifier), options, options, options);
             }
             catch (Exception exception)
             {

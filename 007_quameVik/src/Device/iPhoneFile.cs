@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading;
-using iPhoneFileLib = pqwb0P001Fwl729qeRA.MobileDeviceNative;
+using iPhoneFileLib = quameVik.Device.Native.MobileDeviceNative;
 
 namespace quameVik.Device
 {

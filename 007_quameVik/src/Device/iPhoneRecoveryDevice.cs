@@ -1,5 +1,5 @@
 using System;
-using pqwb0P001Fwl729qeRA;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {

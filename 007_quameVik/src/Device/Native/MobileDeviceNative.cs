@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using quameVik.Device;
 
-namespace pqwb0P001Fwl729qeRA
+namespace quameVik.Device.Native
 {
     /// <summary>
     /// These are P/Invoke declarations for the device, file-transfer and media-sync libraries, plus
