@@ -4,7 +4,7 @@ using System.Text;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic.CompilerServices;
-using iPhoneAFC = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 using StringLookup;
 
 namespace quameVik.Device
@@ -27,7 +27,7 @@ namespace quameVik.Device
             if (mIsDriverV8)
             {
                 IntPtr fileptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-                status = iPhoneAFC.AFCFileInfoOpen(afcHandle, fileptr, ref pList);
+                status = MobileDeviceNative.AFCFileInfoOpen(afcHandle, fileptr, ref pList);
                 CoreFoundation.FreeCoTaskMem(fileptr);
                 // Any non-zero status, not only a missing file, is reported as -1.
                 if (status != 0)
@@ -40,7 +40,7 @@ namespace quameVik.Device
                 {
                     IntPtr keyPtr = System.IntPtr.Zero;
                     IntPtr valuePtr = System.IntPtr.Zero;
-                    iPhoneAFC.AFCKeyValueRead(pList, ref keyPtr, ref valuePtr);
+                    MobileDeviceNative.AFCKeyValueRead(pList, ref keyPtr, ref valuePtr);
                     key = Marshal.PtrToStringAnsi(keyPtr);
                     output = Marshal.PtrToStringAnsi(valuePtr);
                     if (string.IsNullOrEmpty(key))
@@ -56,7 +56,7 @@ namespace quameVik.Device
                         size = Convert.ToInt64(output);
                     }
                 }
-                iPhoneAFC.AFCKeyValueClose(pList);
+                MobileDeviceNative.AFCKeyValueClose(pList);
                 return size;
             }
             else
@@ -65,7 +65,7 @@ namespace quameVik.Device
                 uint dataSize = 0;
                 IntPtr intPtr;
                 IntPtr fileptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-                status = iPhoneAFC.AFCGetFileInfo(afcHandle, fileptr, ref pList, ref dataSize);
+                status = MobileDeviceNative.AFCGetFileInfo(afcHandle, fileptr, ref pList, ref dataSize);
                 CoreFoundation.FreeCoTaskMem(fileptr);
                 if (status != 0)
                 {
@@ -119,7 +119,7 @@ namespace quameVik.Device
             Int32 status = 1;
             bPath = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
             status = 0;
-            status = iPhoneAFC.AFCDirectoryCreate(afcHandle, bPath);
+            status = MobileDeviceNative.AFCDirectoryCreate(afcHandle, bPath);
             CoreFoundation.FreeCoTaskMem(bPath);
 
             if (status != 0)
@@ -154,7 +154,7 @@ namespace quameVik.Device
 
             kAMDError status;
             ptr = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-            status = (kAMDError)iPhoneAFC.AFCDirectoryOpen(afcHandle, ptr, ref pList);
+            status = (kAMDError)MobileDeviceNative.AFCDirectoryOpen(afcHandle, ptr, ref pList);
             CoreFoundation.FreeCoTaskMem(ptr);
             if (status != kAMDError.kAMDSuccess)
             {
@@ -166,7 +166,7 @@ namespace quameVik.Device
             // DoEvents so the UI is pumped once more before leaving.
             while (true)
             {
-                iPhoneAFC.ReadDirectoryEntry(afcHandle, pList, ref rtnValue);
+                MobileDeviceNative.ReadDirectoryEntry(afcHandle, pList, ref rtnValue);
                 // Entries matching Strings._43292 or Strings._43298 are skipped, and null is
                 // skipped before the end test below.
                 if (rtnValue != null && Operators.CompareString(rtnValue, Strings._43292, false) != 0 && Operators.CompareString(rtnValue, Strings._43298, false) != 0)
@@ -197,7 +197,7 @@ namespace quameVik.Device
                     break;
                 }
             }
-            iPhoneAFC.AFCDirectoryClose(afcHandle, pList);
+            MobileDeviceNative.AFCDirectoryClose(afcHandle, pList);
             return (string[])source.ToArray(typeof(System.String));
         }
         /// <summary>
@@ -235,7 +235,7 @@ namespace quameVik.Device
                 return false;
             }
             ptr2 = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
-            kAMDError status = (kAMDError)iPhoneAFC.AFCDirectoryOpen(afcHandle, ptr2, ref pList);
+            kAMDError status = (kAMDError)MobileDeviceNative.AFCDirectoryOpen(afcHandle, ptr2, ref pList);
             CoreFoundation.FreeCoTaskMem(ptr2);
             if (status != kAMDError.kAMDSuccess)
             {
@@ -244,7 +244,7 @@ namespace quameVik.Device
 
             while (true)
             {
-                iPhoneAFC.ReadDirectoryEntry(afcHandle, pList, ref output);
+                MobileDeviceNative.ReadDirectoryEntry(afcHandle, pList, ref output);
                 if (output != null && Operators.CompareString(output, Strings._43360, false) != 0 && Operators.CompareString(output, Strings._43354, false) != 0)
                 {
                     string sourcePath = string.Empty;
@@ -286,7 +286,7 @@ namespace quameVik.Device
                 }
             }
 
-            iPhoneAFC.AFCDirectoryClose(afcHandle, pList);
+            MobileDeviceNative.AFCDirectoryClose(afcHandle, pList);
             return flag;
         }
 
@@ -330,7 +330,7 @@ namespace quameVik.Device
             pList = CoreFoundation.StringToHeap(sourceName, System.Text.Encoding.UTF8);
             ptr2 = CoreFoundation.StringToHeap(destName, System.Text.Encoding.UTF8);
             rtn = 0;
-            rtn = iPhoneAFC.AFCRenamePath(afcHandle, pList, ptr2);
+            rtn = MobileDeviceNative.AFCRenamePath(afcHandle, pList, ptr2);
             CoreFoundation.FreeCoTaskMem(pList);
             CoreFoundation.FreeCoTaskMem(ptr2);
 
@@ -372,14 +372,14 @@ namespace quameVik.Device
                 ptr2 = CoreFoundation.StringToHeap(path, System.Text.Encoding.UTF8);
                 if (this.mIsDriverV8)
                 {
-                    if (iPhoneAFC.AFCFileInfoOpen(afcHandle, ptr2, ref pList) == 0)
+                    if (MobileDeviceNative.AFCFileInfoOpen(afcHandle, ptr2, ref pList) == 0)
                     {
                         rtn = true;
                     }
                 }
                 else
                 {
-                    if (iPhoneAFC.AFCGetFileInfo(afcHandle, ptr2, ref pList, ref size) == 0)
+                    if (MobileDeviceNative.AFCGetFileInfo(afcHandle, ptr2, ref pList, ref size) == 0)
                     {
                         rtn = true;
                     }

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using quameVik.CoreFoundation;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MobileDevice = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -141,7 +141,7 @@ namespace quameVik.Device
 					IntPtr t = IntPtr.Zero;
 
 					uint s = 1;
-					kAMDError errorCode = (kAMDError) MobileDevice.AMDeviceNotificationSubscribe(deviceNotificationCallback, 0, s, 0, ref t);
+					kAMDError errorCode = (kAMDError) MobileDeviceNative.AMDeviceNotificationSubscribe(deviceNotificationCallback, 0, s, 0, ref t);
 					if (errorCode != kAMDError.kAMDSuccess)
 					{
 						deviceNotificationCallback = null;
@@ -149,7 +149,7 @@ namespace quameVik.Device
 					}
 
 					IntPtr restoreNotification = IntPtr.Zero;
-					errorCode = (kAMDError) MobileDevice.AMRestoreRegisterForDeviceNotifications(dfuConnectedCallback, recoveryConnectedCallback, dfuDisconnectedCallback, recoveryDisconnectedCallback, 0, ref restoreNotification);
+					errorCode = (kAMDError) MobileDeviceNative.AMRestoreRegisterForDeviceNotifications(dfuConnectedCallback, recoveryConnectedCallback, dfuDisconnectedCallback, recoveryDisconnectedCallback, 0, ref restoreNotification);
 					if (errorCode != kAMDError.kAMDSuccess)
 					{
 						recoveryConnectedCallback = null;
@@ -192,7 +192,7 @@ namespace quameVik.Device
 			IntPtr intPtr = IntPtr.Zero;
 			try
 			{
-				intPtr = MobileDevice.AMDeviceCopyDeviceIdentifier(devicePtr);
+				intPtr = MobileDeviceNative.AMDeviceCopyDeviceIdentifier(devicePtr);
 			}
 			catch (Exception x)
 			{
@@ -328,7 +328,7 @@ namespace quameVik.Device
 					{
 						try
 						{
-							mode = (ConnectMode) MobileDevice.AMDeviceGetInterfaceType(info.deviceRef);
+							mode = (ConnectMode) MobileDeviceNative.AMDeviceGetInterfaceType(info.deviceRef);
 							// Wi-Fi connections are dropped here, before DetectDevice is raised or
 							// any worker is started.
 							if (mode == ConnectMode.WIFI)

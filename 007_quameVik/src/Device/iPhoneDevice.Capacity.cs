@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
-using AMDevicePTR = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -133,7 +133,7 @@ namespace quameVik.Device
 
                 if (mIsSessionStarted)
                 {
-                    capacityObj = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, devKey.ToString());
+                    capacityObj = MobileDeviceNative.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, devKey.ToString());
                     // A missing or empty value gives 0. Any exception also gives 0, so 0 alone
                     // does not show whether the read worked.
                     if (!string.IsNullOrEmpty(Convert.ToString(capacityObj)))
@@ -181,13 +181,13 @@ namespace quameVik.Device
                     // half-second wait comes before the whole domain is read.
                     if (blnRefresh)
                     {
-                        disk = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, Constants.DiskUsageRefreshKey);
+                        disk = MobileDeviceNative.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, Constants.DiskUsageRefreshKey);
                         quameVik.CoreFoundation.Utility.WaitSeconds(0.5);
                     }
 
                     // A null key returns the whole DiskUsage dictionary. This raw object is both
                     // parsed and returned.
-                    disk = AMDevicePTR.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, null);
+                    disk = MobileDeviceNative.CopyDeviceValue(mDeviceHandle, Constants.DiskUsage, null);
 
                     RefreshCapacity(disk);
                 }
@@ -273,13 +273,13 @@ namespace quameVik.Device
                 if (mFile == null)
                 {
                     cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                    kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
+                    kAMDError err = (kAMDError)MobileDeviceNative.AMDPostNotification(mNotificationSocket, cfstr, 0);
                     CoreFoundation.CFRelease(cfstr);
                     Thread.Sleep(200);
                     mFile = (iPhoneFile)CallOpenWrite(this, Constants.AFCCOMM);
                     System.Threading.Thread.Sleep(50);
                     cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                    err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
+                    err = (kAMDError)MobileDeviceNative.AMDPostNotification(mNotificationSocket, cfstr, 0);
                     CoreFoundation.CFRelease(cfstr);
                     Thread.Sleep(200);
                     mFile.Lock(40);
@@ -306,7 +306,7 @@ namespace quameVik.Device
 
                 mFile = null;
                 cfstr = CoreFoundation.StringToCFString(Constants.AMSvcLabel);
-                kAMDError err = (kAMDError)AMDevicePTR.AMDPostNotification(mNotificationSocket, cfstr, 0);
+                kAMDError err = (kAMDError)MobileDeviceNative.AMDPostNotification(mNotificationSocket, cfstr, 0);
                 CoreFoundation.CFRelease(cfstr);
                 System.Threading.Thread.Sleep(200);
             }
@@ -353,7 +353,7 @@ namespace quameVik.Device
                 throw new Exception("Didnt Connect");
             }
             IntPtr pStr = CoreFoundation.Str(path, CFStringEncoding.kCFStringEncodingUTF8);
-            ret = (kAMDError)AMDevicePTR.AFCDirectoryOpen(afcHandle, pStr, ref dirHandle);
+            ret = (kAMDError)MobileDeviceNative.AFCDirectoryOpen(afcHandle, pStr, ref dirHandle);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(pStr);
 
             // A directory that cannot be opened returns an empty array, the same result as an
@@ -371,7 +371,7 @@ namespace quameVik.Device
             // and ".." entries are always dropped.
             while (true)
             {
-                AMDevicePTR.ReadDirectoryEntry(afcHandle, dirHandle, ref curStr);
+                MobileDeviceNative.ReadDirectoryEntry(afcHandle, dirHandle, ref curStr);
 
                 if ((curStr == null) || (curStr == "..") || (curStr == "."))
                 {
@@ -412,7 +412,7 @@ namespace quameVik.Device
                     break;
                 }
             }
-            AMDevicePTR.AFCDirectoryClose(afcHandle, dirHandle);
+            MobileDeviceNative.AFCDirectoryClose(afcHandle, dirHandle);
 
             return (string[])files.ToArray(typeof(string));
         }

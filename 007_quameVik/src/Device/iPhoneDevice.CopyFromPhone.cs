@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MobileDeviceApi = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -357,7 +357,7 @@ namespace quameVik.Device
             {
                 if (!this.mIsConnected)
                 {
-                    connectResult = (kAMDError)MobileDeviceApi.AMDeviceConnect(this.mDeviceHandle);
+                    connectResult = (kAMDError)MobileDeviceNative.AMDeviceConnect(this.mDeviceHandle);
                     if (connectResult == kAMDError.kAMDSuccess)
                     {
                         this.mIsConnected = true;
@@ -379,7 +379,7 @@ namespace quameVik.Device
             this.mIsConnected = false;
             try
             {
-                result = (kAMDError)MobileDeviceApi.AMDeviceDisconnect(this.mDeviceHandle);
+                result = (kAMDError)MobileDeviceNative.AMDeviceDisconnect(this.mDeviceHandle);
             }
             catch (Exception)
             {
@@ -396,16 +396,16 @@ namespace quameVik.Device
             {
                 if (!this.mIsSessionStarted)
                 {
-                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
+                    kAMDError = (kAMDError)MobileDeviceNative.AMDeviceStartSession(this.mDeviceHandle);
                     result = kAMDError;
                     // After a successful pair and validation the session is retried once. If
                     // pairing fails, the original invalid-host error is returned.
                     if (result == kAMDError.kAMDInvalidHostIDError)
                     {
                         //Pair again and retry when the device does not know this host.
-                        if (MobileDeviceApi.AMDevicePair(this.mDeviceHandle) == 0 && MobileDeviceApi.AMDeviceValidatePairing(this.mDeviceHandle) == 0)
+                        if (MobileDeviceNative.AMDevicePair(this.mDeviceHandle) == 0 && MobileDeviceNative.AMDeviceValidatePairing(this.mDeviceHandle) == 0)
                         {
-                            kAMDError = (kAMDError)MobileDeviceApi.AMDeviceStartSession(this.mDeviceHandle);
+                            kAMDError = (kAMDError)MobileDeviceNative.AMDeviceStartSession(this.mDeviceHandle);
                             if (kAMDError == kAMDError.kAMDSuccess)
                             {
                                 this.mIsSessionStarted = true;
@@ -433,7 +433,7 @@ namespace quameVik.Device
             this.mIsSessionStarted = false;
             try
             {
-                empty = (kAMDError)MobileDeviceApi.AMDeviceStopSession(this.mDeviceHandle);
+                empty = (kAMDError)MobileDeviceNative.AMDeviceStopSession(this.mDeviceHandle);
             }
             catch (Exception)
             {
@@ -482,7 +482,7 @@ namespace quameVik.Device
                 }
                 if (canEnter)
                 {
-                    kAMDError = (kAMDError)MobileDeviceApi.AMDeviceEnterRecovery(this.mDeviceHandle);
+                    kAMDError = (kAMDError)MobileDeviceNative.AMDeviceEnterRecovery(this.mDeviceHandle);
                     if (kAMDError == kAMDError.kAMDSuccess)
                     {
                         flag = true;

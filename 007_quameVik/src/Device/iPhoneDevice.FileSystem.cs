@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using ModuleDeclares = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -39,14 +39,14 @@ namespace quameVik.Device
 
 			if (this.mIsDriverV8)
 			{
-				kAMDError result = (kAMDError)ModuleDeclares.AFCFileInfoOpen(afcHandle, pathPtr, ref data);
+				kAMDError result = (kAMDError)MobileDeviceNative.AFCFileInfoOpen(afcHandle, pathPtr, ref data);
 				if (result == kAMDError.kAMDSuccess)
 				{
 					while (true)
 					{
 						IntPtr ptr3 = IntPtr.Zero;
 						IntPtr ptr5 = IntPtr.Zero;
-						ModuleDeclares.AFCKeyValueRead(data, ref ptr3, ref ptr5);
+						MobileDeviceNative.AFCKeyValueRead(data, ref ptr3, ref ptr5);
 						key = Marshal.PtrToStringAnsi(ptr3);
 						value = Marshal.PtrToStringAnsi(ptr5);
 						// The read loop ends on the first null or empty key, which is how the key
@@ -73,20 +73,20 @@ namespace quameVik.Device
 							else
 							{
 								IntPtr pIters = IntPtr.Zero;
-								if (ModuleDeclares.AFCDirectoryOpen(afcHandle, pathPtr, ref pIters) != 0)
+								if (MobileDeviceNative.AFCDirectoryOpen(afcHandle, pathPtr, ref pIters) != 0)
 								{
 									isDirectory = false;
 								}
 								else
 								{
 									isDirectory = true;
-									ModuleDeclares.AFCDirectoryClose(afcHandle, pIters);
+									MobileDeviceNative.AFCDirectoryClose(afcHandle, pIters);
 								}
 							}
 						}
 					}
 					// Closed only after the loop, since every key is read through this handle.
-					ModuleDeclares.AFCKeyValueClose(data);
+					MobileDeviceNative.AFCKeyValueClose(data);
 					// e is set only when the info call succeeded; on failure it keeps whatever the
 					// caller passed in.
 					e = new iPhoneFileInfo(info, isDirectory);
@@ -95,7 +95,7 @@ namespace quameVik.Device
 			else
 			{
 				uint size = 0;
-				kAMDError result = (kAMDError)ModuleDeclares.AFCGetFileInfo(afcHandle, pathPtr, ref data, ref size);
+				kAMDError result = (kAMDError)MobileDeviceNative.AFCGetFileInfo(afcHandle, pathPtr, ref data, ref size);
 				if (result == kAMDError.kAMDSuccess)
 				{
 					uint offset = 0;
@@ -123,14 +123,14 @@ namespace quameVik.Device
 							else
 							{
 								IntPtr pIters = IntPtr.Zero;
-								if (ModuleDeclares.AFCDirectoryOpen(afcHandle, pathPtr, ref pIters) != 0)
+								if (MobileDeviceNative.AFCDirectoryOpen(afcHandle, pathPtr, ref pIters) != 0)
 								{
 									isDirectory = false;
 								}
 								else
 								{
 									isDirectory = true;
-									ModuleDeclares.AFCDirectoryClose(afcHandle, pIters);
+									MobileDeviceNative.AFCDirectoryClose(afcHandle, pIters);
 								}
 							}
 						}
@@ -182,7 +182,7 @@ namespace quameVik.Device
 				try
 				{
 					IntPtr intPtr = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-					ModuleDeclares.AFCRemovePath(afcHandle, intPtr);
+					MobileDeviceNative.AFCRemovePath(afcHandle, intPtr);
 					CoreFoundation.FreeCoTaskMem(intPtr);
 				}
 				catch (Exception ex)
@@ -251,7 +251,7 @@ namespace quameVik.Device
 				try
 				{
 					IntPtr intPtr = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-					ModuleDeclares.AFCRemovePath(afcHandle, intPtr);
+					MobileDeviceNative.AFCRemovePath(afcHandle, intPtr);
 					CoreFoundation.FreeCoTaskMem(intPtr);
 				}
 				catch (Exception ex)

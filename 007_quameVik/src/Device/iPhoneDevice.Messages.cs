@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.FileIO;
-using socket = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -58,14 +58,14 @@ namespace quameVik.Device
 			totalReceived = 0;
 
 			if (mConnectMode == ConnectMode.USB) {
-				bytesReceived = socket.recv(sock, ref lengthOfPacket, 4, 0);
+				bytesReceived = MobileDeviceNative.recv(sock, ref lengthOfPacket, 4, 0);
 				if (bytesReceived != 4) {
 					return null;
 				}
 				// The length prefix is 4 bytes in network byte order, so bytes 00 00 01 00 give
 				// 256. Zero is rejected, and so is anything above int.MaxValue, because the
 				// allocation and the reads take an int length.
-				packetLength = socket.ntohl(lengthOfPacket);
+				packetLength = MobileDeviceNative.ntohl(lengthOfPacket);
 				if (packetLength == 0 || packetLength > int.MaxValue) {
 					return null;
 				}
@@ -75,7 +75,7 @@ namespace quameVik.Device
 				}
 				readByteAddress = buffer;
 				while (totalReceived < packetLength) {
-					bytesReceived = socket.recv(sock, readByteAddress, (int)(packetLength - totalReceived), 0);
+					bytesReceived = MobileDeviceNative.recv(sock, readByteAddress, (int)(packetLength - totalReceived), 0);
 					if (bytesReceived < 0) {
 						// Pushing the count past packetLength makes the equality check below fail,
 						// so a read error never reaches the parser.
@@ -94,10 +94,10 @@ namespace quameVik.Device
 				}
 			} else {
 				// This is the same 4-byte framing as the USB branch, read through the SSL handle
-				// kept for this socket.
+				// kept for this MobileDeviceNative.
 				bytesReceived = OpenSsl.SSL_read((int)mSocketInfos[sock].SecureIOContext, ref lengthOfPacket, 4);
 				if (bytesReceived == 4) {
-					packetLength = socket.ntohl(lengthOfPacket);
+					packetLength = MobileDeviceNative.ntohl(lengthOfPacket);
 					if (packetLength == 0 || packetLength > int.MaxValue) {
 						return null;
 					}
@@ -198,12 +198,12 @@ namespace quameVik.Device
 				message_length = CoreFoundation.CFDataGetLength(data);
 				// The length header is the same 4-byte big-endian prefix that receive_message
 				// expects. Marshal.SizeOf of a uint is 4.
-				bytesLen = socket.htonl((uint)message_length);
+				bytesLen = MobileDeviceNative.htonl((uint)message_length);
 				int32 = Marshal.SizeOf(bytesLen);
 				if (mConnectMode == ConnectMode.USB) {
 					// The header is sent before the body, and both must go out in full. Because of
 					// short-circuit evaluation, the body is skipped if the header is short.
-					if (socket.send(sock, ref bytesLen, int32, 0) == int32 && socket.send(sock, message_data, message_length, 0) == message_length) {
+					if (MobileDeviceNative.send(sock, ref bytesLen, int32, 0) == int32 && MobileDeviceNative.send(sock, message_data, message_length, 0) == message_length) {
 						returnCode = true;
 					}
 				} else {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading;
-using iPhoneFileLib = quameVik.Device.Native.MobileDeviceNative;
+using quameVik.Device.Native;
 
 namespace quameVik.Device
 {
@@ -67,7 +67,7 @@ namespace quameVik.Device
             get
             {
                 long p = 0;
-                iPhoneFileLib.AFCFileRefTell(_AfcHandle, _FileHandle, ref p);
+                MobileDeviceNative.AFCFileRefTell(_AfcHandle, _FileHandle, ref p);
                 return p;
             }
             set
@@ -80,7 +80,7 @@ namespace quameVik.Device
         {
             // The checked cast throws OverflowException for a negative length or one above
             // uint.MaxValue (4294967295).
-            int r = iPhoneFileLib.AFCFileRefSetFileSize(_AfcHandle, _FileHandle, checked((uint)value));
+            int r = MobileDeviceNative.AFCFileRefSetFileSize(_AfcHandle, _FileHandle, checked((uint)value));
 
         }
 
@@ -110,7 +110,7 @@ namespace quameVik.Device
             // len goes in as the requested count and comes back as the number of bytes actually
             // read, which is what Read returns.
             uint len = (uint)count;
-            int r = iPhoneFileLib.AFCFileRefRead(_AfcHandle, _FileHandle, tmp, ref len);
+            int r = MobileDeviceNative.AFCFileRefRead(_AfcHandle, _FileHandle, tmp, ref len);
 
             if (r != 0)
                 throw new IOException("Error in read file: " + r.ToString());
@@ -143,7 +143,7 @@ namespace quameVik.Device
 
 
             uint len = (uint)count;
-            int r = iPhoneFileLib.AFCFileRefWrite(_AfcHandle, _FileHandle, tmp, len);
+            int r = MobileDeviceNative.AFCFileRefWrite(_AfcHandle, _FileHandle, tmp, len);
 
             return;
         }
@@ -152,13 +152,13 @@ namespace quameVik.Device
         {
             // Begin, Current and End (0, 1, 2) are passed as the raw origin value. The result is
             // the position read back from the service.
-            int r = iPhoneFileLib.AFCFileRefSeek(_AfcHandle, _FileHandle, offset, (uint)(int)origin);
+            int r = MobileDeviceNative.AFCFileRefSeek(_AfcHandle, _FileHandle, offset, (uint)(int)origin);
             return this.Position;
         }
 
         public override void Flush()
         {
-            iPhoneFileLib.AFCFlushData(_AfcHandle, _FileHandle);
+            MobileDeviceNative.AFCFlushData(_AfcHandle, _FileHandle);
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace quameVik.Device
 
             while (li <= tries)
             {
-                r = iPhoneFileLib.AFCFileRefLock(_AfcHandle, _FileHandle);
+                r = MobileDeviceNative.AFCFileRefLock(_AfcHandle, _FileHandle);
                 if (r == 0)
                     break;
                 Thread.Sleep(250);
@@ -182,7 +182,7 @@ namespace quameVik.Device
 
         public void Unlock()
         {
-            int r = iPhoneFileLib.AFCFileRefUnlock(_AfcHandle, _FileHandle);
+            int r = MobileDeviceNative.AFCFileRefUnlock(_AfcHandle, _FileHandle);
         }
 
         public override void Close()
@@ -191,7 +191,7 @@ namespace quameVik.Device
             // only once.
             if (_FileHandle != 0L)
             {
-                iPhoneFileLib.AFCFileRefClose(_AfcHandle, _FileHandle);
+                MobileDeviceNative.AFCFileRefClose(_AfcHandle, _FileHandle);
                 _FileHandle = 0L;
             }
         }
@@ -230,7 +230,7 @@ namespace quameVik.Device
             // open call, before any error is thrown.
             IntPtr copathname = CoreFoundation.StringToHeap(path, Encoding.UTF8);
             long handle = 0;
-            int err = iPhoneFileLib.AFCFileRefOpen(afcHandle, copathname, afcMode, 0, ref handle);
+            int err = MobileDeviceNative.AFCFileRefOpen(afcHandle, copathname, afcMode, 0, ref handle);
             CoreFoundation.FreeCoTaskMem(copathname);
 
             if ((err != 0))
@@ -274,7 +274,7 @@ namespace quameVik.Device
                 msAfc = phone.MobileAfcHandle;
 
                 cpath = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-                err = iPhoneFileLib.AFCFileRefOpen(msAfc, cpath, afcMode, 0, ref handle);
+                err = MobileDeviceNative.AFCFileRefOpen(msAfc, cpath, afcMode, 0, ref handle);
                 CoreFoundation.FreeCoTaskMem(cpath);
 
                 // If the open through MobileAfcHandle fails on a jailbroken phone, it is retried
@@ -286,7 +286,7 @@ namespace quameVik.Device
                     msAfc = phone.DefaultAfcHandle;
                     path = "/var/root/Media" + path;
                     cpath = CoreFoundation.StringToHeap(path, Encoding.UTF8);
-                    err = iPhoneFileLib.AFCFileRefOpen(msAfc, cpath, afcMode, 0, ref handle);
+                    err = MobileDeviceNative.AFCFileRefOpen(msAfc, cpath, afcMode, 0, ref handle);
                     CoreFoundation.FreeCoTaskMem(cpath);
                 }
             }
