@@ -442,9 +442,9 @@ public class tbVerticalScrollbar : UserControl
 		}
 		
 		Single propotion = (Single)mThumbTop / maxChange;
-		Single mValue001 = propotion * maxValue;
+		Single exactValue = propotion * maxValue;
 
-		int newValue = (int)Math.Round(Math.Truncate(mValue001));
+		int newValue = (int)Math.Round(Math.Truncate(exactValue));
 		if (mValue != newValue) {
 			mValue = newValue;
 			ValueChangedEvent?.Invoke(this, new EventArgs());
