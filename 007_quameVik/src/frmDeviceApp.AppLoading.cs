@@ -82,7 +82,7 @@ namespace quameVik
                 try
                 {
                     bool readDetail = Conversions.ToBoolean(state);
-                    CallAgkAhIYu7(this, false);
+                    CallSetButtonsEnabled(this, false);
                     Dictionary<string, FileSharingPackageInfo> dictionary = mDevice.InstalledApplications(ApplicationType.User, readDetail);
                     if (dictionary.Count == 0)
                     {

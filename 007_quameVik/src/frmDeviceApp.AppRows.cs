@@ -247,7 +247,7 @@ namespace quameVik
             {
                 WaitSeconds(0.3);
                 mDgvApp.ClearSelection();
-                CallLn(this, Conversions.ToString(objSearch));
+                CallFilterRows(this, Conversions.ToString(objSearch));
             }
             catch (Exception ex)
             {

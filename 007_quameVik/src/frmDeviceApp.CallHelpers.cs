@@ -61,17 +61,12 @@ namespace quameVik
 			return ((List<string>)list).Count;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallF7Rp4lwb3(object form)
+		internal static void CallSearchCurrentText(object form)
 		{
 			((frmDeviceApp)form).SearchCurrentText();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallKgsyJT5QD(object form)
-		{
-			((frmDeviceApp)form).SearchCurrentText();
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallLm(object form, object argument)
+		internal static void CallStartSearch(object form, object argument)
 		{
 			((frmDeviceApp)form).StartSearch(argument);
 		}
@@ -81,7 +76,7 @@ namespace quameVik
 			return ((DataGridViewCell)cell).RowIndex;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool CallRkyWgm4pW(object form, object row)
+		internal static bool CallCanOperateRow(object form, object row)
 		{
 			return ((frmDeviceApp)form).CanOperateRow((DataGridViewRow)row);
 		}
@@ -91,7 +86,7 @@ namespace quameVik
 			return ((DataGridViewBand)band).Tag;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CallSWslqNjHb(object form, object packageInfo, bool flag)
+		internal static object CallGetBackupFileName(object form, object packageInfo, bool flag)
 		{
 			return ((frmDeviceApp)form).GetBackupFileName((PackageInfo)packageInfo, flag);
 		}
@@ -225,7 +220,7 @@ namespace quameVik
 			return ((System.Threading.Thread)thread).ThreadState;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallAgkAhIYu7(object form, bool flag)
+		internal static void CallSetButtonsEnabled(object form, bool flag)
 		{
 			((frmDeviceApp)form).SetButtonsEnabled(flag);
 		}
@@ -274,7 +269,7 @@ namespace quameVik
 			return ((iPhoneDevice)device).StartSpringboardservices();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallFrKPHidU3(object form, object row)
+		internal static void CallSetAppIcon(object form, object row)
 		{
 			((frmDeviceApp)form).SetAppIcon((tbDataGridViewRow)row);
 		}
@@ -328,7 +323,7 @@ namespace quameVik
 			return ((Control)control).Invoke((Delegate)method, (object[])args);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CallLfZN03PD0(object form, object text)
+		internal static object CallGetRowByIdentifier(object form, object text)
 		{
 			return ((frmDeviceApp)form).GetRowByIdentifier((string)text);
 		}
@@ -343,7 +338,7 @@ namespace quameVik
 			((FileSharingPackageInfo)info).AppDocomentDiskUsage = value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallRfKkjUkCs(object form, object row)
+		internal static void CallRemoveRow(object form, object row)
 		{
 			((frmDeviceApp)form).RemoveRow((DataGridViewRow)row);
 		}
@@ -455,7 +450,7 @@ namespace quameVik
 			return ((Control)control).InvokeRequired;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallLn(object form, object identifier)
+		internal static void CallFilterRows(object form, object identifier)
 		{
 			((frmDeviceApp)form).FilterRows((string)identifier);
 		}
@@ -519,7 +514,7 @@ namespace quameVik
 			return ((InstallArgs)args).PackageInfo;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallSsfIcaBee(object form)
+		internal static void CallUpdateRefreshButton(object form)
 		{
 			((frmDeviceApp)form).UpdateRefreshButton();
 		}
@@ -549,14 +544,9 @@ namespace quameVik
 			((tbDataGridViewProgressCellEx)cell).tbTextReInstall = (string)text;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallBJwQD2pND(object form, object row, bool flag)
+		internal static void CallUpdateRowState(object form, object row, bool flag)
 		{
 			((frmDeviceApp)form).updateRowState((DataGridViewRow)row, flag);
-		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool CallGpcOYVG9q(object form, object row)
-		{
-			return ((frmDeviceApp)form).CanOperateRow((DataGridViewRow)row);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetRowListCount(object list)
@@ -589,7 +579,7 @@ namespace quameVik
 			return ((DataGridViewBand)band).Index;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object CallBZrJLfd9m(object form, object info, int value, bool flag)
+		internal static object CallSelectBackupFolder(object form, object info, int value, bool flag)
 		{
 			return ((frmDeviceApp)form).SelectBackupFolder((FileSharingPackageInfo)info, value, flag);
 		}
@@ -601,7 +591,7 @@ namespace quameVik
 			return File.Exists((string)path);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static bool CallJAxCxxOk5(object target)
+		internal static bool CallBackupSourceCode(object target)
 		{
 			return ((frmDeviceApp.stTransData)target).BackupSourceCode;
 		}

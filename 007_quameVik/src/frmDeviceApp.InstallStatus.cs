@@ -140,7 +140,7 @@ namespace quameVik
             tbDataGridViewProgressCellEx cell = null;
             try
             {
-                var row = (DataGridViewRow) CallLfZN03PD0(this, ((PackageInfo) GetInstallPackageInfo(args))?.Identifier);
+                var row = (DataGridViewRow) CallGetRowByIdentifier(this, ((PackageInfo) GetInstallPackageInfo(args))?.Identifier);
                 // Only Waiting and AllInstallCompleted may proceed without a grid row. Every other
                 // state needs the row's progress cell (ButtonColumn), so the event is ignored when the
                 // package has no row in the grid.
@@ -179,7 +179,7 @@ namespace quameVik
                         // is set when a package starts waiting and cleared only on
                         // AllInstallCompleted.
                         mIsInstalling = true;
-                        CallSsfIcaBee(this);
+                        CallUpdateRefreshButton(this);
                         SetInstallingState(true);
                         break;
                     case InstallState.HaveNotInstall:
@@ -253,11 +253,11 @@ namespace quameVik
                         var reinstallTypeCell = (tbDataGridViewTextBoxCellEx) GetCellByName(row.Cells, "Type");
                         reinstallTypeCell.tbIconShadow = true;
                         reinstallTypeCell.tbIconTranslucent = false;
-                        CallBJwQD2pND(this, row, true);
+                        CallUpdateRowState(this, row, true);
                         break;
                     case InstallState.AllInstallCompleted:
                         mIsInstalling = false;
-                        CallSsfIcaBee(this);
+                        CallUpdateRefreshButton(this);
                         UpdateApplicationCount(-1);
                         SetInstallingState(false);
                         break;
@@ -283,7 +283,7 @@ namespace quameVik
             var rows = new List<DataGridViewRow>();
             foreach (DataGridViewRow row in mDgvApp.SelectedRows)
             {
-                if (CallGpcOYVG9q(this, row))
+                if (CallCanOperateRow(this, row))
                 {
                     rows.Add(row);
                 }

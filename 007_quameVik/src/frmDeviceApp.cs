@@ -124,12 +124,12 @@ namespace quameVik
 
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
-            CallF7Rp4lwb3(this);
+            CallSearchCurrentText(this);
         }
 
         private void txtSearch_ClickSearch(object sender, EventArgs e)
         {
-            CallKgsyJT5QD(this);
+            CallSearchCurrentText(this);
         }
 
         private void txtSearch_ClickCancel(object sender, EventArgs e)
@@ -142,7 +142,7 @@ namespace quameVik
         private void txtSearch_KeyboardEnter(object sender, EventArgs e)
         {
             // Surrounding whitespace is trimmed from the search text before it is passed on.
-            CallLm(this, this.txtSearch.Text.Trim());
+            CallStartSearch(this, this.txtSearch.Text.Trim());
         }
 
         private void OnGridCellButtonClick(object sender, CellButtonEventArgs e)
@@ -158,7 +158,7 @@ namespace quameVik
                 {
                     case CellButtonStyle.Backup:
                         {
-                            if (!CallRkyWgm4pW(this, row))
+                            if (!CallCanOperateRow(this, row))
                             {
                                 break;
                             }
@@ -171,7 +171,7 @@ namespace quameVik
                                 break;
                             }
                             string backupPath = (string)CombinePath(backupFolder,
-                                Conversions.ToString(CallSWslqNjHb(this, package, this.mFrmBackup.ckbBackAllRecord.Checked)));
+                                Conversions.ToString(CallGetBackupFileName(this, package, this.mFrmBackup.ckbBackAllRecord.Checked)));
                             // The button cell keeps the backup path and the "back up all records"
                             // choice together, so the queued task uses the option as it was at
                             // click time.

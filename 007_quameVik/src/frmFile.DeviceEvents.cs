@@ -85,7 +85,7 @@ namespace quameVik
 		public override void OnConnect(iPhoneDevice device)
 		{
 			base.OnConnect(device);
-			CallKbaEiBnEE(this, true);
+			CallSetApplicationEvents(this, true);
 		}
 
 		/// <summary>
@@ -159,7 +159,7 @@ namespace quameVik
 						break;
 					case FileFormType.Music:
 					case FileFormType.Video:
-						Callra(this, e.Info);
+						CallAddFileSharingNode(this, e.Info);
 						break;
 				}
 			}

@@ -94,7 +94,7 @@ namespace quameVik
 			return Folder.TempFolder;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallES4eelVd6(object form)
+		internal static void CallInitializeComponent(object form)
 		{
 			((frmFile)form).InitializeComponent();
 		}
@@ -119,7 +119,7 @@ namespace quameVik
 			return ((iPhoneDevice)device).Identifier;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CalljAxCxxOk5(object form)
+		internal static void CallInitializeImageLists(object form)
 		{
 			((frmFile)form).InitializeImageLists();
 		}
@@ -179,12 +179,12 @@ namespace quameVik
 			((System.Windows.Forms.ImageList)imageList).ImageSize = size;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallRlUeBN6lOn(object form)
+		internal static void CallReloadAlternateImageLists(object form)
 		{
 			((frmFile)form).ReloadAlternateImageLists();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallKbaEiBnEE(object form, bool value)
+		internal static void CallSetApplicationEvents(object form, bool value)
 		{
 			((frmFile)form).SetApplicationEvents(value);
 		}
@@ -209,7 +209,7 @@ namespace quameVik
 			return ((TreeView)tree).SelectedNode;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void Callra(object form, object package)
+		internal static void CallAddFileSharingNode(object form, object package)
 		{
 			((frmFile)form).AddFileSharingNode((FileSharingPackageInfo)package);
 		}
@@ -294,7 +294,7 @@ namespace quameVik
 			return ((iPhoneDevice)device).iPath;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CalljJNeQAMguf(object form, object node, bool value)
+		internal static void CallAddPlaceholderNode(object form, object node, bool value)
 		{
 			((frmFile)form).AddPlaceholderNode((TreeNode)node, value);
 		}
@@ -384,7 +384,7 @@ namespace quameVik
 			return ((PackageInfo)package).Name;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallhXn1hKo3T(object form)
+		internal static void CallLoadFileSharingIcons(object form)
 		{
 			((frmFile)form).LoadFileSharingIcons();
 		}
@@ -469,7 +469,7 @@ namespace quameVik
 			((ColumnStyle)columnStyle).Width = width;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CalldZEMREqsh(object form)
+		internal static void CallArrangeToolButtons(object form)
 		{
 			((frmFile)form).ArrangeToolButtons();
 		}
@@ -489,7 +489,7 @@ namespace quameVik
 			return ((System.Windows.Forms.Control)control).Invoke((Delegate)method);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void CallCuMfRDwys(object form)
+		internal static void CallLoadDeviceTree(object form)
 		{
 			((frmFile)form).LoadDeviceTree();
 		}
