@@ -101,7 +101,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmAbout GetAbout() {
-                m_frmAbout = xvIe0qysu<quameVik.frmAbout>(m_frmAbout);
+                m_frmAbout = CreateFormInstance<quameVik.frmAbout>(m_frmAbout);
                 return m_frmAbout;
             }
             
@@ -109,7 +109,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmDeviceBase GetDeviceBase() {
-                m_frmDeviceBase = xvIe0qysu<quameVik.frmDeviceBase>(m_frmDeviceBase);
+                m_frmDeviceBase = CreateFormInstance<quameVik.frmDeviceBase>(m_frmDeviceBase);
                 return m_frmDeviceBase;
             }
             
@@ -117,7 +117,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmFile GetFile() {
-                m_frmFile = xvIe0qysu<quameVik.frmFile>(m_frmFile);
+                m_frmFile = CreateFormInstance<quameVik.frmFile>(m_frmFile);
                 return m_frmFile;
             }
             
@@ -125,7 +125,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmFileAppList GetFileAppList() {
-                m_frmFileAppList = xvIe0qysu<quameVik.frmFileAppList>(m_frmFileAppList);
+                m_frmFileAppList = CreateFormInstance<quameVik.frmFileAppList>(m_frmFileAppList);
                 return m_frmFileAppList;
             }
             
@@ -133,7 +133,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmFileBase GetFileBase() {
-                m_frmFileBase = xvIe0qysu<quameVik.frmFileBase>(m_frmFileBase);
+                m_frmFileBase = CreateFormInstance<quameVik.frmFileBase>(m_frmFileBase);
                 return m_frmFileBase;
             }
             
@@ -141,7 +141,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.frmNewDevice GetNewDevice() {
-                m_frmNewDevice = xvIe0qysu<quameVik.frmNewDevice>(m_frmNewDevice);
+                m_frmNewDevice = CreateFormInstance<quameVik.frmNewDevice>(m_frmNewDevice);
                 return m_frmNewDevice;
             }
             
@@ -149,7 +149,7 @@ Wmbpf70q24UtaICYn9W.WovcgG0mrxmmxYG9TW6.f0b4AnbzNeuph();
             [System.Runtime.CompilerServices.SpecialName()]
             [System.Diagnostics.DebuggerNonUserCode()]
             public quameVik.MainForm GetMainForm() {
-                m_MainForm = xvIe0qysu<quameVik.MainForm>(m_MainForm);
+                m_MainForm = CreateFormInstance<quameVik.MainForm>(m_MainForm);
                 return m_MainForm;
             }
             
@@ -275,7 +275,7 @@ throw new ArgumentException(f.JtMidv0XUB6QW9I6gvS.WVBxsgea6(444));
             // Create__Instance__ of the My template: a form is made on first use (or again after it
             // was disposed); a form whose constructor asks for itself again gets an error.
             [System.Diagnostics.DebuggerHidden()]
-            private static T xvIe0qysu<T>(T a) where T : System.Windows.Forms.Form, new() {
+            private static T CreateFormInstance<T>(T a) where T : System.Windows.Forms.Form, new() {
 if(a == null || a.IsDisposed)
 {
 if(m_FormBeingCreated == null)
