@@ -1,6 +1,6 @@
 /*
  * Stand-in for an iOS device and Apple's iTunesMobileDevice.dll: the entry points the program
- * imports (007_quameVik/src/Device/Native/MobileDeviceNative.cs). It presents one USB device kept in the
+ * imports (quameVik/src/Device/Native/MobileDeviceNative.cs). It presents one USB device kept in the
  * folder named by the environment variable QUAMEVIK_DEVICE_DIR:
  *   lockdown.plist   lockdown values (a dictionary; a domain is a dictionary under its name).
  *                    The device is plugged in while this file exists.
