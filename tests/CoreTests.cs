@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using quameVik.CoreFoundation;
@@ -380,7 +379,7 @@ namespace Tests
                 items.ForEach(queue.Delete);
                 silent.Stop();
             }
-            List<string> hosts = (List<string>)typeof(MultiThreadDownload).GetField("listSpeedCheckHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(queue);
+            List<string> hosts = Screen.Get<List<string>>(queue, "listSpeedCheckHost");
             Assert.True(WaitFor(() => hosts.Count == 0));
         }
     }
