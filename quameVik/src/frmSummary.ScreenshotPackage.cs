@@ -49,6 +49,21 @@ public partial class frmSummary : frmDeviceBase
 		mDownloader.DownloadItemCompleted += OnDownloadItemCompleted;
 	}
 
+	/// <summary>
+	/// The downloader is shared and outlives this screen, so its handlers leave with the screen;
+	/// a handler left behind would Invoke on a form without a window, and the throw would keep the
+	/// downloader from freeing the item's host.
+	/// </summary>
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && mDownloader != null)
+		{
+			mDownloader.DownloadItemCallBack -= OnDownloadItemCallBack;
+			mDownloader.DownloadItemCompleted -= OnDownloadItemCompleted;
+		}
+		base.Dispose(disposing);
+	}
+
 	private void OnDownloadItemCallBack(object sender, MultiThreadDownloadEventArgs e)
 	{
 		// Download events arrive on worker threads; the call is re-sent through Invoke so the
