@@ -126,37 +126,37 @@ namespace quameVik.Device
         /// <summary>
         /// 电话号码
         /// </summary>
-        private List<ContactItem> _PhoneNumbers;
+        private List<ContactItem> _PhoneNumbers = new List<ContactItem>();
 
         /// <summary>
         /// 邮箱
         /// </summary>
-        private List<ContactItem> _Emails;
+        private List<ContactItem> _Emails = new List<ContactItem>();
 
         /// <summary>
         /// 相关
         /// </summary>
-        private List<ContactItem> _Relateds;
+        private List<ContactItem> _Relateds = new List<ContactItem>();
 
         /// <summary>
         /// 网址
         /// </summary>
-        private List<ContactItem> _URLs;
+        private List<ContactItem> _URLs = new List<ContactItem>();
 
         /// <summary>
         /// 日期
         /// </summary>
-        private List<ContactItem> _Dates;
+        private List<ContactItem> _Dates = new List<ContactItem>();
 
         /// <summary>
         /// 地址
         /// </summary>
-        private List<AddressItem> _Addresses;
+        private List<AddressItem> _Addresses = new List<AddressItem>();
 
         /// <summary>
         /// 即时消息
         /// </summary>
-        private List<IMItem> _IMs;
+        private List<IMItem> _IMs = new List<IMItem>();
 
         /// <summary>
         /// 变化类型
