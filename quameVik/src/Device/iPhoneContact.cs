@@ -330,17 +330,16 @@ namespace quameVik.Device
 								affectedItem.LabelType = iPhoneHelper.LabelTypeFromString(Conversions.ToString(item.Value));
 							}
 							break;
-						// IM records store their fields differently from other items. The account
-						// name is read from "identifier", the owner from the first element of
-						// "value", and the service from "label".
+						// As ComposeIMData writes them, the owner is the first element of
+						// "identifier", the account name is "value", and the service is "label".
 						case "identifier":
-							affectedItem.Value = Conversions.ToString(item.Value);
+							affectedItem.ID = Conversions.ToString(NewLateBinding.LateIndexGet(item.Value, new object[] { 0 }, null));
 							break;
 						case "label":
 							affectedItem.IMType = iPhoneHelper.IMTypeFromString(Conversions.ToString(item.Value));
 							break;
 						case "value":
-							affectedItem.ID = Conversions.ToString(NewLateBinding.LateIndexGet(item.Value, new object[] { 0 }, null));
+							affectedItem.Value = Conversions.ToString(item.Value);
 							break;
 					}
 				}
@@ -1037,14 +1036,14 @@ namespace quameVik.Device
 				return;
 			}
 			object[] objData = (object[])response;
-			if (objData.Length != 3 || objData[2] == null || !(objData[2] is Dictionary<object, object>)) {
+			if (objData.Length != 3 || objData[2] == null || !(objData[2] is Dictionary<object, object>) || listContact.Count == 0) {
 				return;
 			}
 
 			// The reply maps each item's old key to a new key, and each new key is matched back to
 			// its contact by searching for "C1=<identifier>". The search only moves forward from
 			// the current contact, so the replies are expected in the same contact order the items
-			// were composed in. An empty listContact fails at the first index.
+			// were composed in.
 			Dictionary<object, object> arrMissItem = (Dictionary<object, object>)objData[2];
 			int contactIndex = 0;
 			Contact contact = listContact[contactIndex];
@@ -1364,8 +1363,15 @@ namespace quameVik.Device
 			mDevice.SendDataClassRequest(iPhoneSocket, DomainName);
 			mDevice.SendDataClassMessage(iPhoneSocket, DomainName);
 			mDevice.SendAllChangesComplete(iPhoneSocket, DomainName);
-			sendInfosToiPhone(iPhoneSocket, listContact, listGroup);
+			object reply = sendInfosToiPhone(iPhoneSocket, listContact, listGroup);
 			mDevice.SendOperationComplete(iPhoneSocket, DomainName);
+			// Without a reply the phone took none of the changes, so the lists are left as they are.
+			if (reply == null) {
+				if (needEndSync) {
+					mDevice.CloseMobileSync();
+				}
+				return false;
+			}
 			//=====================================
 			List<Contact> listSyncAdd = new List<Contact>();
 			List<Contact> listSyncMod = new List<Contact>();
