@@ -413,8 +413,15 @@ namespace quameVik.Device
 			mDevice.SyncDataClass(conn, DomainName);
 			mDevice.SendDataClassRequest(conn, DomainName);
 			mDevice.SendDataClassMessage(conn, DomainName);
-			SendChanges(conn, listBookmark);
+			object reply = SendChanges(conn, listBookmark);
 			mDevice.SendOperationComplete(conn, DomainName);
+			// Without a reply the phone took none of the changes, so the list is left as it is.
+			if (reply == null) {
+				if (flag3) {
+					mDevice.CloseMobileSync();
+				}
+				return false;
+			}
 			List<Bookmark> list6 = new List<Bookmark>();
 			List<Bookmark> list7 = new List<Bookmark>();
 			List<Bookmark> list8 = new List<Bookmark>();

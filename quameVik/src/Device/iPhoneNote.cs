@@ -342,9 +342,17 @@ namespace quameVik.Device {
       mDevice.SendDataClassMessage(dbAnchor, DomainName);
       mDevice.SendAllChangesComplete(dbAnchor, DomainName);
 
-      SendNoteApplyChanges(dbAnchor, listNote);
+      object reply = SendNoteApplyChanges(dbAnchor, listNote);
 
       mDevice.SendOperationComplete(dbAnchor, DomainName);
+
+      // Without a reply the phone took none of the changes, so the list is left as it is.
+      if (reply == null) {
+        if (isNeedClose) {
+          mDevice.CloseMobileSync();
+        }
+        return false;
+      }
 
       // 设备端修改同步列表
       List<Note> _listAdd = new List<Note>();
