@@ -292,6 +292,7 @@ namespace quameVik.Device
             }
             catch (Exception)
             {
+                err = -1;
             }
 
             if (err != 0)
