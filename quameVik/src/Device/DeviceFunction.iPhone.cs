@@ -375,6 +375,7 @@ namespace quameVik.Device
                     if (MobileDeviceNative.AFCFileInfoOpen(afcHandle, ptr2, ref pList) == 0)
                     {
                         rtn = true;
+                        MobileDeviceNative.AFCKeyValueClose(pList);
                     }
                 }
                 else
