@@ -367,11 +367,7 @@ namespace quameVik.Device.Native
         [DllImport("AirTrafficHost.dll", EntryPoint = "ATCFMessageGetName", CallingConvention = CallingConvention.Cdecl)]
         public static extern IntPtr ATCFMessageGetName(IntPtr message);
 
-        /// <summary>
-        /// The export is ATCFMessageGetPara even though the managed method is named
-        /// ATCFMessageGetParam. The EntryPoint string is what binds.
-        /// </summary>
-        [DllImport("AirTrafficHost.dll", EntryPoint = "ATCFMessageGetPara", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("AirTrafficHost.dll", EntryPoint = "ATCFMessageGetParam", CallingConvention = CallingConvention.Cdecl)]
         public static extern IntPtr ATCFMessageGetParam(IntPtr message, IntPtr name);
 
         [DllImport("AirTrafficHost.dll", EntryPoint = "ATHostConnectionSendFileProgress", CallingConvention = CallingConvention.Cdecl)]
