@@ -40,6 +40,7 @@ namespace quameVik
             // the tree stays empty.
             if (mDevice == null || !mDevice.IsConnected)
             {
+                tree.EndUpdate();
                 return;
             }
 
@@ -156,6 +157,7 @@ namespace quameVik
 
             if (mDevice == null || !mDevice.IsConnected)
             {
+                tree.EndUpdate();
                 return;
             }
 
@@ -234,6 +236,10 @@ namespace quameVik
             // The empty state is decided from the package list before the tree is rebuilt. Both a
             // null list and an empty list count as empty.
             SetAppListVisible(packages == null || packages.Count == 0);
+            if (packages == null)
+            {
+                packages = new List<quameVik.CoreFoundation.FileSharingPackageInfo>();
+            }
 
             tbTreeViewEx tree = tvwLeft;
             tree.BeginUpdate();
