@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using quameVik.Components;
 using Xunit;
@@ -87,6 +88,12 @@ namespace Tests
                 List<DataGridViewRow> selected = grid.SelectedRows;
                 Assert.Equal(2, selected.Count);
                 Assert.DoesNotContain(grid.Rows[0], selected);
+                // A row the user moves to by key right after rows were added stays selected.
+                grid.ClearSelection();
+                grid.CurrentCell = grid.Rows[2].Cells[0];
+                grid.AddGroupItem("Games", new object[] { "Pong", "1 MB" });
+                typeof(tbDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.Same(grid.Rows[3], Assert.Single(grid.SelectedRows));
             }
         }
     }

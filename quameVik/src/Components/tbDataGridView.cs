@@ -734,7 +734,8 @@ namespace quameVik.Components
 
             // Drops an automatic single selection that the grid makes by itself. Rows were just
             // added (-2), or the only selected row sits at the index where rows were just removed.
-            // OnCellMouseDown resets the marker to -1, so a selection the user clicks is kept.
+            // OnCellMouseDown, OnKeyDown and SetCurrentRow reset the marker to -1, so a selection
+            // the user or the program makes is kept.
             if ((this.SelectedRows.Count == 1) && ((this.lastSelectedRowIndex == -2) || (this.SelectedRows[0].Index == this.lastSelectedRowIndex)))
             {
                 this.lastSelectedRowIndex = -1;
@@ -915,6 +916,7 @@ namespace quameVik.Components
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            this.lastSelectedRowIndex = -1;
             base.OnKeyDown(e);
             if (e.Control && (e.KeyCode == Keys.C))
             {
@@ -1364,6 +1366,7 @@ namespace quameVik.Components
             // Holds the deferral flag for the whole move. The finally block then processes
             // whatever was queued, even when the move throws.
             this.m_tbIsSelecting = true;
+            this.lastSelectedRowIndex = -1;
             try
             {
                 try
