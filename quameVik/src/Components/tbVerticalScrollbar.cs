@@ -342,14 +342,12 @@ public class tbVerticalScrollbar : UserControl
 		
 		//如果新值与旧值相等的话，就无需赋值，故无需刷新表格
 		Int32 newValue = (Int32)Math.Round(Math.Truncate(newValueF));
-		if (mValue != newValue) {
+		// The value changes, and the events fire, only once the pointer is more than 5 pixels
+		// from where the drag began, so the listeners always hold the stored value.
+		if (mValue != newValue && Math.Abs(scrollHeight - mLastMouseY) > 5) {
 			mValue = newValue;
-			// Events fire only once the pointer is more than 5 pixels from where the drag began.
-			// The value itself is still stored on every move.
-			if (Math.Abs(scrollHeight - mLastMouseY) > 5) {
-				ValueChangedEvent?.Invoke(this, new EventArgs());
-				ScrollEvent?.Invoke(this, new EventArgs());
-			}
+			ValueChangedEvent?.Invoke(this, new EventArgs());
+			ScrollEvent?.Invoke(this, new EventArgs());
 		}
 		
 		Invalidate();
