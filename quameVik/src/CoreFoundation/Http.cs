@@ -41,25 +41,21 @@ namespace quameVik.CoreFoundation
             return DownLoadFile(URL, "", ShowMessage, false, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(ndWaitForm), 10);
         }
 
-        /// <summary>
-        /// AppTappInstaller is passed on as false, so the custom User-Agent is never sent from this
-        /// overload.
-        /// </summary>
         public string DownLoadFile(string URL, bool ShowMessage, bool AppTappInstaller)
         {
-            return DownLoadFile(URL, "", ShowMessage, false, null, 10);
+            return DownLoadFile(URL, "", ShowMessage, AppTappInstaller, null, 10);
         }
         public string DownLoadFile(string URL, bool ShowMessage, bool AppTappInstaller, object ndWaitForm)
         {
-            return DownLoadFile(URL, "", ShowMessage, false, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(ndWaitForm), 10);
+            return DownLoadFile(URL, "", ShowMessage, AppTappInstaller, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(ndWaitForm), 10);
         }
         public string DownLoadFile(string URL, string file, bool ShowMessage, bool AppTappInstaller)
         {
-            return DownLoadFile(URL, file, ShowMessage, false, null, 10);
+            return DownLoadFile(URL, file, ShowMessage, AppTappInstaller, null, 10);
         }
         public string DownLoadFile(string URL, string file, bool ShowMessage, bool AppTappInstaller, object ndWaitForm)
         {
-            return DownLoadFile(URL, file, ShowMessage, false, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(ndWaitForm), 10);
+            return DownLoadFile(URL, file, ShowMessage, AppTappInstaller, System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(ndWaitForm), 10);
         }
 
         /// <summary>
@@ -91,7 +87,7 @@ namespace quameVik.CoreFoundation
                 ((HttpWebRequest)objWebRequest).AllowWriteStreamBuffering = true;
                 ((HttpWebRequest)objWebRequest).Referer = "http://" + new Uri(URL).Host;
 
-                // Only the six-argument call sets this agent. All shorter overloads pass false.
+                // Only the overloads that take AppTappInstaller can set this agent; the others pass false.
                 if (AppTappInstaller)
                 {
                     ((HttpWebRequest)objWebRequest).UserAgent = "AppTapp-Installer client";
