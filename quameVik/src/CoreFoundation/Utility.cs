@@ -102,12 +102,13 @@ namespace quameVik.CoreFoundation
                 switch (UserCallType)
                 {
                     case enmCallType.Method:
-                        // Both branches look up a method with the same flags, so a property can
-                        // only be reached through its accessor name such as get_X.
                         procMethodInfo = tmpType.GetMethod(ProcName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
                         break;
+                    case enmCallType.Get:
+                        procMethodInfo = tmpType.GetProperty(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance).GetGetMethod(true);
+                        break;
                     default:
-                        procMethodInfo = tmpType.GetMethod(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance);
+                        procMethodInfo = tmpType.GetProperty(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance).GetSetMethod(true);
                         break;
                 }
                 // A name that is missing or overloaded leaves procMethodInfo null or makes
