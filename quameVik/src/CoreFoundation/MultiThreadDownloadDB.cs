@@ -728,7 +728,7 @@ namespace quameVik.CoreFoundation
                 stringBuilder2.Append(",'" + this.DateTimeToSecond(task.UpdateTime) + "'");
                 stringBuilder.Append(", SORT");
                 // Convert.ToInt32 throws once Sort exceeds int.MaxValue, which happens at TaskID
-                // values above 2147483. The catch below then swallows the exception.
+                // values above 2147483. The catch below then reports the insert as failed.
                 stringBuilder2.Append(",'" + Convert.ToInt32(task.Sort) + "'");
                 stringBuilder.Append(", CATEGORY");
                 stringBuilder2.Append(",'" + SQLiteClass.ReplaceSqlStr(task.Category) + "'");
@@ -782,11 +782,11 @@ namespace quameVik.CoreFoundation
                 sql = sql + "(" + stringBuilder.ToString().TrimStart(',') + ") VALUES (" + stringBuilder2.ToString().TrimStart(',') + ")";
                 SQLiteClass.ExecuteNoneQuery(sql, this._sqlitePathConnnect, null, null, ref text);
             }
-            catch
+            catch (Exception ex)
             {
+                text = ex.Message;
             }
-            // text changes only when ExecuteNoneQuery reports an error. A failure before that call
-            // leaves it empty.
+            // text is set when ExecuteNoneQuery reports an error or an exception stops the insert.
             if (text.Length == 0)
             {
                 return true;
