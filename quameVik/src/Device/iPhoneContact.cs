@@ -134,11 +134,11 @@ namespace quameVik.Device
 		///<param name="isForSync">是否用作同步备份之用</param>
 		private void ProcessContactInfo(object data, bool isForSync = false)
 		{
-			try {
-				// Expects a dictionary of identifier to detail dictionary whose "_$!<Type>!$_"
-				// value is "Contact" or "Group". Any exception ends parsing silently, so records
-				// after a bad one are lost.
-				foreach (System.Collections.Generic.KeyValuePair<object, object> item in (IEnumerable)data) {
+			// Expects a dictionary of identifier to detail dictionary whose "_$!<Type>!$_"
+			// value is "Contact" or "Group". A record that throws is skipped silently, and
+			// the records after it are still read.
+			foreach (System.Collections.Generic.KeyValuePair<object, object> item in (IEnumerable)data) {
+				try {
 					Dictionary<object, object> itemDetail = (Dictionary<object, object>)item.Value;
 					//先判断当前数据的类型，Contact,Group
 					string itemType = itemDetail["_$!<Type>!$_"].ToString();
@@ -244,8 +244,8 @@ namespace quameVik.Device
 							m_listGroup.Add(group);
 						}
 					}
+				} catch (Exception e) {
 				}
-			} catch (Exception e) {
 			}
 		}
 
