@@ -266,7 +266,7 @@ namespace quameVik.Device
 						case "_$!<label>!$_":
 							// The system label is kept only when no custom "label" was seen first.
 							// A later custom "label" always switches the item to Custom.
-							if (affectedItem.LabelType == LabelType.None) {
+							if (affectedItem.LabelType != LabelType.Custom) {
 								affectedItem.LabelType = iPhoneHelper.LabelTypeFromString(item.Value.ToString());
 							}
 							break;
@@ -326,7 +326,7 @@ namespace quameVik.Device
 					string strKey = item.Key.ToString().ToLower();
 					switch (strKey) {
 						case "_$!<label>!$_":
-							if (affectedItem.LabelType == LabelType.None) {
+							if (affectedItem.LabelType != LabelType.Custom) {
 								affectedItem.LabelType = iPhoneHelper.LabelTypeFromString(Conversions.ToString(item.Value));
 							}
 							break;
@@ -366,6 +366,7 @@ namespace quameVik.Device
 						case "identifier":
 							affectedItem.ID = Conversions.ToString(NewLateBinding.LateIndexGet(item.Value, new object[] { 0 }, null));
 							break;
+						case "_$!<label>!$_":
 						case "label":
 							affectedItem.LabelType = iPhoneHelper.LabelTypeFromString(Conversions.ToString(item.Value));
 							break;
