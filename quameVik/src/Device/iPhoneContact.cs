@@ -1051,7 +1051,7 @@ namespace quameVik.Device
 			foreach (KeyValuePair<object, object> pair in arrMissItem) {
 				string newKey = Conversions.ToString(pair.Value);
 				//找到这个新键所属的联系人
-				if (!newKey.Contains(string.Format("{0}", contact.Identifier))) {
+				if (!newKey.Contains(string.Format("C1={0}", contact.Identifier))) {
 					for (int index = contactIndex; index <= listContact.Count - 1; index++) {
 						if (newKey.Contains(string.Format("C1={0}", listContact[index].Identifier))) {
 							contactIndex = index;
