@@ -306,23 +306,11 @@ namespace Tests
         public void WithoutADeviceTheTreeLoadsEmpty(FileFormType type)
         {
             string error = null;
-            var timer = new System.Windows.Forms.Timer();
-            timer.Interval = 200;
-            timer.Tick += (sender, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog != null)
-                {
-                    error = dialog.Text + " " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text));
-                    dialog.Close();
-                }
-            };
-            timer.Start();
+            using (System.Windows.Forms.Timer timer = Screen.Answer(DialogResult.OK, dialog => error = dialog.Text + " " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text))))
             using (var form = new frmFile(new FileApplication(), null, type))
             {
                 form.Show();
                 FileScreen.Pump(() => !form.pnlTopLoading.Visible);
-                timer.Stop();
                 Assert.Null(error);
                 Assert.Empty(form.tvwLeft.Nodes);
                 Assert.Equal(0, typeof(TreeView).GetField("update_stack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.tvwLeft));
