@@ -104,11 +104,9 @@ namespace quameVik.CoreFoundation
                     case enmCallType.Method:
                         procMethodInfo = tmpType.GetMethod(ProcName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
                         break;
-                    case enmCallType.Get:
-                        procMethodInfo = tmpType.GetProperty(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance).GetGetMethod(true);
-                        break;
                     default:
-                        procMethodInfo = tmpType.GetProperty(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance).GetSetMethod(true);
+                        PropertyInfo procPropertyInfo = tmpType.GetProperty(ProcName, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Public | BindingFlags.Instance);
+                        procMethodInfo = UserCallType == enmCallType.Get ? procPropertyInfo.GetGetMethod(true) : procPropertyInfo.GetSetMethod(true);
                         break;
                 }
                 // A name that is missing or overloaded leaves procMethodInfo null or makes
